@@ -1,0 +1,3 @@
+namespace Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
+
+public sealed record ZeroMqGetFontPerformanceBudgetRequest();

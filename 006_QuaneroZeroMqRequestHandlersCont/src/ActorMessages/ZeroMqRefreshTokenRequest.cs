@@ -1,0 +1,5 @@
+using Quanero.Shareable.Contracts.Messages;
+
+namespace Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
+
+public sealed record ZeroMqRefreshTokenRequest;

@@ -1,0 +1,10 @@
+namespace Quanero.Sharable.Common.Interface;
+
+public interface IFileManager
+{
+    /// <summary>
+    /// The default false leaves hard deletion opt-in.
+    /// </summary>
+    bool DeleteFile(string filePath, bool hardDelete = false);
+    bool CreateAssetsDirectory(string directoryPath);
+}

@@ -1,0 +1,9 @@
+namespace Quanero.Sharable.Common.Interface;
+
+public interface ILoggingServiceFactory
+{
+    /// <summary>
+    /// Factory for ILoggingService instances.
+    /// </summary>
+    ILoggingService CreateInstance();
+}

@@ -1,0 +1,9 @@
+namespace Quanero.Sharable.Common.Interface;
+
+public interface ISysUserInfoFactory
+{
+    /// <summary>
+    /// Factory for ISysUserInfo instances.
+    /// </summary>
+    ISysUserInfo Create();
+}

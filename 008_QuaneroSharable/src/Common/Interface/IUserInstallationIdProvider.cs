@@ -1,0 +1,9 @@
+namespace Quanero.Sharable.Common.Interface;
+
+public interface IUserInstallationIdProvider
+{
+    /// <summary>
+    /// Read-only identifier for this user's installation.
+    /// </summary>
+    string UserInstallationId { get; }
+}

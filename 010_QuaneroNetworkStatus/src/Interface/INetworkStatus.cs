@@ -1,0 +1,14 @@
+using Quanero.NetworkStatus.Event;
+
+namespace Quanero.NetworkStatus.Interface
+{
+    public interface INetworkStatus
+    {
+        /// <summary>
+        /// Raised with the result of each reachability check, not on raw network changes.
+        /// </summary>
+        event NetworkChangedEventHandler HanldleNetworkChangeEvent;
+        void StartWatchingForNetworkAvailability();
+        void StopWatchingForNetworkAvailability();
+    }
+}

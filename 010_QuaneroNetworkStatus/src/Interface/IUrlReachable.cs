@@ -1,0 +1,13 @@
+using Quanero.NetworkStatus.Event;
+namespace Quanero.NetworkStatus.Interface
+{
+    public interface IUrlReachable
+    {
+        event NetworkChangedEventHandler HanldleNetworkChangeEvent;
+
+        /// <summary>
+        /// Signals that the network became available; ignored when no handler is subscribed.
+        /// </summary>
+        void AddItemToProcess();
+    }
+}

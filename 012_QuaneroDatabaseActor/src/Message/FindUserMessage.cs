@@ -1,0 +1,15 @@
+#pragma warning disable CS1591
+
+namespace Quanero.Database.Actor.Message
+{
+    // send to DB actor
+    public struct FindUserMessage
+    {
+        public FindUserMessage(string globalUserId)
+        {
+            GlobalUserId = globalUserId;
+        }
+
+        public string GlobalUserId { get; }
+    }
+}

@@ -1,0 +1,55 @@
+using Quanero.ConnectUpdater.Models;
+
+namespace Quanero.ConnectUpdater.Utils;
+
+public static class DeprecatingPolicyEvaluator
+{
+    /// <summary>
+    /// Determines deprecated/hard-deprecated policy from MAJOR version gap.
+    /// Examples: 9.0.0 vs 10.0.0 => neither. 9.0.0 vs 11.0.0 => IsDeprecated. 9.0.0 vs 12.0.0 => IsHardDeprecated.
+    /// </summary>
+    public static DeprecatingPolicy Evaluate(string currentVersion, string serverVersion)
+    {
+        // An unparsable version on either side gives no flags, so the installed version is never
+        // marked deprecated on bad input.
+        if (!TryGetMajor(currentVersion, out var currentMajor) ||
+            !TryGetMajor(serverVersion, out var serverMajor))
+        {
+            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+        }
+
+        var gap = serverMajor - currentMajor;
+        if (gap <= 0)
+        {
+            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+        }
+
+        // One major version behind still counts as neither deprecated nor hard-deprecated.
+        if (gap == 1)
+        {
+            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+        }
+
+        // Gap 2 gives IsDeprecated; gap 3 or more gives IsHardDeprecated. For example, 9.x vs 13.x
+        // is hard-deprecated.
+        return gap == 2
+            ? new DeprecatingPolicy(IsDeprecated: true, IsHardDeprecated: false, IsMajorUpdated: false)
+            : new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: true, IsMajorUpdated: false);
+    }
+
+    private static bool TryGetMajor(string version, out int major)
+    {
+        major = 0;
+        if (string.IsNullOrWhiteSpace(version))
+        {
+            return false;
+        }
+
+        var normalized = version.Trim();
+        var dotIndex = normalized.IndexOf('.');
+        // "10.2.3" gives "10"; "10" with no dot is used whole. A prefix such as "v10" fails to
+        // parse.
+        var majorPart = dotIndex < 0 ? normalized : normalized.Substring(0, dotIndex);
+        return int.TryParse(majorPart, out major);
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using Quanero.Strawberry.GraphClient;
+using Quanero.Strawberry.GraphClient.State;
+
+#nullable enable
+
+namespace Quanero.Strawberry.GraphClient.State
+{
+    [GeneratedCode("StrawberryShake", "16.0.0.0")]
+    public class ActivateStyleResultInfo
+        : global::StrawberryShake.IOperationResultDataInfo
+    {
+        public ActivateStyleResultInfo(global::Quanero.Strawberry.GraphClient.ActivateStyleResponseData? activateStyle)
+        {
+            ActivateStyle = activateStyle;
+        }
+
+        public global::Quanero.Strawberry.GraphClient.ActivateStyleResponseData? ActivateStyle { get; }
+
+
+        public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds => global::System.Array.Empty<global::StrawberryShake.EntityId>();
+
+        public ulong Version => 0;
+
+        public global::StrawberryShake.IOperationResultDataInfo WithVersion(ulong version)
+        {
+            return new ActivateStyleResultInfo(ActivateStyle);
+        }
+    }
+}

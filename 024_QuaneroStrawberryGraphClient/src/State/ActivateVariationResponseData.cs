@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using StrawberryShake;
+using StrawberryShake.Transport.Http;
+
+namespace Quanero.Strawberry.GraphClient.State
+{
+    /// <summary>
+    /// Immutable outcome of activating a variation; same shape as ActivateStyleResponseData.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
+    public class ActivateVariationResponseData
+        : global::Quanero.Strawberry.GraphClient.State.IIMutationResponseData
+    {
+        public ActivateVariationResponseData(string __typename, global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData>? errors = null, bool? success = null, global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? styles = null)
+        {
+            // Null __typename throws ArgumentNullException.
+            this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
+            Errors = errors;
+            // Success is taken as passed, not computed from Errors; null means not supplied, not
+            // failure.
+            Success = success;
+            Styles = styles;
+        }
+
+        public string __typename { get; }
+
+        public global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData>? Errors { get; }
+
+        public bool? Success { get; }
+
+        public global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? Styles { get; }
+    }
+}

@@ -1,0 +1,18 @@
+#nullable enable
+
+using System;
+using System.CodeDom.Compiler;
+
+namespace Quanero.Strawberry.GraphClient.State
+{
+    /// <summary>
+    /// Tracks which page fields were set explicitly, so unset ones are left out.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
+    internal interface IPageInfoInputInfo
+    {
+        global::System.Boolean IsPageNumSet { get; }
+
+        global::System.Boolean IsPageSizeSet { get; }
+    }
+}

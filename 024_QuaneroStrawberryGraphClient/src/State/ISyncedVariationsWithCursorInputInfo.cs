@@ -1,0 +1,20 @@
+#nullable enable
+
+using System;
+using System.CodeDom.Compiler;
+
+namespace Quanero.Strawberry.GraphClient.State
+{
+    /// <summary>
+    /// Tells apart a field that was explicitly set from one never set, which is omitted.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
+    internal interface ISyncedVariationsWithCursorInputInfo
+    {
+        global::System.Boolean IsVariationIdsSet { get; }
+
+        global::System.Boolean IsIsActiveSet { get; }
+
+        global::System.Boolean IsPageInfoSet { get; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using StrawberryShake;
+
+namespace Quanero.Strawberry.GraphClient.State
+{
+    [GeneratedCode("StrawberryShake", "13.9.12.0")]
+    public class StyleConnectionData
+        : IPaginationData
+    {
+        public StyleConnectionData(
+            string __typename,
+            IReadOnlyList<IStyleData>? nodes = default)
+        {
+            this.__typename = __typename ?? throw new ArgumentNullException(nameof(__typename));
+            Nodes = nodes;
+        }
+
+        public string __typename { get; }
+
+        public IReadOnlyList<IStyleData>? Nodes { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Quanero.Sync.Contracts.ActorMessages;
+
+/// <summary>
+/// Fieldless sealed class; the message type alone carries the meaning.
+/// </summary>
+public sealed class DestroyConflictResolution;

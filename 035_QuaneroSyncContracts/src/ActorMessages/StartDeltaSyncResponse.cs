@@ -1,0 +1,11 @@
+namespace Quanero.Sync.Contracts.ActorMessages
+{
+    /// <summary>
+    /// Success stays false unless set in an initializer; Message may be null.
+    /// </summary>
+    public class StartDeltaSyncResponse
+    {
+        public bool Success { get; init; }
+        public string? Message { get; init; }
+    }
+}

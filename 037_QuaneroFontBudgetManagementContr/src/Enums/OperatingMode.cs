@@ -1,0 +1,23 @@
+namespace Quanero.FontBudgetManagement.Contracts.Enums;
+
+/// <summary>
+/// Members have no explicit values: MaxPerformance is 0 and the default, and reordering renumbers
+/// them.
+/// </summary>
+public enum OperatingMode
+{
+    /// <summary>
+    /// Max performance
+    /// </summary>
+    MaxPerformance,
+
+    /// <summary>
+    /// Balanced between performance and capacity
+    /// </summary>
+    Balanced,
+
+    /// <summary>
+    /// Max Capacity, lowest performance
+    /// </summary>
+    MaxCapacity
+}

@@ -1,0 +1,9 @@
+namespace Quanero.InstalledFontsInfo.Message;
+
+/// <summary>
+/// Sent once to the worker on module initialisation; carries no data.
+/// </summary>
+public class InitInstalledFontsActor
+{
+    
+}

@@ -1,0 +1,9 @@
+namespace Quanero.Actor.Message.RequestMessage.DbActor;
+
+/// <summary>
+/// Carries no fields; its type alone is the request.
+/// </summary>
+public class DeleteTokenMessage
+{
+    
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Collections.Immutable;
+
+namespace Quanero.Client.Messages.Request
+{
+    /// <summary>
+    /// Asks for the listed fonts to be activated.
+    /// </summary>
+    public class FontActivationRequest
+    {
+        public IImmutableSet<string> FontIds { get; }
+
+        /// <summary>
+        /// Duplicate ids collapse into one entry and input order is lost; a null list throws.
+        /// </summary>
+        public FontActivationRequest(IList<string> fontIds)
+        {
+            FontIds = fontIds.ToImmutableHashSet();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Quanero.Client.Messages.Request
+{
+    /// <summary>
+    /// Carries no data; asks for the machine id.
+    /// </summary>
+    public class RequestMachineId
+    {
+        public RequestMachineId()
+        { }
+    }
+}

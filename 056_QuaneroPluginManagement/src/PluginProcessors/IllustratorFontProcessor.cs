@@ -1,0 +1,12 @@
+using Quanero.PluginManagement.Contracts.Enums;
+using Quanero.PluginManagement.Contracts.Interfaces;
+
+namespace Quanero.PluginManagement.PluginProcessors;
+
+/// <summary>
+/// Uses the shared binary pipeline; only the plugin type differs.
+/// </summary>
+public class IllustratorFontProcessor(IFontDataService fontDataService) : BinaryDataProcessorBase(fontDataService)
+{
+	public override PluginType SupportedPluginType => PluginType.Illustrator;
+}

@@ -1,0 +1,60 @@
+using System.Diagnostics;
+using Quanero.Plugin.Core.Interface;
+
+namespace Quanero.Plugin.Core
+{
+    /// <summary>
+    /// Two ways to unpack an add-on archive into a folder. Which one runs is chosen per add-on by
+    /// its DecompressorMethod value.
+    /// </summary>
+    public class ArchiveDecompressor : IArchiveDecompressor
+    {
+        public bool Unzip(string sourcePath, string targetPath)
+        {
+            if (!Directory.Exists(targetPath))
+            {
+                Directory.CreateDirectory(targetPath);
+            }
+
+            // Throws if an entry already exists in the target, because nothing is overwritten.
+            // Callers must clear the folder first, as CheckForUpdate does.
+            System.IO.Compression.ZipFile.ExtractToDirectory(sourcePath, targetPath);
+            return true;
+        }
+
+        public bool ExtractZip(string sourcePath, string targetPath)
+        {
+            try
+            {
+                // Runs the system unzip tool with -o so that existing files are overwritten
+                // without a prompt.
+                ProcessStartInfo p = new ProcessStartInfo
+                {
+                    FileName = @"/usr/bin/unzip",
+                    RedirectStandardOutput = true,
+                    UseShellExecute = false,
+                    CreateNoWindow = true
+                };
+                p.ArgumentList.Add("-o");
+                p.ArgumentList.Add(sourcePath);
+                p.ArgumentList.Add("-d");
+                p.ArgumentList.Add(targetPath);
+
+                Process x = new Process
+                {
+                    StartInfo = p
+                };
+                x.Start();
+                // Stdout is drained before waiting so the child cannot block on a full pipe. The
+                // exit code is never checked, so a failed unzip still returns true.
+                x.StandardOutput.ReadToEnd();
+                x.WaitForExit();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Quanero.PluginManagement.Contracts.Enums;
+
+/// <summary>
+/// Represents the processing state of a font after it has been categorized.
+/// Each font can be in one of these states.
+/// </summary>
+public enum FontProcessingState
+{
+    /// <summary>
+    /// Font is being activated.
+    /// </summary>
+    Activating,
+    
+    /// <summary>
+    /// Font has been activated (was missing, now active).
+    /// </summary>
+    Activated,
+    
+    /// <summary>
+    /// Font has been deactivated (was in total_fonts but not in missing).
+    /// </summary>
+    Deactivated
+}

@@ -1,0 +1,6 @@
+namespace Quanero.AuthManager.Contracts.ActorMessages;
+
+/// <summary>
+/// Empty acknowledgement; record equality makes all instances equal.
+/// </summary>
+public sealed record DestroyAuthManagerResponse();

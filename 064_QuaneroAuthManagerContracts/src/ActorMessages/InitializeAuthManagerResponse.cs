@@ -1,0 +1,6 @@
+namespace Quanero.AuthManager.Contracts.ActorMessages;
+
+/// <summary>
+/// ErrorMessage defaults to null, so a successful reply can pass the flag alone.
+/// </summary>
+public sealed record InitializeAuthManagerResponse(bool Success, string? ErrorMessage = null);

@@ -1,0 +1,6 @@
+namespace Quanero.AuthManager.Contracts.ActorMessages;
+
+/// <summary>
+/// Initiates logout for the current user session.
+/// </summary>
+public sealed record StartLogout();

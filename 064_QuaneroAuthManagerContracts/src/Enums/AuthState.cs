@@ -1,0 +1,16 @@
+namespace Quanero.AuthManager.Contracts.Enums;
+
+/// <summary>
+/// Sign-in lifecycle states. NotInitialized is zero, so a default value starts there.
+/// </summary>
+public enum AuthState
+{
+    NotInitialized,
+    Initializing,
+    LoggedOut,
+    InitiatingLogin,
+    LoggedIn,
+    LoggingOut,
+    SessionExpired,
+    SwitchingWorkspace
+}

@@ -1,0 +1,13 @@
+using Quanero.Database.Contracts.Enums;
+using Quanero.Database.Contracts.Interfaces;
+
+namespace Quanero.Database.Contracts.ActorMessages;
+
+/// <summary>
+/// A null Exception means the reset succeeded.
+/// </summary>
+public class ResetUserSyncedAssetsIsProcessedStateResponse(Exception? exception = null) : IDbResponseMessage
+{
+    public DbId DbId { get; } = DbId.UnifiedDb;
+    public Exception? Exception { get; } = exception;
+}

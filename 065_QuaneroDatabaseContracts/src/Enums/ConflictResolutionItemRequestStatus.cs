@@ -1,0 +1,11 @@
+namespace Quanero.Database.Contracts.Enums;
+
+/// <summary>
+/// Pending is 0 and the default. This is the same member order as RequestStatus.
+/// </summary>
+public enum ConflictResolutionItemRequestStatus
+{
+    Pending,
+    Processing,
+    Completed
+}

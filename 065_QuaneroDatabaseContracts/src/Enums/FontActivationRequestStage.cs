@@ -1,0 +1,13 @@
+namespace Quanero.Database.Contracts.Enums;
+
+public enum FontActivationRequestStage
+{
+    /// <summary>
+    /// Idle is 0, so a request with no stage set reads as Idle.
+    /// </summary>
+    Idle,
+    Initiated,
+    WaitingForDownload,
+    WaitingForActivation,
+    Completed,
+}

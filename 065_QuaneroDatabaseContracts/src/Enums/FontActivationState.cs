@@ -1,0 +1,10 @@
+namespace Quanero.Database.Contracts.Enums;
+
+public enum FontActivationState
+{
+    /// <summary>
+    /// Activated is 0, so an unassigned state reads as Activated, not Deactivated.
+    /// </summary>
+    Activated,
+    Deactivated
+}

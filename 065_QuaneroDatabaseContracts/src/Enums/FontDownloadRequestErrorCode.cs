@@ -1,0 +1,15 @@
+namespace Quanero.Database.Contracts.Enums;
+
+public enum FontDownloadRequestErrorCode
+{
+    /// <summary>
+    /// None is 0, so a default value carries no error.
+    /// </summary>
+    None,
+    SignedUrlNetworkError,
+    SignedUrlMd5NotFoundError,
+    MissingFileNameError,
+    DownloadError,
+    DuplicateRequestError,
+    StuckProcessingCorrectedError
+}

@@ -1,0 +1,11 @@
+namespace Quanero.Database.Contracts.Enums;
+
+public enum FontRegistrationMethod
+{
+    /// <summary>
+    /// Registry is 0 and the default method when none is set.
+    /// </summary>
+    Registry,
+    Folder,
+    Os
+}

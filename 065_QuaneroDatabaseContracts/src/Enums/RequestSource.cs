@@ -1,0 +1,17 @@
+namespace Quanero.Database.Contracts.Enums;
+
+public enum RequestSource
+{
+    /// <summary>
+    /// Values start at 1, so the default value 0 matches no named member.
+    /// </summary>
+    MissingFonts = 1,
+    UI = 2,
+    Sync = 3,
+    Eventual = 4,
+    Cleanup = 5,
+    ConflictResolution = 6,
+    PerformanceBudget = 7,
+    ConflictOverride = 8,
+    BulkActionUI = 9,
+}

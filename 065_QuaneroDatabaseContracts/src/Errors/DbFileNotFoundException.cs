@@ -1,0 +1,10 @@
+namespace Quanero.Database.Contracts.Errors
+{
+    /// <summary>
+    /// Derives from DbException, so handlers for the base type also catch it.
+    /// </summary>
+    public class DbFileNotFoundException : DbException
+    {
+        public string DbPath { get; }
+    }
+}

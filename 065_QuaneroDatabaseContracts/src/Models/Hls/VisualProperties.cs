@@ -1,0 +1,23 @@
+namespace Quanero.Database.Contracts.Models.Hls
+{
+    public class VisualProperties
+    {
+        /// <summary>
+        /// Every member is optional. Null is stored unchanged, and no range is checked.
+        /// </summary>
+        public VisualProperties(int? width, double? xHeight, double? weight, int? slant, double? contrast)
+        {
+            Width = width;
+            XHeight = xHeight;
+            Weight = weight;
+            Slant = slant;
+            Contrast = contrast;
+        }
+
+        public int? Width { get; }
+        public double? XHeight { get; }
+        public double? Weight { get; }
+        public int? Slant { get; }
+        public double? Contrast { get; }
+    }
+}

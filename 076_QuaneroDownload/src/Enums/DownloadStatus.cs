@@ -1,0 +1,11 @@
+namespace Quanero.Download.Enums;
+
+public enum DownloadStatus
+{
+    Success,
+    Failed,
+    InvalidChecksum,
+    Cancelled,
+    InvalidDestinationPath,
+    InvalidUrl
+}

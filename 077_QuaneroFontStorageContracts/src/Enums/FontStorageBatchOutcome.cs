@@ -1,0 +1,10 @@
+namespace Quanero.FontStorage.Contracts.Enums;
+
+/// <summary>
+/// Ok is the default value, so an unset Outcome reads as Ok.
+/// </summary>
+public enum FontStorageBatchOutcome
+{
+    Ok,
+    SourceFailed
+}

@@ -1,0 +1,25 @@
+using System.Collections.Immutable;
+using Akka.Actor;
+using Akka.Routing;
+using Akka.Util;
+
+namespace Quanero.Shareable.Actors.Wrappers;
+
+/// <summary>
+/// A pool that routes with a supplied RoutingLogic over a fixed number of instances. It is local
+/// only, because ToSurrogate throws.
+/// </summary>
+internal sealed class CustomLogicPool : Pool
+{
+    private readonly RoutingLogic _routingLogic;
+    private readonly int _nrOfInstances;
+
+    public override Router CreateRouter(ActorSystem system)
+        => new(_routingLogic);
+
+    public override int GetNrOfInstances(ActorSystem system)
+        => _nrOfInstances;
+
+    public override ISurrogate ToSurrogate(ActorSystem system)
+        => throw new NotSupportedException("CustomLogicPool does not support remote deployment.");
+}

@@ -1,0 +1,26 @@
+using Akka.Actor;
+using Akka.DependencyInjection;
+using Akka.Event;
+using Quanero.Actor.Message.ResponseMessage.FileDeleteActor;
+using Quanero.Sharable.Common.Abstract;
+using Quanero.Sharable.Common.Extension;
+
+namespace Quanero.FileDelete.Actor
+{
+    public class FileIOSupervisor : QuaneroSupervisorReceiveActor
+    {
+        private void HandleDeleteFileMessageResponse(DeleteFilesResponse response)
+        {
+            // Only the bool is forwarded, not the response object, so the receiver gets a plain
+            // success flag.
+            Sender.Tell(response.Success);
+        }
+
+        public static Props GetProps(ActorSystem actorSystem)
+        {
+            // Built through the DI resolver so the container supplies the supervisor's
+            // dependencies.
+            return DependencyResolver.For(actorSystem).Props<FileIOSupervisor>();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Quanero.InstalledFonts.Contracts.ActorMessages;
+
+/// <summary>
+/// Message to request the local fonts scanning progress.
+/// </summary>
+public record GetLocalFontsScanStatus;

@@ -1,0 +1,7 @@
+namespace Quanero.InstalledFonts.Contracts.ActorMessages;
+
+
+/// <summary>
+/// Message to resume local fonts sync
+/// </summary>
+public record ResumeLocalFontsSync;

@@ -1,0 +1,11 @@
+namespace Quanero.Shareable.Contracts.Enums;
+
+/// <summary>
+/// Existing is the zero value, so an unassigned field reads as Existing.
+/// </summary>
+public enum KeyRetrievalResultType
+{
+    Existing,
+    GeneratedNew,
+    FallbackGenerated
+}

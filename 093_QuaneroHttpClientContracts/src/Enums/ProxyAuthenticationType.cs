@@ -1,0 +1,13 @@
+namespace Quanero.HttpClient.Contracts.Enums;
+
+public enum ProxyAuthenticationType
+{
+    /// <summary>
+    /// Value zero, so default(ProxyAuthenticationType) is Unknown.
+    /// </summary>
+    Unknown,
+    Basic,
+    NTLM,
+    Negotiate,
+    Digest
+}

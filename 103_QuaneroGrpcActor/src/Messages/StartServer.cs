@@ -1,0 +1,6 @@
+namespace Quanero.Grpc.Actor.Messages;
+
+/// <summary>
+/// Marker message with no data; it asks GrpcActor to start the server.
+/// </summary>
+public class StartServer;

@@ -1,0 +1,6 @@
+namespace Quanero.UninstallerUI.Model;
+
+/// <summary>
+/// Display row holding only the name of a running app.
+/// </summary>
+public record RunningAppDisplayItem(string AppName);

@@ -1,0 +1,10 @@
+namespace ObleZo.UninstallerUI.GARRALORUtilities
+{
+    /// <summary>
+    /// Exposes the running application's version string to callers that report or compare it.
+    /// </summary>
+    public interface IAppInfoFetcher
+    {
+        string Version { get; }
+    }
+}

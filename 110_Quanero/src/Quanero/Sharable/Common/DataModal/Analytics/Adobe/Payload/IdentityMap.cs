@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
+{
+    public class IdentityMap
+    {
+        /// <summary>
+        /// AdobePayload always supplies a list with exactly one Key.
+        /// </summary>
+        private List<Key> _Key;
+
+        [JsonProperty("key")]
+        public List<Key> Key { set => _Key = value; }
+    }
+}

@@ -1,0 +1,15 @@
+using Newtonsoft.Json;
+
+namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
+{
+    public class Source
+    {
+        [JsonProperty("name")]
+        public string Name { set => _Name = value; }
+
+        /// <summary>
+        /// Represent the Product and Service details i.e HLS
+        /// </summary>
+        private string _Name = "HLS";
+    }
+}

@@ -1,0 +1,9 @@
+namespace ObleZo.Utilities.Abstract;
+
+public interface IAutorizationHelper
+{
+    /// <summary>
+    /// True when admin commands can run without a password prompt.
+    /// </summary>
+    bool CheckAdminPermission();
+}
