@@ -6,7 +6,7 @@ using Quanero.Shareable.Actors;
 using Quanero.Shareable.Contracts.Interfaces;
 
 using Quanero.ZeroMqDealer.Contracts.ActorMessages;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Factories;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 

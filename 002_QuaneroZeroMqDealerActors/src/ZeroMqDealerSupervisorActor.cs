@@ -5,7 +5,7 @@ using Akka.Event;
 using Quanero.Shareable.Actors;
 using Quanero.Shareable.Contracts.Interfaces;
 
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.ZeroMqDealer.Actors;
 

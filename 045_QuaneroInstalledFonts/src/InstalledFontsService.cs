@@ -10,7 +10,7 @@ using Quanero.Database.Contracts.Models;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.FontManager.Contracts.Interfaces;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using HashAlgorithm = Quanero.Shareable.Contracts.Enums.HashAlgorithm;

@@ -13,7 +13,7 @@ using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;
 using Quanero.Shareable.Core.Extensions;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRequestHandlers.Contracts.Enums;
 using Quanero.ZeroMqRequestHandlers.Contracts.Interfaces;

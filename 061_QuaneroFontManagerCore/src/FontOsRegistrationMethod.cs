@@ -4,7 +4,7 @@ using Quanero.FontManager.Contracts.Configs;
 using Quanero.FontManager.Contracts.Enums;
 using Quanero.FontManager.Contracts.Interfaces;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Core.Extensions;

@@ -2,7 +2,7 @@ using Akka.Actor;
 using Akka.Event;
 using Quanero.Shareable.Actors.Factories;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.HelperServiceBridge.Contracts.Enums;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;

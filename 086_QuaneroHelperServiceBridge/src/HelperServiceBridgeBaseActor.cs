@@ -6,7 +6,7 @@ using Quanero.Shareable.Contracts.Messages;
 using Quanero.Shareable.Contracts.Messages.ExternalProcess;
 using Quanero.Shareable.Actors.Factories;
 using Quanero.Shareable.Contracts.Interfaces;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRouter.Contracts.ActorMessages;
 using Quanero.ZeroMqRouter.Contracts.Enums;

@@ -1,7 +1,7 @@
 using Akka.Actor;
 using Akka.Event;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.HelperServiceBridge.Contracts.Enums;
 using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Factories;

@@ -1,7 +1,7 @@
 using Quanero.FontCacheCleanup.Contracts.Models;
 using Quanero.SystemIOBridge.Contracts.Models;
 using Quanero.Sync.Contracts.ActorMessages;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
 

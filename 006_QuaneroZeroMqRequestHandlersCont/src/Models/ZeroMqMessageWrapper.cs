@@ -1,4 +1,4 @@
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.ZeroMqRequestHandlers.Contracts.Models;
 

@@ -1,4 +1,4 @@
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Factories;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 

@@ -7,7 +7,7 @@ using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Sync.Contracts.ActorMessages;
 using Quanero.SystemIOBridge.Contracts.Interfaces;
 using Quanero.SystemIOBridge.Contracts.Models;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
 
 namespace Quanero.ZeroMqRequestHandlers.Validators

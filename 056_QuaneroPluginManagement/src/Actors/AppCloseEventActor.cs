@@ -7,7 +7,7 @@ using Quanero.PluginManagement.Contracts.Configurations;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Services;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 
 namespace Quanero.PluginManagement.Actors;

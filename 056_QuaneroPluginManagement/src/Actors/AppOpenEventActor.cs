@@ -1,7 +1,7 @@
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Services;
 using Akka.Actor;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 
 namespace Quanero.PluginManagement.Actors;

@@ -21,7 +21,7 @@ using Quanero.Database.Contracts.Helpers;
 using Quanero.GraphQlClient.Interfaces;
 using Quanero.GraphQLClient.Contracts.Inputs;
 using Quanero.GraphQLClient.Contracts.Models;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.IWorkIntegration.Services.Interfaces;
 using Quanero.PluginManagement.Contracts.Configurations;
 using Quanero.PluginManagement.Contracts.Enums;
@@ -37,7 +37,7 @@ using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;
 using Quanero.Shareable.Core.Extensions;
 using Quanero.Logger.Contracts;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 
 namespace Quanero.PluginManagement.Actors;

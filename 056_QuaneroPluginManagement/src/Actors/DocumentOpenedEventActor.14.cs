@@ -35,7 +35,7 @@ using Quanero.Shareable.Contracts.ActorMessages.TempEvent;
 using Quanero.Shareable.Contracts.Utils;
 using Quanero.Sync.Contracts.ActorMessages.SyncDevice;
 using Quanero.Sync.Contracts.Models.SyncDevice;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.Shareable.Core.Extensions;
 using System.Collections.Immutable;
 using Akka.Dispatch;

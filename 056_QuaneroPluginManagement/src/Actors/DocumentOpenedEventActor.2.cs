@@ -14,7 +14,7 @@ using Quanero.PluginManagement.Services;
 using Quanero.Shareable.Contracts;
 using Quanero.Shareable.Contracts.Extensions;
 using Quanero.Sync.Contracts.ActorMessages;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.PluginManagement.Actors;
 

@@ -6,7 +6,7 @@ using Quanero.PluginManagement.Contracts.Helpers;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Services;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.PluginManagement.Actors
 {

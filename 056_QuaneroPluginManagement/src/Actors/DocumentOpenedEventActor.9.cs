@@ -16,7 +16,7 @@ using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Ipc.Models;
 using Quanero.PluginManagement.Ipc;
 using Quanero.PluginManagement.Services;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.PluginManagement.ActorSystem.ActorMessages;
 using Quanero.Database.Contracts.Enums;

@@ -19,7 +19,7 @@ using Quanero.PluginManagement.Services;
 using Quanero.Shareable.Actors;
 using Quanero.Sync.Contracts.ActorMessages;
 using Quanero.IWorkIntegration.Services.Interfaces;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Configurations;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Event;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 
 namespace Quanero.PluginManagement.Services;
 

@@ -4,7 +4,7 @@ using Akka.Actor;
 using Akka.Event;
 using Microsoft.Extensions.Options;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages.CommandMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.HelperServiceBridge.Contracts.Constants;
 
 namespace Quanero.PluginManagement.Services;

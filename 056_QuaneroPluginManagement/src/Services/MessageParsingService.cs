@@ -7,7 +7,7 @@ using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Contracts.PluginEvents;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.PluginManagement.Services;
 

@@ -4,7 +4,7 @@ using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages.ExternalProcess;
-using Quanero.Shareable.Contracts.Messages.ExternalProcess.InternalMessages;
+using static Quanero.Shareable.Contracts.Messages.ExternalProcess.InternalMessages;
 using Quanero.Shareable.Contracts.Messages.PubSub;
 using Quanero.Shareable.Core.Actors.Attributes;
 

@@ -3,7 +3,7 @@ using Akka.Event;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages.ExternalProcess;
-using Quanero.Shareable.Contracts.Messages.ExternalProcess.InternalMessages;
+using static Quanero.Shareable.Contracts.Messages.ExternalProcess.InternalMessages;
 
 namespace Quanero.Shareable.Actors.ExternalProcess;
 

@@ -1,7 +1,7 @@
 using Akka.Actor;
 using Akka.DependencyInjection;
 using Akka.Event;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Factories;
 using Quanero.Shareable.Contracts.Interfaces;

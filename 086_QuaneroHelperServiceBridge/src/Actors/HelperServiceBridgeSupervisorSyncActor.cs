@@ -5,12 +5,12 @@ using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Dispatch;
 using Akka.Event;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.EventMessages;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.EventMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.HelperServiceBridge.Contracts.Enums;
 using Quanero.Shareable.Actors.Factories;
 using Quanero.Shareable.Contracts.Messages;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.HelperServiceBridge.Actors;
 

@@ -1,6 +1,6 @@
 using Akka.Actor;
 using Akka.Event;
-using Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
+using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
 using Quanero.HelperServiceBridge.Contracts.Enums;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using System.Text.Json;

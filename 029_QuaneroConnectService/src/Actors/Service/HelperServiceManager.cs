@@ -1,6 +1,6 @@
 using Akka.Actor;
 using Akka.Event;
-using Quanero.ConnectService.Actors.Messages.HelperServiceManagerMessages;
+using static Quanero.ConnectService.Actors.Messages.HelperServiceManagerMessages;
 using Quanero.ConnectService.Configuration.Options;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages.ExternalProcess;

@@ -9,7 +9,7 @@ using Quanero.AuthManager.Contracts.Models;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.Logger.Contracts;
 using Quanero.ConnectService.Actors.Messages;
-using Quanero.ConnectService.Actors.Messages.ServiceMessages;
+using static Quanero.ConnectService.Actors.Messages.ServiceMessages;
 using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Enums;

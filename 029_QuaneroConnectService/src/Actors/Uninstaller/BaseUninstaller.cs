@@ -2,7 +2,7 @@ using Akka.Actor;
 using Akka.Event;
 using Quanero.ConnectService.Abstract;
 using Quanero.ConnectService.Actors.Messages;
-using Quanero.ConnectService.Actors.Messages.UninstallerMessages;
+using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
 using Quanero.Analytics.Contracts.Enums;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.Analytics.Contracts.Models;

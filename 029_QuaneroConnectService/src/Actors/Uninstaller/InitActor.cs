@@ -4,7 +4,7 @@ using Akka.DependencyInjection;
 using Akka.Event;
 using Quanero.ConnectService.Abstract;
 using Quanero.ConnectService.Actors.Messages;
-using Quanero.ConnectService.Actors.Messages.UninstallerMessages;
+using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
 using Quanero.ConnectService.CJABackEndService;
 using Quanero.ConnectService.Operation;
 using Quanero.Shareable.Actors.Abstract;

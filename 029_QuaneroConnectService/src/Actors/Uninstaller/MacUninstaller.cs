@@ -2,7 +2,7 @@ using Akka.Actor;
 using Akka.Event;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.ConnectService.Abstract;
-using Quanero.ConnectService.Actors.Messages.UninstallerMessages;
+using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
 using Quanero.ConnectService.CJABackEndService;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.ConnectService.Operation;

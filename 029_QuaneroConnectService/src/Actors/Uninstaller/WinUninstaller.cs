@@ -5,7 +5,7 @@ using Akka.Event;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.ConnectService.Abstract;
-using Quanero.ConnectService.Actors.Messages.UninstallerMessages;
+using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 

@@ -9,7 +9,7 @@ using Quanero.GraphQlClient.Interfaces;
 using Quanero.IWorkIntegration.Contracts.Configuration;
 using Quanero.IWorkIntegration.Services.Interfaces;
 using Quanero.NotificationService.Contracts.ActorMessages;
-using Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
+using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
