@@ -16,6 +16,7 @@ using Quanero.Sharable.Common.Interface;
 using Newtonsoft.Json;
 using Serilog;
 using Quanero.Sharable.Common.DataModal.Analytics.Adobe;
+using Payload = Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload;
 
 namespace ObleZo.UninstallerUI.ViewModels
 {
