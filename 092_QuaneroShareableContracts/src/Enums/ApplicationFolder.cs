@@ -21,5 +21,24 @@ public enum ApplicationFolder
     ApplicationInstall,
     Cache,
 
-    ConnectManager
+    ConnectManager,
+    UserWorkspace,
+
+    // Other spellings used by callers; same values as above. Add new distinct members above this
+    // block.
+    AppData = ApplicationData,
+    CurrentUserLocalApp = ApplicationData,
+    ProgramDataApp = SystemApplicationData,
+    FontDownloads = Fonts,
+    UserLogs = Logs,
+    UserConfigs = Config,
+    AdminConfigs = AdminConfig,
+    Applications = ApplicationInstall,
+    Application = ApplicationInstall,
+    ApplicationExeFolder = ApplicationInstall,
+    Root = ApplicationInstall,
+    Products = ApplicationInstall,
+    PelleMex = ApplicationInstall,
+    VallaniaApplication = ApplicationInstall,
+    PelleMexManager = ConnectManager,
 }

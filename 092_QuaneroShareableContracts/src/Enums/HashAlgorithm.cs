@@ -6,5 +6,9 @@ namespace Quanero.Shareable.Contracts.Enums;
 public enum HashAlgorithm
 {
     MD5,
-    SHA256
+    SHA256,
+
+    // Other spellings used by callers; same values as above.
+    Md5 = MD5,
+    Sha256 = SHA256,
 }

@@ -13,4 +13,7 @@ public enum JwtValidationChecks
     /// Requests every check at once: 1 + 2 + 4 + 8 = 15.
     /// </summary>
     StandardIdToken = Signature | Issuer | Audience | Lifetime,
+
+    // Other spelling used by callers; same value as StandardIdToken.
+    All = Signature | Issuer | Audience | Lifetime,
 }

@@ -7,5 +7,10 @@ public enum KeyRetrievalResultType
 {
     Existing,
     GeneratedNew,
-    FallbackGenerated
+    FallbackGenerated,
+
+    // Other spellings used by callers; same values as above.
+    FetchedValueFromSecureVault = Existing,
+    SetValueToSecureVault = GeneratedNew,
+    FailedToFetchOrCreateKey_TemporaryKeyReturned = FallbackGenerated,
 }

@@ -6,5 +6,10 @@ namespace Quanero.Shareable.Contracts.Enums;
 public enum KeyType
 {
     Base64,
-    Hex
+    Hex,
+
+    // Other spellings used by callers: a secure random key is kept as Base64, a Guid-like id
+    // (used as a folder name) as Hex.
+    SecureRandom = Base64,
+    Guid = Hex,
 }

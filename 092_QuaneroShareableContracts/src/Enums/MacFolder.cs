@@ -18,6 +18,21 @@ public enum MacFolder
     SystemFonts,
     Applications,
     LaunchAgents,
-    LaunchDaemons
+    LaunchDaemons,
 
+    // Other spellings used by callers; same values as above ("Library..." names are the
+    // system-wide /Library folders). Add new distinct members above this block.
+    UserHome = UserProfile,
+    Home = UserProfile,
+    ApplicationSupport = UserApplicationSupport,
+    LibraryPreferences = SystemPreferences,
+    SharedForAllUsers = UsersShared,
+    TempDir = Temp,
+    UserHomeFonts = UserFonts,
+    Fonts = UserFonts,
+    LibraryFonts = SystemFonts,
+    SystemApplications = Applications,
+    SystemAgents = LaunchAgents,
+    LaunchAgentsForAllUsers = LaunchAgents,
+    SystemDaemons = LaunchDaemons,
 }

@@ -9,5 +9,9 @@ public enum PredicateLogic
     And,
 
     /// <summary> At least one predicate must return true. </summary>
-    Or
+    Or,
+
+    // Other spellings used by callers; same values as above.
+    AndAlso = And,
+    OrElse = Or,
 }

@@ -15,5 +15,10 @@ public enum ProcessManagementMode
     /// This mode waits for or monitors an existing process.
     /// It does not start a new process but may attach to a single instance that is already running.
     /// </summary>
-    Peer
+    Peer,
+
+    // Other spellings used by callers: processes the service starts and owns are Child.
+    Owned = Child,
+    Supervised = Child,
+    AutoRestart = Child,
 }

@@ -15,5 +15,14 @@ public enum ProcessStatus
     WaitingToRestart,
     PermanentlyDown,
     Stopping,
-    Unmanaged
+    Unmanaged,
+    CoolingOff,
+
+    // Other spellings used by callers; same values as above. Add new distinct members above this
+    // block.
+    Uninitialized = Unknown,
+    Exited = Stopped,
+    Failed = PermanentlyDown,
+    RestartScheduled = WaitingToRestart,
+    Untracked = Unmanaged,
 }

@@ -10,5 +10,12 @@ public enum WinFolder
     ProgramData,
     Temp,
     ProgramFiles,
-    UserProfile
+    UserProfile,
+
+    // Other spellings used by callers; same values as above. Add new distinct members above this
+    // block.
+    LocalAppData = LocalApplicationData,
+    RoamingAppData = RoamingApplicationData,
+    UserApplicationData = RoamingApplicationData,
+    TempDir = Temp,
 }

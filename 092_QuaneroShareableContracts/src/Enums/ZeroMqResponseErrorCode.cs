@@ -12,4 +12,8 @@ public enum ZeroMqResponseErrorCode
     /// This indicates that the request requires authentication via a Consent frame.
     /// </summary>
     AuthenticationRequired = 2,
+
+    // Other spellings used by callers; same value as AuthenticationRequired.
+    NotAuthenticated = AuthenticationRequired,
+    Unauthorized = AuthenticationRequired,
 }

@@ -8,7 +8,7 @@ namespace Quanero.Shareable.Contracts.Errors;
     /// <param name="vaultId">The ID of the vault on which the error occurred.</param>
     /// <param name="message">The error message that describes the reason for the exception.</param>
     /// <param name="inner">The exception that is the cause of the current exception.</param>
-    public class VaultException(VaultId vaultId, string message, Exception? inner) : Exception(message, inner)
+    public class VaultException(VaultId vaultId, string message, Exception? inner = null) : Exception(message, inner)
     {
         /// <summary>
         /// Kept on the exception so handlers can tell which vault the failure came from.

@@ -12,7 +12,7 @@ public interface IActionActorWrapper
     /// Pool size and resizing settings come from WorkerConfig.
     /// </summary>
     IActorRef CreateActorPoolWithResizer(IActorRefFactory actorRefFactory, Props actorProps, string actorName, WorkerConfig workerConfig);
-    Props CreateProps<T>(ActorSystem actorSystem) where T : ActorBase;
+    Props CreateProps<T>(ActorSystem system) where T : ActorBase;
     Props CreateProps<T>(ActorSystem actorSystem, params object[] args) where T : ActorBase;
     /// <summary>
     /// T is limited to reference types, so value-type replies cannot be requested directly.

@@ -6,9 +6,9 @@ namespace Quanero.Shareable.Contracts.Interfaces;
 public interface IUtilityActorsProvider
 {
     /// <summary>
-    /// onDebounce receives the collected items as a single sequence.
+    /// onFlush receives the collected items as a single sequence.
     /// </summary>
-    IActorRef CreateDebounceActor<T>(ActorSystem system, DebounceConfig config, Action<IEnumerable<T>> onDebounce);
+    IActorRef CreateDebounceActor<T>(ActorSystem system, DebounceConfig config, Action<IEnumerable<T>> onFlush);
     IActorRef CreateCoolDownQueueActor<T>(ActorSystem system, CoolDownQueueConfig config, Action<T> onEmit);
     /// <summary>
     /// mergeQueued returns one item built from two queued items; null is allowed.

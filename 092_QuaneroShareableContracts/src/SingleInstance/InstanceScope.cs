@@ -6,5 +6,13 @@ namespace Quanero.Shareable.Contracts.SingleInstance;
 public enum InstanceScope
 {
     User,
-    System
+    System,
+
+    // Other spellings used by callers: per-user/session scopes are User, machine-wide ones System.
+    SessionLocal = User,
+    CurrentSessionOnly = User,
+    PerUser = User,
+    Session = User,
+    GlobalMachine = System,
+    Global = System,
 }

@@ -42,7 +42,7 @@ public record ManagedProcessConfig(
         IList<string>? arguments = null,
         ProcessManagementMode mode = ProcessManagementMode.Child,
         string? workingDirectory = null,
-        bool captureOutput = false)
+        bool captureStdout = false)
         => new(
             ServiceId: serviceId,
             ExecutablePath: executablePath,
@@ -54,5 +54,5 @@ public record ManagedProcessConfig(
             MaxRestartAttempts: 5,
             BackoffMultiplier: 2.0,
             WorkingDirectory: workingDirectory,
-            CaptureOutput: captureOutput);
+            CaptureOutput: captureStdout);
 }
