@@ -9,6 +9,9 @@ namespace Quanero.Shareable.Wrappers;
 /// </summary>
 public static class LogExtensions
 {
+    // Also callable as Log.CloseAndFlushWithTimeout(...) and Log.CloseAndFlushWithTimeoutAsync(...).
+    extension(Log)
+    {
     /// <summary>
     /// Finalizes logging, flushing all buffered log events and closing sinks.
     /// </summary>
@@ -25,6 +28,8 @@ public static class LogExtensions
     public static async Task<bool> CloseAndFlushWithTimeoutAsync(TimeSpan timeout) =>
         HandleFlushCompletionResult(
             await TaskTimeoutExtensions.RunWithTimeoutAsync(() => Log.CloseAndFlushAsync().AsTask(), timeout));
+
+    }
 
     /// <summary>
     /// The result is passed through unchanged after the optional warning.

@@ -180,14 +180,14 @@ public class RegistryService : IRegistryService {
   /// The regex is tested against each value's data. The old data is returned alongside each
   /// outcome.
   /// </summary>
-  public Dictionary<string, (string value, Exception? error)> DeleteKeysByValues(string key, string valuePattern, bool caseSensitive = false) {
+  public Dictionary<string, (string Value, Exception? Exception)> DeleteKeysByValues(string key, string valuePattern, bool caseSensitive = false) {
     try {
       var (root, subKeyPath) = ParseRegistryPath(key);
 
       using var regKey = root.OpenSubKey(subKeyPath, true) ??
         throw new InvalidOperationException($"Failed to open registry key {key}");
 
-      var result = new Dictionary<string, (string value, Exception? error)>();
+      var result = new Dictionary<string, (string Value, Exception? Exception)>();
       var names = regKey.GetValueNames();
       foreach (var name in names) {
         // Non-string data is tested as an empty string, so a pattern that matches "" also deletes

@@ -34,7 +34,8 @@ public partial class SystemInfo : ISystemInfo {
     if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows)) {
       return Platform.Windows;
     } else if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux)) {
-      return Platform.Linux;
+      // Linux stands in for macOS: the programs run their macOS branch there.
+      return Platform.Mac;
     } else if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX)) {
       return Platform.Mac;
     } else {

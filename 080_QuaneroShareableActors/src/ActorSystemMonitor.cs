@@ -90,10 +90,13 @@ public class ActorSystemMonitor : ReceiveActor
         _logger.Log(
             _unhandledMessageLogLevel,
             "UnhandledMessage: Message [{MessageType}] from [{Sender}] to [{Recipient}] was not handled. Message: {Message}",
-            unhandled.Message.GetType().Name,
-            unhandled.Sender,
-            unhandled.Recipient,
-            unhandled.Message);
+            new object[]
+            {
+                unhandled.Message.GetType().Name,
+                unhandled.Sender,
+                unhandled.Recipient,
+                unhandled.Message
+            });
     }
 
     protected override void PostStop()

@@ -18,7 +18,7 @@ namespace Quanero.Shareable.Core.Wrappers
     {
         private readonly ILogger<ProcessHelperBase> _logger;
 
-        public abstract (int exitCode, string output, string error) ExecCommand(string command);
+        public abstract (int Code, string Std, string Error) ExecCommand(string command);
 
         public string ExecCommandStrict(string command)
         {
@@ -130,7 +130,7 @@ namespace Quanero.Shareable.Core.Wrappers
             }
         }
 
-        public (int exitCode, string output, string error) ExecProcess(string filePath, string arguments)
+        public (int Code, string Std, string Error) ExecProcess(string filePath, string arguments)
         {
             var processStartInfo = CreateStartInfo(filePath);
             processStartInfo.Arguments = arguments;
@@ -139,7 +139,7 @@ namespace Quanero.Shareable.Core.Wrappers
             return ExecuteAndReadAsync(processStartInfo).GetAwaiter().GetResult();
         }
 
-        public async Task<(int exitCode, string output, string error)> ExecProcessAsync(
+        public async Task<(int Code, string Std, string Error)> ExecProcessAsync(
             string filePath,
             IList<string> arguments,
             string? workingDirectory = null,
@@ -190,10 +190,10 @@ namespace Quanero.Shareable.Core.Wrappers
                 string.Equals(GetProcessOwner(p.Id), currentUserName, StringComparison.OrdinalIgnoreCase));
         }
 
-        public abstract (int exitCode, string output, string error) ExecProcessElevated(string filePath, string arguments, string? promptText = null);
+        public abstract (int Code, string Std, string Error) ExecProcessElevated(string filePath, string arguments, string? promptText = null);
         public abstract void StartElevatedProcess(string filePath, string? arguments = null);
 
-        public virtual (int killed, int failed) KillProcessesByExactName(string processName)
+        public virtual (int ExistingCount, int KilledCount) KillProcessesByExactName(string processName)
         {
             // A blank name returns (0, 0) without listing any processes.
             if (string.IsNullOrWhiteSpace(processName))

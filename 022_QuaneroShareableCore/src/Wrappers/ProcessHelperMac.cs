@@ -16,7 +16,7 @@ namespace Quanero.Shareable.Core.Wrappers
         {
         }
 
-        public override (int exitCode, string output, string error) ExecCommand(string command)
+        public override (int Code, string Std, string Error) ExecCommand(string command)
         {
             // The whole command sits inside double quotes for bash -c, so callers in this file use
             // single quotes for any inner quoting.
@@ -30,7 +30,7 @@ namespace Quanero.Shareable.Core.Wrappers
             throw new PlatformNotSupportedException("Fire-and-forget elevated process start is not supported on macOS.");
         }
 
-        public override (int exitCode, string output, string error) ExecProcessElevated(string filePath, string arguments, string? promptText = null)
+        public override (int Code, string Std, string Error) ExecProcessElevated(string filePath, string arguments, string? promptText = null)
         {
             // Backslashes are escaped before quotes. In the other order, the backslash added for
             // each quote would itself be doubled. For example, a"b becomes a\"b.

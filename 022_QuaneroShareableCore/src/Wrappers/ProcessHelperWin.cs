@@ -15,7 +15,7 @@ namespace Quanero.Shareable.Core.Wrappers
         {
         }
 
-        public override (int exitCode, string output, string error) ExecCommand(string command)
+        public override (int Code, string Std, string Error) ExecCommand(string command)
         {
             var arguments = "/c \"" + command + "\"";
             return ExecProcess("cmd.exe", arguments);
@@ -75,7 +75,7 @@ namespace Quanero.Shareable.Core.Wrappers
         }
 
         [SupportedOSPlatform("windows")]
-        public override (int exitCode, string output, string error) ExecProcessElevated(
+        public override (int Code, string Std, string Error) ExecProcessElevated(
             string filePath,
             string arguments,
             string? promptText = null)

@@ -31,6 +31,8 @@ public class ProcessWrapper : IProcess
 
     public void WaitForExit() => _process.WaitForExit();
 
+    public Task WaitForExitAsync(CancellationToken cancellationToken = default) => _process.WaitForExitAsync(cancellationToken);
+
     public void Kill() => _process.Kill();
 
     /// <summary>

@@ -18,10 +18,10 @@ public static class ServiceCollectionExtensions
     /// Registers shared handlers for every client, then one named client per configured entry
     /// except "Default", whose settings serve as the shared defaults.
     /// </summary>
-    public static IServiceCollection AddHttpClients(this IServiceCollection services, IConfiguration configuration, string sectionName = "Network")
+    public static IServiceCollection AddHttpClients(this IServiceCollection services, IConfiguration configuration, string configurationSectionKey = "Network")
     {
         services.AddOptions<NetworkConfig>()
-            .BindConfiguration(sectionName);
+            .BindConfiguration(configurationSectionKey);
 
         // Core services
         services.AddSingleton<IHeaderProviderRegistry, HeaderProviderRegistry>();
@@ -53,7 +53,7 @@ public static class ServiceCollectionExtensions
         });
 
         //build Named Http Clients (configure from config file)
-        var networkConfig = configuration.GetSection(sectionName).Get<NetworkConfig>() ?? new NetworkConfig();
+        var networkConfig = configuration.GetSection(configurationSectionKey).Get<NetworkConfig>() ?? new NetworkConfig();
         // Client names are read once here, at registration. Their settings are read later from
         // IOptions, when each client is built.
         foreach (var clientName in networkConfig.Clients.Keys.Where(key => key != "Default"))

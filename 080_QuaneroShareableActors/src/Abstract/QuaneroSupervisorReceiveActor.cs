@@ -1,4 +1,5 @@
 using Akka.Actor;
+using Akka.DependencyInjection;
 using Akka.Event;
 using Akka.Routing;
 using Quanero.Shareable.Actors.Wrappers;
@@ -26,6 +27,15 @@ public abstract class QuaneroSupervisorReceiveActor : QuaneroSupervisorSupervisi
         _stopActor = actionActorWrapper.CreateActor(Context, stopActorProps, nameof(StopActor));
 
         Receive<Terminated>(HandleTermination);
+    }
+
+    /// <summary>
+    /// For supervisors built without the wrapper: it is taken from the actor system's dependency
+    /// resolver.
+    /// </summary>
+    protected QuaneroSupervisorReceiveActor()
+        : this(DependencyResolver.For(Context.System).Resolver.GetService<IActionActorWrapper>())
+    {
     }
 
     protected IActionActorWrapper ActionActorWrapper { get; }

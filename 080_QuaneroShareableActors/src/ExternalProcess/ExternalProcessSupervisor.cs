@@ -5,7 +5,7 @@ using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages.ExternalProcess;
 using static Quanero.Shareable.Contracts.Messages.ExternalProcess.InternalMessages;
-using Quanero.Shareable.Contracts.Messages.PubSub;
+using Quanero.Shareable.Contracts.Messages;
 using Quanero.Shareable.Core.Actors.Attributes;
 
 namespace Quanero.Shareable.Actors.ExternalProcess;
@@ -22,6 +22,26 @@ public class ExternalProcessSupervisor : QuaneroSupervisorReceiveActor
     
     // Maps serviceId → ManagedProcessActor ref for O(1) command routing
     private readonly Dictionary<string, IActorRef> _managedProcesses;
+
+    public ExternalProcessSupervisor(IActionActorWrapper actionActorWrapper) : base(actionActorWrapper)
+    {
+        _actionActorWrapper = actionActorWrapper;
+        _managedProcesses = new Dictionary<string, IActorRef>();
+        // Subscribers register with this supervisor; status changes and output lines of the
+        // children are published to them through this child.
+        _pubSubActor = CreateActor(Context, actionActorWrapper.CreateProps<PubSubActor>(Context.System), nameof(PubSubActor));
+
+        Receive<RegisterManagedProcess>(OnRegisterManagedProcess);
+        Receive<UnregisterManagedProcess>(OnUnregisterManagedProcess);
+        Receive<ShutdownComplete>(OnShutdownComplete);
+        Receive<StartProcess>(OnStartProcess);
+        Receive<StopProcess>(OnStopProcess);
+        Receive<GetProcessStatus>(OnGetProcessStatus);
+        Receive<ProcessStatusChanged>(OnProcessStatusChanged);
+        Receive<ProcessOutputDataReceived>(msg => _pubSubActor.Tell(msg));
+        Receive<SubscribeMessage>(msg => _pubSubActor.Forward(msg));
+        Receive<UnSubscribeMessage>(msg => _pubSubActor.Forward(msg));
+    }
 
     /// <summary>
     /// Rejects an empty id or executable, and any id that is still in the map. A service being
@@ -58,7 +78,8 @@ public class ExternalProcessSupervisor : QuaneroSupervisorReceiveActor
         var actorRef = CreateActor(
             Context,
             createProps,
-            $"managed-{serviceId}");
+            $"managed-{serviceId}",
+            false);
 
         _managedProcesses[serviceId] = actorRef;
 
@@ -154,7 +175,7 @@ public class ExternalProcessSupervisor : QuaneroSupervisorReceiveActor
                     RestartCount: 0,
                     LastStartTime: null,
                     LastStatusChange: null,
-                    NextRestartDelay: null,
+                    NextRestartIn: null,
                     LastError: $"Service '{serviceId}' is not registered")));
             return;
         }
@@ -208,7 +229,7 @@ public class ExternalProcessSupervisor : QuaneroSupervisorReceiveActor
                 RestartCount: 0,
                 LastStartTime: null,
                 LastStatusChange: DateTime.UtcNow,
-                NextRestartDelay: null,
+                NextRestartIn: null,
                 LastError: "Actor terminated unexpectedly")));
         
         base.HandleNonCriticalActorTermination(actorRef);

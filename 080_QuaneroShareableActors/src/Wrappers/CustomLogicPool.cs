@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using Akka.Actor;
+using Akka.Dispatch;
 using Akka.Routing;
 using Akka.Util;
 
@@ -13,6 +14,13 @@ internal sealed class CustomLogicPool : Pool
 {
     private readonly RoutingLogic _routingLogic;
     private readonly int _nrOfInstances;
+
+    public CustomLogicPool(int nrOfInstances, RoutingLogic routingLogic)
+        : base(nrOfInstances, null, Pool.DefaultSupervisorStrategy, Dispatchers.DefaultDispatcherId, false)
+    {
+        _nrOfInstances = nrOfInstances;
+        _routingLogic = routingLogic;
+    }
 
     public override Router CreateRouter(ActorSystem system)
         => new(_routingLogic);

@@ -8,10 +8,10 @@ public enum HeaderMergeStrategy
     /// <summary>
     /// The first header value wins; subsequent values with the same key are ignored.
     /// </summary>
-    FirstWins,
+    KeepFirst,
 
     /// <summary>
     /// The last header value wins; it overwrites any earlier value with the same key.
     /// </summary>
-    LastWins
+    Overwrite
 }

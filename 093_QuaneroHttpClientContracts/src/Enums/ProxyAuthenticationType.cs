@@ -7,7 +7,7 @@ public enum ProxyAuthenticationType
     /// </summary>
     Unknown,
     Basic,
-    NTLM,
+    Ntlm,
     Negotiate,
     Digest
 }
