@@ -4,8 +4,10 @@ using Akka.Event;
 using Quanero.ZeroMqRouter.Contracts.ActorMessages;
 using Quanero.ZeroMqRouter.Contracts.Enums;
 using Quanero.ZeroMqRouter.Contracts.Interfaces;
+using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
-using Quanero.Shareable.Contracts.PubSubMessages;
+using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 using ZeroMqRouterMessages = Quanero.ZeroMqRouter.Contracts.ActorMessages.ZeroMqRouterMessages;
 
 namespace Quanero.ZeroMqRouter.Actors
@@ -16,6 +18,29 @@ namespace Quanero.ZeroMqRouter.Actors
     public class ZeroMqRouterSupervisorActor : QuaneroSupervisorReceiveActor
     {
         private readonly IActorRef _pubSubActor;
+        private readonly IActorRef _zeroMqRouterActor;
+
+        /// <summary>
+        /// Creates the pub-sub child for dealer status and routing error subscribers, and the
+        /// router actor that owns the ZeroMQ router.
+        /// </summary>
+        public ZeroMqRouterSupervisorActor(IActionActorWrapper actionActorWrapper)
+            : base(actionActorWrapper)
+        {
+            _pubSubActor = CreateActor(Context, actionActorWrapper.CreateProps<PubSubActor>(Context.System), nameof(PubSubActor));
+            _zeroMqRouterActor = CreateActor(Context, actionActorWrapper.CreateProps<ZeroMqRouterActor>(Context.System), nameof(ZeroMqRouterActor));
+
+            // Forward keeps the original sender, so RouterStarted, RouterFailed or RouterStatus goes
+            // straight back to the requester.
+            Receive<ZeroMqRouterMessages.StartRouter>(msg => _zeroMqRouterActor.Forward(msg));
+            Receive<ZeroMqRouterMessages.StopRouter>(msg => _zeroMqRouterActor.Forward(msg));
+            Receive<ZeroMqRouterMessages.GetRouterStatus>(msg => _zeroMqRouterActor.Forward(msg));
+
+            Receive<DealerConnectionChanged>(OnDealerConnectionChanged);
+            Receive<RoutingErrorOccurred>(OnRoutingErrorOccurred);
+            Receive<SubscribeMessage>(msg => _pubSubActor.Forward(msg));
+            Receive<UnSubscribeMessage>(msg => _pubSubActor.Forward(msg));
+        }
 
         /// <summary>
         /// Handles dealer connection changes

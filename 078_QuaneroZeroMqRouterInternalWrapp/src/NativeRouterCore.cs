@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using Google.Protobuf;
 using Microsoft.Extensions.Logging;
 using Quanero.ZeroMqRouter.Internal;
-using MessageStruct = Quanero.Zeromq.V2.Message;
+using MessageStruct = Suitcase.Zeromq.V2.Message;
 
 namespace Quanero.ZeroMqRouter.Internal.Wrappers
 {

@@ -13,5 +13,12 @@ public enum DealerStatus
     /// <summary>
     /// The dealer has disconnected or failed.
     /// </summary>
-    Down
+    Down,
+
+    /// <summary>
+    /// Names the router actor and its subscribers use for the same states.
+    /// </summary>
+    Connected = Up,
+    Active = Up,
+    Disconnected = Down
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace PelleMex.ZeroMqClient.Internal.Wrappers;
@@ -39,6 +40,19 @@ internal static class NativeZeroMQ
 	public const int EINTR = 4;        // Interrupted system call
 	public const int EAGAIN = 11;      // Resource temporarily unavailable (POSIX standard)
 	public const int ETIMEDOUT = 60;   // Connection timed out (macOS/BSD - not standard POSIX)
+
+	/// <summary>
+	/// Debian's libzmq5 ships only the versioned file name, which the default probing of
+	/// LibraryName does not find.
+	/// </summary>
+	#pragma warning disable CA2255 // runs before the first P/Invoke of this assembly
+	[ModuleInitializer]
+	internal static void RegisterLibraryResolver()
+	{
+		NativeLibrary.SetDllImportResolver(typeof(NativeZeroMQ).Assembly, (name, assembly, searchPath) =>
+			name == LibraryName && NativeLibrary.TryLoad("libzmq.so.5", out var handle) ? handle : IntPtr.Zero);
+	}
+	#pragma warning restore CA2255
 
 	[DllImport(LibraryName, CallingConvention = CallingConvention.Cdecl)]
 	public static extern IntPtr zmq_ctx_new();
