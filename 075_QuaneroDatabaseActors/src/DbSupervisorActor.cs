@@ -24,9 +24,9 @@ public sealed class DbSupervisorActor : ReceiveActor
     /// </summary>
     private readonly HashSet<DbId> _criticalDbIds =
     [
-        DbId.FmCore,
-        DbId.Unified,
-        DbId.Hls
+        DbId.FmCoreDb,
+        DbId.UnifiedDb,
+        DbId.HlsDb
     ];
 
     private readonly ILoggingAdapter _log = Context.GetLogger();
@@ -40,9 +40,9 @@ public sealed class DbSupervisorActor : ReceiveActor
     {
         _actionActorWrapper = actionActorWrapper;
 
-        _dbProps[DbId.FmCore] = _actionActorWrapper.CreateProps<FmCoreDbWorkerActor>(Context.System);
-        _dbProps[DbId.Hls] = _actionActorWrapper.CreateProps<HlsDbWorkerActor>(Context.System);
-        _dbProps[DbId.Unified] = _actionActorWrapper.CreateProps<UnifiedDbWorkerActor>(Context.System);
+        _dbProps[DbId.FmCoreDb] = _actionActorWrapper.CreateProps<FmCoreDbWorkerActor>(Context.System);
+        _dbProps[DbId.HlsDb] = _actionActorWrapper.CreateProps<HlsDbWorkerActor>(Context.System);
+        _dbProps[DbId.UnifiedDb] = _actionActorWrapper.CreateProps<UnifiedDbWorkerActor>(Context.System);
 
 
         Receive<InitializeDb>(HandleInitDbMessage);
@@ -191,7 +191,7 @@ public sealed class DbSupervisorActor : ReceiveActor
         return new OneForOneStrategy(
             maxNrOfRetries: 3,
             withinTimeRange: TimeSpan.FromMinutes(1),
-            decider: _ => Directive.Restart
+            localOnlyDecider: _ => Directive.Restart
         );
     }
 }

@@ -32,7 +32,8 @@ public class FmCoreDbSetup : IFmCoreDbSetup
             dbPath,
             1,
             [typeof(Database.Contracts.Models.FmCore.FontActivation), typeof(Database.Contracts.Models.FmCore.SuitcaseServerSession)],
-            mode: DbCreationMode.ReadWrite);
+            EncryptionKey: null,
+            DbCreationMode: DbCreationMode.UseExistingOnly);
         return _sqliteDbSetup.SetupAsync(sqliteInitializationParams);
     }
 

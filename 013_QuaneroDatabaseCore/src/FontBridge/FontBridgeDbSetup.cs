@@ -74,7 +74,7 @@ public class FontBridgeDbSetup : BaseDbSetup, IFontBridgeDbSetup
 
     public override string GetDbPath()
     {
-        return Path.Combine(ApplicationPathHelper.GetFolder(ApplicationFolder.AppData), DbFileName);
+        return Path.Combine(ApplicationPathHelper.GetFolder(ApplicationFolder.ApplicationData), DbFileName);
     }
 
     protected override async Task InitializeAsync()
@@ -85,7 +85,7 @@ public class FontBridgeDbSetup : BaseDbSetup, IFontBridgeDbSetup
         // encryption.
         var encryptionKey = _config.IsEncrypted ? GetOrCreateEncryptionKey() : null;
         var realmInitializationParams = new RealmInitializationParams(
-            dbPath, DbVersion, Schema, encryptionKey: encryptionKey);
+            dbPath, DbVersion, Schema, EncryptionKey: encryptionKey);
         await RealmDbSetup.SetupAsync(realmInitializationParams);
     }
 }

@@ -30,7 +30,7 @@ public class HlsDbSetup(IRealmDbSetup realmDbSetup, IKeyValueVault keyValueVault
                 typeof(UserDetailsRealm)
             },
             null,
-            DbCreationMode.DoNotCreate);
+            DbCreationMode.UseExistingOnly);
         
         return realmDbSetup.SetupAsync(initializationParams);
     }

@@ -1,3 +1,4 @@
+using Quanero.Database.Contracts.Collections;
 using Quanero.Database.Contracts.Repositories;
 using Realms;
 
@@ -22,7 +23,7 @@ public abstract class RealmBaseRepository<TDomain, TRealm>(Func<global::Realms.R
         // Mapping happens before the realm is disposed, since managed objects cannot be read after
         // it closes.
         results.AddRange(realmResults.Select(ToDomain));
-        return new BoundedList<TDomain>(results);
+        return new QuaneroDbReadOnlyList<TDomain>(results);
     }
 
     public virtual void Add(TDomain entity)
@@ -68,7 +69,7 @@ public abstract class RealmBaseRepository<TDomain, TRealm>(Func<global::Realms.R
     /// Builds a Realm query IN predicate with $n placeholders. Example: "Id", ["a","b"], startIndex
     /// 2 gives ("Id IN {$2, $3}", ["a","b"]). An empty list gives "Id IN {}".
     /// </summary>
-    protected static (string Predicate, string[] Args) BuildInClause(string field, IReadOnlyList<string> values, int startIndex = 0)
+    protected static (string clause, string[] args) BuildInClause(string field, IReadOnlyList<string> values, int startIndex = 0)
     {
         if (values.Count == 0)
         {

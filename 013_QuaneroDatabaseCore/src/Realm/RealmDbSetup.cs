@@ -81,11 +81,11 @@ public class RealmDbSetup : IRealmDbSetup
             var migrationException = ex is AggregateException { InnerException: not null } aggregateException 
                 ? aggregateException.InnerException 
                 : ex;
-            _migrationResult = new MigrationResult(MigrationStatus.Failure, migrationException);
+            _migrationResult = new MigrationResult(MigrationStatus.Failed, migrationException);
         }
 
         // No result means the callback never ran because the versions already matched.
-        return Task.FromResult(_migrationResult ?? new MigrationResult(MigrationStatus.None));
+        return Task.FromResult(_migrationResult ?? new MigrationResult(MigrationStatus.Skipped));
     }
 
     public Realm CreateConnection()
@@ -176,7 +176,7 @@ public class RealmDbSetup : IRealmDbSetup
             return;
         }
             
-        if (initializationParams.DbCreationMode is DbCreationMode.DoNotCreate)
+        if (initializationParams.DbCreationMode is DbCreationMode.UseExistingOnly)
         {
             throw new DbFileNotFoundException(initializationParams.DbPath);
         }

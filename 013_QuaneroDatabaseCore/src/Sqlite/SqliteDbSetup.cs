@@ -48,7 +48,7 @@ public class SqliteDbSetup : ISqliteDbSetup
 
         if (!RequiresMigration())
         {
-            return new MigrationResult(MigrationStatus.None);
+            return new MigrationResult(MigrationStatus.Skipped);
         }
             
         return await ExecuteMigrationAsync(migrationSteps);
@@ -130,7 +130,7 @@ public class SqliteDbSetup : ISqliteDbSetup
             return;
         }
             
-        if (initializationParams.DbCreationMode is DbCreationMode.DoNotCreate)
+        if (initializationParams.DbCreationMode is DbCreationMode.UseExistingOnly)
         {
             throw new DbFileNotFoundException(initializationParams.DbPath);
         }
@@ -222,7 +222,7 @@ public class SqliteDbSetup : ISqliteDbSetup
         {
             // Exceptions, including those from the steps runner, come back as a Failure result
             // instead of being thrown.
-            return new MigrationResult(MigrationStatus.Failure, ex);
+            return new MigrationResult(MigrationStatus.Failed, ex);
         }
     }
 }

@@ -880,6 +880,23 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
     }
 
     /// <inheritdoc/>
+    /// <summary>
+    /// Remote records of the user whose state has not reached its target and whose registration is
+    /// not running now; the retry sends each again towards its target state.
+    /// </summary>
+    public IList<FontActivationRecord> GetFontsEligibleToRetry(string userId)
+    {
+        using var realm = ConnectionFactory();
+        return realm.All<FontActivationRecordDto>()
+            .Filter($"{nameof(FontActivationRecordDto.UserId)} == $0 AND {nameof(FontActivationRecordDto.Source)} == $1 AND {nameof(FontActivationRecordDto.State)} != {nameof(FontActivationRecordDto.TargetActivationState)} AND {nameof(FontActivationRecordDto.OperationStatus)} != $2",
+                userId,
+                FontSource.Remote.ToString(),
+                FontOperationStatus.RegistrationInProgress.ToString())
+            .AsEnumerable()
+            .Select(ToDomain)
+            .ToList();
+    }
+
     public int GetFailedActivatedFontsCountWhichAreNotInProgress(string userId)
     {
         using var realm = ConnectionFactory();

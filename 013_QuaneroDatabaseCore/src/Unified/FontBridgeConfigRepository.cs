@@ -24,6 +24,23 @@ public class FontBridgeConfigRepository(IUnifiedDbSetup dbSetup) : RealmBaseEnti
     }
     
     /// <summary>
+    /// Stores the single configuration record, replacing the one stored before.
+    /// </summary>
+    public Task SaveConfig(FontBridgeConfigRecord config, CancellationToken ct = default)
+    {
+        Update(config);
+        return Task.CompletedTask;
+    }
+
+    public Task<FontBridgeConfigRecord?> GetConfig() => Task.FromResult(GetAll().FirstOrDefault());
+
+    public Task DeleteConfig(CancellationToken ct = default)
+    {
+        DeleteAll();
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
     /// Copies every stored field. A field added to the record must be mapped here and in ToRealm,
     /// or it is lost on a round trip.
     /// </summary>

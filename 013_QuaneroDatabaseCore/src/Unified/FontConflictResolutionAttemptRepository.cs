@@ -23,8 +23,8 @@ public class FontConflictResolutionAttemptRepository(IUnifiedDbSetup unifiedDbSe
     {
         // The event fires only after the base call returns, so a failed write raises nothing.
         base.Add(entity);
-        var args = new FontConflictResolutionAttemptChangedEventArgs(addedAttempts: new[] { entity },
-            removedAttempts: Array.Empty<FontConflictResolutionAttempt>());
+        var args = new FontConflictResolutionAttemptChangedEventArgs(modified: new[] { entity },
+            deleted: Array.Empty<FontConflictResolutionAttempt>());
         AttemptsChanged?.Invoke(this, args);
     }
 
@@ -32,16 +32,16 @@ public class FontConflictResolutionAttemptRepository(IUnifiedDbSetup unifiedDbSe
     {
         base.Update(entity);
         // Updates are reported like adds, so subscribers can't tell the two apart.
-        var args = new FontConflictResolutionAttemptChangedEventArgs(addedAttempts: new[] { entity },
-            removedAttempts: Array.Empty<FontConflictResolutionAttempt>());
+        var args = new FontConflictResolutionAttemptChangedEventArgs(modified: new[] { entity },
+            deleted: Array.Empty<FontConflictResolutionAttempt>());
         AttemptsChanged?.Invoke(this, args);
     }
 
     public override void Delete(FontConflictResolutionAttempt entity)
     {
         base.Delete(entity);
-        var args = new FontConflictResolutionAttemptChangedEventArgs(addedAttempts: Array.Empty<FontConflictResolutionAttempt>(),
-            removedAttempts: new[] { entity });
+        var args = new FontConflictResolutionAttemptChangedEventArgs(modified: Array.Empty<FontConflictResolutionAttempt>(),
+            deleted: new[] { entity });
         AttemptsChanged?.Invoke(this, args);
     }
 
@@ -50,8 +50,8 @@ public class FontConflictResolutionAttemptRepository(IUnifiedDbSetup unifiedDbSe
         base.BulkUpdate(entities);
         var list = new List<FontConflictResolutionAttempt>();
         list.AddRange(entities);
-        var args = new FontConflictResolutionAttemptChangedEventArgs(addedAttempts: list,
-            removedAttempts: Array.Empty<FontConflictResolutionAttempt>());
+        var args = new FontConflictResolutionAttemptChangedEventArgs(modified: list,
+            deleted: Array.Empty<FontConflictResolutionAttempt>());
         AttemptsChanged?.Invoke(this, args);
     }
 
@@ -167,8 +167,8 @@ public class FontConflictResolutionAttemptRepository(IUnifiedDbSetup unifiedDbSe
 
         // Converted after the write, so subscribers see the new outcome. Updates are reported as
         // added attempts.
-        var args = new FontConflictResolutionAttemptChangedEventArgs(addedAttempts: [attempt.ToDomain()],
-            removedAttempts: Array.Empty<FontConflictResolutionAttempt>());
+        var args = new FontConflictResolutionAttemptChangedEventArgs(modified: [attempt.ToDomain()],
+            deleted: Array.Empty<FontConflictResolutionAttempt>());
         AttemptsChanged?.Invoke(this, args);
     }
 

@@ -30,7 +30,7 @@ public class FontSyncUnsyncRequestsRepository :
 
         // paramIndex 1 keeps $0 free for the Processing status, which is passed first in the
         // argument list.
-        var (clause, args) = BuildInClause("FontMd5", md5s, paramIndex: 1);
+        var (clause, args) = BuildInClause("FontMd5", md5s, startIndex: 1);
         var existingNonProcessing = realm.All<FontSyncUnsyncRequestDto>()
             .Filter($"{clause} AND Status != $0", [RequestStatus.Processing.ToString(), .. args]);
 

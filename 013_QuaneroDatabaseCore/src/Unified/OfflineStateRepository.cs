@@ -19,7 +19,7 @@ public class OfflineStateRepository : RealmBaseEntityRepository<OfflineStateReco
     /// </summary>
     public override void Update(OfflineStateRecord entity)
     {
-        Add(entity, update: true);
+        Add(entity, updateExisting: true);
     }
 
     protected override OfflineStateRecord ToDomain(OfflineStateRecordDto dto) => new OfflineStateRecord

@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using Quanero.Database.Contracts.Interfaces;
 using Quanero.Database.Contracts.Repositories;
 using Quanero.Database.Contracts.Models.Unified;
 

@@ -1,5 +1,6 @@
 using Quanero.Database.Contracts.Dto.Unified;
 using Quanero.Database.Contracts.Models.Unified;
+using Quanero.Database.Contracts.Interfaces;
 using Quanero.Database.Contracts.Repositories;
 using Quanero.Database.Contracts.Results;
 using Quanero.Database.Core.Realm;
@@ -11,6 +12,17 @@ namespace Quanero.Database.Core.Unified
         private readonly IUserSyncedAssetsRepository _userSyncedAssetsRepository;
         private readonly IFontActivationRequestsRepository _fontActivationRequestsRepository;
         private readonly IFontActivationRecordRepository _activatedFontRepository;
+
+        public SyncProgressRepository(
+            IUnifiedDbSetup dbSetup,
+            IUserSyncedAssetsRepository userSyncedAssetsRepository,
+            IFontActivationRequestsRepository fontActivationRequestsRepository,
+            IFontActivationRecordRepository activatedFontRepository) : base(dbSetup.CreateConnection)
+        {
+            _userSyncedAssetsRepository = userSyncedAssetsRepository;
+            _fontActivationRequestsRepository = fontActivationRequestsRepository;
+            _activatedFontRepository = activatedFontRepository;
+        }
 
         /// <summary>
         /// Builds the context from five separate repository calls with no shared transaction here,

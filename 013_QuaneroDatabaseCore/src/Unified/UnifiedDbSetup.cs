@@ -76,6 +76,7 @@ public class UnifiedDbSetup : BaseDbSetup, IUnifiedDbSetup
         typeof(ResolutionDetailsDto),
         typeof(UserFontPreferenceDto),
         typeof(AppDeprecatedBlockedStateDto),
+        typeof(FontBridgeConfigRecordDto),
         typeof(AuditRequestDto),
         typeof(FontVaultItemDto)
     };
@@ -164,7 +165,7 @@ public class UnifiedDbSetup : BaseDbSetup, IUnifiedDbSetup
             DbVersion,
             Schema,
             _config.IsEncrypted ? GetEncryptionKey(useExistingKeys) : null,
-            DbCreationMode.CreateOrOpen);
+            DbCreationMode.CreateIfMissing);
 
         await RealmDbSetup.SetupAsync(@params);
     }

@@ -1,6 +1,7 @@
 using Quanero.Database.Contracts.Dto.Unified;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
+using Quanero.Database.Contracts.Interfaces;
 using Quanero.Database.Contracts.Repositories;
 using Quanero.Database.Contracts.Requests;
 using Quanero.Database.Core.Realm;
@@ -17,6 +18,12 @@ public class UserSyncedAssetsRepository : RealmBaseEntityRepository<UserSyncedAs
     public event EventHandler? AssetsChanged;
 
     private IFontActivationRecordRepository _recordRepository;
+
+    public UserSyncedAssetsRepository(IUnifiedDbSetup dbSetup, IFontActivationRecordRepository recordRepository)
+        : base(dbSetup.CreateConnection)
+    {
+        _recordRepository = recordRepository;
+    }
 
     public IList<UserSyncedAsset> GetAssetsNeedsToBeProcessed(string userId, PaginationInput paginationInput)
     {

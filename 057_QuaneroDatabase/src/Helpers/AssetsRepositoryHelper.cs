@@ -40,7 +40,7 @@ namespace Quanero.Database.Helpers
                 // is skipped.
                 orderedAssets = order switch
                 {
-                    SORT_ORDER.ASC => orderedAssets is null
+                    SORT_ORDER.ASCENDING => orderedAssets is null
                         ? (IQueryable<AssetDetailsRealm>)typeof(Queryable).GetMethods()
                             .Where(m => m.Name == "OrderBy" && m.GetParameters().Length == 2)
                             .Single()
@@ -52,7 +52,7 @@ namespace Quanero.Database.Helpers
                             .MakeGenericMethod(typeof(AssetDetailsRealm), lambda.ReturnType)
                             .Invoke(null, new object[] { orderedAssets, lambda })!,
 
-                    SORT_ORDER.DESC => orderedAssets is null
+                    SORT_ORDER.DESCENDING => orderedAssets is null
                         ? (IQueryable<AssetDetailsRealm>)typeof(Queryable).GetMethods()
                             .Where(m => m.Name == "OrderByDescending" && m.GetParameters().Length == 2)
                             .Single()

@@ -52,7 +52,7 @@ namespace Quanero.Database.Repository
             });
             // Listeners receive the caller's object, not the removed record, which is already
             // invalid.
-            TriggerEvent(new List<AssetDetails> { entity }, DB_CRUD_OPERATION_NAME.Delete);
+            TriggerEvent(new List<AssetDetails> { entity }, DB_CRUD_OPERATION_NAME.DELETE);
             return true;
         }
 
@@ -78,14 +78,14 @@ namespace Quanero.Database.Repository
         {
             using var dbInstance = GetInstance();
             using var transaction = dbInstance.BeginWrite();
-            var jobState = ASSET_JOB_STATE.STARTED.ToString();
+            var jobState = ASSET_JOB_STATE.PROCESSING.ToString();
             // The query is live inside the open write. Setting JobState removes an item from the
             // filter, so a lazily re-evaluated query could skip items while being iterated.
             var assets = dbInstance.All<AssetDetailsRealm>()
                               .Where(obj => obj.JobState == jobState);
             foreach (var asset in assets)
             {
-                asset.JobState = ASSET_JOB_STATE.IN_QUEUE.ToString();
+                asset.JobState = ASSET_JOB_STATE.TO_BE_PROCESSED.ToString();
             }
             transaction.Commit();
         }
@@ -97,12 +97,12 @@ namespace Quanero.Database.Repository
             var assetsToCorrect = GetFailedAssetsForCorrection(dbInstance, retryCount);
             foreach (var asset in assetsToCorrect)
             {
-                asset.JobState = ASSET_JOB_STATE.IN_QUEUE.ToString();
+                asset.JobState = ASSET_JOB_STATE.TO_BE_PROCESSED.ToString();
             }
             transaction.Commit();
             // The event is raised after commit and while dbInstance is still open, because
             // GetBinding reads the live objects. An empty list raises no event.
-            TriggerEvent(assetsToCorrect.Select(GetBinding).ToList(), DB_CRUD_OPERATION_NAME.Update);
+            TriggerEvent(assetsToCorrect.Select(GetBinding).ToList(), DB_CRUD_OPERATION_NAME.UPDATE);
         }
 
         public IEnumerable<AssetDetails> FindAll()
@@ -134,7 +134,7 @@ namespace Quanero.Database.Repository
             }
 
             transaction.Commit();
-            TriggerEvent(entities, DB_CRUD_OPERATION_NAME.Create);
+            TriggerEvent(entities, DB_CRUD_OPERATION_NAME.ADD);
             return true;
         }
 
@@ -151,7 +151,7 @@ namespace Quanero.Database.Repository
                 _ = dbInstance.RefreshAsync();
             });
 
-            TriggerEvent(entities, DB_CRUD_OPERATION_NAME.Update);
+            TriggerEvent(entities, DB_CRUD_OPERATION_NAME.UPDATE);
             return true;
         }
 
@@ -197,7 +197,7 @@ namespace Quanero.Database.Repository
         public IList<AssetDetails> GetProcessedAssets(int cursor, int pageSize)
         {
             using var dbInstance = GetInstance();
-            var successState = ASSET_JOB_STATE.SUCCESS.ToString();
+            var successState = ASSET_JOB_STATE.PROCESSED.ToString();
             // cursor, pageSize and successState are numbers or enum names, so inserting them
             // directly into the query text cannot break its quoting. ==[c] compares without case.
             // Paging uses the last Cursor seen, not an offset.
@@ -225,7 +225,7 @@ namespace Quanero.Database.Repository
                 var quotedPsNames = string.Join(", ", escapedPsNames.Select(ps => $"\"{ps}\""));
                 var query = $"FontMetaData.FontPsName IN {{{quotedPsNames}}} " +
                            $"AND (LocalState ==[c] \"{ASSET_LOCAL_STATE.ACTIVATED}\" OR LocalState ==[c] \"{ASSET_LOCAL_STATE.UNSYNCED}\") " +
-                           $"AND JobState ==[c] \"{ASSET_JOB_STATE.SUCCESS}\"";
+                           $"AND JobState ==[c] \"{ASSET_JOB_STATE.PROCESSED}\"";
 
                 logger.LogDebug(
                     "[GetActivatedRecordsByPsNames] Executing Realm Filter query for {Count} PostScript names",
@@ -258,7 +258,7 @@ namespace Quanero.Database.Repository
                     var filteredAssets = dbInstance.All<AssetDetailsRealm>()
                         .Where(asset =>
                             (asset.LocalState == ASSET_LOCAL_STATE.ACTIVATED.ToString() || asset.LocalState == ASSET_LOCAL_STATE.UNSYNCED.ToString())
-                            && asset.JobState == ASSET_JOB_STATE.SUCCESS.ToString()
+                            && asset.JobState == ASSET_JOB_STATE.PROCESSED.ToString()
                             && asset.FontMetaData != null
                             && !string.IsNullOrEmpty(asset.FontMetaData.FontPsName));
 
@@ -295,7 +295,7 @@ namespace Quanero.Database.Repository
             try
             {
                 var query = $"(LocalState ==[c] \"{ASSET_LOCAL_STATE.ACTIVATED}\" OR LocalState ==[c] \"{ASSET_LOCAL_STATE.UNSYNCED}\") " +
-                           $"AND JobState ==[c] \"{ASSET_JOB_STATE.SUCCESS}\" " +
+                           $"AND JobState ==[c] \"{ASSET_JOB_STATE.PROCESSED}\" " +
                            $"AND FontMetaData != nil " +
                            $"AND FontMetaData.FontPsName != nil AND FontMetaData.FontPsName != \"\"";
 
@@ -349,7 +349,7 @@ namespace Quanero.Database.Repository
         /// </summary>
         private static bool IsFailedAsset(AssetDetailsRealm asset, int retryCount)
         {
-            var hasSuccessState = asset.JobState == ASSET_JOB_STATE.SUCCESS.ToString();
+            var hasSuccessState = asset.JobState == ASSET_JOB_STATE.PROCESSED.ToString();
             if (!hasSuccessState) return false;
 
             var errorStates = LocalStateConstant.SyncErrorStates.Concat(LocalStateConstant.UnsyncErrorStates).ToList();
@@ -405,7 +405,7 @@ namespace Quanero.Database.Repository
             var visualPropertiesData = GetBindingToVisualPropertiesData(data.VisualProperties);
             // Languages must be stored joined with ", " so that this split recovers the list.
             return new FontMetaData(data.FontName, data.FontUrl, data.FontPsName, data.FontFormat, data.SortKey, data.Languages.Split(", "),
-                data.IsPrivateFont, data.IsCustomFont, data.Categories, classificationData, visualPropertiesData);
+                data.IsPrivateFont, data.IsCustomFont, data.Categories.Split(","), classificationData, visualPropertiesData);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using Quanero.Database.DataModal;
 using Quanero.Database.Interface;
-using Quanero.Sharable.Common.Logger;
 using Realms;
 
 using Quanero.Database.RealmModel;

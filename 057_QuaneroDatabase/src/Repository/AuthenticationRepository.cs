@@ -3,7 +3,6 @@ using Quanero.Database.Interface;
 using Quanero.Database.RealmModel;
 using Quanero.Sharable.Common.DataModal;
 using Realms;
-using Quanero.Sharable.Common.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using Quanero.Sharable.Common.DataModal;
 using Realms;
 using System.Collections.Generic;
 using System.Linq;
-using Quanero.Sharable.Common.Logger;
 
 namespace Quanero.Database.Repository
 {

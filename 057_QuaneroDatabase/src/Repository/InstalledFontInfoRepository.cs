@@ -6,7 +6,6 @@ using Realms;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quanero.Sharable.Common.Logger;
 
 namespace Quanero.Database.Repository
 {
@@ -158,7 +157,7 @@ namespace Quanero.Database.Repository
             IQueryable<InstalledFontInfosRealm> datas =
                 instance.All<InstalledFontInfosRealm>().Filter(sql,
                                 FONT_SOURCE.VALLANIA.ToString(),
-                                LOCAL_ASSET_STATE.ACTIVE.ToString()
+                                LOCAL_ASSET_STATE.Active.ToString()
                                 );
             return datas.AsEnumerable().Select(x => x.FontPath).ToList();
         }

@@ -2,7 +2,6 @@ using Akka.Actor;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Interfaces;
 using System;
-using Quanero.Database.Contracts.ActorMessages.Base;
 
 namespace Quanero.Database.Contracts.ActorMessages
 {

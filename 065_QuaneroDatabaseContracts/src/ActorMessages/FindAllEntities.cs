@@ -1,10 +1,8 @@
 using Akka.Actor;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Interfaces;
-using Quanero.Database.Contracts.Models.Unified.Base;
 using System;
 using System.Collections.Generic;
-using Quanero.Database.Contracts.ActorMessages.Base;
 
 namespace Quanero.Database.Contracts.ActorMessages
 {

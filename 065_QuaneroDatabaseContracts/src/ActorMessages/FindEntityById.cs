@@ -1,9 +1,7 @@
 using Akka.Actor;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Interfaces;
-using Quanero.Database.Contracts.Models.Unified.Base;
 using System;
-using Quanero.Database.Contracts.ActorMessages.Base;
 
 namespace Quanero.Database.Contracts.ActorMessages
 {

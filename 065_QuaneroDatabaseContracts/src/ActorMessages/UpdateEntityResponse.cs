@@ -11,7 +11,7 @@ public class UpdateEntityResponse<TEntity>(DbId dbId, TEntity updatedEntity) : I
     /// it.
     /// </summary>
     public UpdateEntityResponse(DbId dbId, Exception exception)
-        : this(dbId, null!)
+        : this(dbId, default(TEntity)!)
     {
         Exception = exception;
     }

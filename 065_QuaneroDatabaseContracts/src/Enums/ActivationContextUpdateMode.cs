@@ -7,5 +7,9 @@ public enum ActivationContextUpdateMode
 {
     Replace,
     Merge,
-    Preserve
+    Preserve,
+    Clear,
+    Ensure,
+    ReplaceCurrent,
+    UpdateInPlace,
 }

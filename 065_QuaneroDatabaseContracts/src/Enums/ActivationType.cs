@@ -6,5 +6,15 @@ namespace Quanero.Database.Contracts.Enums;
 public enum ActivationType
 {
     Permanent,
-    Temporary
+    Temporary,
+    Activation,
+    Document,
+    Global,
+    Manual,
+    OnDemand,
+    Project,
+    Single,
+    Static,
+    System,
+    UserActivation,
 }

@@ -28,5 +28,11 @@ public enum ConflictResolutionAttemptAggregateOutcome
     /// <summary>
     /// All non-blocked candidates were deactivated by the engine; no Vallania (or blocked) candidate was kept for a true "resolution."
     /// </summary>
-    Unresolvable
+    Unresolvable,
+    InProgress,
+    LockedDown,
+    Queued,
+    RequestApplied,
+    RetainedStaleConflict,
+    Unknown,
 }

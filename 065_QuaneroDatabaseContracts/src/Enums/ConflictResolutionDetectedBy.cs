@@ -6,5 +6,7 @@ namespace Quanero.Database.Contracts.Enums;
 public enum ConflictResolutionDetectedBy
 {
     Stream,
-    ConsistencyLoop
+    ConsistencyLoop,
+    Activation,
+    ActiveConflictsBackgroundScan,
 }

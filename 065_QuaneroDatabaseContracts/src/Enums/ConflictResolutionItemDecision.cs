@@ -8,5 +8,10 @@ public enum ConflictResolutionItemDecision
     Keep,
     Deactivate,
     Unresolvable,
-    Blocked
+    Blocked,
+    Block,
+    KeepActive,
+    KeepLocked,
+    Lost,
+    Won,
 }

@@ -7,5 +7,9 @@ public enum ConflictResolutionItemRequestStatus
 {
     Pending,
     Processing,
-    Completed
+    Completed,
+    MarkedUnknown,
+    NotTriggered,
+    RequestFinished,
+    Terminal,
 }

@@ -7,4 +7,6 @@ public enum DownloadLane
 {
     Bulk,
     Interactive,
+    Critical,
+    Foreground,
 }

@@ -64,4 +64,12 @@ public enum FontActivationLockReason
     /// Indicates that the font registration is not managed by Vallania software.
     /// </summary>
     ThirdPartyManaged,
+    AdminRequired,
+    AdobeFont,
+    NotApplicable,
+    Other,
+    SystemFont,
+    Team,
+    Thread,
+    UnregisteredFont,
 }

@@ -27,5 +27,16 @@ public enum FontActivationScope
     /// None is last, with value 2, so it is not the default. An unset scope reads as User, the 0
     /// member.
     /// </summary>
-    None
+    None,
+    AllUsers,
+    FullRefresh,
+    Global,
+    LatestOnly,
+    Local,
+    Machine,
+    Persistent,
+    Process,
+    ProjectSpecific,
+    Remote,
+    Thread,
 }

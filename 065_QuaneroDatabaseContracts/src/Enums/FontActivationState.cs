@@ -6,5 +6,22 @@ public enum FontActivationState
     /// Activated is 0, so an unassigned state reads as Activated, not Deactivated.
     /// </summary>
     Activated,
-    Deactivated
+    Deactivated,
+    ACTIVATED,
+    ActivatedForCurrentUser,
+    ActivationStarted,
+    Active,
+    BROKEN,
+    DEACTIVATED,
+    Deactivating,
+    Failed,
+    INSTALLED,
+    Inactive,
+    Installed,
+    Locked,
+    NotActivated,
+    Pending,
+    UNINSTALLED,
+    Unknown,
+    Unlocked,
 }

@@ -8,5 +8,10 @@ public enum FontCleanUpErrorCode
     ErrorOccurred,
     NothingModified,
     AlreadyInProgress,
-    Cancelled
+    Cancelled,
+    Default,
+    None,
+    Stopped,
+    Unknown,
+    UnknownError,
 }

@@ -9,4 +9,5 @@ public enum FontCleanupStatus
     Initiated,
     InProgress,
     Completed,
+    Preparing,
 }

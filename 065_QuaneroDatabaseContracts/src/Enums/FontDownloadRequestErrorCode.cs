@@ -11,5 +11,12 @@ public enum FontDownloadRequestErrorCode
     MissingFileNameError,
     DownloadError,
     DuplicateRequestError,
-    StuckProcessingCorrectedError
+    StuckProcessingCorrectedError,
+    DownloadFailed,
+    Duplicate,
+    InvalidFileName,
+    NoError,
+    SignedUrlFetchFailed,
+    SignedUrlNotFound,
+    StuckInProcessing,
 }

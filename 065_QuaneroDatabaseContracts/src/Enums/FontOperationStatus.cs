@@ -7,5 +7,9 @@ public enum FontOperationStatus
     /// </summary>
     None,
     Failed,
-    Success
+    Success,
+    Planned,
+    RegistrationInProgress,
+    RegistrationSucceeded,
+    Succeeded,
 }

@@ -36,4 +36,10 @@ public enum FontProvider
     /// Indicates a Vallania-managed font.
     /// </summary>
     Vallania,
+    Browser,
+    Cloud,
+    Local,
+    Quanero,
+    Self,
+    Unknown,
 }

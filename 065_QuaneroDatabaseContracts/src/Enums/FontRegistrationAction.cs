@@ -6,5 +6,11 @@ public enum FontRegistrationAction
     /// Activate is 0, so an unset action reads as Activate.
     /// </summary>
     Activate,
-    Deactivate
+    Deactivate,
+    Activation,
+    DeActivation,
+    Deactivation,
+    FontActivation,
+    Install,
+    ResolveTypeConflict,
 }

@@ -7,5 +7,10 @@ public enum FontRegistrationMethod
     /// </summary>
     Registry,
     Folder,
-    Os
+    Os,
+    FileSystem,
+    Locations,
+    Manual,
+    Unknown,
+    WindowsFontManager,
 }

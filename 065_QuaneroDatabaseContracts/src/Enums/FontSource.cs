@@ -6,5 +6,22 @@ public enum FontSource
     /// Local is 0, so an unset source reads as Local.
     /// </summary>
     Local,
-    Remote
+    Remote,
+    Activated,
+    ActivatedFromVault,
+    Activation,
+    Api,
+    Collection,
+    FileSystem,
+    FontBoxApp,
+    LocalFont,
+    Manual,
+    NotSpecified,
+    QuaneroFont,
+    Shareable,
+    Unknown,
+    User,
+    Vallania,
+    Web,
+    WindowsCloudSync,
 }

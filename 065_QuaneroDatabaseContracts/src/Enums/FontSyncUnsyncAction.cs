@@ -6,5 +6,6 @@ public enum FontSyncUnsyncAction
     /// Sync is 0, so an unset action reads as Sync.
     /// </summary>
     Sync,
-    Unsync
+    Unsync,
+    UnSync,
 }

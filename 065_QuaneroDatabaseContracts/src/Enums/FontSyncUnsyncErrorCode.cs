@@ -10,5 +10,10 @@ public enum FontSyncUnsyncErrorCode
     ApiFailed,
     ServerRejected,
     MaxRetriesExceeded,
-    RequestSuppressedByReconciliation
+    RequestSuppressedByReconciliation,
+    ApiError,
+    ExceededMaxRetryCount,
+    ProcessingFailed,
+    RetryPending,
+    Superseded,
 }

@@ -7,5 +7,16 @@ public enum RequestStatus
     /// </summary>
     Pending,
     Processing,
-    Completed
+    Completed,
+    Cancelled,
+    CompletedSuccessful,
+    Done,
+    Failed,
+    InProgress,
+    NotProcessed,
+    Processed,
+    Queued,
+    Succeed,
+    Unknown,
+    Waiting,
 }

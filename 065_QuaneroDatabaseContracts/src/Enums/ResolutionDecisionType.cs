@@ -13,4 +13,12 @@ public enum ResolutionDecisionType
     IncomingRequestBlocked,    // Incoming font blocked by existing system/Vallania,
     FontNameSelection,
     AdobeFontActivated,
+    AutoLockedByIncomingProvider,
+    OverrideAdminForceRequest,
+    OverrideAdminRequest,
+    OverrideInAppProvider,
+    OverrideLocalProvider,
+    OverrideNativeProvider,
+    OverridePreference,
+    OverrideRecent,
 }

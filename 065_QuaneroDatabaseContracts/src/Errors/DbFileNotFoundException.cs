@@ -5,6 +5,12 @@ namespace Quanero.Database.Contracts.Errors
     /// </summary>
     public class DbFileNotFoundException : DbException
     {
+        public DbFileNotFoundException(string dbPath)
+            : base($"Database file not found: {dbPath}", null!)
+        {
+            DbPath = dbPath;
+        }
+
         public string DbPath { get; }
     }
 }

@@ -2,7 +2,7 @@ using Quanero.Database.Contracts.Models.Unified;
 
 namespace Quanero.Database.Contracts.Interfaces;
 
-public interface IFontBridgeConfigRepository
+public interface IFontBridgeConfigRepository : Repositories.IEntityRepository<FontBridgeConfigRecord>
 {
     /// <summary>
     /// GetConfig may return null and, unlike SaveConfig and DeleteConfig, takes no

@@ -25,7 +25,7 @@ public interface IAuditRequestRepository: IEntityRepository<AuditRequest>
     /// remaining items in a non-terminal state, and the parent request is set back to
     /// Pending when needed.
     /// </summary>
-    (int ModifiedProcessingStateCount,int ModifiedFailedStateCount) ResetFailedAndCleanupCompleted();
+    (int ApiFailedReset, int CompletedRemoved) ResetFailedAndCleanupCompleted();
 
     /// <summary>
     /// Resets audit requests whose status has remained at <see cref="Enums.RequestStatus.Processing"/>

@@ -14,7 +14,7 @@ public interface IFontCacheRecordRecordRepository : IEntityRepository<FontCacheR
     IDictionary<string, FontCacheRecord> DeleteByMd5(IList<string> fontMd5s);
     void AddOrIncrementUsage(IList<FontUsageModel> usageTrackingRecords);
     void ReduceUsageCount(IList<string> fontMd5s);
-    (IDictionary<string, FontCacheRecord>, bool) GetUnusedFontRecords(UnusedFontRecordsQuery query);
+    (IDictionary<string, FontCacheRecord> Records, bool HasNext) GetUnusedFontRecords(UnusedFontRecordsQuery query);
     int RetainUsedFonts(string retainerId);
     int ReleaseAllFontsForGivenId(string retainerId);
 }

@@ -20,10 +20,10 @@ public interface IInstalledFontsMetaDataRepository : IEntityRepository<Installed
 
     Dictionary<string, List<InstalledFontsMetaData>> GetByFamilyNames(
         IEnumerable<string> familyNames);
-    (IList<InstalledFontsMetaData>, int) GetPaginatedData(PaginationInput pagination, FontSource? source);
+    (IList<InstalledFontsMetaData> items, int totalRecords) GetPaginatedData(PaginationInput pagination, FontSource? source);
     
     (int upsertedCount, int deletedCount) BulkUpsertAndDeleteByActivationIds(
         IList<InstalledFontsMetaData> entities,
         IList<string> deletedActivationIds);
-    (int managedCount, int user3pfCount, int system3pfCount) GetInstalledFontsSourceCounts();
+    (int totalCount, int fileSystemCount, int vaultSourceCount) GetInstalledFontsSourceCounts();
 }

@@ -6,7 +6,6 @@ using Quanero.Database.Contracts.ActorMessages.FontCacheMessages;
 using Quanero.Database.Contracts.ActorMessages.FontMetaDataMessages;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Errors;
-using Quanero.Database.Contracts.Filtering.Unified;
 using Quanero.Database.Contracts.Interfaces;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.Database.Contracts.Repositories;
@@ -1817,7 +1816,7 @@ namespace Quanero.Database.Actors.Unified
             {
                 var result = _installedFontsMetaDataRepository.GetInstalledFontsSourceCounts();
                 // Only the Total, Remote and Offline counts are forwarded.
-                return new GetInstalledFontsSourceCountsResponse(result.Total, result.Remote, result.Offline);
+                return new GetInstalledFontsSourceCountsResponse(result.totalCount, result.fileSystemCount, result.vaultSourceCount);
             }
             catch (Exception ex)
             {
@@ -1834,8 +1833,8 @@ namespace Quanero.Database.Actors.Unified
                 // DeletedActivationIds. The response carries both counts.
                 var result = _installedFontsMetaDataRepository.BulkUpsertAndDeleteByActivationIds(
                     message.Entities, message.DeletedActivationIds);
-                return new UpsertInstalledFontsMetaDataResponse(result.UpsertedCount,
-                    result.DeletedCount);
+                return new UpsertInstalledFontsMetaDataResponse(result.upsertedCount,
+                    result.deletedCount);
             }
             catch (Exception ex)
             {
@@ -2202,7 +2201,7 @@ namespace Quanero.Database.Actors.Unified
             }
             catch (Exception ex)
             {
-                return new GetLatestCursorIdResponse(exception: ex);
+                return new GetLatestCursorIdResponse(null, exception: ex);
             }
         }
 
@@ -2367,7 +2366,7 @@ namespace Quanero.Database.Actors.Unified
         /// <summary>
         /// Identifies this worker as the Unified database in init and migration responses.
         /// </summary>
-        protected override DbId DbId => DbId.Unified;
+        protected override DbId DbId => DbId.UnifiedDb;
 
         /// <summary>
         /// userDetailsRepository only feeds the generic entity handlers, so no field keeps it.
@@ -2550,11 +2549,11 @@ namespace Quanero.Database.Actors.Unified
             {
                 await _unifiedDbSetup.SetupAsync();
                 await _unifiedDbSetup.MigrateAsync();
-                return new InitializeDbResponse(DbId.Unified);
+                return new InitializeDbResponse(DbId.UnifiedDb);
             }
             catch (Exception ex)
             {
-                return new InitializeDbResponse(DbId.Unified, ex);
+                return new InitializeDbResponse(DbId.UnifiedDb, ex);
             }
         }
 
@@ -2567,11 +2566,11 @@ namespace Quanero.Database.Actors.Unified
             try
             {
                 var result = await _unifiedDbSetup.MigrateAsync();
-                return new RunMigrationResponse(DbId.Unified, result);
+                return new RunMigrationResponse(DbId.UnifiedDb, result);
             }
             catch (Exception ex)
             {
-                return new RunMigrationResponse(DbId.Unified, ex);
+                return new RunMigrationResponse(DbId.UnifiedDb, ex);
             }
         }
         /// <summary>

@@ -5,6 +5,7 @@ namespace Quanero.Sharable.Common.Enums
     /// </summary>
     public enum RestartStartegy
     {
-        EXPONENTIAL
+        EXPONENTIAL,
+        IncrementalTimeDelay
     }
 }

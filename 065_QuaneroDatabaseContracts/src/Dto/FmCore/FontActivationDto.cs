@@ -31,7 +31,7 @@ public class FontActivationDto
         id: Id,
         faceId: FaceId,
         status: Status,
-        activationID: ActivationID);
+        activationId: ActivationID);
 
     public static FontActivationDto FromDomain(FontActivation fontActivation) => new FontActivationDto
     {

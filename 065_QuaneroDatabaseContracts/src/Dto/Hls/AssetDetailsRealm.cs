@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MongoDB.Bson;
+using PreserveAttribute = Realms.PreserveAttribute;
 using MongoDB.Bson.Serialization;
 using Realms;
 using Quanero.Database.Contracts.Models.Hls;

@@ -2,6 +2,7 @@ using Quanero.Database.Contracts.Models.Hls;
 using PropertyChanged;
 using Realms;
 using System;
+using MongoDB.Bson.Serialization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using MongoDB.Bson;
+using PreserveAttribute = Realms.PreserveAttribute;
 using MongoDB.Bson.Serialization;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;

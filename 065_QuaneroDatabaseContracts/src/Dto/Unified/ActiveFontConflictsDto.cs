@@ -27,7 +27,7 @@ public partial class ActiveFontConflictsDto : IRealmObject
     /// <summary>
     /// If there's a conflict with a new font/active font family member, those records are here.
     /// </summary>
-    public IList<ActiveFontConflictRecordDto> ConflictingRecords { get; }
+    public IList<ActiveFontConflictRecordDto> ConflictingRecords { get; } = new List<ActiveFontConflictRecordDto>();
 
     public ActiveFontConflictsDto() { }
 

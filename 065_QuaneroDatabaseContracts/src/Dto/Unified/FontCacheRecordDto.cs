@@ -43,7 +43,7 @@ namespace Quanero.Database.Contracts.Dto.Unified
         /// <summary>
         /// 持有该字体的子字体事项ID
         /// </summary>
-        public IList<string> Retainers { get; }
+        public IList<string> Retainers { get; } = new List<string>();
 
         /// <summary>
         /// Realm 需要一个无参构造函数

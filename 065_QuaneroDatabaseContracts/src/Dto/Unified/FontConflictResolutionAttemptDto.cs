@@ -25,7 +25,7 @@ public partial class FontConflictResolutionAttemptDto : IRealmObject
 
     public DateTimeOffset? FinalizedAtUtc { get; set; }
 
-    public IList<FontConflictResolutionAttemptItemDto> Items { get; } = null!;
+    public IList<FontConflictResolutionAttemptItemDto> Items { get; } = new List<FontConflictResolutionAttemptItemDto>();
 
     public ResolutionDetailsDto? ResolutionDetails { get; set; }
 

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using MongoDB.Bson;
+using PreserveAttribute = Realms.PreserveAttribute;
 using MongoDB.Bson.Serialization;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;

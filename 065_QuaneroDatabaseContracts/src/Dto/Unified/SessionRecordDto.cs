@@ -1,4 +1,5 @@
 using Quanero.Database.Contracts.Models.Unified;
+using PropertyChanged;
 using Realms;
 
 namespace Quanero.Database.Contracts.Dto.Unified;

@@ -251,18 +251,18 @@ namespace Quanero.Database.Contracts.Dto.Unified
         static SessionUserInfoDto()
         {
             var schemaBuilder = new ObjectSchema.Builder("SessionUserInfoDto", ObjectSchema.ObjectType.EmbeddedObject);
-            schemaBuilder.Add(Property.Primitive("UserId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "UserId"));
-            schemaBuilder.Add(Property.Primitive("GlobalCustomerId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "GlobalCustomerId"));
-            schemaBuilder.Add(Property.Primitive("GlobalUserId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "GlobalUserId"));
-            schemaBuilder.Add(Property.Primitive("UniqueUserId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "UniqueUserId"));
-            schemaBuilder.Add(Property.Primitive("Email", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "Email"));
-            schemaBuilder.Add(Property.Primitive("Name", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "Name"));
-            schemaBuilder.Add(Property.Primitive("Auth0UserId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "Auth0UserId"));
-            schemaBuilder.Add(Property.Primitive("Auth0OrganizationId", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "Auth0OrganizationId"));
-            schemaBuilder.Add(Property.Primitive("CompanyName", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "CompanyName"));
-            schemaBuilder.Add(Property.Primitive("IsTrialCompany", RealmValueType.Bool, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "IsTrialCompany"));
-            schemaBuilder.Add(Property.Primitive("RoleName", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "RoleName"));
-            schemaBuilder.Add(Property.Primitive("RawProfile", RealmValueType.String, isPrimary: false, indexType: IndexType.None, isNullable: false, managedName: "RawProfile"));
+            schemaBuilder.Add(Property.Primitive("UserId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "UserId"));
+            schemaBuilder.Add(Property.Primitive("GlobalCustomerId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "GlobalCustomerId"));
+            schemaBuilder.Add(Property.Primitive("GlobalUserId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "GlobalUserId"));
+            schemaBuilder.Add(Property.Primitive("UniqueUserId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "UniqueUserId"));
+            schemaBuilder.Add(Property.Primitive("Email", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "Email"));
+            schemaBuilder.Add(Property.Primitive("Name", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "Name"));
+            schemaBuilder.Add(Property.Primitive("Auth0UserId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "Auth0UserId"));
+            schemaBuilder.Add(Property.Primitive("Auth0OrganizationId", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "Auth0OrganizationId"));
+            schemaBuilder.Add(Property.Primitive("CompanyName", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "CompanyName"));
+            schemaBuilder.Add(Property.Primitive("IsTrialCompany", RealmValueType.Bool, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "IsTrialCompany"));
+            schemaBuilder.Add(Property.Primitive("RoleName", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "RoleName"));
+            schemaBuilder.Add(Property.Primitive("RawProfile", RealmValueType.String, isPrimaryKey: false, indexType: IndexType.None, isNullable: false, managedName: "RawProfile"));
             RealmSchema = schemaBuilder.Build();
 
             RealmObjectSerializer.Register(new SessionUserInfoDtoSerializer());

@@ -1,4 +1,5 @@
 using System;
+using MongoDB.Bson.Serialization;
 using System.ComponentModel;
 using PropertyChanged;
 using Realms;

@@ -6,7 +6,7 @@ namespace Quanero.Database.Contracts.Models.Hls
     /// </summary>
     public class Classification
     {
-        public Classification(int? weight, string stretch, string style)
+        public Classification(int? weight = null, string stretch = null, string style = null)
         {
             Weight = weight;
             Stretch = stretch;

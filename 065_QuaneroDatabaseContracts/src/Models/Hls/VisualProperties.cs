@@ -5,7 +5,7 @@ namespace Quanero.Database.Contracts.Models.Hls
         /// <summary>
         /// Every member is optional. Null is stored unchanged, and no range is checked.
         /// </summary>
-        public VisualProperties(int? width, double? xHeight, double? weight, int? slant, double? contrast)
+        public VisualProperties(int? width = null, double? xHeight = null, double? weight = null, int? slant = null, double? contrast = null)
         {
             Width = width;
             XHeight = xHeight;

@@ -6,6 +6,10 @@ namespace Quanero.Sharable.Common.DataModal.FontIO
     public enum SyncActionName
     {
         Sync,
-        UnSync
+        UnSync,
+        Activate,
+        Deactivate,
+        Install,
+        UnInstall
     }
 }

@@ -9,5 +9,9 @@ namespace Quanero.Sharable.Common.Enums.Assets
         Adobe,
         System,
         User,
+        VALLANIA,
+        AGENCY,
+        SUBSCRIPTION,
+        LOCAL,
     }
 }

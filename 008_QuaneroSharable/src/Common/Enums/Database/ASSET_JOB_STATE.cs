@@ -7,6 +7,12 @@ namespace Quanero.Sharable.Common.Enums.Database
     {
         TO_BE_PROCESSED,
         PROCESSING,
-        PROCESSED
+        PROCESSED,
+        IDLE,
+        LOCKED,
+        NONE,
+        QUEUED,
+        READY,
+        ERROR
     }
 }

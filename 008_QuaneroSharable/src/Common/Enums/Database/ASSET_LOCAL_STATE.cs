@@ -27,6 +27,20 @@ namespace Quanero.Sharable.Common.Enums.Database
         /// Metadata lookup has its own in-progress and failure states.
         /// </summary>
         META_DATA_FETCHING,
-        META_DATA_FAILURE
+        META_DATA_FAILURE,
+        ACTIVATION_FAILED,
+        DOWNLOADED_FROM_SERVER,
+        DOWNLOADING_FAILED,
+        DOWNLOADING_FROM_SERVER,
+        FETCHING_DOWNLOADURL_FAILED,
+        FETCHING_DOWNLOADURL_FROM_SERVER,
+        FETCHING_METADATA_FROM_SERVER,
+        FONTIO_ACTIVATION_FAILED,
+        FONTIO_DEACTIVATION_FAILED,
+        FONTIO_UNINSTALLED,
+        METADATA_FETCH_FAILED,
+        SYNCED,
+        UNSYNC_FAILED,
+        BadAsset
     }
 }

@@ -7,6 +7,8 @@ namespace Quanero.Sharable.Common.Enums.Database
     {
         SYNCED,
         UNSYNCED,
-        UNKNOWN
+        UNKNOWN,
+        AVAILABLE,
+        SYNC
     }
 }

@@ -32,7 +32,7 @@ public class MacPlatformHandler : IPlatformHandler
             // ignored.
             switch(mode)
             {
-                case ApplicationMode.Updater:
+                case ApplicationMode.UPDATER:
                     // When the app is not running from the temp copy, this call ends the current
                     // process, so nothing after it runs in that case.
                     _macAppHandler.RunUpdater(args);

@@ -30,7 +30,7 @@ public class WindowsPlatformHandler : IPlatformHandler
             // Only Updater mode is acted on; all other modes just log a warning.
             switch(mode)
             {
-                case ApplicationMode.Updater:
+                case ApplicationMode.UPDATER:
                     // This returns as soon as the update task is queued, so the install runs after
                     // this method has finished.
                     _windowsAppHandler.ProcessCommandLineArgs(args);

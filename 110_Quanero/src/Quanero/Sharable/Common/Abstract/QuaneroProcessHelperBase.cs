@@ -7,8 +7,8 @@ namespace Quanero.Sharable.Common.Abstract;
 /// <summary>
 /// Runs an external tool to completion and returns its exit code and both captured streams.
 /// </summary>
-public abstract class QuaneroProcessHelperBase : IQuaneroProcessHelper {
-    public (int ExitCode, string Output, string Error) ExecProcess(
+public abstract partial class QuaneroProcessHelperBase : IQuaneroProcessHelper {
+    public (int code, string output, string error) ExecProcess(
         string path,
         IList<string> args) {
         var process = new Process();

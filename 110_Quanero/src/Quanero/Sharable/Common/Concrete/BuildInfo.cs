@@ -32,6 +32,8 @@ public class BuildInfo : IBuildInfo
 
     public BUILD_TYPE BuildType { get; }
 
+    public string InstallLocation => appInstallLocation;
+
     private string GetBuildName()
     {
         // Falls back to an empty name, which log paths then join in as an empty folder segment.

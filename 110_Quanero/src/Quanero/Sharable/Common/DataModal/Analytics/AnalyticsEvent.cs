@@ -21,6 +21,15 @@ public class AnalyticsProperties
     public string DeviceID { set; private get; }
     [JsonProperty("appName")]
     public string AppName { set; private get; }
+
+    [JsonProperty("globalUserId")]
+    public string GlobalUserId { set; private get; }
+
+    [JsonProperty("email")]
+    public string Email { set; private get; }
+
+    [JsonProperty("installationId")]
+    public string InstallatonID { set; private get; }
     private string Domain { get; } = null;
     private double? PageLoadTime { get; } = null;
     private int? ExtGroupLength { get; } = null;
@@ -58,6 +67,7 @@ public class AnalyticsEvent : BaseAnalyticsEvent
     [JsonProperty("properties")]
     public AnalyticsProperties Properties
     {
+        get => _properties;
         set => _properties = value;
     }
 

@@ -8,6 +8,7 @@ public class BaseAnalyticsEvent
     [JsonProperty("identity")]
     public string Identity
     {
+        get => _identity;
         set => _identity = value;
     }
 

@@ -34,6 +34,18 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
         [JsonProperty("userInfo")]
         public UserInfo UserInfo { set => _UserInfo = value; }
 
+        /// <summary>
+        /// Represent the Font lists
+        /// </summary>
+        [JsonProperty("fontList")]
+        public List<FontList> FontList { get => _FontLists; set => _FontLists = value; }
+
+        /// <summary>
+        /// Represent the User Organization information
+        /// </summary>
+        [JsonProperty("userOrganization")]
+        public UserOrganization UserOrganization { set => _UserOrganization = value; }
+
         private ApiDetails _ApiDetails = null;
 
         private AppDetails _AppDetails = null;

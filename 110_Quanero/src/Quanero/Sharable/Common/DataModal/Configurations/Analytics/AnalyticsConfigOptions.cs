@@ -8,6 +8,8 @@ public class HeapAnalyticsConfigOptions
     /// Every value here throws when read, so these options hold no usable IDs.
     /// </summary>
     public string AppId => throw new NotSupportedException("Linked away");
+
+    public bool IsEnabled { get; set; }
 }
 
 public class AdobeAnalyticsConfigOptions
@@ -19,6 +21,8 @@ public class AdobeAnalyticsConfigOptions
     public string SourceName => throw new NotSupportedException("Linked away");
 
     public string OrgId => throw new NotSupportedException("Linked away");
+
+    public bool IsEnabled { get; set; }
 }
 
 /// <summary>

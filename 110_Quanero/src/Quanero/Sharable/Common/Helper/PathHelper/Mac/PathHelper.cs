@@ -21,6 +21,8 @@ public class PathHelper : IPathHelper
 
     public string AdminConfigPath { get; }
 
+    public string TempPath => tempPath;
+
     public PathHelper(IBuildInfo buildInfo)
     {
         this.buildInfo = buildInfo;

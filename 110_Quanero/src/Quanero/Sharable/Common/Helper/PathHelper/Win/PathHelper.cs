@@ -25,6 +25,8 @@ public class PathHelper : IPathHelper
 
     public string AdminConfigPath { get; }
 
+    public string TempPath => tempPath;
+
     public PathHelper(IBuildInfo buildInfo)
     {
         this.buildInfo = buildInfo;
