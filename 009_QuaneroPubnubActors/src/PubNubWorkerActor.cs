@@ -1,11 +1,15 @@
 using Akka.Actor;
 using Akka.Event;
+using Microsoft.Extensions.Options;
 using Quanero.OfflineMode.Contracts.ActorMessages;
 using Quanero.Pubnub.Contracts.ActorMessages;
 using Quanero.Pubnub.Contracts.Constants;
 using Quanero.Pubnub.Contracts.Configuration;
 using Quanero.Pubnub.Contracts.Interfaces;
 using Quanero.Pubnub.Contracts.Model;
+using Quanero.Shareable.Contracts.Enums;
+using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 
 namespace Quanero.Pubnub.Actors
 {
@@ -23,6 +27,33 @@ namespace Quanero.Pubnub.Actors
 
         private int _reconnectAttempt;
         private ICancelable? _reconnectTimer;
+
+        public PubNubWorkerActor(IPubnub pubnub, IActorRef pubsubActor,
+            IActorDependencyResolver actorDependencyResolver, IOptions<PubnubConfiguration> pubnubConfiguration)
+        {
+            _logger = Context.GetLogger();
+            _pubnub = pubnub;
+            _pubsubActor = pubsubActor;
+            _offlineStateActor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.OfflineStateActor);
+            _self = Self;
+            _actorSystem = Context.System;
+            _pubnubConfiguration = pubnubConfiguration.Value;
+
+            Receive<SubscribePubnubChannel>(HandlePubnubSubscribeNotification);
+            Receive<UnsubscribePubnubChannel>(HandlePubnubUnsubscribeNotification);
+            Receive<SubscribePubnubStatusChange>(HandlePubNubStatusChangeSubscribeNotification);
+            Receive<UnsubscribePubnubStatusChange>(HandlePubNubStatusChangeUnsubscribeNotification);
+            ReceiveAsync<RequestPubnubHealth>(HandleRequestPubnubHealth);
+            ReceiveAsync<ReconnectPubnub>(HandleReconnectPubnub);
+            Receive<NetworkStatusChangedEvent>(HandleNetworkStatusChanged);
+            // Listen-only subscriptions (one channel's messages, all messages) go straight to the pub/sub actor.
+            Receive<SubscribeMessage>(message => _pubsubActor.Forward(message));
+            Receive<UnSubscribeMessage>(message => _pubsubActor.Forward(message));
+
+            _pubnub.OnMessageReceived += HandlePubNubMessageReceived;
+            _pubnub.OnStatusChanged += HandlePubNubStatusChanged;
+            _offlineStateActor.Tell(new SubscribeToNetworkStatusChangedEvent(Self));
+        }
 
         private void HandlePubnubSubscribeNotification(SubscribePubnubChannel message)
         {
@@ -73,16 +104,16 @@ namespace Quanero.Pubnub.Actors
 
             // Send message to channel subscribers
             _pubsubActor.Tell(new PubNubMessageReceived(
-                channel: channel,
-                message: message,
-                channelGroup: null
+                Channel: channel,
+                Message: message,
+                ChannelGroup: null
             ));
 
             // Send message to key subscribers
             _pubsubActor.Tell(new PubNubMessageReceived(
-                channel: channel,
-                message: message,
-                channelGroup: PubnubMessageConstants.AllMessagesKey
+                Channel: channel,
+                Message: message,
+                ChannelGroup: PubnubMessageConstants.AllMessagesKey
             ));
         }
 

@@ -11,7 +11,6 @@ using Quanero.Pubnub.Wrapper;
 using Quanero.Sharable.Common.Abstract;
 using Quanero.Sharable.Common.Constants;
 using Quanero.Sharable.Common.Message;
-using ActorUtility = Quanero.Sharable.Utilities.ActorUtility;
 using PubnubApi;
 using System;
 using System.Collections.Generic;

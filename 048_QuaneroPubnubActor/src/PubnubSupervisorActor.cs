@@ -1,7 +1,6 @@
 using Akka.Actor;
 using Akka.DependencyInjection;
 using Quanero.Sharable.Common.Abstract;
-using ActorUtility = Quanero.Sharable.Utilities.ActorUtility;
 
 namespace Quanero.Pubnub.Actor;
 
@@ -11,6 +10,15 @@ namespace Quanero.Pubnub.Actor;
 public class PubnubSupervisorActor : QuaneroSupervisorReceiveActor
 {
     private readonly IActorRef pubnubActor;
+
+    /// <summary>
+    /// Creates the PubNub actor as a critical child and hands it every message sent here.
+    /// </summary>
+    public PubnubSupervisorActor()
+    {
+        pubnubActor = CreateActor(DependencyResolver.For(Context.System).Props<PubnubActor>(), nameof(PubnubActor));
+        ReceiveAny(message => pubnubActor.Forward(message));
+    }
 
     /// <summary>
     /// Props come from the DI resolver so constructor dependencies are supplied by the container.

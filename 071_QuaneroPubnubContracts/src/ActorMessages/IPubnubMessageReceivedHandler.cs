@@ -51,7 +51,7 @@ namespace Quanero.Pubnub.Contracts.ActorMessages
         }
     }
 
-    public record PubNubMessageReceived(string Channel, string Message, string SubscribeKey) : ForwardMessageBase;
+    public record PubNubMessageReceived(string Channel, string Message, string? ChannelGroup) : ForwardMessageBase(ChannelGroup ?? Channel);
 
-    public record PubNubStatusChanged(Model.PubnubStatus Status) : ForwardMessageBase;
+    public record PubNubStatusChanged(Model.PubnubStatus Status) : ForwardMessageBase(Constants.PubnubMessageConstants.StatusChangeMessageKey);
 }

@@ -13,6 +13,7 @@ public interface IProcess
     event EventHandler? Exited;
 
     void WaitForExit();
+    Task WaitForExitAsync(CancellationToken cancellationToken = default);
     void Kill();
     /// <summary>
     /// Subscribe to OutputDataReceived before calling this so that no output line is missed.

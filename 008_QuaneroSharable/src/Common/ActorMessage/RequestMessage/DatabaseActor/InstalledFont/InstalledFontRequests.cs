@@ -51,3 +51,11 @@ public class DeleteInstalledFontsByPaths
 
     public IList<string> FontPaths { get; }
 }
+
+public class FindAllActiveLocalFonts
+{
+}
+
+public class FindAllObleZo
+{
+}

@@ -49,12 +49,12 @@ public class ResponseLocalAssetSyncStart
 
 public class ResponseLocalAssetSyncFinish
 {
-    public ResponseLocalAssetSyncFinish(bool status)
+    public ResponseLocalAssetSyncFinish(bool success)
     {
-        Status = status;
+        Success = success;
     }
 
-    public bool Status { get; }
+    public bool Success { get; }
 }
 
 public class ResponseLocalAssetsError

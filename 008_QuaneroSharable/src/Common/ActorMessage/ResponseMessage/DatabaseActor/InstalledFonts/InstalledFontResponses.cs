@@ -87,3 +87,43 @@ public class ResponseDeleteInstalledFontsByPaths
 
     public Exception Error { get; }
 }
+
+/// <summary>
+/// The active fonts of local (non-ObleZo) sources.
+/// </summary>
+public class ResponseFindAllActiveLocalFonts
+{
+    public ResponseFindAllActiveLocalFonts(IEnumerable<InstalledFontInfos> fonts)
+    {
+        Fonts = fonts;
+    }
+
+    public ResponseFindAllActiveLocalFonts(Exception error)
+    {
+        Error = error;
+        Fonts = Array.Empty<InstalledFontInfos>();
+    }
+
+    public IEnumerable<InstalledFontInfos> Fonts { get; }
+    public Exception Error { get; }
+}
+
+/// <summary>
+/// The paths of the active ObleZo fonts installed on this machine.
+/// </summary>
+public class ResponseFindAllObleZo
+{
+    public ResponseFindAllObleZo(IList<string> fontPaths)
+    {
+        FontPaths = fontPaths;
+    }
+
+    public ResponseFindAllObleZo(Exception error)
+    {
+        Error = error;
+        FontPaths = Array.Empty<string>();
+    }
+
+    public IList<string> FontPaths { get; }
+    public Exception Error { get; }
+}

@@ -1,0 +1,9 @@
+namespace Quanero.Pubnub.Actor.Message;
+
+/// <summary>
+/// The empty reply to InitializePubnubMessage, sent once the actor is ready.
+/// </summary>
+public struct InitializePubnubResponseMessage
+{
+    public InitializePubnubResponseMessage() { }
+}
