@@ -135,7 +135,7 @@ namespace Quanero.SystemIOBridge.Actors
                         Success = false,
                         Error = new ErrorInfo
                         {
-                            Code = FileSystemErrorCode.FileNotFound.ToString(),
+                            Code = FileSystemErrorCode.SourceNotFound.ToString(),
                             Message = "Source path does not exist",
                         },
                     };
@@ -188,7 +188,7 @@ namespace Quanero.SystemIOBridge.Actors
             var destValidation = _pathValidator.ValidateNotProtectedPath(item.Destination);
             // The destination is checked first. When both paths are bad, the protected-destination
             // error is the one reported.
-            if (destValidation != FileSystemErrorCode.NoError)
+            if (destValidation != FileSystemErrorCode.Success)
             {
                 _logger.Warning(
                     "SECURITY: Copy rejected — destination is protected: {0}, CorrelationId: {1}",
@@ -209,7 +209,7 @@ namespace Quanero.SystemIOBridge.Actors
 
             // Validate that source path is not a protected path,  that source and destination are not the same
             var sourceValidation = _pathValidator.ValidateSourceDestination(item.Source, item.Destination);
-            if (sourceValidation != FileSystemErrorCode.NoError)
+            if (sourceValidation != FileSystemErrorCode.Success)
             {
                 _logger.Warning(
                     "SECURITY: Copy rejected — source/destination validation failed: {0} -> {1}, Code: {2}, CorrelationId: {3}",

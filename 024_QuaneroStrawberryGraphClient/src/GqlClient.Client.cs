@@ -745,6 +745,7 @@ namespace Quanero.Strawberry.GraphClient
     {
         Permanent,
         Temporary,
+        Service,
     }
 }
 namespace Quanero.Strawberry.GraphClient

@@ -9,7 +9,7 @@ namespace Quanero.Strawberry.GraphClient;
 /// instance that was passed to the constructor.
 /// </summary>
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-public class GraphStrawberryClient : global::Quanero.Strawberry.GraphClient.IGraphStrawberryClient
+public partial class GraphStrawberryClient : global::Quanero.Strawberry.GraphClient.IGraphStrawberryClient
 {
     private readonly global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery _getDownloadUrl;
     private readonly global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursorQuery _getSyncedVariationsForThinClientWithCursor;

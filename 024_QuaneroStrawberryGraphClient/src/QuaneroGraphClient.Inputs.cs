@@ -698,6 +698,8 @@ namespace Quanero.Strawberry.GraphClient
 
                 "TEMPORARY" => global::Quanero.Strawberry.GraphClient.ActivationType.Temporary,
 
+                "SERVICE" => global::Quanero.Strawberry.GraphClient.ActivationType.Service,
+
                 _ => throw new GraphQLClientException("String value '" + serializedValue + "' can't be converted to enum ActivationType")
             };
         }
@@ -712,6 +714,8 @@ namespace Quanero.Strawberry.GraphClient
                     global::Quanero.Strawberry.GraphClient.ActivationType.Permanent => "PERMANENT",
 
                     global::Quanero.Strawberry.GraphClient.ActivationType.Temporary => "TEMPORARY",
+
+                    global::Quanero.Strawberry.GraphClient.ActivationType.Service => "SERVICE",
 
                     _ => throw new GraphQLClientException($"Enum ActivationType value '{runtimeValue}' can't be converted to string")
                 };

@@ -13,6 +13,22 @@ public sealed class AnalyticsSupervisorActor: QuaneroSupervisorReceiveActor
 {
     private readonly IAnalyticsService _analyticsService;
     private readonly IActionActorWrapper _actionActorWrapper;
+    private readonly IActorRef _workerActor;
+
+    public AnalyticsSupervisorActor(IAnalyticsService analyticsService, IActionActorWrapper actionActorWrapper)
+        : base(actionActorWrapper)
+    {
+        _analyticsService = analyticsService;
+        _actionActorWrapper = actionActorWrapper;
+        _workerActor = CreateWorkerActor();
+
+        // Tracking and the offline pause/resume go to the worker, which batches and sends them.
+        Receive<TrackEventMessage>(message => _workerActor.Forward(message));
+        Receive<PauseAnalyticsFlushMessage>(message => _workerActor.Forward(message));
+        Receive<ResumeAnalyticsFlushMessage>(message => _workerActor.Forward(message));
+        Receive<BatchFlushedNotification>(message =>
+            Logger.Debug("Analytics batch of {0} event(s) flushed, success: {1}", message.EventCount, message.Success));
+    }
     
     private IActorRef CreateWorkerActor()
     {

@@ -13,31 +13,31 @@ namespace Quanero.Strawberry.GraphClient.State
     /// constructor argument is passed as null, even when the server sends that field.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
-    public class ActivateFamilyBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IActivateFamilyResult>
+    public class ActivateFamilyBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IActivateFamilyResult>
     {
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ActivationType> _activationTypeParser;
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ListType> _listTypeParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ActivationType> _activationTypeParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ListType> _listTypeParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::System.String> _iDParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::System.String> _stringParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.Int32, global::System.Int32> _intParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::System.DateTimeOffset> _dateTimeParser;
 
         public ActivateFamilyBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IActivateFamilyResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IActivateFamilyResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
             // Each scalar parser is resolved once, here. A missing registration throws
             // ArgumentException at construction, before any response is parsed.
-            _activationTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ActivationType>("ActivationType") ?? throw new global::System.ArgumentException("No serializer for type `ActivationType` found.");
-            _listTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ListType>("ListType") ?? throw new global::System.ArgumentException("No serializer for type `ListType` found.");
+            _activationTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ActivationType>("ActivationType") ?? throw new global::System.ArgumentException("No serializer for type `ActivationType` found.");
+            _listTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ListType>("ListType") ?? throw new global::System.ArgumentException("No serializer for type `ListType` found.");
             _iDParser = serializerResolver.GetLeafValueParser<global::System.String, global::System.String>("ID") ?? throw new global::System.ArgumentException("No serializer for type `ID` found.");
             _stringParser = serializerResolver.GetLeafValueParser<global::System.String, global::System.String>("String") ?? throw new global::System.ArgumentException("No serializer for type `String` found.");
             _intParser = serializerResolver.GetLeafValueParser<global::System.Int32, global::System.Int32>("Int") ?? throw new global::System.ArgumentException("No serializer for type `Int` found.");
             _dateTimeParser = serializerResolver.GetLeafValueParser<global::System.String, global::System.DateTimeOffset>("DateTime") ?? throw new global::System.ArgumentException("No serializer for type `DateTime` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IActivateFamilyResult> ResultDataFactory
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IActivateFamilyResult> ResultDataFactory
         {
             get;
         }
@@ -500,27 +500,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // and order must match the constructor exactly. No field of this variation type is
                 // selected, so nothing is read from the JSON.
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(
-                    __typename,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    default(global::System.Int32?),
-                    null,
-                    null,
-                    null,
-                    default(global::System.Boolean?),
-                    default(global::System.Guid?),
-                    null,
-                    default(global::System.DateTimeOffset?),
-                    null,
-                    default(global::System.Boolean?),
-                    default(global::Quanero.Strawberry.GraphClient.State.ImportScope?));
+                    __typename: __typename);
             }
             // Only __typename is set. migrationCombinationNumber is not selected and stays null.
             if (__typename?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true) {
@@ -536,33 +516,10 @@ namespace Quanero.Strawberry.GraphClient.State
                 global::System.String id = Deserialize_NonNullableString(obj.GetPropertyOrNull("id"));
                 global::System.String md5 = Deserialize_String(obj.GetPropertyOrNull("md5"));
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(
-                    __typename,
-                    md5,
-                    null,
-                    null,
-                    null,
-                    null,
-                    id,
-                    null,
-                    null,
-                    null,
-                    null,
-                    default(global::System.Int32?),
-                    null,
-                    null,
-                    null,
-                    default(global::System.Boolean?),
-                    default(global::System.Guid?),
-                    null,
-                    null,
-                    null,
-                    default(global::System.DateTimeOffset?),
-                    default(global::System.Guid?),
-                    default(global::System.Int32?),
-                    Deserialize_IActivateFamily_ActivateFamily_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")),
-                    default(global::System.Boolean?),
-                    null,
-                    null);
+                    __typename: __typename,
+                    md5: md5,
+                    id: id,
+                    activatedStatus: Deserialize_IActivateFamily_ActivateFamily_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")));
             }
             // No fields are selected for web inventory variations. The result records only which
             // type the server returned.

@@ -12,12 +12,12 @@ namespace Quanero.Strawberry.GraphClient.State
     public class ActivateFamilyResultInfo
         : global::StrawberryShake.IOperationResultDataInfo
     {
-        public ActivateFamilyResultInfo(global::Quanero.Strawberry.GraphClient.ActivateFamilyResponseData? activateFamily)
+        public ActivateFamilyResultInfo(global::Quanero.Strawberry.GraphClient.State.ActivateFamilyResponseData? activateFamily)
         {
             ActivateFamily = activateFamily;
         }
 
-        public global::Quanero.Strawberry.GraphClient.ActivateFamilyResponseData? ActivateFamily { get; }
+        public global::Quanero.Strawberry.GraphClient.State.ActivateFamilyResponseData? ActivateFamily { get; }
 
 
         public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds => global::System.Array.Empty<global::StrawberryShake.EntityId>();

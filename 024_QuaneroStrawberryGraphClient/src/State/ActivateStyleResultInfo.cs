@@ -12,12 +12,12 @@ namespace Quanero.Strawberry.GraphClient.State
     public class ActivateStyleResultInfo
         : global::StrawberryShake.IOperationResultDataInfo
     {
-        public ActivateStyleResultInfo(global::Quanero.Strawberry.GraphClient.ActivateStyleResponseData? activateStyle)
+        public ActivateStyleResultInfo(global::Quanero.Strawberry.GraphClient.State.ActivateStyleResponseData? activateStyle)
         {
             ActivateStyle = activateStyle;
         }
 
-        public global::Quanero.Strawberry.GraphClient.ActivateStyleResponseData? ActivateStyle { get; }
+        public global::Quanero.Strawberry.GraphClient.State.ActivateStyleResponseData? ActivateStyle { get; }
 
 
         public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds => global::System.Array.Empty<global::StrawberryShake.EntityId>();

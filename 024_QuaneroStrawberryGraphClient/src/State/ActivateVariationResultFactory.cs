@@ -37,7 +37,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ActivateVariationResponse", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_ActivateVariationResponse(MapIActivateVariation_ActivateVariation_ErrorsNonNullableArray(data.Errors), data.Success ?? throw new global::System.ArgumentNullException(), MapIActivateVariation_ActivateVariation_Styles(data.Styles));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_ActivateVariationResponse(MapIActivateVariation_ActivateVariation_ErrorsNonNullableArray(data.Errors), data.Success ?? throw new global::System.ArgumentNullException(), MapIActivateVariation_ActivateVariation_Styles(data.Styles));
             }
 
             else
@@ -72,7 +72,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Errors_ErrorDetail(data.Code ?? throw new global::System.ArgumentNullException(), data.Field, data.Message ?? throw new global::System.ArgumentNullException());
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Errors_ErrorDetail(data.Code ?? throw new global::System.ArgumentNullException(), data.Field, data.Message ?? throw new global::System.ArgumentNullException());
             }
 
             else
@@ -95,7 +95,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_StyleConnection(MapIActivateVariation_ActivateVariation_Styles_NodesNonNullableArray(data.Nodes));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_StyleConnection(MapIActivateVariation_ActivateVariation_Styles_NodesNonNullableArray(data.Nodes));
             }
 
             else
@@ -130,12 +130,12 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_ImportedStyle(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations(importedStyleDataTypedData.Variations));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_ImportedStyle(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations(importedStyleDataTypedData.Variations));
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_InventoryStyle(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations(inventoryStyleDataTypedData.Variations));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_InventoryStyle(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations(inventoryStyleDataTypedData.Variations));
             }
 
             else
@@ -158,7 +158,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_VariationConnection(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_VariationConnection(MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
             }
 
             else
@@ -193,22 +193,22 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(inventoryDesktopVariationDataTypedData.Md5, MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariationDataTypedData.ActivatedStatus));
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(inventoryDesktopVariationDataTypedData.Md5, MapIActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariationDataTypedData.ActivatedStatus));
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
             }
 
             else
@@ -231,7 +231,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException());
+                entity = new global::Quanero.Strawberry.GraphClient.ActivateVariation_ActivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException());
             }
 
             else

@@ -12,7 +12,7 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class CustomerData
     {
-        public CustomerData(string __typename, string? id = null, string? name = null, global::Quanero.Strawberry.GraphClient.State.EntitlementData? entitlement = null, global::Quanero.Strawberry.GraphClient.State.CustomerSettingsData? settings = null, bool? isTrial = null, global::Quanero.Strawberry.GraphClient.State.ProductType? productType = null, string? customLogoUrl = null, string? displayName = null, double? customLogoUploadedAt = null)
+        public CustomerData(string __typename, string? id = null, string? name = null, global::Quanero.Strawberry.GraphClient.State.EntitlementData? entitlement = null, global::Quanero.Strawberry.GraphClient.State.CustomerSettingsData? settings = null, bool? isTrial = null, global::Quanero.Strawberry.GraphClient.ProductType? productType = null, string? customLogoUrl = null, string? displayName = null, double? customLogoUploadedAt = null)
         {
             // A null __typename throws ArgumentNullException; nothing else is validated.
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -42,7 +42,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// </summary>
         public bool? IsTrial { get; }
 
-        public global::Quanero.Strawberry.GraphClient.State.ProductType? ProductType { get; }
+        public global::Quanero.Strawberry.GraphClient.ProductType? ProductType { get; }
 
         public string? CustomLogoUrl { get; }
 

@@ -76,7 +76,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("DeactivateFamiliesResponse", global::System.StringComparison.Ordinal) == true)
             {
-                return new DeactivateFamiliesResponseData(typename,Deserialize_IDeactivateFamilies_DeactivateFamilies_ErrorsNonNullableArray(obj.GetPropertyOrNull("errors")),Deserialize_IDeactivateFamilies_DeactivateFamilies_Families(obj.GetPropertyOrNull("families")));
+                return new DeactivateFamiliesResponseData(__typename: typename,errors: Deserialize_IDeactivateFamilies_DeactivateFamilies_ErrorsNonNullableArray(obj.GetPropertyOrNull("errors")),families: Deserialize_IDeactivateFamilies_DeactivateFamilies_Families(obj.GetPropertyOrNull("families")));
             }
 
             throw new NotSupportedException();
@@ -120,7 +120,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ErrorDetail", global::System.StringComparison.Ordinal) == true)
             {
-                return new ErrorDetailData(typename,Deserialize_NonNullableString(obj.GetPropertyOrNull("code")),Deserialize_String(obj.GetPropertyOrNull("field")),Deserialize_NonNullableString(obj.GetPropertyOrNull("message")));
+                return new ErrorDetailData(__typename: typename,code: Deserialize_NonNullableString(obj.GetPropertyOrNull("code")),field: Deserialize_String(obj.GetPropertyOrNull("field")),message: Deserialize_NonNullableString(obj.GetPropertyOrNull("message")));
             }
 
             throw new NotSupportedException();
@@ -172,7 +172,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("FamilyConnection", global::System.StringComparison.Ordinal) == true)
             {
-                return new FamilyConnectionData(typename,null,null,Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")),null,null);
+                return new FamilyConnectionData(__typename: typename,nodes: Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new NotSupportedException();
@@ -216,12 +216,12 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ImportedFamily", global::System.StringComparison.Ordinal) == true)
             {
-                return new ImportedFamilyData(typename,null,null,null,null);
+                return new ImportedFamilyData(__typename: typename);
             }
 
             if (typename?.Equals("InventoryFamily", global::System.StringComparison.Ordinal) == true)
             {
-                return new InventoryFamilyData(typename,Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles(obj.GetPropertyOrNull("styles")),null,null,Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")));
+                return new InventoryFamilyData(__typename: typename,id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),styles: Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles(obj.GetPropertyOrNull("styles")),activatedStatus: Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")));
             }
 
             throw new NotSupportedException();
@@ -243,7 +243,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
-                return new ActivatedStatusData(typename,Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")),Deserialize_DateTimeOffset(obj.GetPropertyOrNull("activatedOn")),Deserialize_DateTimeOffset(obj.GetPropertyOrNull("deactivatedOn")));
+                return new ActivatedStatusData(__typename: typename,activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")),activatedOn: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("activatedOn")),deactivatedOn: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("deactivatedOn")));
             }
 
             throw new NotSupportedException();
@@ -280,7 +280,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
             {
-                return new StyleConnectionData(typename,null,Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")),null);
+                return new StyleConnectionData(__typename: typename,nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new NotSupportedException();
@@ -324,12 +324,12 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ImportedStyle", global::System.StringComparison.Ordinal) == true)
             {
-                return new ImportedStyleData(typename,null,null,null,null,null,null);
+                return new ImportedStyleData(__typename: typename);
             }
 
             if (typename?.Equals("InventoryStyle", global::System.StringComparison.Ordinal) == true)
             {
-                return new InventoryStyleData(typename,Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")),null,null,null,null,null);
+                return new InventoryStyleData(__typename: typename,id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),variations: Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")));
             }
 
             throw new NotSupportedException();
@@ -351,7 +351,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
-                return new VariationConnectionData(typename,null,Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),null);
+                return new VariationConnectionData(__typename: typename,nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new NotSupportedException();
@@ -395,22 +395,22 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
-                return new ImportedDesktopVariationData(typename,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null);
+                return new ImportedDesktopVariationData(__typename: typename);
             }
 
             if (typename?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
             {
-                return new ImportedWebVariationData(typename,null);
+                return new ImportedWebVariationData(__typename: typename);
             }
 
             if (typename?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
-                return new InventoryDesktopVariationData(typename,Deserialize_String(obj.GetPropertyOrNull("md5")),null,null,null,null,Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,null,Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")),null,null,null);
+                return new InventoryDesktopVariationData(__typename: typename,md5: Deserialize_String(obj.GetPropertyOrNull("md5")),id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),activatedStatus: Deserialize_IDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(obj.GetPropertyOrNull("activatedStatus")));
             }
 
             if (typename?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
             {
-                return new InventoryWebVariationData(typename,null,null,null,null,null,null,null,null,null,null);
+                return new InventoryWebVariationData(__typename: typename);
             }
 
             throw new NotSupportedException();
@@ -432,7 +432,7 @@ public class DeactivateFamiliesBuilder
 
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
-                return new ActivatedStatusData(typename,Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")),null,null);
+                return new ActivatedStatusData(__typename: typename,activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
             throw new NotSupportedException();

@@ -37,7 +37,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("DeactivateFamiliesResponse", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_DeactivateFamiliesResponse(MapIDeactivateFamilies_DeactivateFamilies_ErrorsNonNullableArray(data.Errors), MapIDeactivateFamilies_DeactivateFamilies_Families(data.Families));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_DeactivateFamiliesResponse(MapIDeactivateFamilies_DeactivateFamilies_ErrorsNonNullableArray(data.Errors), MapIDeactivateFamilies_DeactivateFamilies_Families(data.Families));
             }
 
             else
@@ -72,7 +72,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Errors_ErrorDetail(data.Code ?? throw new global::System.ArgumentNullException(), data.Field, data.Message ?? throw new global::System.ArgumentNullException());
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Errors_ErrorDetail(data.Code ?? throw new global::System.ArgumentNullException(), data.Field, data.Message ?? throw new global::System.ArgumentNullException());
             }
 
             else
@@ -95,7 +95,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("FamilyConnection", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_FamilyConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_NodesNonNullableArray(data.Nodes));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_FamilyConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_NodesNonNullableArray(data.Nodes));
             }
 
             else
@@ -130,12 +130,12 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData importedFamilyDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_ImportedFamily();
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_ImportedFamily();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData inventoryFamilyDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_InventoryFamily(inventoryFamilyDataTypedData.Id ?? throw new global::System.ArgumentNullException(), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus(inventoryFamilyDataTypedData.ActivatedStatus), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles(inventoryFamilyDataTypedData.Styles));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_InventoryFamily(inventoryFamilyDataTypedData.Id ?? throw new global::System.ArgumentNullException(), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus(inventoryFamilyDataTypedData.ActivatedStatus), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles(inventoryFamilyDataTypedData.Styles));
             }
 
             else
@@ -158,7 +158,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException(), data.ActivatedOn, data.DeactivatedOn);
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException(), data.ActivatedOn, data.DeactivatedOn);
             }
 
             else
@@ -181,7 +181,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_StyleConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_NodesNonNullableArray(data.Nodes));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_StyleConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_NodesNonNullableArray(data.Nodes));
             }
 
             else
@@ -216,12 +216,12 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_ImportedStyle();
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_ImportedStyle();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_InventoryStyle(inventoryStyleDataTypedData.Id ?? throw new global::System.ArgumentNullException(), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations(inventoryStyleDataTypedData.Variations));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_InventoryStyle(inventoryStyleDataTypedData.Id ?? throw new global::System.ArgumentNullException(), MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations(inventoryStyleDataTypedData.Variations));
             }
 
             else
@@ -244,7 +244,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_VariationConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_VariationConnection(MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
             }
 
             else
@@ -279,22 +279,22 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(inventoryDesktopVariationDataTypedData.Id ?? throw new global::System.ArgumentNullException(), inventoryDesktopVariationDataTypedData.Md5, MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariationDataTypedData.ActivatedStatus));
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(inventoryDesktopVariationDataTypedData.Id ?? throw new global::System.ArgumentNullException(), inventoryDesktopVariationDataTypedData.Md5, MapIDeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariationDataTypedData.ActivatedStatus));
             }
 
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationDataTypedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
             }
 
             else
@@ -317,7 +317,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException());
+                entity = new global::Quanero.Strawberry.GraphClient.DeactivateFamilies_DeactivateFamilies_Families_Nodes_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(data.ActivationState ?? throw new global::System.ArgumentNullException());
             }
 
             else

@@ -10,7 +10,7 @@ namespace Quanero.Strawberry.GraphClient.State
     /// being skipped, so one unexpected node fails the whole result.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class DeactivateStyleResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResult>
+    public class DeactivateStyleResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.DeactivateStyleResult>
     {
         /// <summary>
         /// Holds no fields or mutable state, so one instance can serve any number of Create calls.
@@ -24,10 +24,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// of the non-generic factory work with.
         /// </summary>
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } =
-            typeof(global::Quanero.Strawberry.GraphClient.State.IDeactivateStyleResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IDeactivateStyleResult);
 
         /// <summary>
-        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResult"/>.
+        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.DeactivateStyleResult"/>.
         /// </summary>
         /// <param name="dataInfo">
         /// The result data info.
@@ -39,10 +39,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The specified <paramref name="dataInfo"/> is invalid.
         /// </exception>
         /// <returns>
-        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResult"/> with the
+        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.DeactivateStyleResult"/> with the
         /// data from the specified <paramref name="dataInfo"/>.
         /// </returns>
-        public global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResult Create(
+        public global::Quanero.Strawberry.GraphClient.DeactivateStyleResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
@@ -51,7 +51,7 @@ namespace Quanero.Strawberry.GraphClient.State
             // is built only from the data carried in the info.
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResultInfo typedDataInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResult(
+                return new global::Quanero.Strawberry.GraphClient.DeactivateStyleResult(
                     MapIDeactivateStyle_DeactivateStyle(typedDataInfo.DeactivateStyle)
                 );
             }
@@ -65,13 +65,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The deactivateStyle field may be null, and then the result wraps null instead of
         /// throwing. A non-null object must report exactly "DeactivateStyleResponse".
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle MapIDeactivateStyle_DeactivateStyle(global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResponseData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle MapIDeactivateStyle_DeactivateStyle(global::Quanero.Strawberry.GraphClient.State.DeactivateStyleResponseData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle result = null;
 
             // The ordinal comparison makes the match exact and culture-independent, so
             // "deactivateStyleResponse" would throw NotSupportedException.
@@ -79,7 +79,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // Success is required, and a reply without it throws ArgumentNullException. Errors
                 // and styles may be null and are passed through as null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_DeactivateStyleResponse(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_DeactivateStyleResponse(
                     errors: MapIDeactivateStyle_DeactivateStyle_ErrorsNonNullableArray(data.Errors),
                     success: data.Success ?? throw new global::System.ArgumentNullException(),
                     styles: MapIDeactivateStyle_DeactivateStyle_Styles(data.Styles)
@@ -98,13 +98,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// empty stay distinguishable. Three error entries give three mapped items in the same
         /// order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Errors> MapIDeactivateStyle_DeactivateStyle_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Errors> MapIDeactivateStyle_DeactivateStyle_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Errors>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Errors>();
 
             foreach (var item in list)
             {
@@ -119,15 +119,15 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// This is called only for list entries and has no null check of its own.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Errors MapNonNullableIDeactivateStyle_DeactivateStyle_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Errors MapNonNullableIDeactivateStyle_DeactivateStyle_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Errors result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Errors result = null;
 
             if (data.__typename.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
                 // Code and message are required and throw ArgumentNullException when missing.
                 // Field may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Errors_ErrorDetail(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Errors_ErrorDetail(
                     code: data.Code ?? throw new global::System.ArgumentNullException(),
                     field: data.Field,
                     message: data.Message ?? throw new global::System.ArgumentNullException()
@@ -145,17 +145,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// This follows the same null rule as the response. A null styles connection maps to null,
         /// and a non-null one must be a "StyleConnection".
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles MapIDeactivateStyle_DeactivateStyle_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles MapIDeactivateStyle_DeactivateStyle_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles result = null;
 
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_StyleConnection(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_StyleConnection(
                     nodes: MapIDeactivateStyle_DeactivateStyle_Styles_NodesNonNullableArray(data.Nodes)
                 );
             }
@@ -170,13 +170,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// A null nodes list stays null, and an empty one yields an empty list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes> MapIDeactivateStyle_DeactivateStyle_Styles_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes> MapIDeactivateStyle_DeactivateStyle_Styles_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes>();
 
             foreach (var item in list)
             {
@@ -192,22 +192,22 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The result class is chosen by the runtime type of the style data, not by __typename. Any
         /// IStyleData implementation other than the two tested here throws NotSupportedException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes MapNonNullableIDeactivateStyle_DeactivateStyle_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes MapNonNullableIDeactivateStyle_DeactivateStyle_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes result;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes result;
 
             // Imported styles carry no selected fields in this reply, so only the node's concrete
             // kind is kept.
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyle)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_ImportedStyle(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_ImportedStyle(
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyle)
             {
                 // Inventory styles need an id and throw ArgumentNullException without one. The
                 // activation status and variations may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_InventoryStyle(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_InventoryStyle(
                     id: inventoryStyle.Id ?? throw new global::System.ArgumentNullException(), 
                     activatedStatus: MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus(inventoryStyle.ActivatedStatus), 
                     variations: MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations(inventoryStyle.Variations)
@@ -226,17 +226,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// while the variation-level status further down keeps only the state. Both times may be
         /// null, but the state may not.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus result = null;
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus_ActivatedStatus(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_ActivatedStatus_ActivatedStatus(
                     activationState: data.ActivationState ?? throw new global::System.ArgumentNullException(),
                     activatedOn: data.ActivatedOn,
                     deactivatedOn: data.DeactivatedOn
@@ -254,17 +254,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null variations connection maps to null, and a non-null one must be a
         /// "VariationConnection".
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations result = null;
 
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_VariationConnection(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_VariationConnection(
                     nodes: MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes)
                 );
             }
@@ -280,13 +280,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null nodes list stays null, an empty one yields an empty list, and entries keep their
         /// order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes> MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes> MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes>();
 
             foreach (var item in list)
             {
@@ -302,24 +302,24 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Four variation kinds are accepted, and only inventory desktop variations carry fields in
         /// this reply. Any other IVariationData type throws NotSupportedException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes MapNonNullableIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes MapNonNullableIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes result;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes result;
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariation)
             {
                 // Id is required, while md5 and the activation status may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
                     id: inventoryDesktopVariation.Id ?? throw new global::System.ArgumentNullException(), 
                     md5: inventoryDesktopVariation.Md5, 
                     activatedStatus: MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariation.ActivatedStatus)
@@ -327,7 +327,7 @@ namespace Quanero.Strawberry.GraphClient.State
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
                 );
             }
             else
@@ -342,17 +342,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Unlike the style-level status above, only the activation state is read here, and it is
         /// required.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus MapIDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus result = null;
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateStyle_DeactivateStyle_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(
                     activationState: data.ActivationState ?? throw new global::System.ArgumentNullException()
                 );
             }
@@ -408,17 +408,17 @@ namespace Quanero.Strawberry.GraphClient.State
     /// their variations, and desktop variations carry no id.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class DeactivateVariationResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResult>
+    public class DeactivateVariationResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.DeactivateVariationResult>
     {
         public DeactivateVariationResultFactory()
         {
         }
 
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } =
-            typeof(global::Quanero.Strawberry.GraphClient.State.IDeactivateVariationResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IDeactivateVariationResult);
 
         /// <summary>
-        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResult"/>.
+        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.DeactivateVariationResult"/>.
         /// </summary>
         /// <param name="dataInfo">
         /// The result data info.
@@ -430,10 +430,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The specified <paramref name="dataInfo"/> is invalid.
         /// </exception>
         /// <returns>
-        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResult"/> with the
+        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.DeactivateVariationResult"/> with the
         /// data from the specified <paramref name="dataInfo"/>.
         /// </returns>
-        public global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResult Create(
+        public global::Quanero.Strawberry.GraphClient.DeactivateVariationResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
@@ -441,7 +441,7 @@ namespace Quanero.Strawberry.GraphClient.State
             // below, and the snapshot is not read.
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResultInfo typedDataInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResult(
+                return new global::Quanero.Strawberry.GraphClient.DeactivateVariationResult(
                     MapIDeactivateVariation_DeactivateVariation(typedDataInfo.DeactivateVariation)
                 );
             }
@@ -455,19 +455,19 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null deactivateVariation field maps to null. A non-null one must report exactly
         /// "DeactivateVariationResponse", compared ordinally.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation MapIDeactivateVariation_DeactivateVariation(global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResponseData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation MapIDeactivateVariation_DeactivateVariation(global::Quanero.Strawberry.GraphClient.State.DeactivateVariationResponseData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation result = null;
 
             if (data.__typename.Equals("DeactivateVariationResponse", global::System.StringComparison.Ordinal))
             {
                 // Success is required and throws ArgumentNullException when missing, while errors
                 // and styles may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_DeactivateVariationResponse(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_DeactivateVariationResponse(
                     errors: MapIDeactivateVariation_DeactivateVariation_ErrorsNonNullableArray(data.Errors),
                     success: data.Success ?? throw new global::System.ArgumentNullException(),
                     styles: MapIDeactivateVariation_DeactivateVariation_Styles(data.Styles)
@@ -485,13 +485,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null list stays null and an empty list stays empty. Two error entries give two items
         /// in the same order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Errors> MapIDeactivateVariation_DeactivateVariation_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Errors> MapIDeactivateVariation_DeactivateVariation_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Errors>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Errors>();
 
             foreach (var item in list)
             {
@@ -507,13 +507,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Code and message are required and field may be null. Any type name other than
         /// "ErrorDetail" throws.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Errors MapNonNullableIDeactivateVariation_DeactivateVariation_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Errors MapNonNullableIDeactivateVariation_DeactivateVariation_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Errors result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Errors result = null;
 
             if (data.__typename.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Errors_ErrorDetail(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Errors_ErrorDetail(
                     code: data.Code ?? throw new global::System.ArgumentNullException(),
                     field: data.Field,
                     message: data.Message ?? throw new global::System.ArgumentNullException()
@@ -527,17 +527,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return result;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles MapIDeactivateVariation_DeactivateVariation_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles MapIDeactivateVariation_DeactivateVariation_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles result = null;
 
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_StyleConnection(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_StyleConnection(
                     nodes: MapIDeactivateVariation_DeactivateVariation_Styles_NodesNonNullableArray(data.Nodes)
                 );
             }
@@ -552,13 +552,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// A null nodes list stays null, and entries keep their order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes> MapIDeactivateVariation_DeactivateVariation_Styles_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes> MapIDeactivateVariation_DeactivateVariation_Styles_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes>();
 
             foreach (var item in list)
             {
@@ -573,19 +573,19 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Both style kinds carry only their variations here, so imported and inventory styles
         /// share one variations mapper.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes MapNonNullableIDeactivateVariation_DeactivateVariation_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes MapNonNullableIDeactivateVariation_DeactivateVariation_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes result;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes result;
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyle)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_ImportedStyle(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_ImportedStyle(
                     variations: MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations(importedStyle.Variations)
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyle)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_InventoryStyle(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_InventoryStyle(
                     variations: MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations(inventoryStyle.Variations)
                 );
             }
@@ -597,17 +597,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return result;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations result = null;
 
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_VariationConnection(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_VariationConnection(
                     nodes: MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes)
                 );
             }
@@ -622,13 +622,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// A null nodes list stays null, and an empty one yields an empty list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes> MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes> MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes>();
 
             foreach (var item in list)
             {
@@ -640,32 +640,32 @@ namespace Quanero.Strawberry.GraphClient.State
             return items;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes MapNonNullableIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes MapNonNullableIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes result;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes result;
 
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariation)
             {
                 // Unlike the deactivate-style reply, no id is selected here. Md5 and the
                 // activation status may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
                     md5: inventoryDesktopVariation.Md5, 
                     activatedStatus: MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus(inventoryDesktopVariation.ActivatedStatus)
                 );
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariation)
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
                 );
             }
             else
@@ -679,17 +679,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Only the activation state is read, and a missing state throws ArgumentNullException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
+        private global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus MapIDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData data)
         {
             if (data == null)
             {
                 return default;
             }
-            global::Quanero.Strawberry.GraphClient.State.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus result = null;
+            global::Quanero.Strawberry.GraphClient.IDeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus result = null;
 
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(
+                result = new global::Quanero.Strawberry.GraphClient.DeactivateVariation_DeactivateVariation_Styles_Nodes_Variations_Nodes_ActivatedStatus_ActivatedStatus(
                     activationState: data.ActivationState ?? throw new global::System.ArgumentNullException()
                 );
             }

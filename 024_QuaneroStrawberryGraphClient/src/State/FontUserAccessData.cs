@@ -12,7 +12,7 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class FontUserAccessData
     {
-        public FontUserAccessData(string __typename, global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>? accesses = null)
+        public FontUserAccessData(string __typename, global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.BYOFFontAccess>? accesses = null)
         {
             // Null __typename throws ArgumentNullException.
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -22,6 +22,6 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public string __typename { get; }
 
-        public global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>? Accesses { get; }
+        public global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.BYOFFontAccess>? Accesses { get; }
     }
 }

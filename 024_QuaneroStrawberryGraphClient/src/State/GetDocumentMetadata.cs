@@ -2,9 +2,6 @@ using StrawberryShake;
 using System;
 using System.Collections.Generic;
 using Quanero.Strawberry.GraphClient;
-using Quanero.Strawberry.GraphClient.Configuration;
-using Quanero.Strawberry.GraphClient.Contracts;
-using Quanero.Strawberry.GraphClient.Intefaces;
 using Quanero.Strawberry.GraphClient.State;
 using StrawberryShake.Json;
 

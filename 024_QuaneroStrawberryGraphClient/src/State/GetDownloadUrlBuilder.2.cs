@@ -65,8 +65,8 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new VariationConnectionData
                 (
-                    typename!,
-                    Deserialize_IVariationDataNonNullableArray(obj
+                    __typename: typename!,
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj
                         .GetPropertyOrNull("nodes"))
                 );
             }
@@ -114,20 +114,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new InventoryDesktopVariationData
                 (
-                    typename!,
-                    default!,
-                    Deserialize_String(obj
+                    __typename: typename!,
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_Uri(obj
+                    signedUrl: Deserialize_Uri(obj
                         .GetPropertyOrNull("signedUrl"))
                 );
             }
@@ -136,17 +126,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new InventoryWebVariationData
                 (
-                    typename!,
-                    default!,
-                    Deserialize_String(obj
+                    __typename: typename!,
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_Uri(obj
+                    signedUrl: Deserialize_Uri(obj
                         .GetPropertyOrNull("signedUrl"))
                 );
             }
@@ -155,19 +138,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new ImportedDesktopVariationData
                 (
-                    typename!,
-                    default!,
-                    Deserialize_String(obj
+                    __typename: typename!,
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_Uri(obj
+                    signedUrl: Deserialize_Uri(obj
                         .GetPropertyOrNull("signedUrl"))
                 );
             }
@@ -176,17 +150,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new ImportedWebVariationData
                 (
-                    typename!,
-                    default!,
-                    Deserialize_String(obj
+                    __typename: typename!,
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_Uri(obj
+                    signedUrl: Deserialize_Uri(obj
                         .GetPropertyOrNull("signedUrl"))
                 );
             }

@@ -9,7 +9,7 @@ namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
     public class GetDownloadUrlBuilder
-        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrlResult>
+        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>
     {
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, string> _iDParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, string> _stringParser;
@@ -22,7 +22,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ArgumentException when the builder is constructed, before any response is read.
         /// </summary>
         public GetDownloadUrlBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrlResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
@@ -43,7 +43,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 throw new global::System.ArgumentException("No serializer for type `URL` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrlResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> ResultDataFactory { get; }
 
         /// <summary>
         /// Only getSyncedVariations is read. If it is absent or JSON null, the result carries null
@@ -80,8 +80,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(
-                    typename,
-                    Deserialize_IVariationDataNonNullableArray(
+                    __typename: typename,
+                    nodes: Deserialize_IVariationDataNonNullableArray(
                         obj.GetPropertyOrNull("nodes")));
             }
 
@@ -141,40 +141,40 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(
-                    typename,
-                    Deserialize_String(
+                    __typename: typename,
+                    md5: Deserialize_String(
                         obj.GetPropertyOrNull("md5")),
-                    Deserialize_URL(
+                    signedUrl: Deserialize_URL(
                         obj.GetPropertyOrNull("signedUrl")));
             }
 
             if (typename?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(
-                    typename,
-                    Deserialize_String(
+                    __typename: typename,
+                    md5: Deserialize_String(
                         obj.GetPropertyOrNull("md5")),
-                    Deserialize_URL(
+                    signedUrl: Deserialize_URL(
                         obj.GetPropertyOrNull("signedUrl")));
             }
 
             if (typename?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(
-                    typename,
-                    Deserialize_String(
+                    __typename: typename,
+                    md5: Deserialize_String(
                         obj.GetPropertyOrNull("md5")),
-                    Deserialize_URL(
+                    signedUrl: Deserialize_URL(
                         obj.GetPropertyOrNull("signedUrl")));
             }
 
             if (typename?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(
-                    typename,
-                    Deserialize_String(
+                    __typename: typename,
+                    md5: Deserialize_String(
                         obj.GetPropertyOrNull("md5")),
-                    Deserialize_URL(
+                    signedUrl: Deserialize_URL(
                         obj.GetPropertyOrNull("signedUrl")));
             }
 

@@ -9,7 +9,7 @@ namespace Quanero.Strawberry.GraphClient.State;
 /// </summary>
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
 public class GetDownloadUrlResultFactory
-    : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResult>
+    : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult>
     , global::StrawberryShake.IOperationResultDataFactory
 {
     public GetDownloadUrlResultFactory()
@@ -22,7 +22,7 @@ public class GetDownloadUrlResultFactory
     /// </summary>
     global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } = typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);
 
-    public global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResult Create(
+    public global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult Create(
         global::StrawberryShake.IOperationResultDataInfo dataInfo,
         global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
     {
@@ -32,7 +32,7 @@ public class GetDownloadUrlResultFactory
         {
             // A null GetSyncedVariations is passed through and maps to null, so the result can
             // hold no connection.
-            return new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResult(
+            return new global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult(
                 MapIGetDownloadUrl_GetSyncedVariations(
                     resultInfo.GetSyncedVariations!));
         }
@@ -40,14 +40,14 @@ public class GetDownloadUrlResultFactory
         throw new global::System.ArgumentException("GetDownloadUrlResultInfo expected.");
     }
 
-    private global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations? MapIGetDownloadUrl_GetSyncedVariations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
+    private global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations? MapIGetDownloadUrl_GetSyncedVariations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
     {
         if (data is null)
         {
             return null;
         }
 
-        global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations created;
+        global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations created;
         // The type name must equal "VariationConnection" exactly, case included. Any other name
         // throws NotSupportedException.
         if (data?.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal) ?? false)
@@ -66,13 +66,13 @@ public class GetDownloadUrlResultFactory
     /// A null list stays null rather than becoming empty. Otherwise the nodes keep their order,
     /// with one output per input.
     /// </summary>
-    private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes>? MapIGetDownloadUrl_GetSyncedVariations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
+    private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes>? MapIGetDownloadUrl_GetSyncedVariations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
     {
         if (list is null)
         {
             return null;
         }
-        var list_new = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes>();
+        var list_new = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes>();
         foreach (var item in list)
         {
             list_new.Add(MapNonNullableIGetDownloadUrl_GetSyncedVariations_Nodes(item));
@@ -85,9 +85,9 @@ public class GetDownloadUrlResultFactory
     /// Each node must be one of the four variation data types, and any other type fails the whole
     /// result. A null __typename throws, while Md5 and SignedUrl are passed through as given.
     /// </summary>
-    private global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes MapNonNullableIGetDownloadUrl_GetSyncedVariations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+    private global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes MapNonNullableIGetDownloadUrl_GetSyncedVariations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
     {
-        global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes created;
+        global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes created;
         if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData g1)
         {
             created = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryDesktopVariation(g1.__typename ?? throw new global::System.ArgumentNullException(), g1.Md5, g1.SignedUrl);

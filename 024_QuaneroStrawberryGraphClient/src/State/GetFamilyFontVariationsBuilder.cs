@@ -11,10 +11,10 @@ namespace Quanero.Strawberry.GraphClient.State
 {
     /// <inheritdoc />
     [GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class GetFamilyFontVariationsBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariationsResult>
+    public class GetFamilyFontVariationsBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariationsResult>
     {
     /// <inheritdoc />
-    public GetFamilyFontVariationsBuilder(global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariationsResult> resultDataFactory, global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
+    public GetFamilyFontVariationsBuilder(global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariationsResult> resultDataFactory, global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
     {
         this.ResultDataFactory = resultDataFactory ?? throw new System.ArgumentNullException("resultDataFactory");
         this._listTypeParser = serializerResolver.GetLeafValueParser<string, ListType>("ListType") ?? throw new System.ArgumentException("No serializer for type `ListType` found.");
@@ -29,7 +29,7 @@ namespace Quanero.Strawberry.GraphClient.State
     private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, string> _iDParser;
     private readonly global::StrawberryShake.Serialization.ILeafValueParser<int, int> _intParser;
     /// <inheritdoc />
-    protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariationsResult> ResultDataFactory { get; }
+    protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariationsResult> ResultDataFactory { get; }
     /// <inheritdoc />
     protected override global::StrawberryShake.IOperationResultDataInfo BuildData(JsonElement obj)
     {
@@ -56,7 +56,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("FamilyConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             pageInfo: Deserialize_NonNullableIGetFamilyFontVariations_GetFamilies_PageInfo(obj.GetPropertyOrNull("pageInfo")),
             nodes: Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
@@ -100,7 +100,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("PageInfo", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: typename,
             pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
             pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
             hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
@@ -166,14 +166,14 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("ImportedFamily", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(__typename: typename,
             id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
             styles: Deserialize_IGetFamilyFontVariations_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")));
         }
 
         if (typename?.Equals("InventoryFamily", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(__typename: typename,
             id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
             styles: Deserialize_IGetFamilyFontVariations_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")));
         }
@@ -215,7 +215,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }
@@ -265,14 +265,14 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("ImportedStyle", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(__typename: typename,
             id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
             variations: Deserialize_IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")));
         }
 
         if (typename?.Equals("InventoryStyle", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(__typename: typename,
             id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
             variations: Deserialize_IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")));
         }
@@ -300,7 +300,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }
@@ -350,24 +350,24 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(__typename: typename,
             md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
             psName: Deserialize_String(obj.GetPropertyOrNull("psName")));
         }
 
         if (typename?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(typename);
+            return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(__typename: typename);
         }
 
         if (typename?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(typename);
+            return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(__typename: typename);
         }
 
         if (typename?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(typename);
+            return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(__typename: typename);
         }
 
         throw new global::System.NotSupportedException();
@@ -408,7 +408,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }
@@ -436,7 +436,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }
@@ -464,7 +464,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }
@@ -492,7 +492,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
         {
-            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(typename,
+            return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: typename,
             totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
             nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
         }

@@ -18,7 +18,7 @@ using StrawberryShake.Serialization;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class GetFamilyFontVariationsResultFactory: global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariationsResult>
+    public class GetFamilyFontVariationsResultFactory: global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetFamilyFontVariationsResult>
         , global::StrawberryShake.IOperationResultDataFactory
     {
         public GetFamilyFontVariationsResultFactory()
@@ -26,15 +26,15 @@ namespace Quanero.Strawberry.GraphClient.State
         }
 
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } = 
-        typeof(global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariationsResult);
+        typeof(global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariationsResult);
 
-        public global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariationsResult Create(
+        public global::Quanero.Strawberry.GraphClient.GetFamilyFontVariationsResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariationsResultInfo info)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariationsResult(
+                return new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariationsResult(
             MapNonNullableIGetFamilyFontVariations_GetFamilies(info.GetFamilies));
             }
 
@@ -42,10 +42,10 @@ namespace Quanero.Strawberry.GraphClient.State
                 "GetFamilyFontVariationsResultInfo expected.");
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies MapNonNullableIGetFamilyFontVariations_GetFamilies(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies MapNonNullableIGetFamilyFontVariations_GetFamilies(
             global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies? entity = default;
             
             if (data.__typename.Equals("FamilyConnection", global::System.StringComparison.Ordinal))
             {
@@ -58,7 +58,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_NodesNonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_FamilyConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_FamilyConnection(
                         TotalCount,
                         MapNonNullableIGetFamilyFontVariations_GetFamilies_PageInfo(
                             PageInfo),
@@ -71,10 +71,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_PageInfo MapNonNullableIGetFamilyFontVariations_GetFamilies_PageInfo(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_PageInfo MapNonNullableIGetFamilyFontVariations_GetFamilies_PageInfo(
             global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_PageInfo? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_PageInfo? entity = default;
             
             if (data.__typename.Equals("PageInfo", global::System.StringComparison.Ordinal))
             {
@@ -87,7 +87,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var HasNextPage =
                     data.HasNextPage ??
                         throw new global::System.ArgumentNullException();
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_PageInfo_PageInfo(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_PageInfo_PageInfo(
                         PageNum,
                         PageSize,
                         HasNextPage);
@@ -99,7 +99,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes>? MapIGetFamilyFontVariations_GetFamilies_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes>? MapIGetFamilyFontVariations_GetFamilies_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IFamilyData>? list)
         {
             if (list is null)
@@ -107,7 +107,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes>();
 
             foreach (var item in list)
             {
@@ -118,10 +118,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IFamilyData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData entityType_ImportedFamilyData)
             {
                 var Id =
@@ -130,7 +130,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Styles =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles(
                             entityType_ImportedFamilyData.Styles);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_ImportedFamily(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_ImportedFamily(
                         Id,
                         Styles);
             }
@@ -142,7 +142,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Styles =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_1(
                             entityType_InventoryFamilyData.Styles);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_InventoryFamily(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_InventoryFamily(
                         Id,
                         Styles);
             }
@@ -153,7 +153,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles(
             global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
         {
             if (data is null)
@@ -161,7 +161,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles? entity = default;
             
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
@@ -171,7 +171,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_NodesNonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_StyleConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_StyleConnection(
                         TotalCount,
                         Nodes);
             }
@@ -182,7 +182,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? list)
         {
             if (list is null)
@@ -190,7 +190,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes>();
 
             foreach (var item in list)
             {
@@ -201,10 +201,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData entityType_ImportedStyleData)
             {
                 var Id =
@@ -213,7 +213,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Variations =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations(
                             entityType_ImportedStyleData.Variations);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
                         Id,
                         Variations);
             }
@@ -225,7 +225,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Variations =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1(
                             entityType_InventoryStyleData.Variations);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
                         Id,
                         Variations);
             }
@@ -236,7 +236,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
@@ -244,7 +244,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations? entity = default;
             
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
@@ -254,7 +254,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
                         TotalCount,
                         Nodes);
             }
@@ -265,7 +265,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
@@ -273,7 +273,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>();
 
             foreach (var item in list)
             {
@@ -284,31 +284,31 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData entityType_ImportedDesktopVariationData)
             {
                 var Md5 =
                     entityType_ImportedDesktopVariationData.Md5;
                 var PsName =
                     entityType_ImportedDesktopVariationData.PsName;
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
                         Md5,
                         PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData entityType_ImportedWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData entityType_InventoryDesktopVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData entityType_InventoryWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation();
             }
             else
             {
@@ -317,7 +317,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
@@ -325,7 +325,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_1? entity = default;
             
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
@@ -335,7 +335,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
                         TotalCount,
                         Nodes);
             }
@@ -346,7 +346,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
@@ -354,7 +354,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>();
 
             foreach (var item in list)
             {
@@ -365,17 +365,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData entityType_ImportedDesktopVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData entityType_ImportedWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData entityType_InventoryDesktopVariationData)
             {
@@ -383,13 +383,13 @@ namespace Quanero.Strawberry.GraphClient.State
                     entityType_InventoryDesktopVariationData.Md5;
                 var PsName =
                     entityType_InventoryDesktopVariationData.PsName;
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
                         Md5,
                         PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData entityType_InventoryWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1();
             }
             else
             {
@@ -398,7 +398,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_1? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_1? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_1(
             global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
         {
             if (data is null)
@@ -406,7 +406,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_1? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_1? entity = default;
             
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
@@ -416,7 +416,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_StyleConnection_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_StyleConnection_1(
                         TotalCount,
                         Nodes);
             }
@@ -427,7 +427,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? list)
         {
             if (list is null)
@@ -435,7 +435,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1>();
 
             foreach (var item in list)
             {
@@ -446,10 +446,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1(
             global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_1? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData entityType_ImportedStyleData)
             {
                 var Id =
@@ -458,7 +458,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Variations =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2(
                             entityType_ImportedStyleData.Variations);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
                         Id,
                         Variations);
             }
@@ -470,7 +470,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Variations =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3(
                             entityType_InventoryStyleData.Variations);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
                         Id,
                         Variations);
             }
@@ -481,7 +481,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
@@ -489,7 +489,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_2? entity = default;
             
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
@@ -499,7 +499,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2NonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_2(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_2(
                         TotalCount,
                         Nodes);
             }
@@ -510,7 +510,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
@@ -518,7 +518,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2>();
 
             foreach (var item in list)
             {
@@ -529,31 +529,31 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_2? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData entityType_ImportedDesktopVariationData)
             {
                 var Md5 =
                     entityType_ImportedDesktopVariationData.Md5;
                 var PsName =
                     entityType_ImportedDesktopVariationData.PsName;
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_2(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_2(
                         Md5,
                         PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData entityType_ImportedWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_2();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_2();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData entityType_InventoryDesktopVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_2();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_2();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData entityType_InventoryWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_2();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_2();
             }
             else
             {
@@ -562,7 +562,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
@@ -570,7 +570,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_3? entity = default;
             
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
@@ -580,7 +580,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var Nodes =
                     MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3NonNullableArray(
                             data.Nodes);
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_3(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_3(
                         TotalCount,
                         Nodes);
             }
@@ -591,7 +591,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3>? MapIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
@@ -599,7 +599,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3>();
+            var collection = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3>();
 
             foreach (var item in list)
             {
@@ -610,17 +610,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return collection;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3 MapNonNullableIGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3? entity = default;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_3? entity = default;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData entityType_ImportedDesktopVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_3();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_3();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData entityType_ImportedWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_3();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_3();
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData entityType_InventoryDesktopVariationData)
             {
@@ -628,13 +628,13 @@ namespace Quanero.Strawberry.GraphClient.State
                     entityType_InventoryDesktopVariationData.Md5;
                 var PsName =
                     entityType_InventoryDesktopVariationData.PsName;
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_3(
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_3(
                         Md5,
                         PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData entityType_InventoryWebVariationData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_3();
+                entity = new global::Quanero.Strawberry.GraphClient.GetFamilyFontVariations_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_3();
             }
             else
             {

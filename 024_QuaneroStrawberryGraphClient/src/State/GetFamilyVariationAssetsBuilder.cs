@@ -11,26 +11,26 @@ namespace Quanero.Strawberry.GraphClient.State
     public class GetFamilyVariationAssetsBuilder
         : global::StrawberryShake.OperationResultBuilder<IGetFamilyVariationAssetsResult>
     {
-        private global::StrawberryShake.Serialization.ILeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.ListType> _listTypeParser;
-        private global::StrawberryShake.Serialization.ILeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.AssetType> _assetTypeParser;
+        private global::StrawberryShake.Serialization.ILeafValueParser<string, global::Quanero.Strawberry.GraphClient.ListType> _listTypeParser;
+        private global::StrawberryShake.Serialization.ILeafValueParser<string, global::Quanero.Strawberry.GraphClient.AssetType> _assetTypeParser;
         private global::StrawberryShake.Serialization.ILeafValueParser<bool, bool> _booleanParser;
         private global::StrawberryShake.Serialization.ILeafValueParser<string, string> _stringParser;
         private global::StrawberryShake.Serialization.ILeafValueParser<string, string> _iDParser;
         private global::StrawberryShake.Serialization.ILeafValueParser<int, int> _intParser;
         public GetFamilyVariationAssetsBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssetsResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssetsResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver) : base()
         {
             ResultDataFactory = resultDataFactory ?? throw new System.ArgumentNullException(nameof(resultDataFactory));
-            _listTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.ListType>("ListType") ?? throw new System.ArgumentException("No serializer for type `ListType` found.");
-            _assetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.AssetType>("AssetType") ?? throw new System.ArgumentException("No serializer for type `AssetType` found.");
+            _listTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.ListType>("ListType") ?? throw new System.ArgumentException("No serializer for type `ListType` found.");
+            _assetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.AssetType>("AssetType") ?? throw new System.ArgumentException("No serializer for type `AssetType` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new System.ArgumentException("No serializer for type `Boolean` found.");
             _stringParser = serializerResolver.GetLeafValueParser<string, string>("String") ?? throw new System.ArgumentException("No serializer for type `String` found.");
             _iDParser = serializerResolver.GetLeafValueParser<string, string>("ID") ?? throw new System.ArgumentException("No serializer for type `ID` found.");
             _intParser = serializerResolver.GetLeafValueParser<int, int>("Int") ?? throw new System.ArgumentException("No serializer for type `Int` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssetsResult> ResultDataFactory
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssetsResult> ResultDataFactory
         {
             get;
         }
@@ -56,10 +56,10 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_703870789?.Equals("FamilyConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(
-                    typename_703870789,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_NonNullableIGetFamilyVariationAssets_GetFamilies_PageInfo(obj.GetPropertyOrNull("pageInfo")),
-                    Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
+                    __typename: typename_703870789,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    pageInfo: Deserialize_NonNullableIGetFamilyVariationAssets_GetFamilies_PageInfo(obj.GetPropertyOrNull("pageInfo")),
+                    nodes: Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new global::System.NotSupportedException();
@@ -96,10 +96,10 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1804465310?.Equals("PageInfo", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(
-                    typename_1804465310,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
-                    Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                    __typename: typename_1804465310,
+                    pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
+                    pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
+                    hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();
@@ -172,8 +172,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_327732831?.Equals("ImportedFamily", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(
-                    typename_327732831,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    __typename: typename_327732831,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                     styles: Deserialize_IGetFamilyVariationAssets_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")))
                     {
@@ -183,8 +183,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_327732831?.Equals("InventoryFamily", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(
-                    typename_327732831,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    __typename: typename_327732831,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                     styles: Deserialize_IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")))
                     {
@@ -210,9 +210,9 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_877190542?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(
-                    typename_877190542,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
+                    __typename: typename_877190542,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new global::System.NotSupportedException();
@@ -255,8 +255,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_590459373?.Equals("ImportedStyle", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(
-                    typename_590459373,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    __typename: typename_590459373,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                     variations: Deserialize_IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")))
                     {
@@ -266,14 +266,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_590459373?.Equals("InventoryStyle", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(
-                    typename_590459373,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null);
+                    __typename: typename_590459373);
             }
 
             throw new global::System.NotSupportedException();
@@ -295,9 +288,9 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_139451641?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(
-                    typename_139451641,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
+                    __typename: typename_139451641,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new global::System.NotSupportedException();
@@ -340,11 +333,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_235972246?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(
-                    typename_235972246,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    Deserialize_String(obj.GetPropertyOrNull("psName")),
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
-                    Deserialize_IAssetDataNonNullableArray(obj.GetPropertyOrNull("assets")))
+                    __typename: typename_235972246,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
+                    psName: Deserialize_String(obj.GetPropertyOrNull("psName")),
+                    name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                    assets: Deserialize_IAssetDataNonNullableArray(obj.GetPropertyOrNull("assets")))
                     {
                     };
             }
@@ -352,40 +345,13 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_235972246?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(
-                    typename_235972246,
-                    null);
+                    __typename: typename_235972246);
             }
 
             if (typename_235972246?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(
-                    typename_235972246,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null)
+                    __typename: typename_235972246)
                     {
                     };
             }
@@ -393,17 +359,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_235972246?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(
-                    typename_235972246,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null)
+                    __typename: typename_235972246)
                     {
                     };
             }
@@ -463,29 +419,29 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1085267267?.Equals("Folder", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.FolderData(
-                    typename_1085267267,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
-                    Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
-                    Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
+                    __typename: typename_1085267267,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                    accessIds: Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
+                    assetType: Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
             }
 
             if (typename_1085267267?.Equals("FontList", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.FontListData(
-                    typename_1085267267,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
-                    Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
-                    Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
+                    __typename: typename_1085267267,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                    accessIds: Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
+                    assetType: Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
             }
 
             if (typename_1085267267?.Equals("FontProject", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.FontProjectData(
-                    typename_1085267267,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                    __typename: typename_1085267267,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                     accessIds: Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
                     assetType: Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")))
                     {
@@ -495,11 +451,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1085267267?.Equals("WebProject", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.WebProjectData(
-                    typename_1085267267,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
-                    Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
-                    Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
+                    __typename: typename_1085267267,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                    accessIds: Deserialize_Int32NonNullableArray(obj.GetPropertyOrNull("accessIds")),
+                    assetType: Deserialize_NonNullableAssetType(obj.GetPropertyOrNull("assetType")));
             }
 
             throw new global::System.NotSupportedException();
@@ -526,7 +482,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return result;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.AssetType Deserialize_NonNullableAssetType(JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.AssetType Deserialize_NonNullableAssetType(JsonElement? obj)
         {
             if (obj is null)
             {
@@ -537,7 +493,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 throw new global::System.ArgumentNullException();
             }
-            global::Quanero.Strawberry.GraphClient.State.AssetType result = _assetTypeParser.Parse(((JsonElement)obj).GetString());
+            global::Quanero.Strawberry.GraphClient.AssetType result = _assetTypeParser.Parse(((JsonElement)obj).GetString());
             return result;
         }
 
@@ -557,9 +513,9 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_308302329?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(
-                    typename_308302329,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
+                    __typename: typename_308302329,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new global::System.NotSupportedException();
@@ -581,9 +537,9 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_53031105?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(
-                    typename_53031105,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
+                    __typename: typename_53031105,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new global::System.NotSupportedException();

@@ -10,7 +10,7 @@ namespace Quanero.Strawberry.GraphClient.State
     /// matches it throws, so one unexpected node anywhere in the tree fails the whole result.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
-    public class GetFamilyVariationAssetsResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssetsResult>,
+    public class GetFamilyVariationAssetsResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssetsResult>,
         global::StrawberryShake.IOperationResultDataFactory
     {
         public GetFamilyVariationAssetsResultFactory()
@@ -21,19 +21,19 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Reports the public interface rather than the concrete class, so callers going through
         /// the non-generic factory see IGetFamilyVariationAssetsResult.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssetsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssetsResult);
 
         /// <summary>
         /// The snapshot is accepted but never read, and the whole tree is rebuilt from dataInfo
         /// alone. Any dataInfo that is not a GetFamilyVariationAssetsResultInfo, including null,
         /// ends in the ArgumentException below.
         /// </summary>
-        public global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssetsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
+        public global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssetsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssetsResultInfo info)
             {
                 return
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssetsResult(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssetsResult(
                         MapNonNullableIGetFamilyVariationAssets_GetFamilies(info.GetFamilies));
             }
 
@@ -46,10 +46,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ArgumentNullException used for the other required fields. The name match is ordinal, so
         /// a differently cased type name is rejected.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies MapNonNullableIGetFamilyVariationAssets_GetFamilies(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies MapNonNullableIGetFamilyVariationAssets_GetFamilies(
             global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies entity = null;
             if (data.__typename.Equals("FamilyConnection", global::System.StringComparison.Ordinal))
             {
                 // TotalCount and PageInfo are required and throw ArgumentNullException when
@@ -57,7 +57,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // counted from Nodes, so TotalCount 40 with 10 nodes on this page is a valid
                 // result.
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_FamilyConnection(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_FamilyConnection(
                         data.TotalCount ?? throw new global::System.ArgumentNullException(),
                         MapNonNullableIGetFamilyVariationAssets_GetFamilies_PageInfo(data.PageInfo ?? throw new global::System.ArgumentNullException()),
                         MapIGetFamilyVariationAssets_GetFamilies_NodesNonNullableArray(data.Nodes),
@@ -76,14 +76,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// throws ArgumentNullException and callers never see partial paging data. As with the
         /// connection, a null __typename throws NullReferenceException at the Equals call.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_PageInfo MapNonNullableIGetFamilyVariationAssets_GetFamilies_PageInfo(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_PageInfo MapNonNullableIGetFamilyVariationAssets_GetFamilies_PageInfo(
             global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_PageInfo entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_PageInfo entity = null;
             if (data.__typename.Equals("PageInfo", global::System.StringComparison.Ordinal))
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_PageInfo_PageInfo(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_PageInfo_PageInfo(
                         data.PageNum ?? throw new global::System.ArgumentNullException(),
                         data.PageSize ?? throw new global::System.ArgumentNullException(),
                         data.HasNextPage ?? throw new global::System.ArgumentNullException(),
@@ -102,7 +102,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// as for zero items. An empty list gives a new empty list. Order is kept and one item in
         /// gives one item out. The first item that fails to map aborts the whole result.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes> MapIGetFamilyVariationAssets_GetFamilies_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes> MapIGetFamilyVariationAssets_GetFamilies_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IFamilyData> list)
         {
             if (list is null)
@@ -110,7 +110,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes>();
 
             foreach (var item in list)
             {
@@ -126,14 +126,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// branch order would decide its mapping. Imported and inventory families use different
         /// style mappers, because each keeps details only on styles of its own kind.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IFamilyData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData importedFamilyData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_ImportedFamily(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_ImportedFamily(
                         importedFamilyData.__typename ?? throw new global::System.ArgumentNullException(),
                         importedFamilyData.Id ?? throw new global::System.ArgumentNullException(),
                         importedFamilyData.Name ?? throw new global::System.ArgumentNullException(),
@@ -142,7 +142,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData inventoryFamilyData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_InventoryFamily(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_InventoryFamily(
                         inventoryFamilyData.__typename ?? throw new global::System.ArgumentNullException(),
                         inventoryFamilyData.Id ?? throw new global::System.ArgumentNullException(),
                         inventoryFamilyData.Name ?? throw new global::System.ArgumentNullException(),
@@ -162,7 +162,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Unlike the family connection, the styles connection is optional: null data gives a null
         /// Styles on the family.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles(
             global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
         {
             if (data is null)
@@ -170,12 +170,12 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles entity = null;
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
                 // TotalCount is required, and a null Nodes list is kept as null.
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_StyleConnection(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_StyleConnection(
                         data.TotalCount ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_NodesNonNullableArray(data.Nodes),
                         data.__typename ?? throw new global::System.ArgumentNullException());
@@ -188,7 +188,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
         {
             if (list is null)
@@ -196,7 +196,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes>();
 
             foreach (var item in list)
             {
@@ -211,14 +211,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Variations here. An InventoryStyle under an imported family keeps just its __typename,
         /// so its other fields are dropped even when the data holds them.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
                         importedStyleData.Id ?? throw new global::System.ArgumentNullException(),
                         importedStyleData.Name ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations(importedStyleData.Variations),
@@ -227,7 +227,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
                         inventoryStyleData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -242,7 +242,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null variations connection maps to null. TotalCount is required, and the connection's
         /// __typename is checked but not stored on the result object.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
         {
             if (data is null)
@@ -250,11 +250,11 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations entity = null;
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
                         data.TotalCount ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
             }
@@ -266,7 +266,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
         {
             if (list is null)
@@ -274,7 +274,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes>();
 
             foreach (var item in list)
             {
@@ -289,14 +289,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Name is required, while Md5 and PsName pass through and may be null. The other three
         /// kinds keep only __typename.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
                         importedDesktopVariationData.__typename ?? throw new global::System.ArgumentNullException(),
                         importedDesktopVariationData.Md5,
                         importedDesktopVariationData.PsName,
@@ -306,19 +306,19 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
                         importedWebVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
                         inventoryDesktopVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
                         inventoryWebVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -334,7 +334,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the other list mappers: null stays null, an empty list stays empty, and
         /// order is kept.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_AssetsNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_AssetsNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IAssetData> list)
         {
             if (list is null)
@@ -342,7 +342,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets>();
 
             foreach (var item in list)
             {
@@ -357,14 +357,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// AccessIds is optional and passed through as given. Checks run in the order Folder,
         /// FontList, FontProject, WebProject, and the first match wins.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets(
             global::Quanero.Strawberry.GraphClient.State.IAssetData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.FolderData folderData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_Folder(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_Folder(
                         folderData.Id ?? throw new global::System.ArgumentNullException(),
                         folderData.Name ?? throw new global::System.ArgumentNullException(),
                         folderData.AccessIds,
@@ -374,7 +374,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.FontListData fontListData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontList(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontList(
                         fontListData.Id ?? throw new global::System.ArgumentNullException(),
                         fontListData.Name ?? throw new global::System.ArgumentNullException(),
                         fontListData.AccessIds,
@@ -384,7 +384,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.FontProjectData fontProjectData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontProject(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontProject(
                         fontProjectData.Id ?? throw new global::System.ArgumentNullException(),
                         fontProjectData.Name ?? throw new global::System.ArgumentNullException(),
                         fontProjectData.AccessIds,
@@ -394,7 +394,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.WebProjectData webProjectData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_WebProject(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_WebProject(
                         webProjectData.Id ?? throw new global::System.ArgumentNullException(),
                         webProjectData.Name ?? throw new global::System.ArgumentNullException(),
                         webProjectData.AccessIds,
@@ -414,7 +414,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Styles mapper for inventory families. It follows the same rules as the imported one but
         /// builds the _1 types, which keep details on inventory styles instead.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1 MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1 MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1(
             global::Quanero.Strawberry.GraphClient.State.StyleConnectionData data)
         {
             if (data is null)
@@ -422,11 +422,11 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1 entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_1 entity = null;
             if (data.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal))
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_StyleConnection_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_StyleConnection_1(
                         data.TotalCount ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(data.Nodes),
                         data.__typename ?? throw new global::System.ArgumentNullException());
@@ -439,7 +439,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData> list)
         {
             if (list is null)
@@ -447,7 +447,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1>();
 
             foreach (var item in list)
             {
@@ -461,20 +461,20 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Here the roles flip: InventoryStyle keeps Id, Name and Variations, while ImportedStyle
         /// keeps only __typename.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1(
             global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1 entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_1 entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
                         importedStyleData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
                         inventoryStyleData.Id ?? throw new global::System.ArgumentNullException(),
                         inventoryStyleData.Name ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1(inventoryStyleData.Variations),
@@ -492,7 +492,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the imported variations connection: null maps to null and TotalCount is
         /// required.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1 MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1 MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
         {
             if (data is null)
@@ -500,11 +500,11 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1 entity = null;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_1 entity = null;
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
                         data.TotalCount ?? throw new global::System.ArgumentNullException(),
                         MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(data.Nodes));
             }
@@ -516,7 +516,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return entity;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData> list)
         {
             if (list is null)
@@ -524,7 +524,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1>();
 
             foreach (var item in list)
             {
@@ -538,26 +538,26 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Under inventory styles, only InventoryDesktopVariation keeps Md5, PsName, Name and
         /// Assets. Name is required, while Md5 and PsName may be null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1(
                         importedDesktopVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1(
                         importedWebVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
                         inventoryDesktopVariationData.__typename ?? throw new global::System.ArgumentNullException(),
                         inventoryDesktopVariationData.Md5,
                         inventoryDesktopVariationData.PsName,
@@ -567,7 +567,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1(
                         inventoryWebVariationData.__typename ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -582,7 +582,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Builds the _1 asset list for inventory desktop variations with the same null, empty and
         /// ordering rules.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1NonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1> MapIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1NonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IAssetData> list)
         {
             if (list is null)
@@ -590,7 +590,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1>();
+            var l = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1>();
 
             foreach (var item in list)
             {
@@ -604,14 +604,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same required and optional fields as the imported asset mapper, so a change to one has
         /// to be made to both to keep the two trees alike.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1(
+        private global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1 MapNonNullableIGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1(
             global::Quanero.Strawberry.GraphClient.State.IAssetData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1 entity;
+            global::Quanero.Strawberry.GraphClient.IGetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_1 entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.FolderData folderData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_Folder_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_Folder_1(
                         folderData.Id ?? throw new global::System.ArgumentNullException(),
                         folderData.Name ?? throw new global::System.ArgumentNullException(),
                         folderData.AccessIds,
@@ -621,7 +621,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.FontListData fontListData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontList_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontList_1(
                         fontListData.Id ?? throw new global::System.ArgumentNullException(),
                         fontListData.Name ?? throw new global::System.ArgumentNullException(),
                         fontListData.AccessIds,
@@ -631,7 +631,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.FontProjectData fontProjectData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontProject_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_FontProject_1(
                         fontProjectData.Id ?? throw new global::System.ArgumentNullException(),
                         fontProjectData.Name ?? throw new global::System.ArgumentNullException(),
                         fontProjectData.AccessIds,
@@ -641,7 +641,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.WebProjectData webProjectData)
             {
                 entity =
-                    new global::Quanero.Strawberry.GraphClient.State.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_WebProject_1(
+                    new global::Quanero.Strawberry.GraphClient.GetFamilyVariationAssets_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_Assets_WebProject_1(
                         webProjectData.Id ?? throw new global::System.ArgumentNullException(),
                         webProjectData.Name ?? throw new global::System.ArgumentNullException(),
                         webProjectData.AccessIds,

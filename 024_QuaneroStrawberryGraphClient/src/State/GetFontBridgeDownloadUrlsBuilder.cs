@@ -16,7 +16,7 @@ namespace Quanero.Strawberry.GraphClient.State
         private global::StrawberryShake.Serialization.ILeafValueParser<bool, bool> _booleanParser;
         private global::StrawberryShake.Serialization.ILeafValueParser<string, global::System.Uri> _uRLParser;
         public GetFontBridgeDownloadUrlsBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFontBridgeDownloadUrlsResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFontBridgeDownloadUrlsResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver) : base()
         {
             ResultDataFactory = resultDataFactory ?? throw new System.ArgumentNullException(nameof(resultDataFactory));
@@ -26,7 +26,7 @@ namespace Quanero.Strawberry.GraphClient.State
             _uRLParser = serializerResolver.GetLeafValueParser<string, global::System.Uri>("URL") ?? throw new System.ArgumentException("No serializer for type `URL` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFontBridgeDownloadUrlsResult> ResultDataFactory
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFontBridgeDownloadUrlsResult> ResultDataFactory
         {
             get;
         }
@@ -52,10 +52,10 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1765171127?.Equals("VariationCursorConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.VariationCursorConnectionData(
-                    typename_1765171127,
-                    Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
-                    Deserialize_NonNullableIGetFontBridgeDownloadUrls_GetSyncedVariations_PageInfo(obj.GetPropertyOrNull("pageInfo")),
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")));
+                    __typename: typename_1765171127,
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
+                    pageInfo: Deserialize_NonNullableIGetFontBridgeDownloadUrls_GetSyncedVariations_PageInfo(obj.GetPropertyOrNull("pageInfo")),
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")));
             }
 
             throw new global::System.NotSupportedException();
@@ -98,16 +98,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1911320776?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(
-                    typename_1911320776,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null)
+                    __typename: typename_1911320776,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")))
                     {
                     };
             }
@@ -115,40 +107,16 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1911320776?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(
-                    typename_1911320776,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")));
+                    __typename: typename_1911320776,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")));
             }
 
             if (typename_1911320776?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(
-                    typename_1911320776,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    null,
-                    null,
-                    null,
-                    Deserialize_Uri(obj.GetPropertyOrNull("signedUrl")),
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null)
+                    __typename: typename_1911320776,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
+                    signedUrl: Deserialize_Uri(obj.GetPropertyOrNull("signedUrl")))
                     {
                     };
             }
@@ -156,17 +124,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_1911320776?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(
-                    typename_1911320776,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null,
-                    null)
+                    __typename: typename_1911320776,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")))
                     {
                     };
             }
@@ -220,9 +179,9 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename_110515864?.Equals("PaginationCursorResponse", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.PaginationCursorResponseData(
-                    typename_110515864,
-                    Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")),
-                    Deserialize_String(obj.GetPropertyOrNull("endCursor")));
+                    __typename: typename_110515864,
+                    hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")),
+                    endCursor: Deserialize_String(obj.GetPropertyOrNull("endCursor")));
             }
 
             throw new global::System.NotSupportedException();

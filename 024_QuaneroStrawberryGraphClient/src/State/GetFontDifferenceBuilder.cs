@@ -69,7 +69,7 @@ namespace Quanero.Strawberry.GraphClient.State
             switch (typeName)
             {
                 case "FontDifferencePair":
-                    return new FontDifferencePairData(typeName, Deserialize_String(obj.GetPropertyOrNull("severity")), Deserialize_NonNullableString(obj.GetPropertyOrNull("fromMd5")), Deserialize_NonNullableString(obj.GetPropertyOrNull("toMd5")), Deserialize_NonNullableIGetFontDifference_FontDifference_ChangesNonNullableArray(obj.GetPropertyOrNull("changes")));
+                    return new FontDifferencePairData(__typename: typeName, severity: Deserialize_String(obj.GetPropertyOrNull("severity")), fromMd5: Deserialize_NonNullableString(obj.GetPropertyOrNull("fromMd5")), toMd5: Deserialize_NonNullableString(obj.GetPropertyOrNull("toMd5")), changes: Deserialize_NonNullableIGetFontDifference_FontDifference_ChangesNonNullableArray(obj.GetPropertyOrNull("changes")));
                 default:
                     throw new NotSupportedException();
             }
@@ -124,7 +124,7 @@ namespace Quanero.Strawberry.GraphClient.State
             switch (typeName)
             {
                 case "FontDifferenceChangeItem":
-                    return new FontDifferenceChangeItemData(typeName, Deserialize_NonNullableString(obj.GetPropertyOrNull("changeType")), Deserialize_NonNullableString(obj.GetPropertyOrNull("category")), Deserialize_String(obj.GetPropertyOrNull("field")));
+                    return new FontDifferenceChangeItemData(__typename: typeName, changeType: Deserialize_NonNullableString(obj.GetPropertyOrNull("changeType")), category: Deserialize_NonNullableString(obj.GetPropertyOrNull("category")), field: Deserialize_String(obj.GetPropertyOrNull("field")));
                 default:
                     throw new NotSupportedException();
             }

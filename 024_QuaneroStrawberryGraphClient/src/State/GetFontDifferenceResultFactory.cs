@@ -5,7 +5,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class GetFontDifferenceResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetFontDifferenceResult>
+    public class GetFontDifferenceResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetFontDifferenceResult>
     {
         public GetFontDifferenceResultFactory()
         {
@@ -14,9 +14,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Reports the interface type, not the concrete GetFontDifferenceResult class.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.State.IGetFontDifferenceResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetFontDifferenceResult);
 
-        public global::Quanero.Strawberry.GraphClient.State.GetFontDifferenceResult Create(
+        public global::Quanero.Strawberry.GraphClient.GetFontDifferenceResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
@@ -24,7 +24,7 @@ namespace Quanero.Strawberry.GraphClient.State
             // ArgumentException.
             if (dataInfo is GetFontDifferenceResultInfo resultInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetFontDifferenceResult(MapNonNullableIGetFontDifference_FontDifferenceNonNullableArray(resultInfo.FontDifference));
+                return new global::Quanero.Strawberry.GraphClient.GetFontDifferenceResult(MapNonNullableIGetFontDifference_FontDifferenceNonNullableArray(resultInfo.FontDifference));
             }
 
             throw new ArgumentException("GetFontDifferenceResultInfo expected.");
@@ -34,14 +34,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null list throws; an empty one yields an empty list. Item order is kept, and one
         /// failing item aborts the whole mapping.
         /// </summary>
-        private IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference> MapNonNullableIGetFontDifference_FontDifferenceNonNullableArray(IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.FontDifferencePairData> list)
+        private IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference> MapNonNullableIGetFontDifference_FontDifferenceNonNullableArray(IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.FontDifferencePairData> list)
         {
             if (list is null)
             {
                 throw new global::System.ArgumentNullException();
             }
 
-            var mappedList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference>();
+            var mappedList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference>();
 
             foreach (var data in list)
             {
@@ -51,16 +51,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return mappedList;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference MapNonNullableIGetFontDifference_FontDifference(global::Quanero.Strawberry.GraphClient.State.FontDifferencePairData data)
+        private global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference MapNonNullableIGetFontDifference_FontDifference(global::Quanero.Strawberry.GraphClient.State.FontDifferencePairData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference? returnValue = null;
+            global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference? returnValue = null;
             // The typename match is ordinal and case-sensitive. Any other typename throws
             // NotSupportedException, so returnValue is never null when returned.
             if (data.__typename.Equals("FontDifferencePair", global::System.StringComparison.Ordinal))
             {
                 // FromMd5, ToMd5 and Changes must be present or ArgumentNullException is thrown;
                 // Severity is passed through unchecked.
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetFontDifference_FontDifference_FontDifferencePair(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetFontDifference_FontDifference_FontDifferencePair(
                     data.Severity,
                     data.FromMd5 ?? throw new global::System.ArgumentNullException(),
                     data.ToMd5 ?? throw new global::System.ArgumentNullException(),
@@ -77,14 +77,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Same rules as the outer list: null throws, empty maps to empty, and order is kept.
         /// </summary>
-        private IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference_Changes> MapNonNullableIGetFontDifference_FontDifference_ChangesNonNullableArray(IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.FontDifferenceChangeItemData> list)
+        private IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference_Changes> MapNonNullableIGetFontDifference_FontDifference_ChangesNonNullableArray(IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.FontDifferenceChangeItemData> list)
         {
             if (list is null)
             {
                 throw new global::System.ArgumentNullException();
             }
 
-            var mappedList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference_Changes>();
+            var mappedList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference_Changes>();
 
             foreach (var data in list)
             {
@@ -94,14 +94,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return mappedList;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference_Changes MapNonNullableIGetFontDifference_FontDifference_Changes(global::Quanero.Strawberry.GraphClient.State.FontDifferenceChangeItemData data)
+        private global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference_Changes MapNonNullableIGetFontDifference_FontDifference_Changes(global::Quanero.Strawberry.GraphClient.State.FontDifferenceChangeItemData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetFontDifference_FontDifference_Changes? returnValue = null;
+            global::Quanero.Strawberry.GraphClient.IGetFontDifference_FontDifference_Changes? returnValue = null;
             if (data.__typename.Equals("FontDifferenceChangeItem", global::System.StringComparison.Ordinal))
             {
                 // ChangeType and Category are required and throw ArgumentNullException when null;
                 // Field may be null and is passed through as-is.
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetFontDifference_FontDifference_Changes_FontDifferenceChangeItem(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetFontDifference_FontDifference_Changes_FontDifferenceChangeItem(
                     data.ChangeType ?? throw new global::System.ArgumentNullException(),
                     data.Category ?? throw new global::System.ArgumentNullException(),
                     data.Field);

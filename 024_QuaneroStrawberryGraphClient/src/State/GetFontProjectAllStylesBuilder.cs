@@ -12,7 +12,7 @@ namespace Quanero.Strawberry.GraphClient.State
     /// on "__typename", required fields throw when absent or null, and optional ones become null.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class GetFontProjectAllStylesBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetFontProjectAllStylesResult>
+    public class GetFontProjectAllStylesBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetFontProjectAllStylesResult>
     {
         /// <summary>
         /// Leaf parsers keyed by schema scalar or enum name. The first type argument is the
@@ -33,7 +33,7 @@ namespace Quanero.Strawberry.GraphClient.State
         private readonly ILeafValueParser<int, int> _intParser;
 
         public GetFontProjectAllStylesBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFontProjectAllStylesResult> resultDataFactory
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFontProjectAllStylesResult> resultDataFactory
             , global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             // A null factory fails here at construction rather than later when a result is built.
@@ -41,12 +41,12 @@ namespace Quanero.Strawberry.GraphClient.State
             // All twelve parsers are looked up eagerly, so a serializer resolver without any one
             // of them makes construction throw ArgumentException, even for a scalar this result
             // never reads.
-            _assetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.AssetType>("AssetType") ?? throw new global::System.ArgumentException("No serializer for type `AssetType` found.");
-            _facetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.FacetType>("FacetType") ?? throw new global::System.ArgumentException("No serializer for type `FacetType` found.");
-            _sharingTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.SharingType>("SharingType") ?? throw new global::System.ArgumentException("No serializer for type `SharingType` found.");
-            _sortOrderParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.SortOrder>("SortOrder") ?? throw new global::System.ArgumentException("No serializer for type `SortOrder` found.");
-            _importScopeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.ImportScope>("ImportScope") ?? throw new global::System.ArgumentException("No serializer for type `ImportScope` found.");
-            _bYOFFontAccessParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>("BYOFFontAccess") ?? throw new global::System.ArgumentException("No serializer for type `BYOFFontAccess` found.");
+            _assetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.AssetType>("AssetType") ?? throw new global::System.ArgumentException("No serializer for type `AssetType` found.");
+            _facetTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.FacetType>("FacetType") ?? throw new global::System.ArgumentException("No serializer for type `FacetType` found.");
+            _sharingTypeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.SharingType>("SharingType") ?? throw new global::System.ArgumentException("No serializer for type `SharingType` found.");
+            _sortOrderParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.SortOrder>("SortOrder") ?? throw new global::System.ArgumentException("No serializer for type `SortOrder` found.");
+            _importScopeParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.ImportScope>("ImportScope") ?? throw new global::System.ArgumentException("No serializer for type `ImportScope` found.");
+            _bYOFFontAccessParser = serializerResolver.GetLeafValueParser<string, global::Quanero.Strawberry.GraphClient.BYOFFontAccess>("BYOFFontAccess") ?? throw new global::System.ArgumentException("No serializer for type `BYOFFontAccess` found.");
             _uUIDParser = serializerResolver.GetLeafValueParser<string, global::System.Guid>("UUID") ?? throw new global::System.ArgumentException("No serializer for type `UUID` found.");
             _iDParser = serializerResolver.GetLeafValueParser<string, string>("ID") ?? throw new global::System.ArgumentException("No serializer for type `ID` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ?? throw new global::System.ArgumentException("No serializer for type `Boolean` found.");
@@ -58,7 +58,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Supplied once through the constructor and never replaced.
         /// </summary>
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetFontProjectAllStylesResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetFontProjectAllStylesResult> ResultDataFactory { get; }
 
         protected override global::StrawberryShake.IOperationResultDataInfo BuildData(global::System.Text.Json.JsonElement obj)
         {
@@ -99,7 +99,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // assetType and classification are always null here, even if the JSON carries
                 // them.
                 return new FolderData(
-                    typename: typename,
+                    __typename: typename,
                     id: null,
                     name: null,
                     assetType: null,
@@ -109,7 +109,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("FontList", global::System.StringComparison.Ordinal) == true)
             {
                 return new FontListData(
-                    typename: typename,
+                    __typename: typename,
                     id: null,
                     name: null,
                     assetType: null,
@@ -122,7 +122,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // both language-support lists are always null. id and name must be present and
                 // non-null, or ArgumentNullException is thrown.
                 return new FontProjectData(
-                    typename: typename,
+                    __typename: typename,
                     id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                     assetType: null,
@@ -135,7 +135,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("WebProject", global::System.StringComparison.Ordinal) == true)
             {
                 return new WebProjectData(
-                    typename: typename,
+                    __typename: typename,
                     id: null,
                     name: null,
                     assetType: null,
@@ -190,7 +190,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // The connection's own pageNum and pageSize are always null. The paging numbers
                 // are read only from pageInfo.
                 return new FamilyConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
                     pageInfo: Deserialize_NonNullableIGetFontProjectAllStyles_GetAsset_Families_PageInfo(obj.GetPropertyOrNull("pageInfo")),
                     nodes: Deserialize_IFamilyDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
@@ -244,7 +244,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // pageNum, pageSize and hasNextPage are all required. For example,
                 // {"pageNum":1,"pageSize":50,"hasNextPage":true} yields 1, 50 and true.
                 return new PageInfoData(
-                    typename: typename,
+                    __typename: typename,
                     pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
                     pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
                     hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
@@ -321,7 +321,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ImportedFamily", global::System.StringComparison.Ordinal) == true)
             {
                 return new ImportedFamilyData(
-                    typename: typename,
+                    __typename: typename,
                     id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     styles: Deserialize_IGetFontProjectAllStyles_GetAsset_Families_Nodes_Styles(obj.GetPropertyOrNull("styles")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -333,7 +333,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // classification on an inventory family is always null here, whatever the JSON
                 // holds.
                 return new InventoryFamilyData(
-                    typename: typename,
+                    __typename: typename,
                     id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     styles: Deserialize_IGetFontProjectAllStyles_GetAsset_Families_Nodes_Styles_1(obj.GetPropertyOrNull("styles")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -364,7 +364,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("Foundry", global::System.StringComparison.Ordinal) == true)
             {
                 return new FoundryData(
-                    typename: typename,
+                    __typename: typename,
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")));
             }
 
@@ -391,7 +391,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new StyleConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
                     nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
@@ -446,7 +446,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // The variations subtree is fully built before name is read, so a bad variation
                 // surfaces before a missing style name.
                 return new ImportedStyleData(
-                    typename: typename,
+                    __typename: typename,
                     id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     variations: Deserialize_IGetFontProjectAllStyles_GetAsset_Families_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -460,7 +460,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // Inventory styles use the "_1" variation and classification helpers. Those apply
                 // the same rules as the unsuffixed ones used for imported styles.
                 return new InventoryStyleData(
-                    typename: typename,
+                    __typename: typename,
                     id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                     variations: Deserialize_IGetFontProjectAllStyles_GetAsset_Families_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -493,7 +493,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("AccessRequestStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new AccessRequestStatusData(
-                    typename: typename,
+                    __typename: typename,
                     accesses: Deserialize_BYOFFontAccessNonNullableArray(obj.GetPropertyOrNull("accesses")),
                     isAccessRequested: Deserialize_Boolean(obj.GetPropertyOrNull("isAccessRequested")));
             }
@@ -518,7 +518,7 @@ namespace Quanero.Strawberry.GraphClient.State
             }
 
             var accesses =
-                new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>();
+                new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.BYOFFontAccess>();
             foreach (global::System.Text.Json.JsonElement child in obj.Value.EnumerateArray())
             {
 
@@ -585,7 +585,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ClassificationInfo", global::System.StringComparison.Ordinal) == true)
             {
                 return new ClassificationInfoData(
-                    typename: typename,
+                    __typename: typename,
                     weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
                     stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                     style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
@@ -614,7 +614,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new VariationConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
                     totalCount: null);
             }
@@ -669,7 +669,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // Desktop variations require only name and id. Every other field is optional and
                 // becomes null when absent or JSON null. length is always null.
                 return new ImportedDesktopVariationData(
-                    typename: typename,
+                    __typename: typename,
                     md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
                     psName: Deserialize_String(obj.GetPropertyOrNull("psName")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -696,7 +696,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // For an imported web variation only the typename is kept. No other field is read.
                 return new ImportedWebVariationData(
-                    typename: typename);
+                    __typename: typename);
             }
 
             if (typename?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
@@ -705,7 +705,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // imported desktop shape. postscriptName and importScope are always null here,
                 // even though importScope is read for imported desktop variations.
                 return new InventoryDesktopVariationData(
-                    typename: typename,
+                    __typename: typename,
                     md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
                     psName: Deserialize_String(obj.GetPropertyOrNull("psName")),
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
@@ -738,7 +738,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // Every field except the typename is always null for inventory web variations,
                 // even if the JSON carries them.
                 return new InventoryWebVariationData(
-                    typename: typename,
+                    __typename: typename,
                     md5: null,
                     psName: null,
                     name: null,
@@ -850,7 +850,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -896,7 +896,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -922,7 +922,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ClassificationInfo", global::System.StringComparison.Ordinal) == true)
             {
                 return new ClassificationInfoData(
-                    typename: typename,
+                    __typename: typename,
                     weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
                     stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                     style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
@@ -951,7 +951,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new VariationConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
                     totalCount: null);
             }
@@ -978,7 +978,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -1004,7 +1004,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -1030,7 +1030,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("Foundry", global::System.StringComparison.Ordinal) == true)
             {
                 return new FoundryData(
-                    typename: typename,
+                    __typename: typename,
                     name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")));
             }
 
@@ -1056,7 +1056,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("StyleConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new StyleConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
                     nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
@@ -1083,7 +1083,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("AccessRequestStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new AccessRequestStatusData(
-                    typename: typename,
+                    __typename: typename,
                     accesses: Deserialize_BYOFFontAccessNonNullableArray(obj.GetPropertyOrNull("accesses")),
                     isAccessRequested: Deserialize_Boolean(obj.GetPropertyOrNull("isAccessRequested")));
             }
@@ -1110,7 +1110,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ClassificationInfo", global::System.StringComparison.Ordinal) == true)
             {
                 return new ClassificationInfoData(
-                    typename: typename,
+                    __typename: typename,
                     weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
                     stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                     style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
@@ -1138,7 +1138,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new VariationConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
                     totalCount: null);
             }
@@ -1165,7 +1165,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -1191,7 +1191,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -1217,7 +1217,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ClassificationInfo", global::System.StringComparison.Ordinal) == true)
             {
                 return new ClassificationInfoData(
-                    typename: typename,
+                    __typename: typename,
                     weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
                     stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                     style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
@@ -1245,7 +1245,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", global::System.StringComparison.Ordinal) == true)
             {
                 return new VariationConnectionData(
-                    typename: typename,
+                    __typename: typename,
                     nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
                     totalCount: null);
             }
@@ -1272,7 +1272,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 
@@ -1298,7 +1298,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ActivatedStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new ActivatedStatusData(
-                    typename: typename,
+                    __typename: typename,
                     activationState: Deserialize_NonNullableString(obj.GetPropertyOrNull("activationState")));
             }
 

@@ -19,16 +19,16 @@ namespace Quanero.Strawberry.GraphClient.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class GetProfileDataBuilder
-        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetProfileDataResult>
+        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetProfileDataResult>
     {
         /// <summary>
         /// Parsers are keyed by their GraphQL scalar or enum name and resolved once per builder, so
         /// every response read by this instance shares them.
         /// </summary>
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ProductType> _productTypeParser;
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.AppPreferenceType> _appPreferenceTypeParser;
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.Channel> _channelParser;
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ChannelState> _channelStateParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ProductType> _productTypeParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.AppPreferenceType> _appPreferenceTypeParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.Channel> _channelParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ChannelState> _channelStateParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::System.Guid> _uUIDParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.Boolean, global::System.Boolean> _booleanParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<global::System.String, global::System.DateTimeOffset> _dateTimeParser;
@@ -41,17 +41,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// builder is constructed, not partway through reading a response.
         /// </summary>
         public GetProfileDataBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetProfileDataResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetProfileDataResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             // This null check means ResultDataFactory is never null once construction succeeds.
             ResultDataFactory = resultDataFactory ?? throw new System.ArgumentNullException(nameof(resultDataFactory));
             // The first type argument is the JSON form the value arrives in. Enums, UUID and
             // DateTime arrive as strings; Boolean, Float and Int arrive as their own JSON kinds.
-            this._productTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ProductType>("ProductType") ?? throw new global::System.ArgumentException("No serializer for type `ProductType` found.");
-            this._appPreferenceTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.AppPreferenceType>("AppPreferenceType") ?? throw new global::System.ArgumentException("No serializer for type `AppPreferenceType` found.");
-            this._channelParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.Channel>("Channel") ?? throw new global::System.ArgumentException("No serializer for type `Channel` found.");
-            this._channelStateParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.State.ChannelState>("ChannelState") ?? throw new global::System.ArgumentException("No serializer for type `ChannelState` found.");
+            this._productTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ProductType>("ProductType") ?? throw new global::System.ArgumentException("No serializer for type `ProductType` found.");
+            this._appPreferenceTypeParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.AppPreferenceType>("AppPreferenceType") ?? throw new global::System.ArgumentException("No serializer for type `AppPreferenceType` found.");
+            this._channelParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.Channel>("Channel") ?? throw new global::System.ArgumentException("No serializer for type `Channel` found.");
+            this._channelStateParser = serializerResolver.GetLeafValueParser<global::System.String, global::Quanero.Strawberry.GraphClient.ChannelState>("ChannelState") ?? throw new global::System.ArgumentException("No serializer for type `ChannelState` found.");
             this._uUIDParser = serializerResolver.GetLeafValueParser<global::System.String, global::System.Guid>("UUID") ?? throw new global::System.ArgumentException("No serializer for type `UUID` found.");
             this._booleanParser = serializerResolver.GetLeafValueParser<global::System.Boolean, global::System.Boolean>("Boolean") ?? throw new global::System.ArgumentException("No serializer for type `Boolean` found.");
             this._dateTimeParser = serializerResolver.GetLeafValueParser<global::System.String, global::System.DateTimeOffset>("DateTime") ?? throw new global::System.ArgumentException("No serializer for type `DateTime` found.");
@@ -64,7 +64,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Set only in the constructor.
         /// </summary>
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetProfileDataResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetProfileDataResult> ResultDataFactory { get; }
 
         /// <summary>
         /// Reads only the getProfile property of the data object. Any other properties in the
@@ -109,8 +109,8 @@ namespace Quanero.Strawberry.GraphClient.State
                     // an id still builds. A role id is required, by contrast.
                     return new global::Quanero.Strawberry.GraphClient.State.UserProfileData
                     (
-                        typeName ?? "UserProfile",
-                        Deserialize_Guid(obj.GetPropertyOrNull("id")),
+                        __typename: typeName ?? "UserProfile",
+                        id: Deserialize_Guid(obj.GetPropertyOrNull("id")),
                         isActive: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isActive")),
                         byofEulaAccepted: Deserialize_Boolean(obj.GetPropertyOrNull("byofEulaAccepted")),
                         user: Deserialize_IGetProfileData_GetProfile_User(obj.GetPropertyOrNull("user")),
@@ -190,7 +190,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "User":
                     return new global::Quanero.Strawberry.GraphClient.State.UserData
                     (
-                        typeName ?? "User",
+                        __typename: typeName ?? "User",
                         email: Deserialize_NonNullableString(obj.GetPropertyOrNull("email")),
                         firstName: Deserialize_String(obj.GetPropertyOrNull("firstName")),
                         id: Deserialize_Guid(obj.GetPropertyOrNull("id")),
@@ -263,11 +263,11 @@ namespace Quanero.Strawberry.GraphClient.State
                     // constructor.
                     return new global::Quanero.Strawberry.GraphClient.State.RoleData
                     (
-                        typeName ?? "Role",
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
-                        Deserialize_NonNullableGuid(obj.GetPropertyOrNull("id")),
-                        Deserialize_NonNullableIGetProfileData_GetProfile_Role_PermissionsNonNullableArray(obj.GetPropertyOrNull("permissions")),
-                        Deserialize_NonNullableIGetProfileData_GetProfile_Role_PermissionGroupsNonNullableArray(obj.GetPropertyOrNull("permissionGroups"))
+                        __typename: typeName ?? "Role",
+                        name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
+                        id: Deserialize_NonNullableGuid(obj.GetPropertyOrNull("id")),
+                        permissions: Deserialize_NonNullableIGetProfileData_GetProfile_Role_PermissionsNonNullableArray(obj.GetPropertyOrNull("permissions")),
+                        permissionGroups: Deserialize_NonNullableIGetProfileData_GetProfile_Role_PermissionGroupsNonNullableArray(obj.GetPropertyOrNull("permissionGroups"))
                     );
 
                 default:
@@ -333,8 +333,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "Permission":
                     return new global::Quanero.Strawberry.GraphClient.State.PermissionData
                     (
-                        typeName ?? "Permission",
-                        Deserialize_NonNullableInt32(obj.GetPropertyOrNull("id"))
+                        __typename: typeName ?? "Permission",
+                        id: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("id"))
                     );
 
                 default:
@@ -392,8 +392,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "PermissionGroup":
                     return new global::Quanero.Strawberry.GraphClient.State.PermissionGroupData
                     (
-                        typeName ?? "PermissionGroup",
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("name"))
+                        __typename: typeName ?? "PermissionGroup",
+                        name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name"))
                     );
 
                 default:
@@ -423,8 +423,8 @@ namespace Quanero.Strawberry.GraphClient.State
                     // order here need not match the constructor.
                     return new global::Quanero.Strawberry.GraphClient.State.CustomerData
                     (
-                        typeName ?? "Customer",
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                        __typename: typeName ?? "Customer",
+                        id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
                         name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")),
                         entitlement: Deserialize_IGetProfileData_GetProfile_Customer_Entitlement(obj.GetPropertyOrNull("entitlement")),
                         settings: Deserialize_NonNullableIGetProfileData_GetProfile_Customer_Settings(obj.GetPropertyOrNull("settings")),
@@ -463,8 +463,8 @@ namespace Quanero.Strawberry.GraphClient.State
                     // throws FormatException.
                     return new global::Quanero.Strawberry.GraphClient.State.EntitlementData
                     (
-                        typeName ?? "Entitlement",
-                        Deserialize_NonNullableInt32(obj.GetPropertyOrNull("seatsAvailable")),
+                        __typename: typeName ?? "Entitlement",
+                        seatsAvailable: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("seatsAvailable")),
                         allowImportedFonts: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("allowImportedFonts")),
                         isLicenseManagementEnabled: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isLicenseManagementEnabled")),
                         allowDownload: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("allowDownload")),
@@ -503,8 +503,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "CustomerSettings":
                     return new global::Quanero.Strawberry.GraphClient.State.CustomerSettingsData
                     (
-                        typeName ?? "CustomerSettings",
-                        Deserialize_Boolean(obj.GetPropertyOrNull("allowFontFormatSelectionInFontList")),
+                        __typename: typeName ?? "CustomerSettings",
+                        allowFontFormatSelectionInFontList: Deserialize_Boolean(obj.GetPropertyOrNull("allowFontFormatSelectionInFontList")),
                         isProjectManagementEnabled: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("isProjectManagementEnabled")),
                         isSSOEnabled: Deserialize_Boolean(obj.GetPropertyOrNull("isSSOEnabled")),
                         shareIntentForProduction: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("shareIntentForProduction")),
@@ -520,7 +520,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Required enum, read as a string. The value is mapped by the registered ProductType
         /// parser.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.ProductType Deserialize_NonNullableProductType(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.ProductType Deserialize_NonNullableProductType(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {
@@ -585,8 +585,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "Team":
                     return new global::Quanero.Strawberry.GraphClient.State.TeamData
                     (
-                        typeName ?? "Team",
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("id"))
+                        __typename: typeName ?? "Team",
+                        id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id"))
                     );
 
                 default:
@@ -614,9 +614,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "UserPreference":
                     return new global::Quanero.Strawberry.GraphClient.State.UserPreferenceData
                     (
-                        typeName ?? "UserPreference",
-                        Deserialize_AppPreferenceType(obj.GetPropertyOrNull("appPreference")),
-                        Deserialize_IGetProfileData_GetProfile_Preference_NotificationPreferences(obj.GetPropertyOrNull("notificationPreferences"))
+                        __typename: typeName ?? "UserPreference",
+                        appPreference: Deserialize_AppPreferenceType(obj.GetPropertyOrNull("appPreference")),
+                        notificationPreferences: Deserialize_IGetProfileData_GetProfile_Preference_NotificationPreferences(obj.GetPropertyOrNull("notificationPreferences"))
                     );
 
                 default:
@@ -628,7 +628,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Optional enum. An absent or null value gives a null AppPreferenceType, not the enum's
         /// default member.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.AppPreferenceType? Deserialize_AppPreferenceType(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.AppPreferenceType? Deserialize_AppPreferenceType(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {
@@ -656,8 +656,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "Preferences":
                     return new global::Quanero.Strawberry.GraphClient.State.PreferencesData
                     (
-                        typeName ?? "Preferences",
-                        Deserialize_NonNullableIGetProfileData_GetProfile_Preference_NotificationPreferences_RowsNonNullableArray(obj.GetPropertyOrNull("rows"))
+                        __typename: typeName ?? "Preferences",
+                        rows: Deserialize_NonNullableIGetProfileData_GetProfile_Preference_NotificationPreferences_RowsNonNullableArray(obj.GetPropertyOrNull("rows"))
                     );
 
                 default:
@@ -707,7 +707,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     // All arguments are named, so reordering these lines changes nothing.
                     return new global::Quanero.Strawberry.GraphClient.State.PreferenceRowData
                     (
-                        typeName ?? "PreferenceRow",
+                        __typename: typeName ?? "PreferenceRow",
                         categoryName: Deserialize_NonNullableString(obj.GetPropertyOrNull("categoryName")),
                         channels: Deserialize_NonNullableIGetProfileData_GetProfile_Preference_NotificationPreferences_Rows_ChannelsNonNullableArray(obj.GetPropertyOrNull("channels")),
                         preferenceCode: Deserialize_NonNullableString(obj.GetPropertyOrNull("preferenceCode")),
@@ -763,7 +763,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 case "PreferenceChannel":
                     return new global::Quanero.Strawberry.GraphClient.State.PreferenceChannelData
                     (
-                        typeName ?? "PreferenceChannel",
+                        __typename: typeName ?? "PreferenceChannel",
                         applicable: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("applicable")),
                         channel: Deserialize_NonNullableChannel(obj.GetPropertyOrNull("channel")),
                         state: Deserialize_NonNullableChannelState(obj.GetPropertyOrNull("state"))
@@ -777,7 +777,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Required Channel enum, read from a string.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.Channel Deserialize_NonNullableChannel(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.Channel Deserialize_NonNullableChannel(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {
@@ -789,7 +789,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// Shared by channel entries and sub-toggles, so both must carry a state.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.ChannelState Deserialize_NonNullableChannelState(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.ChannelState Deserialize_NonNullableChannelState(global::System.Text.Json.JsonElement? obj)
         {
             if (!obj.HasValue)
             {
@@ -842,10 +842,10 @@ namespace Quanero.Strawberry.GraphClient.State
                     // silently.
                     return new global::Quanero.Strawberry.GraphClient.State.PreferenceSubToggleData
                     (
-                        typeName ?? "PreferenceSubToggle",
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("eventCode")),
-                        Deserialize_NonNullableChannelState(obj.GetPropertyOrNull("state")),
-                        Deserialize_NonNullableString(obj.GetPropertyOrNull("triggerCode"))
+                        __typename: typeName ?? "PreferenceSubToggle",
+                        eventCode: Deserialize_NonNullableString(obj.GetPropertyOrNull("eventCode")),
+                        state: Deserialize_NonNullableChannelState(obj.GetPropertyOrNull("state")),
+                        triggerCode: Deserialize_NonNullableString(obj.GetPropertyOrNull("triggerCode"))
                     );
 
                 default:

@@ -22,14 +22,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ResultType names the interface IGetSimilarFontsResult, not the concrete
         /// GetSimilarFontsResult class that Create returns.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.State.IGetSimilarFontsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetSimilarFontsResult);
 
         /// <summary>
         /// Only a GetSimilarFontsResultInfo is accepted. Any other info type, and a null dataInfo,
         /// falls through to the ArgumentException below. The snapshot is not read; the result is
         /// built from dataInfo alone.
         /// </summary>
-        public global::Quanero.Strawberry.GraphClient.State.GetSimilarFontsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
+        public global::Quanero.Strawberry.GraphClient.GetSimilarFontsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetSimilarFontsResultInfo typedInfo)
             {
@@ -44,9 +44,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// compared ordinally and so case-sensitively; any other name throws NotSupportedException.
         /// PageInfo and TotalCount are required, while Nodes may be null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts MapNonNullableIGetSimilarFonts_GetSimilarFonts(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts MapNonNullableIGetSimilarFonts_GetSimilarFonts(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts? entityState = default;
             if (data.__typename.Equals("VariationConnection", global::System.StringComparison.Ordinal))
             {
                 // pageInfo is checked twice: the raw PageInfo must be present, and the mapped
@@ -72,14 +72,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// an empty list. Items keep the server's order. If a single item cannot be mapped it
         /// throws, and the whole result is lost.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes>? MapIGetSimilarFonts_GetSimilarFonts_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes>? MapIGetSimilarFonts_GetSimilarFonts_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list == null)
             {
                 return default;
             }
 
-            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes>();
+            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes>();
             foreach (var item in list)
             {
                 responseList.Add(MapNonNullableIGetSimilarFonts_GetSimilarFonts_Nodes(item));
@@ -94,9 +94,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Version, Format and both family names may be null. Any other IVariationData subtype
         /// throws NotSupportedException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes MapNonNullableIGetSimilarFonts_GetSimilarFonts_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes MapNonNullableIGetSimilarFonts_GetSimilarFonts_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
@@ -139,14 +139,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Missing user access maps to null. When it is present, the __typename must be exactly
         /// "FontUserAccess" and Accesses must be non-null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess? MapIGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess(global::Quanero.Strawberry.GraphClient.State.FontUserAccessData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess? MapIGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess(global::Quanero.Strawberry.GraphClient.State.FontUserAccessData? data)
         {
             if (data == null)
             {
                 return default;
             }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess? entityState = default;
             if (data.__typename.Equals("FontUserAccess", global::System.StringComparison.Ordinal))
             {
                 entityState = 
@@ -166,14 +166,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null style maps to null. ImportedStyle keeps no fields from the data. InventoryStyle
         /// requires Id and Name, and its Family may be null. Any other style subtype throws.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style(global::Quanero.Strawberry.GraphClient.State.IStyleData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style(global::Quanero.Strawberry.GraphClient.State.IStyleData? data)
         {
             if (data == null)
             {
                 return default;
             }
              
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData)
             {
@@ -197,14 +197,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null family maps to null. ImportedFamily keeps no fields, InventoryFamily requires
         /// Name, and any other subtype throws.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family(global::Quanero.Strawberry.GraphClient.State.IFamilyData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family(global::Quanero.Strawberry.GraphClient.State.IFamilyData? data)
         {
             if (data == null)
             {
                 return default;
             }
              
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData)
             {
@@ -228,14 +228,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the user access mapper above, producing the _1 types used for web
         /// inventory variations.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1(global::Quanero.Strawberry.GraphClient.State.FontUserAccessData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1(global::Quanero.Strawberry.GraphClient.State.FontUserAccessData? data)
         {
             if (data == null)
             {
                 return default;
             }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_UserAccess_1? entityState = default;
             if (data.__typename.Equals("FontUserAccess", global::System.StringComparison.Ordinal))
             {
                 entityState = 
@@ -255,14 +255,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the style mapper above, producing the _1 types used for web inventory
         /// variations.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_1(global::Quanero.Strawberry.GraphClient.State.IStyleData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_1(global::Quanero.Strawberry.GraphClient.State.IStyleData? data)
         {
             if (data == null)
             {
                 return default;
             }
              
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_1 entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_1 entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData)
             {
@@ -286,14 +286,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the family mapper above, producing the _1 types used under web inventory
         /// styles.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1(global::Quanero.Strawberry.GraphClient.State.IFamilyData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1? MapIGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1(global::Quanero.Strawberry.GraphClient.State.IFamilyData? data)
         {
             if (data == null)
             {
                 return default;
             }
              
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1 entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_Nodes_Style_Family_1 entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData)
             {
@@ -318,9 +318,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ArgumentNullException. This never returns null: a __typename other than "PageInfo"
         /// throws instead.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_PageInfo? MapNonNullableIGetSimilarFonts_GetSimilarFonts_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_PageInfo? MapNonNullableIGetSimilarFonts_GetSimilarFonts_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSimilarFonts_GetSimilarFonts_PageInfo? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSimilarFonts_GetSimilarFonts_PageInfo? entityState = default;
             if (data.__typename.Equals("PageInfo", global::System.StringComparison.Ordinal))
             {
                 entityState = 

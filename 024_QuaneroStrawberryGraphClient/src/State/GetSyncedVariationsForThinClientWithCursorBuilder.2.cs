@@ -62,12 +62,12 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new VariationConnectionWithCursorData
                 (
-                    typename!,
-                    Deserialize_NonNullableInt32(obj
+                    __typename: typename!,
+                    totalCount: Deserialize_NonNullableInt32(obj
                         .GetPropertyOrNull("totalCount")),
-                    Deserialize_NonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo(obj
+                    pageInfo: Deserialize_NonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo(obj
                         .GetPropertyOrNull("pageInfo")),
-                    Deserialize_IVariationDataNonNullableArray(obj
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj
                         .GetPropertyOrNull("nodes"))
                 );
             }
@@ -108,11 +108,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new PageInfoWithCursorData
                 (
-                    typename!,
-                    Deserialize_NonNullableBoolean(obj
+                    __typename: typename!,
+                    hasNextPage: Deserialize_NonNullableBoolean(obj
                         .GetPropertyOrNull("hasNextPage")),
-                    default!,
-                    Deserialize_NonNullableInt32(obj
+                    after: Deserialize_NonNullableInt32(obj
                         .GetPropertyOrNull("after"))
                 );
             }
@@ -175,81 +174,48 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new InventoryDesktopVariationData
                 (
-                    typename!,
-                    Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
+                    __typename: typename!,
+                    syncStatus: Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
                         .GetPropertyOrNull("syncStatus")),
-                    Deserialize_String(obj
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_NonNullableString(obj
-                        .GetPropertyOrNull("id")),
-                    default!,
-                    default!,
-                    default!,
-                    default!
-                );
+                    id: Deserialize_NonNullableString(obj
+                        .GetPropertyOrNull("id")));
             }
 
             if (typename?.Equals("InventoryWebVariation", StringComparison.Ordinal) ?? false)
             {
                 return new InventoryWebVariationData
                 (
-                    typename!,
-                    Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
+                    __typename: typename!,
+                    syncStatus: Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
                         .GetPropertyOrNull("syncStatus")),
-                    Deserialize_String(obj
-                        .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!
-                );
+                    md5: Deserialize_String(obj
+                        .GetPropertyOrNull("md5")));
             }
 
             if (typename?.Equals("ImportedDesktopVariation", StringComparison.Ordinal) ?? false)
             {
                 return new ImportedDesktopVariationData
                 (
-                    typename!,
-                    Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
+                    __typename: typename!,
+                    syncStatus: Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
                         .GetPropertyOrNull("syncStatus")),
-                    Deserialize_String(obj
+                    md5: Deserialize_String(obj
                         .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    Deserialize_NonNullableString(obj
-                        .GetPropertyOrNull("id")),
-                    default!,
-                    default!,
-                    default!
-                );
+                    id: Deserialize_NonNullableString(obj
+                        .GetPropertyOrNull("id")));
             }
 
             if (typename?.Equals("ImportedWebVariation", StringComparison.Ordinal) ?? false)
             {
                 return new ImportedWebVariationData
                 (
-                    typename!,
-                    Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
+                    __typename: typename!,
+                    syncStatus: Deserialize_IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(obj
                         .GetPropertyOrNull("syncStatus")),
-                    Deserialize_String(obj
-                        .GetPropertyOrNull("md5")),
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!,
-                    default!
-                );
+                    md5: Deserialize_String(obj
+                        .GetPropertyOrNull("md5")));
             }
 
             throw new NotSupportedException();
@@ -303,12 +269,10 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 return new SyncStatusData
                 (
-                    typename!,
-                    default!,
-                    Deserialize_String(obj
+                    __typename: typename!,
+                    syncedState: Deserialize_String(obj
                         .GetPropertyOrNull("syncedState")),
-                    default!,
-                    Deserialize_String(obj
+                    after: Deserialize_String(obj
                         .GetPropertyOrNull("after"))
                 );
             }

@@ -9,7 +9,7 @@ namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
     public class GetSyncedVariationsForThinClientWithCursorBuilder
-        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursorResult>
+        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursorResult>
     {
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, string> _iDParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<bool, bool> _booleanParser;
@@ -21,7 +21,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ArgumentException at construction.
         /// </summary>
         public GetSyncedVariationsForThinClientWithCursorBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursorResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursorResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
@@ -39,7 +39,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 throw new global::System.ArgumentException("No serializer for type `String` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursorResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursorResult> ResultDataFactory { get; }
 
         /// <summary>
         /// Only getSyncedVariationsWithCursor is read. If it is absent or null, the result carries
@@ -77,7 +77,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnectionWithCursor", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionWithCursorData(
-                    typename,
+                    __typename: typename,
                     totalCount:
                         Deserialize_NonNullableInt32(
                             obj.GetPropertyOrNull("totalCount")),
@@ -134,7 +134,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("PageInfoWithCursor", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.PageInfoWithCursorData(
-                    typename,
+                    __typename: typename,
                     hasNextPage:
                         Deserialize_NonNullableBoolean(
                             obj.GetPropertyOrNull("hasNextPage")),
@@ -211,7 +211,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("InventoryDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(
-                    typename,
+                    __typename: typename,
                     md5:
                         Deserialize_String(
                             obj.GetPropertyOrNull("md5")),
@@ -226,7 +226,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("InventoryWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(
-                    typename,
+                    __typename: typename,
                     md5:
                         Deserialize_String(
                             obj.GetPropertyOrNull("md5")),
@@ -238,7 +238,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ImportedDesktopVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(
-                    typename,
+                    __typename: typename,
                     md5:
                         Deserialize_String(
                             obj.GetPropertyOrNull("md5")),
@@ -253,7 +253,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ImportedWebVariation", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(
-                    typename,
+                    __typename: typename,
                     md5:
                         Deserialize_String(
                             obj.GetPropertyOrNull("md5")),
@@ -326,7 +326,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("SyncStatus", global::System.StringComparison.Ordinal) == true)
             {
                 return new global::Quanero.Strawberry.GraphClient.State.SyncStatusData(
-                    typename,
+                    __typename: typename,
                     syncedState:
                         Deserialize_String(
                             obj.GetPropertyOrNull("syncedState")),

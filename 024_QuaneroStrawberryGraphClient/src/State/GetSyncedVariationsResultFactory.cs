@@ -22,13 +22,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ResultType names the interface IGetSyncedVariationsResult, not the concrete class that
         /// Create returns.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsResult);
 
         /// <summary>
         /// Only a GetSyncedVariationsResultInfo is accepted. Any other info type, or null, ends in
         /// the ArgumentException below.
         /// </summary>
-        public global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
+        public global::Quanero.Strawberry.GraphClient.GetSyncedVariationsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsResultInfo typedInfo)
             {
@@ -43,9 +43,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// NotSupportedException is thrown. PageInfo and TotalCount are required, while Nodes may
         /// be null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations MapNonNullableIGetSyncedVariations_GetSyncedVariations(global::Quanero.Strawberry.GraphClient.State.VariationCursorConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations MapNonNullableIGetSyncedVariations_GetSyncedVariations(global::Quanero.Strawberry.GraphClient.State.VariationCursorConnectionData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations? entityState = default;
             if (data.__typename.Equals("VariationCursorConnection", global::System.StringComparison.Ordinal))
             {
                 // The mapped pageInfo is null-checked as well, but its mapper either returns an
@@ -69,14 +69,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null Nodes list stays null and an empty one stays empty. Order is kept, and one
         /// unmappable item throws for the whole list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes>? MapIGetSyncedVariations_GetSyncedVariations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes>? MapIGetSyncedVariations_GetSyncedVariations_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list == null)
             {
                 return default;
             }
 
-            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes>();
+            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes>();
             foreach (var item in list)
             {
                 responseList.Add(MapNonNullableIGetSyncedVariations_GetSyncedVariations_Nodes(item));
@@ -90,9 +90,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Desktop kinds also map ActivatedStatus and web kinds carry none. Imported desktop uses
         /// the plain status mapper and inventory desktop uses the _1 one. Other subtypes throw.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes MapNonNullableIGetSyncedVariations_GetSyncedVariations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes MapNonNullableIGetSyncedVariations_GetSyncedVariations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes entityState;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
@@ -132,14 +132,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// "ActivatedStatus" and ActivationState is required. ActivatedOn and DeactivatedOn may
         /// each be null, so a status can exist with neither date.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus? MapIGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus? MapIGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData? data)
         {
             if (data == null)
             {
                 return default;
             }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus? entityState = default;
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
                 entityState = 
@@ -161,14 +161,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Same rules as the status mapper above, producing the _1 types used for inventory desktop
         /// variations.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1? MapIGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1? MapIGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1(global::Quanero.Strawberry.GraphClient.State.ActivatedStatusData? data)
         {
             if (data == null)
             {
                 return default;
             }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_Nodes_ActivatedStatus_1? entityState = default;
             if (data.__typename.Equals("ActivatedStatus", global::System.StringComparison.Ordinal))
             {
                 entityState = 
@@ -190,9 +190,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Cursor paging: HasNextPage is required and EndCursor may be null. A __typename other
         /// than "PaginationCursorResponse" throws, so this never returns null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_PageInfo? MapNonNullableIGetSyncedVariations_GetSyncedVariations_PageInfo(global::Quanero.Strawberry.GraphClient.State.PaginationCursorResponseData data)
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_PageInfo? MapNonNullableIGetSyncedVariations_GetSyncedVariations_PageInfo(global::Quanero.Strawberry.GraphClient.State.PaginationCursorResponseData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariations_GetSyncedVariations_PageInfo? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariations_GetSyncedVariations_PageInfo? entityState = default;
             if (data.__typename.Equals("PaginationCursorResponse", global::System.StringComparison.Ordinal))
             {
                 entityState = 

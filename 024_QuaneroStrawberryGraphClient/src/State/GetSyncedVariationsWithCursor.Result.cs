@@ -593,7 +593,7 @@ namespace Quanero.Strawberry.GraphClient.State
             throw new global::System.NotSupportedException();
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(global::System.Text.Json.JsonElement? obj)
         {
             if (obj == null)
             {
@@ -608,7 +608,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = obj.Value.GetProperty("__typename").GetString();
                 if (__typename?.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
                 {
-                    return new global::Quanero.Strawberry.GraphClient.State.classificationInfoData(
+                    return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(
                         __typename,
                         Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                         Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
@@ -677,7 +677,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return _floatParser.Parse(obj.Value.GetDouble());
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(global::System.Text.Json.JsonElement? obj)
         {
             if (obj == null)
             {
@@ -692,7 +692,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = obj.Value.GetProperty("__typename").GetString();
                 if (__typename?.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
                 {
-                    return new global::Quanero.Strawberry.GraphClient.State.classificationInfoData(
+                    return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(
                         __typename,
                         Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                         Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
@@ -759,7 +759,7 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Variant readers for classification and visual properties parse the same fields in the
         /// same way, each giving equal records for equal input.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(global::System.Text.Json.JsonElement? obj)
         {
             if (obj == null)
             {
@@ -774,7 +774,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = obj.Value.GetProperty("__typename").GetString();
                 if (__typename?.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
                 {
-                    return new global::Quanero.Strawberry.GraphClient.State.classificationInfoData(
+                    return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(
                         __typename,
                         Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                         Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),
@@ -813,7 +813,7 @@ namespace Quanero.Strawberry.GraphClient.State
             throw new global::System.NotSupportedException();
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(global::System.Text.Json.JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(global::System.Text.Json.JsonElement? obj)
         {
             if (obj == null)
             {
@@ -828,7 +828,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = obj.Value.GetProperty("__typename").GetString();
                 if (__typename?.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
                 {
-                    return new global::Quanero.Strawberry.GraphClient.State.classificationInfoData(
+                    return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(
                         __typename,
                         Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")),
                         Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")),

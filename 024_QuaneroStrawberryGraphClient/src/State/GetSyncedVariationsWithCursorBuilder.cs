@@ -795,7 +795,7 @@ namespace Quanero.Strawberry.GraphClient.State
                
         }
         
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(JsonElement? obj)
         {
             if (obj is null)
             {
@@ -810,7 +810,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     string? __typename = obj.Value.GetProperty(StrawberryShake.Json.JsonSerializableConstants.TypeField).GetString();
                     if(__typename?.Equals("classificationInfo", StringComparison.Ordinal) ?? false )
                     {
-                        return new classificationInfoData
+                        return new ClassificationInfoData
                         (
                             __typename : __typename,
                             
@@ -901,7 +901,7 @@ namespace Quanero.Strawberry.GraphClient.State
             return _floatParser.Parse(obj.Value.GetDouble());
         }
         
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(JsonElement? obj)
         {
             if (obj is null)
             {
@@ -916,7 +916,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     string? __typename = obj.Value.GetProperty(StrawberryShake.Json.JsonSerializableConstants.TypeField).GetString();
                     if(__typename?.Equals("classificationInfo", StringComparison.Ordinal) ?? false )
                     {
-                        return new classificationInfoData
+                        return new ClassificationInfoData
                         (
                             __typename : __typename,
                             
@@ -1010,7 +1010,7 @@ namespace Quanero.Strawberry.GraphClient.State
                
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(JsonElement? obj)
         {
             if (obj is null)
             {
@@ -1026,7 +1026,7 @@ namespace Quanero.Strawberry.GraphClient.State
                                     .GetString();
             if (__typename?.Equals("classificationInfo", StringComparison.Ordinal) ?? false)
             {
-                return new classificationInfoData
+                return new ClassificationInfoData
                 (
                     __typename: __typename,
 
@@ -1088,7 +1088,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.classificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(JsonElement? obj)
+        private global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData? Deserialize_IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(JsonElement? obj)
         {
             if (obj is null)
             {
@@ -1104,7 +1104,7 @@ namespace Quanero.Strawberry.GraphClient.State
                                     .GetString();
             if (__typename?.Equals("classificationInfo", StringComparison.Ordinal) ?? false)
             {
-                return new classificationInfoData
+                return new ClassificationInfoData
                 (
                     __typename: __typename,
 

@@ -6,22 +6,22 @@ using System.Collections.Generic;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class GetSyncedVariationsWithCursorResultFactory :global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResult>
+    public class GetSyncedVariationsWithCursorResultFactory :global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursorResult>
     {
                 public GetSyncedVariationsWithCursorResultFactory()
         {
         }
 
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } =
-            typeof(global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursorResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult);
 
-        public global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResult Create(
+        public global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursorResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResultInfo typedDataInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResult(
+                return new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursorResult(
                     MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor(
                         typedDataInfo.GetSyncedVariationsWithCursor));
             }
@@ -29,18 +29,18 @@ namespace Quanero.Strawberry.GraphClient.State
                 "GetSyncedVariationsWithCursorResultInfo expected.");
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor(global::Quanero.Strawberry.GraphClient.State.VariationConnectionWithCursorData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor(global::Quanero.Strawberry.GraphClient.State.VariationConnectionWithCursorData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor? retVal = null;
             
             if (data?.__typename.Equals("VariationConnectionWithCursor", global::System.StringComparison.Ordinal) ?? false)
             {
                 int totalCount = data.TotalCount ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo pageInfo = MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo(data.PageInfo ?? throw new ArgumentNullException());
-                IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(totalCount, pageInfo, nodes);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo pageInfo = MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo(data.PageInfo ?? throw new ArgumentNullException());
+                IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(data.Nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(totalCount, pageInfo, nodes);
             }
             else
             {
@@ -50,16 +50,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoWithCursorData data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoWithCursorData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo retVal;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo retVal;
             
             if (data.__typename.Equals("PageInfoWithCursor", global::System.StringComparison.Ordinal))
             {
                 bool hasNextPage = data.HasNextPage ?? throw new ArgumentNullException();
                 int pageSize = data.PageSize ?? throw new ArgumentNullException();
                 int after = data.After ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(hasNextPage, pageSize, after);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(hasNextPage, pageSize, after);
             }
             else
             {
@@ -68,12 +68,12 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private IReadOnlyList<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IVariationData>? list)
+        private IReadOnlyList<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list == null) { return null; }
             
-            List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes> retList =
-                new List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>();
+            List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes> retList =
+                new List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>();
             
             foreach (var item in list)
             {
@@ -83,14 +83,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return retList;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes retVal;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes retVal;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktopVariationData)
             {
                 string __typename = inventoryDesktopVariationData.__typename ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(inventoryDesktopVariationData.SyncStatus);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(inventoryDesktopVariationData.SyncStatus);
                 string? md5 = inventoryDesktopVariationData.Md5;
                 string? psName = inventoryDesktopVariationData.PsName;
                 string? fileName = inventoryDesktopVariationData.FileName;
@@ -99,27 +99,27 @@ namespace Quanero.Strawberry.GraphClient.State
                 var isDeleted = inventoryDesktopVariationData.IsDeleted;
                 int id = inventoryDesktopVariationData.Id ?? throw new ArgumentNullException();
                 var isCustom = inventoryDesktopVariationData.IsCustom;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages(inventoryDesktopVariationData.SupportedLanguages);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryDesktopVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, isCustom, supportedLanguages, family);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages(inventoryDesktopVariationData.SupportedLanguages);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryDesktopVariationData.Family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, isCustom, supportedLanguages, family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationData)
             {
                 string __typename = inventoryWebVariationData.__typename ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(inventoryWebVariationData.SyncStatus);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(inventoryWebVariationData.SyncStatus);
                 string? md5 = inventoryWebVariationData.Md5;
                 string? psName = inventoryWebVariationData.PsName;
                 string? fileName = inventoryWebVariationData.FileName;
                 var format = inventoryWebVariationData.Format;
                 var globalCustomerId = inventoryWebVariationData.GlobalCustomerId;
                 var isDeleted = inventoryWebVariationData.IsDeleted;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryWebVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryWebVariationData.Family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
                 string __typename = importedDesktopVariationData.__typename ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(importedDesktopVariationData.SyncStatus);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(importedDesktopVariationData.SyncStatus);
                 string? md5 = importedDesktopVariationData.Md5;
                 string? psName = importedDesktopVariationData.PsName;
                 string? fileName = importedDesktopVariationData.FileName;
@@ -127,22 +127,22 @@ namespace Quanero.Strawberry.GraphClient.State
                 var globalCustomerId = importedDesktopVariationData.GlobalCustomerId;
                 var isDeleted = importedDesktopVariationData.IsDeleted;
                 int id = importedDesktopVariationData.Id ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1(importedDesktopVariationData.SupportedLanguages);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedDesktopVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, supportedLanguages, family);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1(importedDesktopVariationData.SupportedLanguages);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedDesktopVariationData.Family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, supportedLanguages, family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationData)
             {
                 string __typename = importedWebVariationData.__typename ?? throw new ArgumentNullException();
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(importedWebVariationData.SyncStatus);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? syncStatus = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(importedWebVariationData.SyncStatus);
                 string? md5 = importedWebVariationData.Md5;
                 string? psName = importedWebVariationData.PsName;
                 string? fileName = importedWebVariationData.FileName;
                 var format = importedWebVariationData.Format;
                 var globalCustomerId = importedWebVariationData.GlobalCustomerId;
                 var isDeleted = importedWebVariationData.IsDeleted;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedWebVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedWebVariationData.Family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
             }
             else
             {
@@ -151,11 +151,11 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(Quanero.Strawberry.GraphClient.State.SyncStatusData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(Quanero.Strawberry.GraphClient.State.SyncStatusData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? retVal = null;
             
             if (data?.__typename.Equals("SyncStatus", global::System.StringComparison.Ordinal) ?? false)
             {
@@ -163,7 +163,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var syncedState = data.SyncedState;
                 var unSyncedOn = data.UnSyncedOn;
                 var after = data.After;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(syncedOn, syncedState, unSyncedOn, after);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(syncedOn, syncedState, unSyncedOn, after);
             }
             else
             {
@@ -173,16 +173,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages(Quanero.Strawberry.GraphClient.State.LanguageConnectionData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages(Quanero.Strawberry.GraphClient.State.LanguageConnectionData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? retVal = null;
             
             if (data?.__typename.Equals("LanguageConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 var nodes = data.Nodes;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection(nodes);
             }
             else
             {
@@ -192,16 +192,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(Quanero.Strawberry.GraphClient.State.FamilyConnectionData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(Quanero.Strawberry.GraphClient.State.FamilyConnectionData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? retVal = null;
             
             if (data?.__typename.Equals("FamilyConnection", global::System.StringComparison.Ordinal) ?? false)
             {
-                IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_FamilyConnection(nodes);
+                IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_NodesNonNullableArray(data.Nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_FamilyConnection(nodes);
             }
             else
             {
@@ -211,12 +211,12 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private IReadOnlyList<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IFamilyData>? list)
+        private IReadOnlyList<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IFamilyData>? list)
         {
             if (list == null) { return null; }
             
-            List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes> retList =
-                new List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>();
+            List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes> retList =
+                new List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>();
             
             foreach (var item in list)
             {
@@ -226,9 +226,9 @@ namespace Quanero.Strawberry.GraphClient.State
             return retList;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes(global::Quanero.Strawberry.GraphClient.State.IFamilyData data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes(global::Quanero.Strawberry.GraphClient.State.IFamilyData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes retVal;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes retVal;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData inventoryFamilyData)
             {
@@ -236,9 +236,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 int id = inventoryFamilyData.Id ?? throw new ArgumentNullException();
                 string name = inventoryFamilyData.Name ?? throw new ArgumentNullException();
                 System.Uri? url = inventoryFamilyData.Url;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? foundry = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry(inventoryFamilyData.Foundry);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles(inventoryFamilyData.Styles);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_InventoryFamily(__typename, id, name, url, foundry, styles);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? foundry = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry(inventoryFamilyData.Foundry);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles(inventoryFamilyData.Styles);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_InventoryFamily(__typename, id, name, url, foundry, styles);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData importedFamilyData)
             {
@@ -246,8 +246,8 @@ namespace Quanero.Strawberry.GraphClient.State
                 int id = importedFamilyData.Id ?? throw new ArgumentNullException();
                 string name = importedFamilyData.Name ?? throw new ArgumentNullException();
                 System.Uri? url = importedFamilyData.Url;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1(importedFamilyData.Styles);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_ImportedFamily(__typename, id, name, url, styles);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1(importedFamilyData.Styles);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_ImportedFamily(__typename, id, name, url, styles);
             }
             else
             {
@@ -256,17 +256,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry(Quanero.Strawberry.GraphClient.State.FoundryData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry(Quanero.Strawberry.GraphClient.State.FoundryData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? retVal = null;
             
             if (data?.__typename.Equals("Foundry", global::System.StringComparison.Ordinal) ?? false)
             {
                 string name = data.Name ?? throw new ArgumentNullException();
                 retVal =
-                        new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry_Foundry(name);
+                        new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry_Foundry(name);
             }
             else
             {
@@ -276,16 +276,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles(Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles(Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? retVal = null;
             
             if (data?.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal) ?? false)
             {
-                IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection(nodes);
+                IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_NodesNonNullableArray(data.Nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection(nodes);
             }
             else
             {
@@ -295,12 +295,12 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private IReadOnlyList<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IStyleData>? list)
+        private IReadOnlyList<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_NodesNonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IStyleData>? list)
         {
             if (list == null) { return null; }
             
-            List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes> retList =
-                new List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>();
+            List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes> retList =
+                new List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>();
             
             foreach (var item in list)
             {
@@ -310,9 +310,9 @@ namespace Quanero.Strawberry.GraphClient.State
             return retList;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes retVal;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes retVal;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
@@ -323,9 +323,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? sortKey = inventoryStyleData.SortKey;
                 bool? isDefault = inventoryStyleData.IsDefault;
                 var categories = inventoryStyleData.Categories;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(inventoryStyleData.Classification);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties(inventoryStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(inventoryStyleData.Classification);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties(inventoryStyleData.VisualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
@@ -334,9 +334,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 string name = importedStyleData.Name ?? throw new ArgumentNullException();
                 System.Uri? url = importedStyleData.Url;
                 var categories = importedStyleData.Categories;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(importedStyleData.Classification);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1(importedStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle(__typename, id, name, url, categories, classification, visualProperties);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(importedStyleData.Classification);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1(importedStyleData.VisualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle(__typename, id, name, url, categories, classification, visualProperties);
             }
             else
             {
@@ -345,18 +345,18 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(Quanero.Strawberry.GraphClient.State.classificationInfoData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(Quanero.Strawberry.GraphClient.State.ClassificationInfoData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? retVal = null;
             
             if (data?.__typename.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
             {
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo(stretch, weight, style);
             }
             else
             {
@@ -366,11 +366,11 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
 
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? retVal = null;
             
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
@@ -379,7 +379,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? weight = data.Weight;
                 int? slant = data.Slant;
                 int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties(width, xHeight, weight, slant, contrast);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties(width, xHeight, weight, slant, contrast);
             }
             else
             {
@@ -390,18 +390,18 @@ namespace Quanero.Strawberry.GraphClient.State
         }
 
 
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(Quanero.Strawberry.GraphClient.State.classificationInfoData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(Quanero.Strawberry.GraphClient.State.ClassificationInfoData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? retVal = null;
             
             if (data?.__typename.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
             {
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_1(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_1(stretch, weight, style);
             }
             else
             {
@@ -411,11 +411,11 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? retVal = null;
             
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
@@ -424,7 +424,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? weight = data.Weight;
                 int? slant = data.Slant;
                 int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_1(width, xHeight, weight, slant, contrast);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_1(width, xHeight, weight, slant, contrast);
             }
             else
             {
@@ -434,16 +434,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1(Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1(Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? retVal = null;
             
             if (data?.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal) ?? false)
             {
-                IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1NonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection_1(nodes);
+                IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1NonNullableArray(data.Nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection_1(nodes);
             }
             else
             {
@@ -453,12 +453,12 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private IReadOnlyList<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1NonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IStyleData>? list)
+        private IReadOnlyList<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1NonNullableArray(IReadOnlyList<Quanero.Strawberry.GraphClient.State.IStyleData>? list)
         {
             if (list == null) { return null; }
             
-            List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1> retList =
-                new List<Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>();
+            List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1> retList =
+                new List<Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>();
             
             foreach (var item in list)
             {
@@ -468,9 +468,9 @@ namespace Quanero.Strawberry.GraphClient.State
             return retList;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1 MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1 MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1 retVal;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1 retVal;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
@@ -481,9 +481,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? sortKey = inventoryStyleData.SortKey;
                 bool? isDefault = inventoryStyleData.IsDefault;
                 var categories = inventoryStyleData.Categories;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(inventoryStyleData.Classification);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2(inventoryStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle_1(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(inventoryStyleData.Classification);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2(inventoryStyleData.VisualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle_1(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
@@ -492,9 +492,9 @@ namespace Quanero.Strawberry.GraphClient.State
                 string name = importedStyleData.Name ?? throw new ArgumentNullException();
                 System.Uri? url = importedStyleData.Url;
                 var categories = importedStyleData.Categories;
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(importedStyleData.Classification);
-                global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3(importedStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle_1(__typename, id, name, url, categories, classification, visualProperties);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(importedStyleData.Classification);
+                global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3(importedStyleData.VisualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle_1(__typename, id, name, url, categories, classification, visualProperties);
             }
             else
             {
@@ -503,18 +503,18 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(Quanero.Strawberry.GraphClient.State.classificationInfoData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(Quanero.Strawberry.GraphClient.State.ClassificationInfoData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? retVal = null;
             
             if (data?.__typename.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
             {
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_2(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_2(stretch, weight, style);
             }
             else
             {
@@ -524,11 +524,11 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? retVal = null;
             
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
@@ -537,7 +537,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? weight = data.Weight;
                 int? slant = data.Slant;
                 int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_2(width, xHeight, weight, slant, contrast);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_2(width, xHeight, weight, slant, contrast);
             }
             else
             {
@@ -547,18 +547,18 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(Quanero.Strawberry.GraphClient.State.classificationInfoData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(Quanero.Strawberry.GraphClient.State.ClassificationInfoData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? retVal = null;
             
             if (data?.__typename.Equals("classificationInfo", global::System.StringComparison.Ordinal) ?? false)
             {
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_3(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_3(stretch, weight, style);
             }
             else
             {
@@ -568,11 +568,11 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3(Quanero.Strawberry.GraphClient.State.visualPropertiesData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? retVal = null;
             
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
@@ -581,7 +581,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 int? weight = data.Weight;
                 int? slant = data.Slant;
                 int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_3(width, xHeight, weight, slant, contrast);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_3(width, xHeight, weight, slant, contrast);
             }
             else
             {
@@ -591,16 +591,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return retVal;
         }
         
-        private Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1(Quanero.Strawberry.GraphClient.State.LanguageConnectionData? data)
+        private Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1(Quanero.Strawberry.GraphClient.State.LanguageConnectionData? data)
         {
             if (data == null) { return null; }
             
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? retVal = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? retVal = null;
             
             if (data?.__typename.Equals("LanguageConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 var nodes = data.Nodes;
-                retVal = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection_1(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection_1(nodes);
             }
             else
             {

@@ -22,13 +22,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// ResultType names the interface IGetUserAssetsResult, not the concrete class that Create
         /// returns.
         /// </summary>
-        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.State.IGetUserAssetsResult);
+        global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetUserAssetsResult);
 
         /// <summary>
         /// Only a GetUserAssetsResultInfo is accepted. Anything else, or null, throws
         /// ArgumentException.
         /// </summary>
-        public global::Quanero.Strawberry.GraphClient.State.GetUserAssetsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
+        public global::Quanero.Strawberry.GraphClient.GetUserAssetsResult Create(global::StrawberryShake.IOperationResultDataInfo dataInfo, global::StrawberryShake.IEntityStoreSnapshot? snapshot = default)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetUserAssetsResultInfo typedInfo)
             {
@@ -43,9 +43,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// __typename are all required, so a null Nodes list throws here instead of mapping to
         /// null. The __typename must be exactly "AssetConnection" and is also kept on the result.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets MapNonNullableIGetUserAssets_GetAssets(global::Quanero.Strawberry.GraphClient.State.AssetConnectionData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets MapNonNullableIGetUserAssets_GetAssets(global::Quanero.Strawberry.GraphClient.State.AssetConnectionData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets? entityState = default;
             if (data.__typename.Equals("AssetConnection", global::System.StringComparison.Ordinal))
             {
                 entityState = 
@@ -68,14 +68,14 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null list throws ArgumentNullException, and an empty list gives an empty list. Server
         /// order is kept, and one unmappable item throws for the whole list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_Nodes> MapNonNullableIGetUserAssets_GetAssets_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IAssetData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_Nodes> MapNonNullableIGetUserAssets_GetAssets_NodesNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IAssetData> list)
         {
             if (list == null)
             {
                 throw new global::System.ArgumentNullException();
             }
 
-            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_Nodes>();
+            var responseList = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_Nodes>();
             foreach (var item in list)
             {
                 responseList.Add(MapNonNullableIGetUserAssets_GetAssets_Nodes(item));
@@ -89,9 +89,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// and web project. Each requires Id, Name, AssetType and __typename. Any other IAssetData
         /// subtype throws NotSupportedException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_Nodes MapNonNullableIGetUserAssets_GetAssets_Nodes(global::Quanero.Strawberry.GraphClient.State.IAssetData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_Nodes MapNonNullableIGetUserAssets_GetAssets_Nodes(global::Quanero.Strawberry.GraphClient.State.IAssetData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_Nodes entityState;
+            global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_Nodes entityState;
             
             if (data is global::Quanero.Strawberry.GraphClient.State.FolderData folderData)
             {
@@ -129,9 +129,9 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Page number, page size, hasNextPage and __typename are all required. A __typename other
         /// than "PageInfo" throws, so this never returns null.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_PageInfo? MapNonNullableIGetUserAssets_GetAssets_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_PageInfo? MapNonNullableIGetUserAssets_GetAssets_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserAssets_GetAssets_PageInfo? entityState = default;
+            global::Quanero.Strawberry.GraphClient.IGetUserAssets_GetAssets_PageInfo? entityState = default;
             if (data.__typename.Equals("PageInfo", global::System.StringComparison.Ordinal))
             {
                 entityState = 

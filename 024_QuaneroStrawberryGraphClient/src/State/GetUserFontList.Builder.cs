@@ -73,8 +73,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("getStylesOfAllFontListsResponse", System.StringComparison.Ordinal) == true)
             {
                 return new getStylesOfAllFontListsResponseData(
-                    typename,
-                    Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles(
+                    __typename: typename,
+                    styles: Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles(
                         obj.GetPropertyOrNull("styles")));
             }
 
@@ -99,10 +99,10 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("StyleConnection", System.StringComparison.Ordinal) == true)
             {
                 return new StyleConnectionData(
-                    typename,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
-                    Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
-                    Deserialize_NonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(
+                    __typename: typename,
+                    totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")),
+                    nodes: Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
+                    pageInfo: Deserialize_NonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(
                         obj.GetPropertyOrNull("pageInfo")));
             }
 
@@ -166,28 +166,19 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ImportedStyle", System.StringComparison.Ordinal) == true)
             {
                 return new ImportedStyleData(
-                    typename,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(
-                        obj.GetPropertyOrNull("variations")),
-                    default,
-                    default,
-                    default,
-                    default);
+                    __typename: typename,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    variations: Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(
+                        obj.GetPropertyOrNull("variations")));
             }
 
             if (typename?.Equals("InventoryStyle", System.StringComparison.Ordinal) == true)
             {
                 return new InventoryStyleData(
-                    typename,
-                    Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
-                    Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(
-                        obj.GetPropertyOrNull("variations")),
-                    default,
-                    default,
-                    default,
-                    default,
-                    default);
+                    __typename: typename,
+                    id: Deserialize_NonNullableString(obj.GetPropertyOrNull("id")),
+                    variations: Deserialize_IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(
+                        obj.GetPropertyOrNull("variations")));
             }
 
             throw new System.NotSupportedException();
@@ -227,10 +218,8 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("VariationConnection", System.StringComparison.Ordinal) == true)
             {
                 return new VariationConnectionData(
-                    typename,
-                    default,
-                    Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")),
-                    default);
+                    __typename: typename,
+                    nodes: Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes")));
             }
 
             throw new System.NotSupportedException();
@@ -277,82 +266,29 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("ImportedDesktopVariation", System.StringComparison.Ordinal) == true)
             {
                 return new ImportedDesktopVariationData(
-                    typename,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    Deserialize_String(obj.GetPropertyOrNull("psName")),
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default);
+                    __typename: typename,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
+                    psName: Deserialize_String(obj.GetPropertyOrNull("psName")));
             }
 
             if (typename?.Equals("ImportedWebVariation", System.StringComparison.Ordinal) == true)
             {
                 return new ImportedWebVariationData(
-                    typename,
-                    default);
+                    __typename: typename);
             }
 
             if (typename?.Equals("InventoryDesktopVariation", System.StringComparison.Ordinal) == true)
             {
                 return new InventoryDesktopVariationData(
-                    typename,
-                    Deserialize_String(obj.GetPropertyOrNull("md5")),
-                    Deserialize_String(obj.GetPropertyOrNull("psName")),
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default);
+                    __typename: typename,
+                    md5: Deserialize_String(obj.GetPropertyOrNull("md5")),
+                    psName: Deserialize_String(obj.GetPropertyOrNull("psName")));
             }
 
             if (typename?.Equals("InventoryWebVariation", System.StringComparison.Ordinal) == true)
             {
                 return new InventoryWebVariationData(
-                    typename,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default,
-                    default);
+                    __typename: typename);
             }
 
             throw new System.NotSupportedException();
@@ -392,10 +328,10 @@ namespace Quanero.Strawberry.GraphClient.State
             if (typename?.Equals("PageInfo", System.StringComparison.Ordinal) == true)
             {
                 return new PageInfoData(
-                    typename,
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
-                    Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
-                    Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                    __typename: typename,
+                    pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")),
+                    pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")),
+                    hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new System.NotSupportedException();

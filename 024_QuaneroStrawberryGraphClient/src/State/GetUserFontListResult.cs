@@ -8,7 +8,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
-    public class GetUserFontListResultFactory : StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetUserFontListResult>
+    public class GetUserFontListResultFactory : StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetUserFontListResult>
         , StrawberryShake.IOperationResultDataFactory
     {
         public GetUserFontListResultFactory()
@@ -16,13 +16,13 @@ namespace Quanero.Strawberry.GraphClient.State
         }
 
         System.Type StrawberryShake.IOperationResultDataFactory.ResultType
-        => typeof(global::Quanero.Strawberry.GraphClient.State.IGetUserFontListResult);
+        => typeof(global::Quanero.Strawberry.GraphClient.IGetUserFontListResult);
 
-        public global::Quanero.Strawberry.GraphClient.State.GetUserFontListResult Create(StrawberryShake.IOperationResultDataInfo dataInfo, StrawberryShake.IEntityStoreSnapshot? snapshot = null)
+        public global::Quanero.Strawberry.GraphClient.GetUserFontListResult Create(StrawberryShake.IOperationResultDataInfo dataInfo, StrawberryShake.IEntityStoreSnapshot? snapshot = null)
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetUserFontListResultInfo l0)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetUserFontListResult(MapIGetUserFontList_GetStylesOfAllFontLists(l0.GetStylesOfAllFontLists));
+                return new global::Quanero.Strawberry.GraphClient.GetUserFontListResult(MapIGetUserFontList_GetStylesOfAllFontLists(l0.GetStylesOfAllFontLists));
             }
             else
             {
@@ -30,17 +30,17 @@ namespace Quanero.Strawberry.GraphClient.State
             }
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists? MapIGetUserFontList_GetStylesOfAllFontLists(global::Quanero.Strawberry.GraphClient.State.getStylesOfAllFontListsResponseData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists? MapIGetUserFontList_GetStylesOfAllFontLists(global::Quanero.Strawberry.GraphClient.State.getStylesOfAllFontListsResponseData? data)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists returnValue = default !;
             if (data.__typename.Equals("getStylesOfAllFontListsResponse", System.StringComparison.Ordinal))
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_getStylesOfAllFontListsResponse(MapIGetUserFontList_GetStylesOfAllFontLists_Styles(data.Styles));
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_getStylesOfAllFontListsResponse(MapIGetUserFontList_GetStylesOfAllFontLists_Styles(data.Styles));
             }
             else
             {
@@ -50,14 +50,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles? MapIGetUserFontList_GetStylesOfAllFontLists_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles? MapIGetUserFontList_GetStylesOfAllFontLists_Styles(global::Quanero.Strawberry.GraphClient.State.StyleConnectionData? data)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles returnValue = default !;
             if (data.__typename.Equals("StyleConnection", System.StringComparison.Ordinal))
             {
                 int? l0 = data.TotalCount;
@@ -66,7 +66,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new System.ArgumentNullException();
                 }
 
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_StyleConnection((int)l0, MapIGetUserFontList_GetStylesOfAllFontLists_Styles_NodesNonNullableArray(data.Nodes), MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(data.PageInfo ?? throw new System.ArgumentNullException()));
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_StyleConnection((int)l0, MapIGetUserFontList_GetStylesOfAllFontLists_Styles_NodesNonNullableArray(data.Nodes), MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(data.PageInfo ?? throw new System.ArgumentNullException()));
             }
             else
             {
@@ -76,14 +76,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes>? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_NodesNonNullableArray(System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? list)
+        private System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes>? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_NodesNonNullableArray(System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? list)
         {
             if (list is null)
             {
                 return null;
             }
 
-            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes>();
+            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes>();
             foreach (global::Quanero.Strawberry.GraphClient.State.IStyleData item in list)
             {
                 returnValue.Add(MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes(item));
@@ -92,16 +92,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes(global::Quanero.Strawberry.GraphClient.State.IStyleData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes returnValue = default !;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData sb1)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_ImportedStyle(sb1.__typename ?? throw new System.ArgumentNullException(), sb1.Id ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(sb1.Variations));
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_ImportedStyle(sb1.__typename ?? throw new System.ArgumentNullException(), sb1.Id ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(sb1.Variations));
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData sb2)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_InventoryStyle(sb2.__typename ?? throw new System.ArgumentNullException(), sb2.Id ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(sb2.Variations));
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_InventoryStyle(sb2.__typename ?? throw new System.ArgumentNullException(), sb2.Id ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(sb2.Variations));
             }
             else
             {
@@ -111,17 +111,17 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations(global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
             {
                 return null;
             }
 
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations returnValue = default !;
             if (data.__typename.Equals("VariationConnection", System.StringComparison.Ordinal))
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_VariationConnection(data.__typename ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_VariationConnection(data.__typename ?? throw new System.ArgumentNullException(), MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_NodesNonNullableArray(data.Nodes));
             }
             else
             {
@@ -131,14 +131,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes>? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_NodesNonNullableArray(System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
+        private System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes>? MapIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_NodesNonNullableArray(System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
             {
                 return null;
             }
 
-            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes>();
+            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes>();
             foreach (global::Quanero.Strawberry.GraphClient.State.IVariationData item in list)
             {
                 returnValue.Add(MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes(item));
@@ -147,24 +147,24 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes(global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes returnValue = default !;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData sb1)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(sb1.__typename ?? throw new System.ArgumentNullException(), sb1.Md5, sb1.PsName);
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(sb1.__typename ?? throw new System.ArgumentNullException(), sb1.Md5, sb1.PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData sb2)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_ImportedWebVariation(sb2.__typename ?? throw new System.ArgumentNullException());
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_ImportedWebVariation(sb2.__typename ?? throw new System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData sb3)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(sb3.__typename ?? throw new System.ArgumentNullException(), sb3.Md5, sb3.PsName);
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(sb3.__typename ?? throw new System.ArgumentNullException(), sb3.Md5, sb3.PsName);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData sb4)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_InventoryWebVariation(sb4.__typename ?? throw new System.ArgumentNullException());
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_Nodes_Variations_Nodes_InventoryWebVariation(sb4.__typename ?? throw new System.ArgumentNullException());
             }
             else
             {
@@ -174,9 +174,9 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
+        private global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo MapNonNullableIGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo(global::Quanero.Strawberry.GraphClient.State.PageInfoData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo returnValue = default !;
+            global::Quanero.Strawberry.GraphClient.IGetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo returnValue = default !;
             if (data.__typename.Equals("PageInfo", System.StringComparison.Ordinal))
             {
                 bool? l0 = data.HasNextPage;
@@ -197,7 +197,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new System.ArgumentNullException();
                 }
 
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo_PageInfo((bool)l0, (int)l1, (int)l2);
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetUserFontList_GetStylesOfAllFontLists_Styles_PageInfo_PageInfo((bool)l0, (int)l1, (int)l2);
             }
             else
             {

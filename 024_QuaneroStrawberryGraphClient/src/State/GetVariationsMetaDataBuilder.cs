@@ -14,10 +14,10 @@ namespace Quanero.Strawberry.GraphClient.State
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
     public class GetVariationsMetaDataBuilder
-        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.State.IGetVariationsMetaDataResult>
+        : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetVariationsMetaDataResult>
     {
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, global::Quanero.Strawberry.GraphClient.State.ListType> _listTypeParser;
-        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess> _bYOFFontAccessParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, global::Quanero.Strawberry.GraphClient.ListType> _listTypeParser;
+        private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, global::Quanero.Strawberry.GraphClient.BYOFFontAccess> _bYOFFontAccessParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<bool, bool> _booleanParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, string?> _stringParser;
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string?, string?> _iDParser;
@@ -31,15 +31,15 @@ namespace Quanero.Strawberry.GraphClient.State
         /// match the registered type names exactly.
         /// </summary>
         public GetVariationsMetaDataBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetVariationsMetaDataResult> resultDataFactory,
+            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetVariationsMetaDataResult> resultDataFactory,
             global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
         {
             // A null factory is rejected before any parser is resolved.
             ResultDataFactory = resultDataFactory ??
                 throw new global::System.ArgumentNullException(paramName: nameof(resultDataFactory));
-            _listTypeParser = serializerResolver.GetLeafValueParser<string?, global::Quanero.Strawberry.GraphClient.State.ListType>("ListType") ??
+            _listTypeParser = serializerResolver.GetLeafValueParser<string?, global::Quanero.Strawberry.GraphClient.ListType>("ListType") ??
                 throw new global::System.ArgumentException("No serializer for type `ListType` found.");
-            _bYOFFontAccessParser = serializerResolver.GetLeafValueParser<string?, global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>("BYOFFontAccess") ??
+            _bYOFFontAccessParser = serializerResolver.GetLeafValueParser<string?, global::Quanero.Strawberry.GraphClient.BYOFFontAccess>("BYOFFontAccess") ??
                 throw new global::System.ArgumentException("No serializer for type `BYOFFontAccess` found.");
             _booleanParser = serializerResolver.GetLeafValueParser<bool, bool>("Boolean") ??
                 throw new global::System.ArgumentException("No serializer for type `Boolean` found.");
@@ -55,7 +55,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 throw new global::System.ArgumentException("No serializer for type `DateTime` found.");
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.IGetVariationsMetaDataResult> ResultDataFactory { get; }
+        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetVariationsMetaDataResult> ResultDataFactory { get; }
 
         /// <summary>
         /// getFamilies is required. If it is absent or null, the ArgumentNullException from the
@@ -95,7 +95,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // totalCount is required, while totalStyleCount and totalVariationCount become
                 // null when absent or null. nodes and pageInfo are parsed above, so their errors
                 // surface before a missing totalCount.
-                return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), pageInfo_1, nodes_1, Deserialize_Int32(obj.GetPropertyOrNull("totalStyleCount")), Deserialize_Int32(obj.GetPropertyOrNull("totalVariationCount")));
+                return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), pageInfo_1: pageInfo_1, nodes_1: nodes_1, totalStyleCount: Deserialize_Int32(obj.GetPropertyOrNull("totalStyleCount")), totalVariationCount: Deserialize_Int32(obj.GetPropertyOrNull("totalVariationCount")));
             }
 
             // Any type name other than FamilyConnection is rejected with NotSupportedException,
@@ -127,7 +127,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 // Arguments are read left to right, so a missing pageNum is reported before a
                 // missing pageSize or hasNextPage.
-                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: __typename, pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();
@@ -203,7 +203,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string name_1 = Deserialize_NonNullableString(obj.GetPropertyOrNull("name"))!;
                 // Imported families never get a foundry, even when the JSON contains one. Only
                 // InventoryFamily reads the foundry field.
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(__typename, id_1, Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")), name_1, foundry: null);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(__typename: __typename, id_1: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")), name_1: name_1, foundry: null);
             }
 
             if ("InventoryFamily".Equals(typename, global::System.StringComparison.Ordinal))
@@ -214,7 +214,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 global::Quanero.Strawberry.GraphClient.State.FoundryData? foundry_1 = Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Foundry(obj.GetPropertyOrNull("foundry"));
                 // totalStyleCount is always null on this path because the family-level style count
                 // is not read from the JSON.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(__typename, id_1, Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")), name_1, foundry_1, totalStyleCount: null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(__typename: __typename, id_1: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")), name_1: name_1, foundry_1: foundry_1, totalStyleCount: null);
             }
 
             throw new global::System.NotSupportedException();
@@ -243,7 +243,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? nodes_1 = Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1, pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -304,7 +304,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // isVariable is optional. Absent and JSON null both give null, not false.
                 bool? isVariable_1 = Deserialize_Boolean(obj.GetPropertyOrNull("isVariable"));
                 global::Quanero.Strawberry.GraphClient.State.AccessRequestStatusData? accessRequestStatus_1 = Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_AccessRequestStatus(obj.GetPropertyOrNull("accessRequestStatus"));
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(__typename, id_1, Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")), name_1, accessRequestStatus_1, classification_1, isVariable_1);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(__typename: __typename, id_1: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")), name_1: name_1, accessRequestStatus_1: accessRequestStatus_1, classification_1: classification_1, isVariable_1: isVariable_1);
             }
 
             if ("InventoryStyle".Equals(typename, global::System.StringComparison.Ordinal))
@@ -316,7 +316,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 bool? isVariable_1 = Deserialize_Boolean(obj.GetPropertyOrNull("isVariable"));
                 // Inventory styles never read accessRequestStatus or totalVariationCount, so both
                 // stay null. Only ImportedStyle reads the access request state.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(__typename, id_1, Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")), name_1, classification_1, accessRequestStatus: null, isVariable_1, totalVariationCount: null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(__typename: __typename, id_1: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")), name_1: name_1, classification_1: classification_1, accessRequestStatus: null, isVariable_1: isVariable_1, totalVariationCount: null);
             }
 
             throw new global::System.NotSupportedException();
@@ -344,7 +344,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // weight must fit in an int, and stretch and style must be strings. A null in any
                 // of them throws even though the classification itself is optional.
-                return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")), Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")), Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
+                return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(__typename: typename, weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")), stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")), style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
             }
 
             throw new global::System.NotSupportedException();
@@ -403,13 +403,13 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // accesses and isAccessRequested are both optional. An empty accesses array gives
                 // an empty list, and absent or null gives null.
-                return new global::Quanero.Strawberry.GraphClient.State.AccessRequestStatusData(typename, Deserialize_BYOFFontAccessNonNullableArray(obj.GetPropertyOrNull("accesses")), Deserialize_Boolean(obj.GetPropertyOrNull("isAccessRequested")));
+                return new global::Quanero.Strawberry.GraphClient.State.AccessRequestStatusData(__typename: typename, accesses: Deserialize_BYOFFontAccessNonNullableArray(obj.GetPropertyOrNull("accesses")), isAccessRequested: Deserialize_Boolean(obj.GetPropertyOrNull("isAccessRequested")));
             }
 
             throw new global::System.NotSupportedException();
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>? Deserialize_BYOFFontAccessNonNullableArray(global::System.Text.Json.JsonElement? obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.BYOFFontAccess>? Deserialize_BYOFFontAccessNonNullableArray(global::System.Text.Json.JsonElement? obj)
         {
             if (obj is null)
             {
@@ -421,7 +421,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 return null;
             }
 
-            var list_1 = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess>();
+            var list_1 = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.BYOFFontAccess>();
             global::System.Text.Json.JsonElement.ArrayEnumerator enumerator_1 = obj.Value.EnumerateArray();
             foreach (global::System.Text.Json.JsonElement element_1 in enumerator_1)
             {
@@ -430,7 +430,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 list_1.Add(Deserialize_NonNullableBYOFFontAccess(element_1));
             }
 
-            IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.BYOFFontAccess> accesses_1 = list_1;
+            IReadOnlyList<global::Quanero.Strawberry.GraphClient.BYOFFontAccess> accesses_1 = list_1;
             return accesses_1;
         }
 
@@ -474,7 +474,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? nodes_1 = Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1, pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -535,7 +535,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string name_1 = Deserialize_NonNullableString(obj.GetPropertyOrNull("name"))!;
                 // type, subsettedFrom and importScope are always null here. Only id and name are
                 // required; every other field becomes null when it is absent or JSON null.
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(__typename, md5: Deserialize_String(obj.GetPropertyOrNull("md5")), psName: Deserialize_String(obj.GetPropertyOrNull("psName")), name: name_1, type: null, id: id_1, pimId: pimId_1, fontSenseId: Deserialize_String(obj.GetPropertyOrNull("fontSenseId")), format: Deserialize_String(obj.GetPropertyOrNull("format")), version: Deserialize_String(obj.GetPropertyOrNull("version")), glyphCount: Deserialize_Int32(obj.GetPropertyOrNull("glyphCount")), variety: Deserialize_String(obj.GetPropertyOrNull("variety")), upgradeNote: Deserialize_String(obj.GetPropertyOrNull("upgradeNote")), materialNumber: Deserialize_String(obj.GetPropertyOrNull("materialNumber")), isCustom: Deserialize_Boolean(obj.GetPropertyOrNull("isCustom")), globalCustomerId: Deserialize_Guid(obj.GetPropertyOrNull("globalCustomerId")), channel: Deserialize_String(obj.GetPropertyOrNull("channel")), expiryDate: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("expiryDate")), subsettedFrom: null, isUnavailable: Deserialize_Boolean(obj.GetPropertyOrNull("isUnavailable")), importScope: null);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData(__typename: __typename, md5: Deserialize_String(obj.GetPropertyOrNull("md5")), psName: Deserialize_String(obj.GetPropertyOrNull("psName")), name: name_1, type: null, id: id_1, pimId: pimId_1, fontSenseId: Deserialize_String(obj.GetPropertyOrNull("fontSenseId")), format: Deserialize_String(obj.GetPropertyOrNull("format")), version: Deserialize_String(obj.GetPropertyOrNull("version")), glyphCount: Deserialize_Int32(obj.GetPropertyOrNull("glyphCount")), variety: Deserialize_String(obj.GetPropertyOrNull("variety")), upgradeNote: Deserialize_String(obj.GetPropertyOrNull("upgradeNote")), materialNumber: Deserialize_String(obj.GetPropertyOrNull("materialNumber")), isCustom: Deserialize_Boolean(obj.GetPropertyOrNull("isCustom")), globalCustomerId: Deserialize_Guid(obj.GetPropertyOrNull("globalCustomerId")), channel: Deserialize_String(obj.GetPropertyOrNull("channel")), expiryDate: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("expiryDate")), subsettedFrom: null, isUnavailable: Deserialize_Boolean(obj.GetPropertyOrNull("isUnavailable")), importScope: null);
             }
 
             if ("ImportedWebVariation".Equals(typename, global::System.StringComparison.Ordinal))
@@ -543,7 +543,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 // Web variations are built from the type name alone. Any other fields sent for an
                 // ImportedWebVariation are ignored, and the second argument is always null.
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(__typename, null);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData(__typename: __typename);
             }
 
             if ("InventoryDesktopVariation".Equals(typename, global::System.StringComparison.Ordinal))
@@ -555,7 +555,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // type, importScope, subsettedFrom, parent and styleAccessRequestStatus are always
                 // null. As with imported desktop variations, only id and name are required and the
                 // rest may be null.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(__typename, md5: Deserialize_String(obj.GetPropertyOrNull("md5")), psName: Deserialize_String(obj.GetPropertyOrNull("psName")), name: name_1, type: null, importScope: null, id: id_1, pimId: pimId_1, fontSenseId: Deserialize_String(obj.GetPropertyOrNull("fontSenseId")), format: Deserialize_String(obj.GetPropertyOrNull("format")), version: Deserialize_String(obj.GetPropertyOrNull("version")), glyphCount: Deserialize_Int32(obj.GetPropertyOrNull("glyphCount")), variety: Deserialize_String(obj.GetPropertyOrNull("variety")), upgradeNote: Deserialize_String(obj.GetPropertyOrNull("upgradeNote")), materialNumber: Deserialize_String(obj.GetPropertyOrNull("materialNumber")), isCustom: Deserialize_Boolean(obj.GetPropertyOrNull("isCustom")), globalCustomerId: Deserialize_Guid(obj.GetPropertyOrNull("globalCustomerId")), typographicSubFamilyName: Deserialize_String(obj.GetPropertyOrNull("typographicSubFamilyName")), typographyFamilyName: Deserialize_String(obj.GetPropertyOrNull("typographyFamilyName")), channel: Deserialize_String(obj.GetPropertyOrNull("channel")), expiryDate: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("expiryDate")), variationIdentifier: Deserialize_Guid(obj.GetPropertyOrNull("variationIdentifier")), versionSequence: Deserialize_Int32(obj.GetPropertyOrNull("versionSequence")), subsettedFrom: null, isUnavailable: Deserialize_Boolean(obj.GetPropertyOrNull("isUnavailable")), parent: null, styleAccessRequestStatus: null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData(__typename: __typename, md5: Deserialize_String(obj.GetPropertyOrNull("md5")), psName: Deserialize_String(obj.GetPropertyOrNull("psName")), name: name_1, type: null, importScope: null, id: id_1, pimId: pimId_1, fontSenseId: Deserialize_String(obj.GetPropertyOrNull("fontSenseId")), format: Deserialize_String(obj.GetPropertyOrNull("format")), version: Deserialize_String(obj.GetPropertyOrNull("version")), glyphCount: Deserialize_Int32(obj.GetPropertyOrNull("glyphCount")), variety: Deserialize_String(obj.GetPropertyOrNull("variety")), upgradeNote: Deserialize_String(obj.GetPropertyOrNull("upgradeNote")), materialNumber: Deserialize_String(obj.GetPropertyOrNull("materialNumber")), isCustom: Deserialize_Boolean(obj.GetPropertyOrNull("isCustom")), globalCustomerId: Deserialize_Guid(obj.GetPropertyOrNull("globalCustomerId")), typographicSubFamilyName: Deserialize_String(obj.GetPropertyOrNull("typographicSubFamilyName")), typographyFamilyName: Deserialize_String(obj.GetPropertyOrNull("typographyFamilyName")), channel: Deserialize_String(obj.GetPropertyOrNull("channel")), expiryDate: Deserialize_DateTimeOffset(obj.GetPropertyOrNull("expiryDate")), variationIdentifier: Deserialize_Guid(obj.GetPropertyOrNull("variationIdentifier")), versionSequence: Deserialize_Int32(obj.GetPropertyOrNull("versionSequence")), subsettedFrom: null, isUnavailable: Deserialize_Boolean(obj.GetPropertyOrNull("isUnavailable")), parent: null, styleAccessRequestStatus: null);
             }
 
             if ("InventoryWebVariation".Equals(typename, global::System.StringComparison.Ordinal))
@@ -563,7 +563,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 // For InventoryWebVariation every field after the type name is always null,
                 // whatever the JSON holds. Callers get no web variation details from this result.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(__typename, null, null, null, null, null, null, null, null, null, null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData(__typename: __typename);
             }
 
             throw new global::System.NotSupportedException();
@@ -662,7 +662,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if ("PageInfo".Equals(typename, global::System.StringComparison.Ordinal))
             {
                 string? __typename = typename;
-                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: __typename, pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();
@@ -702,7 +702,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if ("ClassificationInfo".Equals(typename, global::System.StringComparison.Ordinal))
             {
-                return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")), Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")), Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
+                return new global::Quanero.Strawberry.GraphClient.State.ClassificationInfoData(__typename: typename, weight: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("weight")), stretch: Deserialize_NonNullableString(obj.GetPropertyOrNull("stretch")), style: Deserialize_NonNullableString(obj.GetPropertyOrNull("style")));
             }
 
             throw new global::System.NotSupportedException();
@@ -731,7 +731,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? nodes_1 = Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_1(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1, pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -758,7 +758,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if ("PageInfo".Equals(typename, global::System.StringComparison.Ordinal))
             {
                 string? __typename = typename;
-                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: __typename, pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();
@@ -785,7 +785,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if ("PageInfo".Equals(typename, global::System.StringComparison.Ordinal))
             {
                 string? __typename = typename;
-                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: __typename, pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();
@@ -810,7 +810,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
             if ("Foundry".Equals(typename, global::System.StringComparison.Ordinal))
             {
-                return new global::Quanero.Strawberry.GraphClient.State.FoundryData(typename, Deserialize_NonNullableString(obj.GetPropertyOrNull("name")));
+                return new global::Quanero.Strawberry.GraphClient.State.FoundryData(__typename: typename, name: Deserialize_NonNullableString(obj.GetPropertyOrNull("name")));
             }
 
             throw new global::System.NotSupportedException();
@@ -839,7 +839,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? nodes_1 = Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_1(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1, pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -866,7 +866,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if ("PageInfo".Equals(typename, global::System.StringComparison.Ordinal))
             {
                 string? __typename = typename;
-                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename, Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
+                return new global::Quanero.Strawberry.GraphClient.State.PageInfoData(__typename: __typename, pageNum: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageNum")), pageSize: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("pageSize")), hasNextPage: Deserialize_NonNullableBoolean(obj.GetPropertyOrNull("hasNextPage")));
             }
 
             throw new global::System.NotSupportedException();

@@ -32,7 +32,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // The families connection is required at the root. It goes straight to a
                 // NonNullable mapper, which has no null-to-null path like the nested connections
                 // have.
-                return new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaDataResult(MapNonNullableIGetVariationsMetaData_GetFamilies(typedDataInfo.GetFamilies));
+                return new global::Quanero.Strawberry.GraphClient.GetVariationsMetaDataResult(MapNonNullableIGetVariationsMetaData_GetFamilies(typedDataInfo.GetFamilies));
             }
 
             // Reached for any other IOperationResultDataInfo class, even one that holds the same
@@ -77,7 +77,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 
                 // Unlike TotalCount, TotalStyleCount and TotalVariationCount are passed on without
                 // a presence check.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_FamilyConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_FamilyConnection(
                     @__typename,
                     @nodes,
                     @pageInfo,
@@ -128,7 +128,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // __typename, Id and Name are required. A null Styles stays null. Constructor
                 // arguments are evaluated left to right, so a missing __typename is reported
                 // before a missing Id or Name.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_ImportedFamily(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_ImportedFamily(
                     typedData.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData.Id ?? throw new global::System.ArgumentNullException(),
                     typedData.Name ?? throw new global::System.ArgumentNullException(),
@@ -138,7 +138,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // Foundry and Styles are optional and each maps null to null. Id and Name are
                 // required as for imported families.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_InventoryFamily(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_InventoryFamily(
                     typedData2.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData2.Id ?? throw new global::System.ArgumentNullException(),
                     typedData2.Name ?? throw new global::System.ArgumentNullException(),
@@ -187,7 +187,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_StyleConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_StyleConnection(
                     @__typename,
                     @nodes,
                     @pageInfo,
@@ -236,7 +236,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // Classification, AccessRequestStatus and Variations are optional and map null to
                 // null. IsVariable is passed on as sent.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_ImportedStyle(
                     typedData.__typename ?? throw new global::System.ArgumentNullException(),
                     MapIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification(typedData.Classification),
                     typedData.Id ?? throw new global::System.ArgumentNullException(),
@@ -249,7 +249,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // Inventory styles carry no access request status, so this constructor has no such
                 // argument.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_InventoryStyle(
                     typedData2.__typename ?? throw new global::System.ArgumentNullException(),
                     MapIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_1(typedData2.Classification),
                     typedData2.Id ?? throw new global::System.ArgumentNullException(),
@@ -291,7 +291,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 
                 // Stretch and Style are checked in that order while the constructor arguments are
                 // evaluated.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_ClassificationInfo(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_ClassificationInfo(
                     @weight.GetValueOrDefault(),
                     data.Stretch ?? throw new global::System.ArgumentNullException(),
                     data.Style ?? throw new global::System.ArgumentNullException());
@@ -318,7 +318,7 @@ namespace Quanero.Strawberry.GraphClient.State
             global::Quanero.Strawberry.GraphClient.IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_AccessRequestStatus entity = null;
             if (data.__typename.Equals("AccessRequestStatus", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_AccessRequestStatus_AccessRequestStatus(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_AccessRequestStatus_AccessRequestStatus(
                     data.Accesses,
                     data.IsAccessRequested);
             }
@@ -362,7 +362,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection(
                     @__typename,
                     @nodes,
                     @pageInfo,
@@ -410,7 +410,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 // Unlike the inventory desktop kind, imported desktop variations carry no
                 // typographic family names, VariationIdentifier or VersionSequence.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation(
                     typedData.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData.Id ?? throw new global::System.ArgumentNullException(),
                     typedData.PimId,
@@ -433,14 +433,14 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData typedData2)
             {
                 // Only __typename is read from a web variation.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation(
                     typedData2.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData typedData3)
             {
                 // Arguments are matched by position. Where neighbouring parameters share a type, a
                 // reordering would still compile.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation(
                     typedData3.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData3.Id ?? throw new global::System.ArgumentNullException(),
                     typedData3.PimId,
@@ -466,7 +466,7 @@ namespace Quanero.Strawberry.GraphClient.State
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData typedData4)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation(
                     typedData4.__typename ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -515,7 +515,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 
                 // After the three checks GetValueOrDefault cannot fall back to 0 or false.
                 // HasNextPage false here always means the server sent false.
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_PageInfo(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_PageInfo(
                     @__typename,
                     @pageNum.GetValueOrDefault(),
                     @pageSize.GetValueOrDefault(),
@@ -549,7 +549,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_ClassificationInfo_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_ClassificationInfo_1(
                     @weight.GetValueOrDefault(),
                     data.Stretch ?? throw new global::System.ArgumentNullException(),
                     data.Style ?? throw new global::System.ArgumentNullException());
@@ -593,7 +593,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_VariationConnection_1(
                     @__typename,
                     @nodes,
                     @pageInfo,
@@ -633,7 +633,7 @@ namespace Quanero.Strawberry.GraphClient.State
             global::Quanero.Strawberry.GraphClient.IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_1 entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData typedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1(
                     typedData.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData.Id ?? throw new global::System.ArgumentNullException(),
                     typedData.PimId,
@@ -655,12 +655,12 @@ namespace Quanero.Strawberry.GraphClient.State
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData typedData2)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedWebVariation_1(
                     typedData2.__typename ?? throw new global::System.ArgumentNullException());
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData typedData3)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
                     typedData3.__typename ?? throw new global::System.ArgumentNullException(),
                     typedData3.Id ?? throw new global::System.ArgumentNullException(),
                     typedData3.PimId,
@@ -686,7 +686,7 @@ namespace Quanero.Strawberry.GraphClient.State
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData typedData4)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryWebVariation_1(
                     typedData4.__typename ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -730,7 +730,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_PageInfo_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_PageInfo_1(
                     @__typename,
                     @pageNum.GetValueOrDefault(),
                     @pageSize.GetValueOrDefault(),
@@ -777,7 +777,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_PageInfo(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_PageInfo(
                     @__typename,
                     @pageNum.GetValueOrDefault(),
                     @pageSize.GetValueOrDefault(),
@@ -805,7 +805,7 @@ namespace Quanero.Strawberry.GraphClient.State
             global::Quanero.Strawberry.GraphClient.IGetVariationsMetaData_GetFamilies_Nodes_Foundry entity = null;
             if (data.__typename.Equals("Foundry", global::System.StringComparison.Ordinal))
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Foundry_Foundry(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Foundry_Foundry(
                     data.Name ?? throw new global::System.ArgumentNullException());
             }
             else
@@ -847,7 +847,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_StyleConnection_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_StyleConnection_1(
                     @__typename,
                     @nodes,
                     @pageInfo,
@@ -888,7 +888,7 @@ namespace Quanero.Strawberry.GraphClient.State
             global::Quanero.Strawberry.GraphClient.IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_1 entity;
             if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData typedData)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_ImportedStyle_1(
                     typedData.__typename ?? throw new global::System.ArgumentNullException(),
                     MapIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification(typedData.Classification),
                     typedData.Id ?? throw new global::System.ArgumentNullException(),
@@ -899,7 +899,7 @@ namespace Quanero.Strawberry.GraphClient.State
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData typedData2)
             {
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_InventoryStyle_1(
                     typedData2.__typename ?? throw new global::System.ArgumentNullException(),
                     MapIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Classification_1(typedData2.Classification),
                     typedData2.Id ?? throw new global::System.ArgumentNullException(),
@@ -948,7 +948,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_PageInfo_1(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_PageInfo_1(
                     @__typename,
                     @pageNum.GetValueOrDefault(),
                     @pageSize.GetValueOrDefault(),
@@ -994,7 +994,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     throw new global::System.ArgumentNullException();
                 }
                 
-                entity = new global::Quanero.Strawberry.GraphClient.State.GetVariationsMetaData_GetFamilies_PageInfo_PageInfo(
+                entity = new global::Quanero.Strawberry.GraphClient.GetVariationsMetaData_GetFamilies_PageInfo_PageInfo(
                     @__typename,
                     @pageNum.GetValueOrDefault(),
                     @pageSize.GetValueOrDefault(),

@@ -29,10 +29,10 @@ namespace Quanero.Strawberry.GraphClient.State
 namespace Quanero.Strawberry.GraphClient.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-    public class GetSyncedVariationsForThinClientWithCursorResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursorResult>, global::StrawberryShake.IOperationResultDataFactory
+    public class GetSyncedVariationsForThinClientWithCursorResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursorResult>, global::StrawberryShake.IOperationResultDataFactory
     {
         System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType =>
-            typeof(global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursorResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursorResult);
 
         public GetSyncedVariationsForThinClientWithCursorResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
@@ -41,7 +41,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursorResultInfo
                 info)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursorResult(
+                return new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursorResult(
                     MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor(
                         info.GetSyncedVariationsWithCursor));
             }
@@ -52,14 +52,14 @@ namespace Quanero.Strawberry.GraphClient.State
             }
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor(
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionWithCursorData? data)
         {
             if (data is null)
             {
                 return null;
             }
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor? returnValue = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor? returnValue = null;
             if ((data?.__typename.Equals(
                     "VariationConnectionWithCursor",
                     System.StringComparison.Ordinal)) ?? false)
@@ -69,7 +69,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 {
                     throw new System.ArgumentNullException();
                 }
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(
                     totalCount.GetValueOrDefault(),
                     MapNonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo(
                         data.PageInfo ??
@@ -84,10 +84,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo MapNonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo(
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo MapNonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo(
             global::Quanero.Strawberry.GraphClient.State.PageInfoWithCursorData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo? returnValue = default!;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo? returnValue = default!;
             if (data.__typename.Equals(
                 "PageInfoWithCursor",
                 System.StringComparison.Ordinal))
@@ -103,7 +103,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 {
                     throw new System.ArgumentNullException();
                 }
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(
                     hasNextPageValue,
                     after.GetValueOrDefault());
             }
@@ -114,14 +114,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes>? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes>? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
             {
                 return null;
             }
-            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes>();
+            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes>();
             foreach (var item in list)
             {
                 returnValue.Add(
@@ -131,13 +131,13 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes MapNonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes MapNonNullableIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes? returnValue = default!;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes? returnValue = default!;
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktop)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(
                     inventoryDesktop.__typename ?? throw new System.ArgumentNullException(),
                     inventoryDesktop.Md5,
                     MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
@@ -147,7 +147,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData
                 inventoryWeb)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(
                     inventoryWeb.__typename ?? throw new System.ArgumentNullException(),
                     inventoryWeb.Md5,
                     MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
@@ -156,7 +156,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData
                 importedDesktop)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(
                     importedDesktop.__typename ?? throw new System.ArgumentNullException(),
                     importedDesktop.Md5,
                     MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
@@ -166,7 +166,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData
                 importedWeb)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(
                     importedWeb.__typename ?? throw new System.ArgumentNullException(),
                     importedWeb.Md5,
                     MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
@@ -179,19 +179,19 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
+        private global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? MapIGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus(
             global::Quanero.Strawberry.GraphClient.State.SyncStatusData? data)
         {
             if (data is null)
             {
                 return null;
             }
-            global::Quanero.Strawberry.GraphClient.State.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? returnValue = null;
+            global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus? returnValue = null;
             if ((data?.__typename.Equals(
                     "SyncStatus",
                     System.StringComparison.Ordinal)) ?? false)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsForThinClientWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(
                     data.SyncedState,
                     data.After,
                     data.__typename ?? throw new System.ArgumentNullException());
@@ -236,13 +236,16 @@ namespace Quanero.Strawberry.GraphClient.State
     }
 }
 
+// The getSyncedVariations-based GetDownloadUrl (older schema) is superseded by
+// GetDownloadUrlOperation.cs; kept out of the build.
+#if STRAWBERRY_LEGACY_GETDOWNLOADURL
 namespace Quanero.Strawberry.GraphClient.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResult>, global::StrawberryShake.IOperationResultDataFactory
+    public class GetDownloadUrlResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult>, global::StrawberryShake.IOperationResultDataFactory
     {
         System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType =>
-            typeof(global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrlResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);
 
         public GetDownloadUrlResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
@@ -250,7 +253,7 @@ namespace Quanero.Strawberry.GraphClient.State
         {
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResultInfo info)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResult(
+                return new global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult(
                     MapIGetDownloadUrl_GetSyncedVariations(info.GetSyncedVariations));
             }
             else
@@ -259,14 +262,14 @@ namespace Quanero.Strawberry.GraphClient.State
             }
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations? MapIGetDownloadUrl_GetSyncedVariations(
+        private global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations? MapIGetDownloadUrl_GetSyncedVariations(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? data)
         {
             if (data is null)
             {
                 return null;
             }
-            global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations? returnValue = null;
+            global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations? returnValue = null;
             if ((data?.__typename.Equals(
                     "VariationConnection",
                     System.StringComparison.Ordinal)) ?? false)
@@ -281,14 +284,14 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes>? MapIGetDownloadUrl_GetSyncedVariations_NodesNonNullableArray(
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes>? MapIGetDownloadUrl_GetSyncedVariations_NodesNonNullableArray(
             global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? list)
         {
             if (list is null)
             {
                 return null;
             }
-            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes>();
+            var returnValue = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes>();
             foreach (var item in list)
             {
                 returnValue.Add(
@@ -297,10 +300,10 @@ namespace Quanero.Strawberry.GraphClient.State
             return returnValue;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes MapNonNullableIGetDownloadUrl_GetSyncedVariations_Nodes(
+        private global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes MapNonNullableIGetDownloadUrl_GetSyncedVariations_Nodes(
             global::Quanero.Strawberry.GraphClient.State.IVariationData data)
         {
-            global::Quanero.Strawberry.GraphClient.State.IGetDownloadUrl_GetSyncedVariations_Nodes? returnValue = default!;
+            global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes? returnValue = default!;
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktop)
             {
                 returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryDesktopVariation(
@@ -371,3 +374,4 @@ namespace Quanero.Strawberry.GraphClient.State
         }
     }
 }
+#endif

@@ -13,7 +13,7 @@ namespace Quanero.Strawberry.GraphClient.State
             string? name = default,
             string? url = default,
             global::System.Collections.Generic.IReadOnlyList<string?>? categories = default,
-            classificationInfoData? classification = default,
+            ClassificationInfoData? classification = default,
             visualPropertiesData? visualProperties = default)
         {
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -35,7 +35,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public global::System.Collections.Generic.IReadOnlyList<string?>? Categories { get; }
 
-        public classificationInfoData? Classification { get; }
+        public ClassificationInfoData? Classification { get; }
 
         public visualPropertiesData? VisualProperties { get; }
     }
@@ -44,9 +44,9 @@ namespace Quanero.Strawberry.GraphClient.State
 namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public partial class classificationInfoData
+    public partial class ClassificationInfoData
     {
-        public classificationInfoData(
+        public ClassificationInfoData(
             string __typename,
             string? stretch = default,
             int? weight = default,

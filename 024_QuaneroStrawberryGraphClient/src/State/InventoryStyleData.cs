@@ -18,7 +18,7 @@ namespace Quanero.Strawberry.GraphClient.State
             string sortKey = default,
             bool? isDefault = default,
             IReadOnlyList<string>? categories = default,
-            classificationInfoData classification = default,
+            ClassificationInfoData classification = default,
             visualPropertiesData visualProperties = default)
         {
             this.__typename = __typename ?? throw new ArgumentNullException(nameof(__typename));
@@ -46,7 +46,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public IReadOnlyList<string>? Categories { get; }
 
-        public classificationInfoData Classification { get; }
+        public ClassificationInfoData Classification { get; }
 
         public visualPropertiesData VisualProperties { get; }
     }

@@ -12,7 +12,7 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class PreferenceChannelData
     {
-        public PreferenceChannelData(string __typename, bool? applicable = null, global::Quanero.Strawberry.GraphClient.State.Channel? channel = null, global::Quanero.Strawberry.GraphClient.State.ChannelState? state = null)
+        public PreferenceChannelData(string __typename, bool? applicable = null, global::Quanero.Strawberry.GraphClient.Channel? channel = null, global::Quanero.Strawberry.GraphClient.ChannelState? state = null)
         {
             // Null __typename throws ArgumentNullException; nothing ties State to Applicable.
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -25,8 +25,8 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public bool? Applicable { get; }
 
-        public global::Quanero.Strawberry.GraphClient.State.Channel? Channel { get; }
+        public global::Quanero.Strawberry.GraphClient.Channel? Channel { get; }
 
-        public global::Quanero.Strawberry.GraphClient.State.ChannelState? State { get; }
+        public global::Quanero.Strawberry.GraphClient.ChannelState? State { get; }
     }
 }

@@ -11,7 +11,7 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class PreferenceSubToggleData
     {
-        public PreferenceSubToggleData(string __typename, string? eventCode = null, global::Quanero.Strawberry.GraphClient.State.ChannelState? state = null, string? triggerCode = null)
+        public PreferenceSubToggleData(string __typename, string? eventCode = null, global::Quanero.Strawberry.GraphClient.ChannelState? state = null, string? triggerCode = null)
         {
             // Null __typename throws ArgumentNullException; the codes and State may each be null.
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -24,7 +24,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public string? EventCode { get; }
 
-        public global::Quanero.Strawberry.GraphClient.State.ChannelState? State { get; }
+        public global::Quanero.Strawberry.GraphClient.ChannelState? State { get; }
 
         public string? TriggerCode { get; }
     }

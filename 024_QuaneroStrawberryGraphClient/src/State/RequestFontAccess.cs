@@ -9,17 +9,17 @@ namespace Quanero.Strawberry.GraphClient.State
     /// non-nullable, and there is no null check before its type name is read.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class RequestFontAccessResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResult>
+    public class RequestFontAccessResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.RequestFontAccessResult>
     {
         public RequestFontAccessResultFactory()
         {
         }
 
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } =
-            typeof(global::Quanero.Strawberry.GraphClient.State.IRequestFontAccessResult);
+            typeof(global::Quanero.Strawberry.GraphClient.IRequestFontAccessResult);
 
         /// <summary>
-        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResult"/>.
+        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.RequestFontAccessResult"/>.
         /// </summary>
         /// <param name="dataInfo">
         /// The result data info.
@@ -31,10 +31,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The specified <paramref name="dataInfo"/> is invalid.
         /// </exception>
         /// <returns>
-        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResult"/> with the
+        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.RequestFontAccessResult"/> with the
         /// data from the specified <paramref name="dataInfo"/>.
         /// </returns>
-        public global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResult Create(
+        public global::Quanero.Strawberry.GraphClient.RequestFontAccessResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
@@ -42,7 +42,7 @@ namespace Quanero.Strawberry.GraphClient.State
             // below, and the snapshot is not read.
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResultInfo typedDataInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.RequestFontAccessResult(
+                return new global::Quanero.Strawberry.GraphClient.RequestFontAccessResult(
                     MapNonNullableIRequestFontAccess_RequestFontAccess(typedDataInfo.RequestFontAccess)
                 );
             }
@@ -56,18 +56,18 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null response here throws NullReferenceException when __typename is read. The name is
         /// read once into a local and then compared ordinally.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess MapNonNullableIRequestFontAccess_RequestFontAccess(global::Quanero.Strawberry.GraphClient.State.ManageAccessRequestsResponseData data)
+        private global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess MapNonNullableIRequestFontAccess_RequestFontAccess(global::Quanero.Strawberry.GraphClient.State.ManageAccessRequestsResponseData data)
         {
             var dataTypeName = data.__typename;
 
-            global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess result = null;
+            global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess result = null;
 
             if (dataTypeName.Equals("ManageAccessRequestsResponse", global::System.StringComparison.Ordinal))
             {
                 // Success, successCount and failureCount are all required and throw
                 // ArgumentNullException when missing, while errors and results may be null. The
                 // counts are copied as sent and are not computed from the results list.
-                result = new global::Quanero.Strawberry.GraphClient.State.RequestFontAccess_RequestFontAccess_ManageAccessRequestsResponse(
+                result = new global::Quanero.Strawberry.GraphClient.RequestFontAccess_RequestFontAccess_ManageAccessRequestsResponse(
                     errors: MapIRequestFontAccess_RequestFontAccess_ErrorsNonNullableArray(data.Errors),
                     failureCount: data.FailureCount ?? throw new global::System.ArgumentNullException(),
                     results: MapIRequestFontAccess_RequestFontAccess_ResultsNonNullableArray(data.Results),
@@ -86,13 +86,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// <summary>
         /// A null list stays null, and an empty list becomes a new empty list.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Errors> MapIRequestFontAccess_RequestFontAccess_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Errors> MapIRequestFontAccess_RequestFontAccess_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Errors>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Errors>();
 
             foreach (var item in list)
             {
@@ -104,15 +104,15 @@ namespace Quanero.Strawberry.GraphClient.State
             return items;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Errors MapNonNullableIRequestFontAccess_RequestFontAccess_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
+        private global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Errors MapNonNullableIRequestFontAccess_RequestFontAccess_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
         {
             var dataTypeName = data.__typename;
 
-            global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Errors result = null;
+            global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Errors result = null;
 
             if (dataTypeName.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
-                result = new global::Quanero.Strawberry.GraphClient.State.RequestFontAccess_RequestFontAccess_Errors_ErrorDetail(
+                result = new global::Quanero.Strawberry.GraphClient.RequestFontAccess_RequestFontAccess_Errors_ErrorDetail(
                     code: data.Code ?? throw new global::System.ArgumentNullException(),
                     field: data.Field,
                     message: data.Message ?? throw new global::System.ArgumentNullException()
@@ -130,13 +130,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// Results map one to one and in order, so two entries in give two items out. A null list
         /// stays null.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Results> MapIRequestFontAccess_RequestFontAccess_ResultsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.AccessRequestOperationResultData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Results> MapIRequestFontAccess_RequestFontAccess_ResultsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.AccessRequestOperationResultData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Results>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Results>();
 
             foreach (var item in list)
             {
@@ -147,16 +147,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return items;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Results MapNonNullableIRequestFontAccess_RequestFontAccess_Results(global::Quanero.Strawberry.GraphClient.State.AccessRequestOperationResultData data)
+        private global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Results MapNonNullableIRequestFontAccess_RequestFontAccess_Results(global::Quanero.Strawberry.GraphClient.State.AccessRequestOperationResultData data)
         {
             var dataTypeName = data.__typename;
 
-            global::Quanero.Strawberry.GraphClient.State.IRequestFontAccess_RequestFontAccess_Results result = null;
+            global::Quanero.Strawberry.GraphClient.IRequestFontAccess_RequestFontAccess_Results result = null;
 
             if (dataTypeName.Equals("AccessRequestOperationResult", global::System.StringComparison.Ordinal))
             {
                 // StyleId and success are required for each entry. Error and status may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.RequestFontAccess_RequestFontAccess_Results_AccessRequestOperationResult(
+                result = new global::Quanero.Strawberry.GraphClient.RequestFontAccess_RequestFontAccess_Results_AccessRequestOperationResult(
                     error: data.Error, 
                     status: data.Status, 
                     styleId: data.StyleId ?? throw new global::System.ArgumentNullException(), 

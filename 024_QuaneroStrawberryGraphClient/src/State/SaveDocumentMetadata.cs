@@ -9,17 +9,17 @@ namespace Quanero.Strawberry.GraphClient.State
     /// selected.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
-    public class SaveDocumentMetadataResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResult>
+    public class SaveDocumentMetadataResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.SaveDocumentMetadataResult>
     {
         public SaveDocumentMetadataResultFactory()
         {
         }
 
         global::System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType { get; } =
-            typeof(global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadataResult);
+            typeof(global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadataResult);
 
         /// <summary>
-        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResult"/>.
+        /// Creates a new instance of <see cref="global::Quanero.Strawberry.GraphClient.SaveDocumentMetadataResult"/>.
         /// </summary>
         /// <param name="dataInfo">
         /// The result data info.
@@ -31,10 +31,10 @@ namespace Quanero.Strawberry.GraphClient.State
         /// The specified <paramref name="dataInfo"/> is invalid.
         /// </exception>
         /// <returns>
-        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResult"/> with the
+        /// Returns an instance of <see cref="global::Quanero.Strawberry.GraphClient.SaveDocumentMetadataResult"/> with the
         /// data from the specified <paramref name="dataInfo"/>.
         /// </returns>
-        public global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResult Create(
+        public global::Quanero.Strawberry.GraphClient.SaveDocumentMetadataResult Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot snapshot = null)
         {
@@ -42,7 +42,7 @@ namespace Quanero.Strawberry.GraphClient.State
             // below, and the snapshot is not read.
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResultInfo typedDataInfo)
             {
-                return new global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadataResult(
+                return new global::Quanero.Strawberry.GraphClient.SaveDocumentMetadataResult(
                     MapNonNullableISaveDocumentMetadata_SaveDocumentMetadata(typedDataInfo.SaveDocumentMetadata)
                 );
             }
@@ -57,17 +57,17 @@ namespace Quanero.Strawberry.GraphClient.State
         /// __typename is read. Any type name other than "DocumentMetadataResponse" throws
         /// NotSupportedException.
         /// </summary>
-        private global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata MapNonNullableISaveDocumentMetadata_SaveDocumentMetadata(global::Quanero.Strawberry.GraphClient.State.DocumentMetadataResponseData data)
+        private global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata MapNonNullableISaveDocumentMetadata_SaveDocumentMetadata(global::Quanero.Strawberry.GraphClient.State.DocumentMetadataResponseData data)
         {
             var dataTypeName = data.__typename;
 
-            global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata result = null;
+            global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata result = null;
 
             if (dataTypeName.Equals("DocumentMetadataResponse", global::System.StringComparison.Ordinal))
             {
                 // Success is required and throws ArgumentNullException when missing. Errors may be
                 // null, which stays distinct from an empty list.
-                result = new global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadata_SaveDocumentMetadata_DocumentMetadataResponse(
+                result = new global::Quanero.Strawberry.GraphClient.SaveDocumentMetadata_SaveDocumentMetadata_DocumentMetadataResponse(
                     success: data.Success ?? throw new global::System.ArgumentNullException(), 
                     errors: MapISaveDocumentMetadata_SaveDocumentMetadata_ErrorsNonNullableArray(data.Errors)
                 );
@@ -84,13 +84,13 @@ namespace Quanero.Strawberry.GraphClient.State
         /// A null list stays null and an empty list stays empty. Three error entries give three
         /// items in the same order.
         /// </summary>
-        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata_Errors> MapISaveDocumentMetadata_SaveDocumentMetadata_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata_Errors> MapISaveDocumentMetadata_SaveDocumentMetadata_ErrorsNonNullableArray(global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData> list)
         {
             if (list == null)
             {
                 return null;
             }
-            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata_Errors>();
+            var items = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata_Errors>();
 
             foreach (var item in list)
             {
@@ -101,16 +101,16 @@ namespace Quanero.Strawberry.GraphClient.State
             return items;
         }
 
-        private global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata_Errors MapNonNullableISaveDocumentMetadata_SaveDocumentMetadata_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
+        private global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata_Errors MapNonNullableISaveDocumentMetadata_SaveDocumentMetadata_Errors(global::Quanero.Strawberry.GraphClient.State.ErrorDetailData data)
         {
             var dataTypeName = data.__typename;
 
-            global::Quanero.Strawberry.GraphClient.State.ISaveDocumentMetadata_SaveDocumentMetadata_Errors result = null;
+            global::Quanero.Strawberry.GraphClient.ISaveDocumentMetadata_SaveDocumentMetadata_Errors result = null;
 
             if (dataTypeName.Equals("ErrorDetail", global::System.StringComparison.Ordinal))
             {
                 // Code and message are required, and field may be null.
-                result = new global::Quanero.Strawberry.GraphClient.State.SaveDocumentMetadata_SaveDocumentMetadata_Errors_ErrorDetail(
+                result = new global::Quanero.Strawberry.GraphClient.SaveDocumentMetadata_SaveDocumentMetadata_Errors_ErrorDetail(
                     code: data.Code ?? throw new global::System.ArgumentNullException(),
                     field: data.Field,
                     message: data.Message ?? throw new global::System.ArgumentNullException()

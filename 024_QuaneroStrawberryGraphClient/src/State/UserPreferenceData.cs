@@ -12,7 +12,7 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
     public class UserPreferenceData
     {
-        public UserPreferenceData(string __typename, global::Quanero.Strawberry.GraphClient.State.AppPreferenceType? appPreference = null, global::Quanero.Strawberry.GraphClient.State.PreferencesData? notificationPreferences = null)
+        public UserPreferenceData(string __typename, global::Quanero.Strawberry.GraphClient.AppPreferenceType? appPreference = null, global::Quanero.Strawberry.GraphClient.State.PreferencesData? notificationPreferences = null)
         {
             // Null __typename throws ArgumentNullException; it is the only required argument.
             this.__typename = __typename ?? throw new global::System.ArgumentNullException(nameof(__typename));
@@ -22,7 +22,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public string __typename { get; }
 
-        public global::Quanero.Strawberry.GraphClient.State.AppPreferenceType? AppPreference { get; }
+        public global::Quanero.Strawberry.GraphClient.AppPreferenceType? AppPreference { get; }
 
         public global::Quanero.Strawberry.GraphClient.State.PreferencesData? NotificationPreferences { get; }
     }

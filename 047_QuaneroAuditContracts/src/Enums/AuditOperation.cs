@@ -31,5 +31,12 @@ public enum AuditOperation
 	FontSyncFailure,
 	FontUnsyncSuccess,
 	FontUnsyncFailure,
-	FontAuditAction
+	FontAuditAction,
+	PluginDocumentOpened,
+	PluginMissingFontDetected,
+	PluginFontConflictDetected,
+	PluginMissingFontResolved,
+	PluginMissingFontUnresolved,
+	PluginImportedFontRequested,
+	PluginAutoFontsDeactivated
 }

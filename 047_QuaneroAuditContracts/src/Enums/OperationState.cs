@@ -7,5 +7,6 @@ namespace Quanero.Audit.Contracts.Enums;
 public enum OperationState
 {
 	Success,
-	Failure
+	Failure,
+	StateChange
 }

@@ -28,11 +28,11 @@ public class ErrorMapper : IErrorMapper
             IOException ioEx => ioEx.HResult switch
             {
                 unchecked((int)0x80070070) => FileSystemErrorCode.DiskFull,
-                unchecked((int)0x80070020) => FileSystemErrorCode.Locked,
-                unchecked((int)0x80070021) => FileSystemErrorCode.Locked,
-                _ => FileSystemErrorCode.Unknown
+                unchecked((int)0x80070020) => FileSystemErrorCode.FileLocked,
+                unchecked((int)0x80070021) => FileSystemErrorCode.FileLocked,
+                _ => FileSystemErrorCode.UnknownError
             },
-            _ => FileSystemErrorCode.Unknown
+            _ => FileSystemErrorCode.UnknownError
         };
     }
 
@@ -46,14 +46,14 @@ public class ErrorMapper : IErrorMapper
         FileSystemErrorCode.Success => "Operation completed successfully",
         FileSystemErrorCode.PathNotFound => "Path not found",
         FileSystemErrorCode.AccessDenied => "Access denied - elevation may be required",
-        FileSystemErrorCode.AlreadyExists => "Destination already exists",
+        FileSystemErrorCode.DestinationExists => "Destination already exists",
         FileSystemErrorCode.SourceNotFound => "Source path does not exist",
         FileSystemErrorCode.DiskFull => "Insufficient disk space",
-        FileSystemErrorCode.Locked => "File or directory is locked by another process",
+        FileSystemErrorCode.FileLocked => "File or directory is locked by another process",
         FileSystemErrorCode.InvalidPath => "Invalid path",
         FileSystemErrorCode.ElevationRequired => "Elevation required for this operation",
-        FileSystemErrorCode.ElevationDenied => "Elevation failed",
-        FileSystemErrorCode.ProtectedPath => "Cannot delete protected system directory",
+        FileSystemErrorCode.ElevationFailed => "Elevation failed",
+        FileSystemErrorCode.RootProtected => "Cannot delete protected system directory",
         FileSystemErrorCode.PathTraversal => "Path traversal detected",
         FileSystemErrorCode.SourceEqualsDestination => "Source and destination are the same",
         FileSystemErrorCode.DestinationInsideSource => "Destination is inside source directory",

@@ -82,7 +82,7 @@ internal static class ElevatedDeleteStatusParser
                 ? null
                 : new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.OperationFailed.ToString(),
+                    Code = FileSystemErrorCode.ElevationFailed.ToString(),
                     Message = failureMessage,
                 },
         };

@@ -115,7 +115,7 @@ public class ElevatedOperationsService : IElevatedOperations
                 Success = false,
                 Error = new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.OperationFailed.ToString(),
+                    Code = FileSystemErrorCode.ElevationFailed.ToString(),
                     Message = $"Elevated operation failed: {result.Stderr}"
                 }
             }).ToList();
@@ -131,7 +131,7 @@ public class ElevatedOperationsService : IElevatedOperations
                 Success = false,
                 Error = new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.OperationFailed.ToString(),
+                    Code = FileSystemErrorCode.ElevationFailed.ToString(),
                     Message = UserDeniedElevationRequestMessage
                 }
             }).ToList();
@@ -147,7 +147,7 @@ public class ElevatedOperationsService : IElevatedOperations
                 Success = false,
                 Error = new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.OperationFailed.ToString(),
+                    Code = FileSystemErrorCode.ElevationFailed.ToString(),
                     Message = ex.Message
                 }
             }).ToList();
@@ -163,7 +163,7 @@ public class ElevatedOperationsService : IElevatedOperations
                 Success = false,
                 Error = new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.Timeout.ToString(),
+                    Code = FileSystemErrorCode.OperationTimeout.ToString(),
                     Message = ElevatedOperationTimedOutMessage
                 }
             }).ToList();
@@ -179,7 +179,7 @@ public class ElevatedOperationsService : IElevatedOperations
                 Success = false,
                 Error = new ErrorInfo
                 {
-                    Code = FileSystemErrorCode.Unknown.ToString(),
+                    Code = FileSystemErrorCode.UnknownError.ToString(),
                     Message = ex.Message
                 }
             }).ToList();
@@ -195,11 +195,11 @@ public class ElevatedOperationsService : IElevatedOperations
     /// <inheritdoc />
     public Task<List<DeleteResult>> MarkForDeletionOnReboot(List<DeleteItem> items)
     {
-        // Uses the same builder call as MarkForDeletionAndRestart, and restartAfter: false is the
+        // Uses the same builder call as MarkForDeletionAndRestart, and restart: false is the
         // only difference in the command.
         return ExecuteDeleteOperationAsync(
             items,
-            deleteItems => _commandBuilder.BuildMarkForDeletionOnRebootCommand(deleteItems, restartAfter: false),
+            deleteItems => _commandBuilder.BuildMarkForDeletionOnRebootCommand(deleteItems, restart: false),
             DeleteOperationType.MarkForDeletionOnReboot);
     }
 
@@ -208,7 +208,7 @@ public class ElevatedOperationsService : IElevatedOperations
     {
         return ExecuteDeleteOperationAsync(
             items,
-            deleteItems => _commandBuilder.BuildMarkForDeletionOnRebootCommand(deleteItems, restartAfter: true),
+            deleteItems => _commandBuilder.BuildMarkForDeletionOnRebootCommand(deleteItems, restart: true),
             DeleteOperationType.MarkForDeletionAndRestart);
     }
 
@@ -241,7 +241,7 @@ public class ElevatedOperationsService : IElevatedOperations
 
             return CreateDeleteFailureResult(
                 items,
-                FileSystemErrorCode.OperationFailed.ToString(),
+                FileSystemErrorCode.ElevationFailed.ToString(),
                 UserDeniedElevationRequestMessage);
         }
         catch (InvalidOperationException ex)
@@ -250,7 +250,7 @@ public class ElevatedOperationsService : IElevatedOperations
 
             return CreateDeleteFailureResult(
                 items,
-                FileSystemErrorCode.OperationFailed.ToString(),
+                FileSystemErrorCode.ElevationFailed.ToString(),
                 ex.Message);
         }
         catch (TimeoutException ex)
@@ -259,7 +259,7 @@ public class ElevatedOperationsService : IElevatedOperations
 
             return CreateDeleteFailureResult(
                 items,
-                FileSystemErrorCode.Timeout.ToString(),
+                FileSystemErrorCode.OperationTimeout.ToString(),
                 ElevatedOperationTimedOutMessage);
         }
         catch (IOException ex)
@@ -268,7 +268,7 @@ public class ElevatedOperationsService : IElevatedOperations
 
             return CreateDeleteFailureResult(
                 items,
-                FileSystemErrorCode.Unknown.ToString(),
+                FileSystemErrorCode.UnknownError.ToString(),
                 ex.Message);
         }
     }
@@ -401,7 +401,7 @@ public class ElevatedOperationsService : IElevatedOperations
 
         return CreateDeleteFailureResult(
             items,
-            FileSystemErrorCode.OperationFailed.ToString(),
+            FileSystemErrorCode.ElevationFailed.ToString(),
             $"Elevated operation failed: {result.Stderr}");
     }
 

@@ -118,7 +118,7 @@ public class FileSystemOperations : IFileSystemOperations
                 Path = path,
                 Exists = false,
                 Type = null,
-                Error = new ErrorInfo { Code = FileSystemErrorCode.PathInvalid.ToString(), Message = ex.Message }
+                Error = new ErrorInfo { Code = FileSystemErrorCode.InvalidPath.ToString(), Message = ex.Message }
             };
         }
         catch (UnauthorizedAccessException ex)
@@ -162,7 +162,7 @@ public class FileSystemOperations : IFileSystemOperations
             // Check for protected destination paths before copying
             if (_protectedPathsValidator.IsProtectedPath(normalizedDest))
             {
-                return CreateCopyErrorResult(item, FileSystemErrorCode.ProtectedPath,
+                return CreateCopyErrorResult(item, FileSystemErrorCode.RootProtected,
                     "Cannot copy to protected system directory");
             }
 
@@ -224,7 +224,7 @@ public class FileSystemOperations : IFileSystemOperations
         catch (ArgumentException ex)
         {
             _logger.LogError(ex, "Invalid argument copying {Source} to {Destination}", item.Source, item.Destination);
-            return CreateCopyErrorResult(item, FileSystemErrorCode.PathInvalid, ex.Message);
+            return CreateCopyErrorResult(item, FileSystemErrorCode.InvalidPath, ex.Message);
         }
         catch (UnauthorizedAccessException)
         {
@@ -366,7 +366,7 @@ public class FileSystemOperations : IFileSystemOperations
             // Check for protected paths BEFORE any delete operation
             if (_protectedPathsValidator.IsProtectedPath(normalized))
             {
-                return CreateDeleteErrorResult(item, FileSystemErrorCode.ProtectedPath,
+                return CreateDeleteErrorResult(item, FileSystemErrorCode.RootProtected,
                     "Cannot delete protected system directory");
             }
 
@@ -420,7 +420,7 @@ public class FileSystemOperations : IFileSystemOperations
         catch (ArgumentException ex)
         {
             _logger.LogError(ex, "Invalid argument deleting {Path}", item.Path);
-            return CreateDeleteErrorResult(item, FileSystemErrorCode.PathInvalid, ex.Message);
+            return CreateDeleteErrorResult(item, FileSystemErrorCode.InvalidPath, ex.Message);
         }
         catch (UnauthorizedAccessException)
         {

@@ -33,7 +33,7 @@ public class PathValidator : IPathValidator
         {
             // Checks run in order: blank, then invalid characters, then length. The first failure
             // decides the code.
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
 
         // Check for invalid path characters
@@ -41,7 +41,7 @@ public class PathValidator : IPathValidator
         // The invalid character set is platform-specific.
         if (path.IndexOfAny(invalidChars) >= 0)
         {
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
 
         // Check for path length limits (Windows MAX_PATH is 260, modern extended limit is 32767)
@@ -68,7 +68,7 @@ public class PathValidator : IPathValidator
 
             if (_protectedPathsValidator.IsProtectedPath(normalized))
             {
-                return FileSystemErrorCode.ProtectedPath;
+                return FileSystemErrorCode.RootProtected;
             }
             else
             {
@@ -77,13 +77,13 @@ public class PathValidator : IPathValidator
         }
         catch (ArgumentException)
         {
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
         catch (IOException)
         {
             // PathTooLongException is an IOException, so an overlong path is reported here as
             // PathInvalid, not PathTooLong.
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
     }
 
@@ -99,7 +99,7 @@ public class PathValidator : IPathValidator
         // through an exception.
         if (string.IsNullOrWhiteSpace(source) || string.IsNullOrWhiteSpace(destination))
         {
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
 
         try
@@ -111,14 +111,14 @@ public class PathValidator : IPathValidator
 
             if (string.IsNullOrWhiteSpace(normalizedSource) || string.IsNullOrWhiteSpace(normalizedDest))
             {
-                return FileSystemErrorCode.PathInvalid;
+                return FileSystemErrorCode.InvalidPath;
             }
 
             // The comparison ignores case on every platform, so "/data/A" and "/data/a" count as
             // the same location even on a case-sensitive file system.
             if (normalizedSource.Equals(normalizedDest, StringComparison.OrdinalIgnoreCase))
             {
-                return FileSystemErrorCode.SameLocation;
+                return FileSystemErrorCode.SourceEqualsDestination;
             }
 
             // Use string comparison with separator to avoid prefix matching issues
@@ -127,18 +127,18 @@ public class PathValidator : IPathValidator
                 // Example: source "/data/a" with destination "/data/a/b" lands here, while
                 // "/data/ab" does not. Only the primary separator is needed because GetFullPath
                 // converts alternate separators on Windows.
-                return FileSystemErrorCode.DestinationWithinSource;
+                return FileSystemErrorCode.DestinationInsideSource;
             }
 
             return FileSystemErrorCode.Success;
         }
         catch (ArgumentException)
         {
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
         catch (IOException)
         {
-            return FileSystemErrorCode.PathInvalid;
+            return FileSystemErrorCode.InvalidPath;
         }
     }
 }

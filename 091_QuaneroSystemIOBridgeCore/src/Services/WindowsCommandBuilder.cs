@@ -91,14 +91,15 @@ public class WindowsCommandBuilder : ICommandBuilder
     private static void AppendDeleteStatusCheck(StringBuilder sb, string path, int index)
     {
         sb.AppendLine();
-        sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" echo {CommandExecutor.DeleteFailedMarkerPrefix}{index}");
+        sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" echo {ElevatedDeleteStatusParser.FailedPrefix}{index}");
         sb.AppendLine();
-        sb.Append(CultureInfo.InvariantCulture, $"if not exist \"{path}\\*\" if exist \"{path}\" echo {CommandExecutor.DeleteFailedMarkerPrefix}{index}");
+        sb.Append(CultureInfo.InvariantCulture, $"if not exist \"{path}\\*\" if exist \"{path}\" echo {ElevatedDeleteStatusParser.FailedPrefix}{index}");
         sb.AppendLine();
-        sb.Append(CultureInfo.InvariantCulture, $"if not exist \"{path}\" echo {CommandExecutor.DeleteOkMarkerPrefix}{index}");
+        sb.Append(CultureInfo.InvariantCulture, $"if not exist \"{path}\" echo {ElevatedDeleteStatusParser.OkPrefix}{index}");
     }
 
     private const string RunOnceKey = @"HKLM\SOFTWARE\Microsoft\Windows\CurrentVersion\RunOnce";
+    private const string RunOnceCleanupValueNamePrefix = "QuaneroCleanup";
 
     public string BuildMarkForDeletionOnRebootCommand(List<DeleteItem> items, bool restart = false)
     {
@@ -122,7 +123,7 @@ public class WindowsCommandBuilder : ICommandBuilder
             var path = NormalizeWindowsPath(item.Path);
             // The index suffix gives each item its own RunOnce value. A later call reusing the
             // same index overwrites the value because of /f.
-            var runOnceValueName = string.Create(CultureInfo.InvariantCulture, $"{NativeFileSystemService.RunOnceCleanupValueNamePrefix}{i}");
+            var runOnceValueName = string.Create(CultureInfo.InvariantCulture, $"{RunOnceCleanupValueNamePrefix}{i}");
             AppendDeleteOrScheduleRunOnce(sb, path, item.Recursive, runOnceValueName);
         }
 

@@ -73,8 +73,14 @@ public sealed class AuditEventWorkerActor : ReceiveActor
 
 			auditRequestsToBeProcessed.Add(
 				item: new AuditRequest(
-					SerializedEvent: serializedEvent,
-					XCorrelationId: auditEvent.XCorrelationId
+					id: Guid.NewGuid().ToString(),
+					eventPayload: serializedEvent,
+					status: RequestStatus.Waiting,
+					errCode: AuditRequestErrorCode.None,
+					errMessage: string.Empty,
+					retryCount: 0,
+					createdAt: DateTime.UtcNow,
+					correlationId: auditEvent.XCorrelationId
 				)
 			);
 		}
@@ -87,7 +93,7 @@ public sealed class AuditEventWorkerActor : ReceiveActor
 
 		var bulkCreateAuditRequestsMessage = new BulkCreateEntityMessage<AuditRequest>
 		{
-			DbId = DbId.CrudDbContext,
+			DbId = DbId.UnifiedDb,
 			Entities = auditRequestsToBeProcessed
 		};
 
@@ -104,7 +110,7 @@ public sealed class AuditEventWorkerActor : ReceiveActor
 	{
 		try
 		{
-			return _jsonParser.Serialize(input: auditEvent);
+			return _jsonParser.Serialize(obj: auditEvent);
 		}
 		catch (Exception ex)
 		{

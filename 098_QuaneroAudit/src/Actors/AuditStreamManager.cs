@@ -272,10 +272,10 @@ public class AuditStreamManager : QuaneroSupervisorReceiveActor
 
 		return CreateActor
 		(
-			context: Context,
-			props: props,
-			name: nameof(AuditStreamWorker),
-			enableRestart: true
+			actorRefFactory: Context,
+			actorProps: props,
+			actorName: nameof(AuditStreamWorker),
+			critical: true
 		);
 	}
 

@@ -1,18 +1,7 @@
 using Akka.Actor;
-using Microsoft.Extensions.Logging;
-using Quanero.Audit.Contracts.Extensions;
-using Quanero.Audit.Contracts.Internal.Messages.Commands;
-using Quanero.Audit.Contracts.Internal.Messages.Events;
-using Quanero.Audit.Contracts.Internal.Messages.Requests;
-using Quanero.Database.Contracts;
-using Quanero.Database.Contracts.Dto.Internal;
-using Quanero.Database.Contracts.Internal.Commands.Ticket;
-using Quanero.Database.Contracts.Internal.Events.Event;
-using Quanero.Database.Contracts.Internal.Requests.Event;
+using Quanero.Audit.Contracts.ActorMessages;
 using Quanero.Shareable.Actors.Abstract;
-using Quanero.Shareable.Contracts.Dto.Internal;
 using Quanero.Shareable.Contracts.Interfaces;
-using QuaneroTicket = Quanero.Shareable.Contracts.Dto.Internal.QuaneroTicket;
 
 namespace Quanero.Audit.Actors;
 
@@ -23,6 +12,23 @@ namespace Quanero.Audit.Actors;
 public class AuditSupervisorActor : QuaneroSupervisorReceiveActor
 {
     private readonly IActionActorWrapper _actionActorWrapper;
+    private readonly IActorRef _eventWorker;
+    private readonly IActorRef _streamManager;
+    private readonly IActorRef _maintenanceActor;
+
+    public AuditSupervisorActor(IActionActorWrapper actionActorWrapper) : base(actionActorWrapper)
+    {
+        _actionActorWrapper = actionActorWrapper;
+        _eventWorker = CreateEventWorker();
+        _streamManager = CreateStreamManager();
+        _maintenanceActor = CreateMaintenanceActor();
+
+        // Events are stored by the worker; the stream manager sends what is stored and is halted
+        // while offline.
+        Receive<AuditActorMessages.SendAuditEvent>(message => _eventWorker.Forward(message));
+        Receive<HaltAuditProcessing>(message => _streamManager.Forward(message));
+        Receive<ResumeAuditProcessing>(message => _streamManager.Forward(message));
+    }
     
     private IActorRef CreateEventWorker()
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quanero.Audit.Contracts.Configuration;
-using Quanero.Audit.Contracts.Constants;
 using Quanero.Audit.Contracts.Enums;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.Audit.Contracts.Models;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Quanero.Audit.Contracts.Configuration;
-using Quanero.Audit.Contracts.Constants;
 using Quanero.Audit.Contracts.Enums;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.Audit.Contracts.Models;

@@ -59,7 +59,7 @@ public static class LoginAuditEventHelper
 		return new AuditEvent
 			{
 				Operation = AuditOperation.LoginFailed.ToOperationName(),
-				OperationState = OperationState.Failed,
+				OperationState = OperationState.Failure,
 				EventTypes = [.. _appLoginEventTypes],
 				ErrorCode = errorCode,
 				ErrorMessage = errorMessage
@@ -141,7 +141,7 @@ public static class LoginAuditEventHelper
 		return new AuditEvent
 			{
 				Operation = AuditOperation.SwitchWorkspaceFailed.ToOperationName(),
-				OperationState = OperationState.Failed,
+				OperationState = OperationState.Failure,
 				EventTypes = [.. _appWorkspaceEventTypes],
 				ErrorCode = errorCode,
 				ErrorMessage = errorMessage,

@@ -21,7 +21,7 @@ using Microsoft.Extensions.DependencyInjection;
 namespace Microsoft.Extensions.DependencyInjection
 {
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public static class GraphStrawberryClientServiceCollectionExtensions
+    public static partial class GraphStrawberryClientServiceCollectionExtensions
     {
         public static IClientBuilder<GraphStrawberryClientStoreAccessor> AddGraphStrawberryClient(
             this IServiceCollection services,
@@ -95,10 +95,7 @@ namespace Microsoft.Extensions.DependencyInjection
                     parentServices.GetRequiredService<global::System.Collections.Generic.IEnumerable<global::StrawberryShake.Serialization.ISerializer>>().Concat(
                     sp.GetRequiredService<global::System.Collections.Generic.IEnumerable<global::StrawberryShake.Serialization.ISerializer>>())));
 
-            services.AddSingleton<global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>, global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResultFactory>();
-            services.AddSingleton<global::StrawberryShake.IOperationResultDataFactory>(sp => sp.GetRequiredService<global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>>());
             services.AddSingleton<IOperationRequestFactory>(sp => sp.GetRequiredService<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorQuery>());
-            services.AddSingleton<global::StrawberryShake.IOperationResultBuilder<global::System.Text.Json.JsonDocument, global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>, global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorBuilder>();
 
             services.AddSingleton<global::StrawberryShake.IOperationExecutor<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>>(sp =>
                 new StorelessOperationExecutor<global::System.Text.Json.JsonDocument, global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>(
@@ -137,6 +134,8 @@ namespace Microsoft.Extensions.DependencyInjection
 
             services.AddSingleton<global::Quanero.Strawberry.GraphClient.GetDownloadUrlQuery>();
             services.AddSingleton<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery>(sp => sp.GetRequiredService<global::Quanero.Strawberry.GraphClient.GetDownloadUrlQuery>());
+
+            ConfigureOperations(services);
 
             services.AddSingleton<global::Quanero.Strawberry.GraphClient.GraphStrawberryClient>();
             services.AddSingleton<global::Quanero.Strawberry.GraphClient.IGraphStrawberryClient>(sp => sp.GetRequiredService<global::Quanero.Strawberry.GraphClient.GraphStrawberryClient>());

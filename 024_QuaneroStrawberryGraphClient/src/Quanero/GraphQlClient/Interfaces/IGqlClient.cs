@@ -2,6 +2,8 @@ using Quanero.GraphQLClient.Contracts.Inputs;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.Strawberry.GraphClient;
 using StrawberryShake;
+using FontDifferenceInput = Quanero.GraphQLClient.Contracts.Inputs.FontDifferenceInput;
+using SaveDocumentMetadataInput = Quanero.GraphQLClient.Contracts.Inputs.SaveDocumentMetadataInput;
 
 namespace Quanero.GraphQlClient.Interfaces
 {
@@ -23,13 +25,13 @@ namespace Quanero.GraphQlClient.Interfaces
         /// A PageInfo goes in and another comes back with the page, so the caller keeps the paging
         /// state between calls.
         /// </summary>
-        Task<(PageInfo, IList<Variation>)> GetUserFontList(PageInfo pageInfo, CancellationToken token = default);
+        Task<(PageInfo pageInfo, IList<Variation> variations)> GetUserFontList(PageInfo pageInfo, CancellationToken token = default);
 
         /// <summary>
         /// Failure has its own Exception slot in the returned tuple, so callers read that element
         /// as well as the dictionary.
         /// </summary>
-        Task<(Dictionary<string, string>, Exception)> GetDownloadUrl(FontDownloadActivationType activationType,
+        Task<(Dictionary<string, string?> Result, Exception? Error)> GetDownloadUrl(FontDownloadActivationType activationType,
             IList<string> md5s, CancellationToken token = default);
 
         Task<SyncedVariationsResponse?> GetSyncedVariationsAsync(GetSyncedVariationsRequest request, CancellationToken token = default);

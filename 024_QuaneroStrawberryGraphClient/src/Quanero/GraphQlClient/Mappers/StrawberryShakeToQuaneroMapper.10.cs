@@ -1,7 +1,5 @@
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.Strawberry.GraphClient;
-using ModelConflictResolution = Quanero.GraphQLClient.Contracts.Models.ConflictResolution;
-using StrawberryConflictResolution = Quanero.Strawberry.GraphClient.ConflictResolution;
 
 namespace Quanero.GraphQLClient.Mappers;
 
@@ -14,15 +12,6 @@ public static partial class StrawberryShakeToQuaneroMapper
     /// All fields are nullable, so a value missing from a result stays null instead of becoming a
     /// default.
     /// </summary>
-    private readonly record struct InventoryVariationMetadataFields(
-        object? GlobalCustomerId,
-        string? TypographicSubFamilyName,
-        string? TypographyFamilyName,
-        string? Channel,
-        DateTimeOffset? ExpiryDate,
-        object? VariationIdentifier,
-        int? VersionSequence);
-
     /// <summary>
     /// Imported variations carry ImportScope in place of the inventory form's family names,
     /// identifier and version sequence.

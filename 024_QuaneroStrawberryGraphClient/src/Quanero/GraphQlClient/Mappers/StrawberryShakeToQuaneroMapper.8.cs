@@ -5,11 +5,6 @@ using System.Text.Json;
 using Newtonsoft.Json;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.Strawberry.GraphClient;
-using GeneratedFamilyFontSorting = Quanero.GraphQLClient.Contracts.Models.GeneratedFamilyFontSorting;
-using GeneratedFontPropertiesSort = Quanero.GraphQLClient.Contracts.Models.GeneratedFontPropertiesSort;
-using ProjectFontFamilySortInput = Quanero.GraphQLClient.Contracts.Models.ProjectFontFamilySortInput;
-using ProjectFontStyleSortInput = Quanero.GraphQLClient.Contracts.Models.ProjectFontStyleSortInput;
-using ProjectFontVariationSortInput = Quanero.GraphQLClient.Contracts.Models.ProjectFontVariationSortInput;
 
 namespace Quanero.GraphQLClient.Mappers;
 

@@ -217,7 +217,7 @@ namespace Quanero.Analytics.Core.Providers.Adobe.Mappers
             if (adobeEvent.WorkspaceSwitch is not WorkspaceSwitchAnalytics workspaceDetails) return null;
             // Other workspace-switch events get no asset section, even when switch data is
             // present.
-            if (adobeEvent.EventNameEnum != AdobeAnalyticsEventName.AssetManagedEnded) return null;
+            if (adobeEvent.EventNameEnum != AdobeAnalyticsEventName.AssetsModified) return null;
             
             // Cleaned fonts map to the deactivated count and TimeElapsed maps to
             // AssetModTimeTaken. A null count stays null, e.g. ActivatedFonts 12 becomes "12".
@@ -394,9 +394,9 @@ namespace Quanero.Analytics.Core.Providers.Adobe.Mappers
             string? sourceOrg = null;
             string? targetOrg = null;
 
-            if (adobeEvent.EventNameEnum is AdobeAnalyticsEventName.WorkspaceSwitchStarted
-                or AdobeAnalyticsEventName.WorkspaceSwitched
-                or AdobeAnalyticsEventName.WorkspaceSwitchFailed)
+            if (adobeEvent.EventNameEnum is AdobeAnalyticsEventName.SwitchWorkspaceInitiate
+                or AdobeAnalyticsEventName.SwitchWorkspaceSuccess
+                or AdobeAnalyticsEventName.SwitchWorkspaceError)
             {
                 var switchData = adobeEvent.WorkspaceSwitch;
                 if (switchData is not null)
