@@ -3,7 +3,7 @@ namespace Quanero.IpcClient
     using System;
     using System.Threading;
     using System.Threading.Tasks;
-    using BaseGrpcServices.PingPong;
+    using static BaseGrpcServices.PingPong;
     using BaseGrpcServices;
     using GrpcServices;
     using Quanero.IpcClient.Interface;

@@ -112,7 +112,7 @@ public class InstalledFontsActor : ReceiveActor, IWithUnboundedStash, IWithUnres
       // case. The reported totalCount is still the database count, so it can be larger than the
       // number of fonts sent.
       var localFonts = response.List
-        .Where(x => !string.Equals(x.Source, FONT_SOURCE.Local.ToString(), StringComparison.OrdinalIgnoreCase))
+        .Where(x => !string.Equals(x.Source, FONT_SOURCE.LOCAL.ToString(), StringComparison.OrdinalIgnoreCase))
         .ToList();
 
       var result = new InstalledFontPaginationResult(localFonts, totalCount, pageNumber, nextPageAvailable);

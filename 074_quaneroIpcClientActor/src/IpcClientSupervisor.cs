@@ -12,6 +12,15 @@ namespace quanero.IpcClientActor;
 public class IpcClientSupervisor : QuaneroSupervisorReceiveActor
 {
     private readonly IActorRef workerActor;
+
+    public IpcClientSupervisor(IIpcClient ipcClient)
+    {
+        workerActor = CreateActor(IpcClientWorker.GetProps(ipcClient), nameof(IpcClientWorker));
+        // Messages for the server go on with their original sender, so the worker's reply reaches
+        // the asker.
+        ReceiveAny(message => workerActor.Forward(message));
+    }
+
     public static Props GetProps(ActorSystem actorSystem, IIpcClient ipcClient)  =>
         DependencyResolver.For(actorSystem).Props<IpcClientSupervisor>(ipcClient);
 

@@ -11,6 +11,7 @@ using System.Text.Json;
 
 using Quanero.Sharable.Common.Abstract;
 using Quanero.Sharable.Common.Interface;
+using ApplicationComponentProvider = Quanero.Sharable.ApplicationComponentProvider;
 
 
 namespace Quanero.AppHelperProcess

@@ -19,6 +19,24 @@ namespace Quanero.NetworkStatus.Actor
         public readonly INetworkStatus networkStatus;
 
         /// <summary>
+        /// Listens to the network status events and starts the worker, which turns watching on;
+        /// subscribers get each change as a "NetworkChangedEvent" ForwardMessage.
+        /// </summary>
+        public NetworkSupervisorActor(INetworkStatus networkStatus)
+        {
+            this.networkStatus = networkStatus;
+            self = Self;
+            this.networkStatus.HanldleNetworkChangeEvent += NetworkStatus_HanldleNetworkChangeEvent;
+            networkWorkerActor = Context.ActorOf(NetworkWorkerActor.GetProps(Context.System), nameof(NetworkWorkerActor));
+        }
+
+        protected override void PostStop()
+        {
+            networkStatus.HanldleNetworkChangeEvent -= NetworkStatus_HanldleNetworkChangeEvent;
+            base.PostStop();
+        }
+
+        /// <summary>
         /// Runs on whatever thread raises the event, so it only uses Tell instead of touching actor
         /// state directly.
         /// </summary>

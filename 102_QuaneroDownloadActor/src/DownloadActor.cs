@@ -6,8 +6,8 @@ using Quanero.Download.Actor.Messages.Response;
 using Quanero.Download.Enums;
 using Quanero.Download.Interface;
 using Quanero.RestClient.Actor.Message;
-using Quanero.Sharable.Common.Exceptions;
 using Quanero.Sharable.Common.Interface;
+using Quanero.Shareable.Contracts.Interfaces;
 using System.IO.Abstractions;
 
 namespace Quanero.Download.Actor

@@ -53,9 +53,9 @@ public class GrpcActor : MessageRouterReceiveActor, IWithUnboundedStash, IRequir
     /// Called by the server for each one-way request. It only queues a ForwardMessage to this
     /// actor, keyed by the request type, and completes at once without waiting for handling.
     /// </summary>
-    private Task ExecuteAsync(GrpcServices.FireAndForgetRequest request)
+    private Task ExecuteAsync(global::GrpcServices.FireAndForgetRequest request)
     {
-        var forwardMessage = new Sharable.Common.Message.ForwardMessage<GrpcServices.FireAndForgetRequest>(request.Type, request);
+        var forwardMessage = new Sharable.Common.Message.ForwardMessage<global::GrpcServices.FireAndForgetRequest>(request.Type, request);
         self.Tell(forwardMessage);
         return Task.CompletedTask;
     }

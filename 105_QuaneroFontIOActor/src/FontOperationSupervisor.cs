@@ -4,7 +4,6 @@ using Quanero.Client.Messages.Response;
 using Quanero.Sharable.Common.Abstract;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.FontIOActor;
 using Quanero.Sharable.Common.Helper;
-using Quanero.Sharable.Common.DependencyInjection;
 using Quanero.Sharable.Common.Interface;
 using Quanero.Sharable.Common.IpcMessage.Request.FontIO;
 using Akka.Routing;

@@ -12,7 +12,7 @@ namespace Quanero.FontIO.Core.Helper;
 
 public static class InstalledFontsHelper
 {
-    public static FetchInstalledFontsResponseItem MapMetadataInfo(LocalFontMetadata fontMetadata,
+    public static FetchInstalledFontsResponseItem MapMetadataInfo(this LocalFontMetadata fontMetadata,
         IHashCalculator hashCalculator)
     {
         // LocalPath normalises a file URI into a plain path, so ids and comparisons use the same

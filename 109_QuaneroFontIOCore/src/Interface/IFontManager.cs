@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Quanero.FontIO.Core.FontOperation;
 using Quanero.Sharable.Common.DataModal;
 using Quanero.Sharable.Common.DataModal.FontIO;
 

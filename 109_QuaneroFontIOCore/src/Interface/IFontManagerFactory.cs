@@ -1,4 +1,3 @@
-using Quanero.FontIO.Core.FontOperation;
 
 namespace Quanero.FontIO.Core.Interface
 {

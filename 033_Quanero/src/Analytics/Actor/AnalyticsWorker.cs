@@ -5,7 +5,6 @@ using Akka.Event;
 using Quanero.Analytics.Actor.Message.Request;
 using Quanero.AnalyticsHttpClient.Interface;
 using Quanero.Sharable.Common.Abstract;
-using Quanero.Sharable.Common.ActorMessage.ReplyMessage.AnalyticsActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.AnalyticsActor;
 using Quanero.Sharable.Common.DataModal.Analytics;
 using Quanero.Sharable.Common.DataModal.Analytics.Adobe;

@@ -17,6 +17,15 @@ namespace Quanero.RestClient.Actor
         private readonly IActorRef analyticsClientActor;
 
         /// <summary>
+        /// Creates the analytics worker and hands every analytics request on to it.
+        /// </summary>
+        public AnalyticsSupervisorActor()
+        {
+            analyticsClientActor = CreateActor(Context.DiProps<AnalyticsWorker>(), nameof(AnalyticsWorker));
+            ReceiveAny(message => analyticsClientActor.Forward(message));
+        }
+
+        /// <summary>
         /// Builds Props through the DI resolver so constructor dependencies are injected.
         /// </summary>
         public static Props GetProps(ActorSystem actorSystem)

@@ -206,6 +206,28 @@ public class FontManagerWin : IFontManager
         }
     }
 
+    public FetchFontsActivationStatusResponse GetFontsActivationStatus(IList<string> fontPaths)
+    {
+        // The installed fonts are listed for the given paths; entries for those paths carry their
+        // state, and requested paths without an entry are reported as missing.
+        try
+        {
+            var result = coreFontOperationWin.GetAllInstalledFontsInfo(fontPaths);
+            var fonts = string.IsNullOrEmpty(result.InstalledFonts) || result.Error != null
+                ? new List<LocalFontMetadata>()
+                : JsonConvert.DeserializeObject<List<LocalFontMetadata>>(result.InstalledFonts) ?? new List<LocalFontMetadata>();
+            var requestedFonts = fonts.Where(font => font != null && fontPaths.Contains(font.Path)).ToList();
+            return new FetchFontsActivationStatusResponse(
+                requestedFonts.Select(font => InstalledFontsHelper.MapMetadataInfo(font, hashCalculator)).ToList(),
+                fontPaths.Except(requestedFonts.Select(font => font.Path)).ToList());
+        }
+        catch (Exception e)
+        {
+            logger.Error(e, "[FontManagerWin:GetFontsActivationStatus] Exception while getting fonts activation status");
+            return new FetchFontsActivationStatusResponse(ImmutableList<FetchInstalledFontsResponseItem>.Empty, ImmutableList<string>.Empty);
+        }
+    }
+
     public IList<string> UninstallAllObleZo()
     {
         // Registry entries are removed first; if that fails, the method throws and no font is
