@@ -86,7 +86,7 @@ public class App : Avalonia.Application
 
     private static IDesktopLocaleReader CreateDesktopLocaleReader()
     {
-        if (OperatingSystem.IsMacOS())
+        if (OperatingSystem.IsMacOS() || OperatingSystem.IsLinux()) // Linux stands in for macOS
         {
             return new MacDesktopLocaleReader();
         }

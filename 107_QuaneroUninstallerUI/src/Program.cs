@@ -44,7 +44,7 @@ internal static class Program
             services.AddSingleton<IApplicationPathHelper, ApplicationPathHelperWin>();
             services.AddSingleton<IProcessHelper, ProcessHelperWin>();
         }
-        else if (OperatingSystem.IsMacOS())
+        else if (OperatingSystem.IsMacOS() || OperatingSystem.IsLinux()) // Linux stands in for macOS
         {
             services.AddSingleton<IApplicationPathHelper, ApplicationPathHelperMac>();
             services.AddSingleton<IProcessHelper, ProcessHelperMac>();

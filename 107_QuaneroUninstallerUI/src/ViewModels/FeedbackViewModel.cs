@@ -1,5 +1,6 @@
 using Quanero.UninstallerUI.Model;
 using Quanero.UninstallerUI.GARRALORUtilities;
+using LocalizationHelper = Quanero.UninstallerUI.GARRALORUtilities.LocalizationHelper;
 using Serilog;
 using System;
 using System.Collections.Generic;
@@ -40,6 +41,16 @@ public class FeedbackViewModel : INotifyPropertyChanged
                 OnPropertyChanged(nameof(IsButtonEnabled));
             }
         }
+    }
+
+    public FeedbackViewModel()
+    {
+        // The reasons are the localized entries whose keys are listed above, in the order of the
+        // localization file.
+        FeedbackOptions = new ObservableCollection<FeedbackOption>(
+            LocalizationHelper.Localization.Resources.Where(UninstallReasonFilter)
+                .Select(kv => new FeedbackOption { Text = kv.Value, IsChecked = false }));
+        IsButtonEnabled = true;
     }
 
     public async Task SendAnalytics()

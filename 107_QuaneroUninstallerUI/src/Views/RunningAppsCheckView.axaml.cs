@@ -143,7 +143,7 @@ public partial class RunningAppsCheckView : UserControl, IDisposable
         _parentPanel.Children.Clear();
         // Passes true because the check just found nothing running, so the confirmation view does
         // not need to check again.
-        _parentPanel.Children.Add(new UninstallConfirmationView(bypassRunningAppsCheck: true));
+        _parentPanel.Children.Add(new UninstallConfirmationView());
     }
 
     /// <inheritdoc />

@@ -78,7 +78,7 @@ namespace Quanero.UninstallerUI.Views
             _uninstallerViewModal.IsUninstalling = true;
             _uninstallerViewModal.IsUninstallFailed = false;
 
-            var appData = _applicationPathHelper.GetFolder(ApplicationFolder.ApplicationData);
+            var appData = _applicationPathHelper.GetFolder(ApplicationFolder.Applications);
 
             // Mac path: /Applications/Vallania Connect +/Vallania Connect +.app/Contents/Components/Services/connect-service/PelleMexService
             var macServicePath = Path.Combine(appData, "Vallania Connect +.app", "Contents", "Components", "Services", "connect-service", "PelleMexService");

@@ -10,6 +10,7 @@ using System;
 using System.Diagnostics;
 using Timer = System.Timers.Timer;
 using Quanero.UninstallerUI.GARRALORUtilities;
+using LocalizationHelper = Quanero.UninstallerUI.GARRALORUtilities.LocalizationHelper;
 using Quanero.UninstallerUI.ViewModels;
 
 namespace Quanero.UninstallerUI.Views;

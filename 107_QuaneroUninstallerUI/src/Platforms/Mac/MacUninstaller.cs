@@ -50,13 +50,13 @@ namespace Quanero.UninstallerUI.Platforms.Mac
 					
 					// A nonzero exit code is only logged; the method carries on and does not
 					// throw.
-					if (result.exitCode == 0)
+					if (result.Code == 0)
 					{
 						Log.Information("Successfully removed Vallania Connect + application bundle");
 					}
 					else
 					{
-						Log.Warning("Failed to remove application bundle. Exit code: {ExitCode}, Error: {Error}", result.exitCode, result.error);
+						Log.Warning("Failed to remove application bundle. Exit code: {ExitCode}, Error: {Error}", result.Code, result.Error);
 					}
 				}
 				else
@@ -96,13 +96,13 @@ namespace Quanero.UninstallerUI.Platforms.Mac
 					var arguments = $"-c \"{removeCommand}\"";
 					var result = _processHelper.ExecProcess("/bin/bash", arguments);
 					
-					if (result.exitCode == 0)
+					if (result.Code == 0)
 					{
 						Log.Information("Successfully removed service components");
 					}
 					else
 					{
-						Log.Warning("Failed to remove service components. Exit code: {ExitCode}, Error: {Error}", result.exitCode, result.error);
+						Log.Warning("Failed to remove service components. Exit code: {ExitCode}, Error: {Error}", result.Code, result.Error);
 					}
 				}
 				
@@ -114,13 +114,13 @@ namespace Quanero.UninstallerUI.Platforms.Mac
 				var prefsArguments = $"-c \"{removePrefsCommand}\"";
 				var prefsResult = _processHelper.ExecProcess("/bin/bash", prefsArguments);
 				
-				if (prefsResult.exitCode == 0)
+				if (prefsResult.Code == 0)
 				{
 					Log.Information("Successfully removed user preferences");
 				}
 				else
 				{
-					Log.Warning("Failed to remove user preferences. Exit code: {ExitCode}, Error: {Error}", prefsResult.exitCode, prefsResult.error);
+					Log.Warning("Failed to remove user preferences. Exit code: {ExitCode}, Error: {Error}", prefsResult.Code, prefsResult.Error);
 				}
 			}
 			catch (Exception ex)
