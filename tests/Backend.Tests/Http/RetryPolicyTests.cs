@@ -4,7 +4,7 @@ using Microsoft.Extensions.Logging.Abstractions;
 using Quanero.HttpClient.Contracts.Config;
 using Quanero.HttpClient.Core;
 
-namespace Backend.Tests.HttpClient;
+namespace Backend.Tests.Http;
 
 public class RetryPolicyTests
 {
