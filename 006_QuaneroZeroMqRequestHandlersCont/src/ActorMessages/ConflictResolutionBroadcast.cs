@@ -106,6 +106,17 @@ public class ResolutionAttemptItem
 
 public class ResolutionDetailsWire
 {
+    /// <summary>
+    /// Wire form of the stored details; the decision enums are sent as their names.
+    /// </summary>
+    public ResolutionDetailsWire(ResolutionDetails details)
+    {
+        DecisionType = details.DecisionType.ToString();
+        DecisionSource = details.DecisionSource.ToString();
+        DecidedBy = details.DecidedBy;
+        DecidedAtUtc = details.DecidedAtUtc;
+        ChosenActivationId = details.ChosenActivationId;
+    }
     public string? DecisionType { get; init; }
     public string? DecisionSource { get; init; }
     public string? DecidedBy { get; init; }

@@ -1,6 +1,5 @@
 using System;
 using Akka.Actor;
-using Quanero.Shareable.Core.Utils;
 
 namespace Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages
 {

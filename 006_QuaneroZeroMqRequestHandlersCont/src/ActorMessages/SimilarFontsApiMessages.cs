@@ -1,5 +1,4 @@
 using System;
-using Quanero.Database.Contracts.Models.Core;
 
 namespace Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
 

@@ -18,6 +18,11 @@ namespace Quanero.ZeroMqRequestHandlers.Contracts.Enums
         FontPerformanceBudgetChanged,
         ActiveConflictsChanged,
         ConflictResolutionAttemptChanged,
-        BackgroundServiceStateChanged
+        BackgroundServiceStateChanged,
+
+        // Names the handlers use for the same broadcasts (same values, same wire names).
+        UserInfoChanged = UserInfoUpdated,
+        CleanupProgressChangedBroadcastEvent = CleanupProgressChanged,
+        SyncProgressChangedBroadcastEvent = SyncProgressChanged
     }
 }

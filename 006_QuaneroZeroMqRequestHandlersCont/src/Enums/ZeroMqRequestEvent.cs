@@ -81,7 +81,17 @@ namespace Quanero.ZeroMqRequestHandlers.Contracts.Enums
         SioPluginUninstall,
         GetPanelConfig,
         // Document projectId write-back after cloud font activation
-        WriteDocumentProjectIdRequest
+        WriteDocumentProjectIdRequest,
+
+        // Names the request coordinator uses for the same events (same values, same wire names).
+        PluginRequestReceived = FetchFontMetaData,
+        ActivateDeactivateRemoteFonts = ActivateDeactivateRemoteFontsRequest,
+        RequestAccess = FontRequestAccess,
+        ActivateFonts = ActivateFontsRequest,
+        SimilarFonts = GetSimilarFonts,
+        ActivateProjectFonts = ActivateProjectFontsRequest,
+        DeactivateProjectFonts = DeactivateProjectFontsRequest,
+        WriteDocumentProjectId = WriteDocumentProjectIdRequest
     }
 
     /// <summary>
@@ -156,7 +166,38 @@ namespace Quanero.ZeroMqRequestHandlers.Contracts.Enums
         SioPluginUninstallResponse,
         GetPanelConfigResponse,
         // Document projectId write-back response
-        WriteDocumentProjectIdResponse
+        WriteDocumentProjectIdResponse,
+
+        // Names the handlers use for the same responses (same values, same wire names).
+        InstalledFontsReceived = FetchFontMetaDataResponse,
+        ActivateDeactivateResponse = ActivateDeactivateRemoteFontsResponse,
+        FontRequestAccessResult = FontRequestAccessResponse,
+        FontActivationResult = ActivateFontsResponse,
+        FontSyncStatusResponse = GetAllFontsSyncStatusResponse,
+        FontSyncStatusByMdFivesResponse = GetFontsSyncStatusByMdFivesResponse,
+        SYSTEM_IO_BRIDGE_PATH_EXISTS_RESPONSE = SioPathExistsResponse,
+        SYSTEM_IO_BRIDGE_COPY_RESPONSE = SioCopyResponse,
+        SYSTEM_IO_BRIDGE_DELETE_RESPONSE = SioDeleteResponse,
+        SYSTEM_IO_BRIDGE_PLUGIN_INSTALL_RESPONSE = SioPluginInstallResponse,
+        SYSTEM_IO_BRIDGE_PLUGIN_UNINSTALL_RESPONSE = SioPluginUninstallResponse,
+        SimilarFontsResponse = GetSimilarFontsResponse,
+        FontDiffResult = FontDiffResponse,
+        OfflineState = GetOfflineStateResponse,
+        GetNextGenPreferences = GetNextGenPreferencesResponse,
+        SetNextGenPreference = SetNextGenPreferenceResponse,
+        FontCacheCleanupCompleted = FontCacheCleanupResponse,
+        FontCacheRestartCompleted = FontCacheRestartResponse,
+        GetAnalyticsContextSnapshotSuccessful = GetAnalyticsContextSnapshotResponse,
+        GET_UPDATER_CONTEXT = GetUpdaterContextResponse,
+        AppDeprecatedBlockedZmqMutationResponse = SetAppDeprecatedBlockedResponse,
+        AppDeprecatedBlockedZmqGetResponse = GetAppDeprecatedBlockedResponse,
+        AppDeprecatedBlockedZmqClearResponse = ClearAppDeprecatedBlockedResponse,
+        ProxyCredentialsGetResponse = GetProxyCredentialsResponse,
+        ProxyCredentialsSetResponse = SetProxyCredentialsResponse,
+        TRACK_AUDIT_EVENT = TrackAuditEventResponse,
+        ACTIVATE_PROJECT_FONTS_RESPONSE = ActivateProjectFontsResponse,
+        DEACTIVATE_PROJECT_FONTS_RESPONSE = DeactivateProjectFontsResponse,
+        GetPanelConfig = GetPanelConfigResponse
     }
 
 }

@@ -298,7 +298,9 @@ public class InstalledFontRawItem
 /// </summary>
 public static class EventMessages
 {
-    public sealed record SubscribeMessage(string EventType, IActorRef Subscriber);
-    public sealed record UnSubscribeMessage(string EventType, IActorRef Subscriber);
-    public sealed record ForwardMessage<T>(string MessageType, T Content);
+    // Left out of the build: repeats of the pub/sub messages in Quanero.Shareable.Contracts.Messages
+    // (092), which the ZeroMQ supervisor sends and the callers of this class use.
+    // public sealed record SubscribeMessage(string EventType, IActorRef Subscriber);
+    // public sealed record UnSubscribeMessage(string EventType, IActorRef Subscriber);
+    // public sealed record ForwardMessage<T>(string MessageType, T Content);
 }

@@ -53,7 +53,37 @@ public enum HelperServiceEvent
     GET_INSTALLED_FONTS_RESPONSE,
     WIN_GET_INSTALLED_FONTS_RESPONSE,
     ACTIVATE_FONTS_WIN_RESPONSE,
-    DEACTIVATE_FONTS_WIN_RESPONSE
+    DEACTIVATE_FONTS_WIN_RESPONSE,
+
+    // Names the bridge actors use for the same events.
+    GetXmpData = READ_ADOBE_DATA,
+    GetSlugData = FETCH_SLUG_DATA,
+    WriteSlugData = WRITE_SLUG_DATA,
+    GetBinaryData = READ_BINARY_DATA,
+    GetLastError = GET_LAST_ERROR,
+    FetchDocumentId = FETCH_DOCUMENT_ID,
+    HelperServiceReadAdobeDataResponse = READ_ADOBE_DATA_RESPONSE,
+    HelperServiceFetchSlugDataResponse = FETCH_SLUG_DATA_RESPONSE,
+    HelperServiceWriteSlugDataResponse = WRITE_SLUG_DATA_RESPONSE,
+    HelperServiceReadBinaryDataResponse = READ_BINARY_DATA_RESPONSE,
+    HelperServiceGetLastErrorResponse = GET_LAST_ERROR_RESPONSE,
+    HelperServiceFetchDocumentIdResponse = FETCH_DOCUMENT_ID_RESPONSE,
+    FontImmediatelyActivateRequest = ACTIVATE_FONTS,
+    FontImmediatelyDeactivateRequest = DEACTIVATE_FONTS,
+    FontActivateRequest = ACTIVATE_FONTS_WIN,
+    FontDeactivateRequest = DEACTIVATE_FONTS_WIN,
+    FontEnableDisableRequest = ENABLE_DISABLE_FONTS,
+    UnregisterAllFontsByPatternRequest = UNREGISTER_ALL_BY_PATTERN,
+    GETINSTALLEDFONTSREQUEST = GET_INSTALLED_FONTS,
+    GETINSTALLEDFONTSWINDOWSREQUEST = WIN_GET_INSTALLED_FONTS,
+    FontImmediatelyActivateResponse = ACTIVATE_FONTS_RESPONSE,
+    FontImmediatelyDeactivateResponse = DEACTIVATE_FONTS_RESPONSE,
+    FontActivateResponse = ACTIVATE_FONTS_WIN_RESPONSE,
+    FontDeactivateResponse = DEACTIVATE_FONTS_WIN_RESPONSE,
+    FontEnableDisableResponse = ENABLE_DISABLE_FONTS_RESPONSE,
+    UnregisterAllFontsByPatternResponse = UNREGISTER_ALL_BY_PATTERN_RESPONSE,
+    GETINSTALLEDFONTSRESPONSE = GET_INSTALLED_FONTS_RESPONSE,
+    GETINSTALLEDFONTSWINDOWSRESPONSE = WIN_GET_INSTALLED_FONTS_RESPONSE
 }
 
 /// <summary>

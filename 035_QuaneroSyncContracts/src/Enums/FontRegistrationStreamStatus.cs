@@ -11,4 +11,10 @@ public enum FontRegistrationStreamStatus
     /// </summary>
     Up = 0,
     Down = 1,
+
+    // Names the stream manager and the sync context use: a starting stream is up, an idle or
+    // not yet started one is down.
+    Starting = Up,
+    Idle = Down,
+    NotStarted = Down,
 }

@@ -7,6 +7,11 @@ namespace Quanero.Sync.Contracts.Enums
     {
         Idle,
         Active,
-        Running
+        Running,
+
+        // Names the snapshot and audit actors use: a stopped stream is down, a running one is
+        // processing fonts.
+        Down = Idle,
+        StreamServerProcessingFonts = Running
     }
 }

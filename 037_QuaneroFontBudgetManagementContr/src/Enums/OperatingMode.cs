@@ -19,5 +19,10 @@ public enum OperatingMode
     /// <summary>
     /// Max Capacity, lowest performance
     /// </summary>
-    MaxCapacity
+    MaxCapacity,
+
+    /// <summary>
+    /// No mode given; has no budget.
+    /// </summary>
+    Unknown
 }

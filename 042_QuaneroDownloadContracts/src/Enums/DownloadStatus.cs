@@ -28,5 +28,10 @@ public enum DownloadStatus
     /// <summary>
     /// Incorrect Input
     /// </summary>
-    InvalidInput
+    InvalidInput,
+
+    // Names the callers use for the same states.
+    Completed = Success,
+    ChecksumFailed = InvalidChecksum,
+    ValidationFailed = InvalidInput
 }

@@ -23,5 +23,10 @@ public enum FileConflictResolution
     /// <summary>
     /// Throw error if file exists
     /// </summary>
-    ThrowError = 4
+    ThrowError = 4,
+
+    // Names the callers use for the same strategies.
+    Skip = UseExistingOrMakeUnique,
+    Rename = MakeUnique,
+    Fail = ThrowError
 }

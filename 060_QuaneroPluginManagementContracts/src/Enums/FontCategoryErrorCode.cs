@@ -16,5 +16,13 @@ public enum FontCategoryErrorCode
     FontSyncUnavailable,
     SeparationLogicFailed,
     ConflictResolutionFailed,
-    UnexpectedError
+    UnexpectedError,
+    NoFontsToActivate,
+    ActivationBridgeError,
+    ActivationError,
+    InternalProcessingError,
+    ProcessingError,
+    ServicesDown,
+    TechnicalIssue,
+    Other
 }

@@ -19,5 +19,18 @@ public enum FontProcessingState
     /// <summary>
     /// Font has been deactivated (was in total_fonts but not in missing).
     /// </summary>
-    Deactivated
+    Deactivated,
+
+    /// <summary>
+    /// Font has not been categorized yet.
+    /// </summary>
+    Initial,
+
+    /// <summary>
+    /// The plug-in failed to install the font.
+    /// </summary>
+    InstallationFailedAtPlugin,
+
+    // Name the callers use for Activating.
+    PendingActivation = Activating
 }

@@ -34,7 +34,13 @@ public enum PluginType
     /// <summary>
     /// Apple iWork plugin (Pages/Numbers/Keynote).
     /// </summary>
-    IWork
+    IWork,
+
+    // Names the callers use for the same plug-in types.
+    InDesignPlugin = InDesign,
+    Pages = IWork,
+    IWorkDesktop = IWork,
+    WorkIntegration = IWork
 }
 
 /// <summary>

@@ -10,5 +10,10 @@ public enum ProjectFontResolutionOutcome
     SingleProjectMatch,
     ProjectMd5Match,
     /// <summary>Exact <c>md5</c> appears in the project list, but this row uses a <i>different</i> PostScript alias (naming conflict).</summary>
-    ProjectPsConflict
+    ProjectPsConflict,
+
+    // Names the callers use for the same outcomes.
+    MatchFound = SingleProjectMatch,
+    NoConflict = ProjectMd5Match,
+    PsConflict = ProjectPsConflict
 }

@@ -8,5 +8,8 @@ public enum AuthHookType
    /// <summary>
    /// Hook executed before logout begins, allowing cleanup operations to complete before authentication state is cleared.
    /// </summary>
-   BeforeLogout
+   BeforeLogout,
+
+    // Name the callers use.
+    PreLogout = BeforeLogout
 }

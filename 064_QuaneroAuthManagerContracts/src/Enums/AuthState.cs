@@ -12,5 +12,11 @@ public enum AuthState
     LoggedIn,
     LoggingOut,
     SessionExpired,
-    SwitchingWorkspace
+    SwitchingWorkspace,
+    Unknown,
+
+    // Names the callers use for the same states; declared after them so ToString keeps the names above.
+    Authenticated = LoggedIn,
+    Valid = LoggedIn,
+    PreparingWorkspaceSwitch = SwitchingWorkspace
 }

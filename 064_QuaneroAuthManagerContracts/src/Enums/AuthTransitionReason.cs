@@ -21,5 +21,20 @@ public enum AuthTransitionReason
     WorkspaceRemoved,
     SwitchComplete,
     LogoutFailed,
-    EmailMismatch
+    EmailMismatch,
+
+    // Reasons the auth manager reports.
+    ApiRequestedLogout,
+    AuthenticationExpired,
+    InitializationNoSession,
+    LoginFailedWithWorkspaceFailure,
+    LoginInitiate,
+    PkceValidationFailed,
+    StartLoginAfterLogin,
+    StartLoginAfterSessionExpired,
+    SwitchWorkspaceRequested,
+    WorkspaceRemovedRequested,
+    WorkspaceRemovedSuccessfully,
+    WorkspaceSelectionChanged,
+    WorkspaceSwitched
 }

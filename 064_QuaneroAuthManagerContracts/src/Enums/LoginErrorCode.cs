@@ -18,5 +18,15 @@ public enum LoginErrorCode
     CancelledByUser,
     UserInfoRetrievalFailure,
     EmailMismatch,
-    OrgMismatch
+    OrgMismatch,
+
+    // Codes the auth manager reports.
+    AuthorizationCodeExchangeFailed,
+    GetUserInfoFailed,
+    InvalidAuthorizationCode,
+    OAuthError,
+    OrganizationMismatch,
+    PkceChallengeExpired,
+    UserCancelled,
+    UserWorkspaceFetchFailure
 }

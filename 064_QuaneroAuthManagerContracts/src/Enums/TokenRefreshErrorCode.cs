@@ -28,5 +28,14 @@ public enum TokenRefreshErrorCode
     /// <summary>
     /// The access token is invalid or has expired.
     /// </summary>
-    AccessTokenInvalid
+    AccessTokenInvalid,
+
+    // Codes the auth manager reports; NoError and Success are the same as None.
+    SessionExpired,
+    MissingRefreshToken,
+    InvalidRefreshToken,
+    ValidationFailed,
+    TokenRequired,
+    NoError = None,
+    Success = None
 }

@@ -21,18 +21,18 @@ public static class InstalledFontsMetaDataToFontMetaDataMapper
             FontName: installed.FontName,
             PsName: installed.PsName,
             FamilyName: installed.FamilyName,
-            Style: installed.FontStyle,                       // Font Style → Style
-            Weight: installed.Weight,
-            Width: installed.Width,
-            Format: installed.Format,
+            FontStyle: installed.FontStyle,                       // Font Style → Style
+            FontWeight: installed.Weight,
+            FontWidth: installed.Width,
+            FontFormat: installed.Format,
             Source: installed.Source,
             LastUpdated: installed.LastUpdated,
-            IsCustom: false,
-            IsDesktopFont: false,                        // unknown for installed
+            IsPrivateFont: false,
+            IsCustomFont: false,                        // unknown for installed
             StyleId: string.Empty,
             Version: installed.Version,
             ExpiryDate: null,
-            FontName2: installed.FontName,
+            StyleDisplayName: installed.FontName,
             Foundry: installed.Manufacturer,
             IsUnavailable: false,
             Is3pf: false,

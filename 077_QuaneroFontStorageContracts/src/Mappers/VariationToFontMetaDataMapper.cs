@@ -35,18 +35,18 @@ public static class VariationToFontMetaDataMapper
             FontName: variation.Name ?? string.Empty,
             PsName: variation.PsName ?? string.Empty,
             FamilyName: variation.FamilyName ?? string.Empty,
-            Style: variation.Style ?? string.Empty,
-            Weight: variation.Weight ?? string.Empty,
-            Width: variation.Stretch ?? string.Empty,
-            Format: variation.Format ?? string.Empty,
+            FontStyle: variation.Style ?? string.Empty,
+            FontWeight: variation.Weight ?? string.Empty,
+            FontWidth: variation.Stretch ?? string.Empty,
+            FontFormat: variation.Format ?? string.Empty,
             Source: FontSource.Activated,
             LastUpdated: DateTime.UtcNow,
-            IsCustom: variation.GlobalCustomerId != null && variation.IsCustom == true,
-            IsDesktopFont: variation.IsCustom == true,
+            IsPrivateFont: variation.GlobalCustomerId != null && variation.IsCustom == true,
+            IsCustomFont: variation.IsCustom == true,
             StyleId: variation.StyleId ?? string.Empty,
             Version: variation.Version ?? string.Empty,
             ExpiryDate: variation.ExpiryDate,
-            FontName2: variation.FontName ?? string.Empty,
+            StyleDisplayName: variation.FontName ?? string.Empty,
             Foundry: variation.Foundry ?? string.Empty,
             IsUnavailable: unavailable,
             Accesses: variation.Accesses ?? new List<string>(),
@@ -63,7 +63,7 @@ public static class VariationToFontMetaDataMapper
             VersionSequence: variation.VersionSequence,
             Variety: variation.Variety ?? string.Empty,
             UpgradeNote: variation.UpgradeNote ?? string.Empty,
-            IsVariable: variation.IsVariable ?? false
+            IsVariable: variation.IsVariable
         );
     }
 

@@ -31,6 +31,16 @@ public enum FontRegistrationErrorCode
     /// Represents a registry entry deletion error case.
     /// </summary>
     RegistryEntryDeletionError,
+
+    // Codes the registration methods report.
+    RegistrationSuccessful,
+    FontRegistrationFailed,
+    FontDeregistrationFailed,
+    DeRegistrationFailed,
+    FontEnableFailed,
+    FontDisableFailed,
+    RegistrationIssue,
+    DeRegistrationIssue,
 }
 
 /// <summary>
@@ -46,6 +56,12 @@ public enum FontRegistrationFolder
     /// </summary>
     UserFolder,
     SystemFolder,
+
+    // Names the callers use for the same folders.
+    UserLocal = UserFolder,
+    LocalFonts = UserFolder,
+    SystemLocal = SystemFolder,
+    SystemFonts = SystemFolder,
 }
 
 /// <summary>
@@ -62,6 +78,18 @@ public enum FontRegistrationScope
     None= 1 ,
     Persistent,
     Session,
+    Machine,
+    Local,
+    Private,
+    Unknown,
+
+    // Names the helper service and the callers use for the same scopes.
+    NONE = None,
+    PERSISTENT = Persistent,
+    SESSION = Session,
+    User = Persistent,
+    CurrentUser = Persistent,
+    Global = Persistent,
 }
 
 /// <summary>
@@ -77,5 +105,9 @@ public enum FontRegistryScope
     /// </summary>
     System,
     User,
-    Unknown
+    Unknown,
+
+    // Names the callers use for the same registries.
+    Local = System,
+    UserFontsFolder = User
 }

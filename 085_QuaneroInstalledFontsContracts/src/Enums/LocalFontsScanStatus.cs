@@ -12,5 +12,9 @@ public enum LocalFontsScanStatus
     NotStarted,
     InProgress,
     Completed,
-    Failed
+    Failed,
+
+    // Names the callers use for the same states.
+    Started = InProgress,
+    BackgroundDetectionEnded = Completed
 }
