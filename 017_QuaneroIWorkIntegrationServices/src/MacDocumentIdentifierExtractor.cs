@@ -51,7 +51,6 @@ public class MacDocumentIdentifierExtractor : IDocumentIdentifierExtractor
                 var (exitCode, output, error) = await _processHelper.ExecProcessAsync(
                     "/usr/bin/unzip",
                     ["-p", documentPath, MetadataEntryPath],
-                    timeoutMs: null,
                     cancellationToken: cancellationToken);
 
                 if (exitCode != 0 || string.IsNullOrWhiteSpace(output))

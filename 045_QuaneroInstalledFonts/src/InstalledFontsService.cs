@@ -19,7 +19,7 @@ using Quanero.InstalledFonts.Contracts.Interfaces;
 using Quanero.InstalledFonts.Contracts.Models;
 using Quanero.InstalledFonts.Extensions;
 using Quanero.Shareable.Core.Extensions;
-using Quanero.Shareable.Core.Utils;
+// using Quanero.Shareable.Core.Utils;
 using DatabaseFontProvider = Quanero.Database.Contracts.Enums.FontProvider;
 using DatabaseFontSource = Quanero.Database.Contracts.Enums.FontSource;
 using ActorMessages = Quanero.Database.Contracts.ActorMessages;
@@ -135,10 +135,10 @@ namespace Quanero.InstalledFonts
 
                 // A stored RemoteZip source wins even when the file lies outside the download
                 // folder.
-                var isRemote = activationRecord?.Source == DatabaseFontSource.RemoteZip
+                var isRemote = activationRecord?.Source == DatabaseFontSource.Remote
                                || IsRemoteFontPath(raw.Path);
 
-                var source = isRemote ? DatabaseFontSource.RemoteZip : DatabaseFontSource.SystemInstalled;
+                var source = isRemote ? DatabaseFontSource.Remote : DatabaseFontSource.Local;
 
                 var provider = _platformHelper.GetFontProvider(source, raw.Path);
 

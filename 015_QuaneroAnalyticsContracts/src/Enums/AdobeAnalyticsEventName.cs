@@ -9,5 +9,6 @@ public enum AdobeAnalyticsEventName
     SwitchWorkspaceInitiate, SwitchWorkspaceSuccess, AssetsModified, SwitchWorkspaceError,
     AppOfflineMode, InstalledAssetScan, AppInstalled,
     AppLaunched, AppClosed, AppCrashed, AppUninstalled,
-    AppUpdateComplete, AppUpdateFailure
+    AppUpdateComplete, AppUpdateFailure,
+    FontActivationOutcomeEvent, FontDeactivationOutcomeEvent, FontReactivationOutcomeEvent
 }

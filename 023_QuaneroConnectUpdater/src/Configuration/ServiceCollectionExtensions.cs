@@ -87,7 +87,7 @@ namespace Quanero.ConnectUpdater.Configuration;
                 .AddHttpClients(configuration, configurationSectionKey: "Network")
                 .AddAuditServices(sectionName: "Audit")
                 .AddAnalyticsService()
-                .AddAdobeAnalyticsProvider(sectionName: "Analytics:Adobe")
+                .AddAdobeAnalyticsProvider(configurationSectionPath: "Analytics:Adobe")
                 .AddBusinessServices(systemInfo);
 
             // Hosted services start only when the host runs, so the actor system sees the fully

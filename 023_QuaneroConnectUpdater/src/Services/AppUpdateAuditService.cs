@@ -79,7 +79,7 @@ namespace Quanero.ConnectUpdater.Services
                 }
                 : new AuditContextSnapshot
                 {
-                    AuthenticationState = AuthenticationState.Anonymous,
+                    AuthenticationState = AuthenticationState.Unauthenticated,
                     UserContext = null
                 };
 

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Text.Json;
 using Microsoft.Extensions.Logging;
-using Quanero.ConnectUpdater.Contracts.Interfaces;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 namespace Quanero.ConnectUpdater.Services;
 /// <summary>

@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Logging;
-using Quanero.ConnectUpdater.Contracts.Interfaces;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 namespace Quanero.ConnectUpdater.Services;
 /// <summary>

@@ -4,7 +4,6 @@ using System.Xml;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Quanero.ConnectUpdater.Configuration.Options;
-using Quanero.ConnectUpdater.Contracts.Interfaces;
 namespace Quanero.ConnectUpdater.Services;
 /// <summary>
 /// Fetches blocklist from the given URL and checks userId/companyId. Parsed as JSON when content starts with '{', otherwise as XML.

@@ -15,26 +15,26 @@ public static class DeprecatingPolicyEvaluator
         if (!TryGetMajor(currentVersion, out var currentMajor) ||
             !TryGetMajor(serverVersion, out var serverMajor))
         {
-            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+            return new DeprecatingPolicy(Deprecating: false, Deprecated: false, DeprecatedAndBlocked: false);
         }
 
         var gap = serverMajor - currentMajor;
         if (gap <= 0)
         {
-            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+            return new DeprecatingPolicy(Deprecating: false, Deprecated: false, DeprecatedAndBlocked: false);
         }
 
         // One major version behind still counts as neither deprecated nor hard-deprecated.
         if (gap == 1)
         {
-            return new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: false, IsMajorUpdated: false);
+            return new DeprecatingPolicy(Deprecating: false, Deprecated: false, DeprecatedAndBlocked: false);
         }
 
         // Gap 2 gives IsDeprecated; gap 3 or more gives IsHardDeprecated. For example, 9.x vs 13.x
         // is hard-deprecated.
         return gap == 2
-            ? new DeprecatingPolicy(IsDeprecated: true, IsHardDeprecated: false, IsMajorUpdated: false)
-            : new DeprecatingPolicy(IsDeprecated: false, IsHardDeprecated: true, IsMajorUpdated: false);
+            ? new DeprecatingPolicy(Deprecating: true, Deprecated: false, DeprecatedAndBlocked: false)
+            : new DeprecatingPolicy(Deprecating: false, Deprecated: true, DeprecatedAndBlocked: false);
     }
 
     private static bool TryGetMajor(string version, out int major)

@@ -10,7 +10,7 @@ public static class SystemProxyHelper
 {
     public static bool TryGetSystemProxyForRequest(Uri requestUri, [NotNullWhen(true)] out Uri? proxyServerUri)
     {
-        var systemProxy = HttpClient.DefaultProxy;
+        var systemProxy = System.Net.Http.HttpClient.DefaultProxy;
 
         // Bypassed hosts, such as exclusions in the system settings, go direct.
         if (systemProxy.IsBypassed(requestUri))

@@ -8,7 +8,10 @@ using Quanero.FontBudgetManagement.Contracts.Interfaces;
 using Quanero.FontBudgetManagement.Contracts.Models;
 using Quanero.InstalledFonts.Contracts.ActorMessages;
 using Quanero.InstalledFonts.Contracts.Enums;
+using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
+using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 using Quanero.SystemMetrics.Contracts;
 using Quanero.Sync.Contracts.ActorMessages;
 
@@ -24,6 +27,25 @@ public class FontBudgetManagementActor : QuaneroSupervisorReceiveActor
     private readonly IFontBudgetDeactivationService _fontBudgetDeactivationService;
     private readonly IActorRef _pubSubActor;
     private readonly IActorRef _installedFontsSupervisor;
+
+    public FontBudgetManagementActor(IActionActorWrapper actionActorWrapper,
+        IActorRef installedFontsSupervisor,
+        IFontPerformanceService fontPerformanceService,
+        IFontBudgetDeactivationService fontBudgetDeactivationService) : base(actionActorWrapper)
+    {
+        _installedFontsSupervisor = installedFontsSupervisor;
+        _fontPerformanceService = fontPerformanceService;
+        _fontBudgetDeactivationService = fontBudgetDeactivationService;
+        _pubSubActor = CreateActor(Context, actionActorWrapper.CreateProps<PubSubActor>(Context.System), nameof(PubSubActor));
+
+        Receive<InitializeFontBudgetManagementRequest>(HandleInitialize);
+        Receive<DestroyFontBudgetManagementRequest>(HandleDestroy);
+        ReceiveAsync<LocalFontsScanStatusChanged>(HandleLocalFontsScanStatusChanged);
+        ReceiveAsync<DeactivateFontsToImproveFontPerformance>(HandleDeactivateFontsToImproveFontPerformance);
+        // Budget subscribers (the ZeroMQ budget handler) are kept by the pub/sub actor.
+        Receive<SubscribeMessage>(msg => _pubSubActor.Forward(msg));
+        Receive<UnSubscribeMessage>(msg => _pubSubActor.Forward(msg));
+    }
 
     private void HandleInitialize(InitializeFontBudgetManagementRequest r)
     {
@@ -47,7 +69,7 @@ public class FontBudgetManagementActor : QuaneroSupervisorReceiveActor
         try
         {
             // Scans with any status other than Success leave the last published budget unchanged.
-            if (msg.Result.Status != LocalFontsScanStatus.Success)
+            if (msg.Result.Status != LocalFontsScanStatus.Completed)
                 return;
          
             Logger.Info("Recalculating Font Budget On Local Fonts Changed");

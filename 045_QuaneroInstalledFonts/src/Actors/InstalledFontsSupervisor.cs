@@ -8,6 +8,7 @@ using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 using Quanero.ZeroMqRouter.Contracts.ActorMessages;
 
 namespace Quanero.InstalledFonts.Actors;
@@ -31,6 +32,30 @@ public class InstalledFontsSupervisor : QuaneroSupervisorReceiveActor
     /// is answered with null.
     /// </summary>
     private LocalFontsScanResult? _lastScanResult;
+
+    public InstalledFontsSupervisor(
+        IActionActorWrapper actionActorWrapper,
+        IActorDependencyResolver actorDependencyResolver,
+        ISystemInfo systemInfo) : base(actionActorWrapper)
+    {
+        _actionActorWrapper = actionActorWrapper;
+        _systemInfo = systemInfo;
+        _zeroMqRouterSupervisor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.ZeroMqRouterSupervisor);
+        _pubSubActor = CreatePubSubActor();
+
+        Receive<Initialize>(HandleInitialize);
+        ReceiveAsync<Destroy>(HandleDestroyAsync);
+        Receive<RefreshLocalFonts>(HandleRefreshLocalFonts);
+        Receive<HaltLocalFontsSync>(HandleHaltLocalFontsSync);
+        Receive<ResumeLocalFontsSync>(HandleResumeLocalFontsSync);
+        Receive<GetPaginatedInstalledFontsMetaDataMessage>(HandleGetPaginatedInstalledFontsMetaData);
+        Receive<LocalFontsScanStatusChanged>(HandleLocalFontsScanStatusChanged);
+        Receive<GetLocalFontsScanStatus>(HandleGetLocalFontsScanStatus);
+        Receive<DealerConnectionChanged>(HandleDealerConnectionChanged);
+        // Scan status subscribers are kept by the pub/sub actor.
+        Receive<SubscribeMessage>(msg => _pubSubActor.Forward(msg));
+        Receive<UnSubscribeMessage>(msg => _pubSubActor.Forward(msg));
+    }
     
     /// <summary>
     /// Handles initialization of the installed fonts service actor system.

@@ -15,6 +15,7 @@ using Quanero.InstalledFonts.Contracts.Models;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using System.IO.Abstractions;
+using Microsoft.Extensions.Options;
 
 namespace Quanero.InstalledFonts.Actors;
 
@@ -38,6 +39,34 @@ public class InstalledFontsSyncActor : ReceiveActor
     private bool _isSyncing;
     private bool _hasQueuedRequest;
     private bool _isHalted;
+
+    public InstalledFontsSyncActor(
+        IInstalledFontsService service,
+        IActorDependencyResolver actorDependencyResolver,
+        ISystemInfo systemInfo,
+        IFileSystem fileSystem,
+        IOptions<InstalledFontsConfig> options,
+        IActorRef installedFontsAnalyticsActor)
+    {
+        _service = service;
+        _crudDbActor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.CrudDbActor);
+        _fontVaultActor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.FontVaultActor);
+        _installedFontsAnalyticsActor = installedFontsAnalyticsActor;
+        _systemInfo = systemInfo;
+        _fileSystem = fileSystem;
+        _debouncePeriod = TimeSpan.FromSeconds(options.Value.RefreshDebouncePeriodInSeconds);
+        _logger = Context.GetLogger();
+
+        Receive<RefreshLocalFonts>(HandleRefreshLocalFonts);
+        Receive<HaltLocalFontsSync>(HandleHaltLocalFontsSync);
+        Receive<ResumeLocalFontsSync>(HandleResumeLocalFontsSync);
+        Receive<DebouncedStartSync>(HandleDebouncedStartSync);
+        Receive<StopLocalFontsSync>(HandleStopLocalFontsSync);
+        Receive<SyncCompleted>(HandleSyncCompleted);
+        Receive<SyncFailed>(HandleSyncFailed);
+        // Paginated metadata queries are answered by the database actor straight to the asker.
+        Receive<GetPaginatedInstalledFontsMetaDataMessage>(message => _crudDbActor.Forward(message));
+    }
 
     private void HandleRefreshLocalFonts(RefreshLocalFonts e)
     {
@@ -293,53 +322,52 @@ public class InstalledFontsSyncActor : ReceiveActor
     {
         // Actual and desired state are both set to the scanned state.
         return new FontActivationRecord(
-            ActivationId: activationId,
-            FontMd5: font.FontMd5,
-            FontPath: font.FontPath,
-            PsName: font.PsName,
-            Source: font.Source,
-            Provider: font.Provider,
-            Scope: font.Scope,
-            RegistrationMethod: font.RegistrationMethod,
-            ActualState: font.State,
-            DesiredState: font.State,
-            ActivationType: ActivationType.System,
-            VerifiedAt: verifiedAt,
-            RegistrationHandle: font.RegistrationHandle,
-            Status: FontOperationStatus.Planned,
-            ApiRef: "",
-            LockReason: font.LockReason,
-            LastUserActionTime: font.LastUserActionTime);
+            activationId: activationId,
+            fontMd5: font.FontMd5,
+            fontPath: font.FontPath,
+            fontPsName: font.PsName,
+            source: font.Source,
+            provider: font.Provider,
+            scope: font.Scope,
+            method: font.RegistrationMethod,
+            state: font.State,
+            targetActivationState: font.State,
+            activationType: ActivationType.System,
+            verifiedStateTime: verifiedAt,
+            registrationHandle: font.RegistrationHandle,
+            operationStatus: FontOperationStatus.Planned,
+            lockReason: font.LockReason,
+            lastUserActionTime: font.LastUserActionTime);
     }
 
     private static InstalledFontsMetaData BuildInstalledFontsMetaData(
         InstalledFontInfo font, string activationId)
     {
         return new InstalledFontsMetaData(
-            FontId: font.FontId,
-            FontMd5: font.FontMd5,
-            ActivationId: activationId,
-            FontPath: font.FontPath,
-            PsName: font.PsName,
-            FontName: font.FontName,
-            FamilyName: font.FamilyName,
-            FamilyId: font.FamilyId,
-            FontStyle: font.FontStyle,
-            Width: font.Width,
-            Weight: font.Weight,
-            Format: font.Format,
-            StyleIndex: font.StyleIndex,
-            Source: font.Source,
-            Provider: font.Provider,
-            Languages: font.Languages,
-            IsCollectionFont: font.IsCollectionFont,
-            UpdatedAt: DateTime.UtcNow,
-            Copyright: font.Copyright,
-            Manufacturer: font.Manufacturer,
-            Designer: font.Designer,
-            Version: font.Version,
-            GlyphCount: font.GlyphCount,
-            IsVariable: font.IsVariable);
+            fontId: font.FontId,
+            fontMd5: font.FontMd5,
+            activationId: activationId,
+            fontPath: font.FontPath,
+            psName: font.PsName,
+            fontName: font.FontName,
+            familyName: font.FamilyName,
+            familyId: font.FamilyId,
+            fontStyle: font.FontStyle,
+            width: font.Width,
+            weight: font.Weight,
+            format: font.Format,
+            styleIndex: font.StyleIndex,
+            source: font.Source,
+            provider: font.Provider,
+            languages: font.Languages,
+            isCollectionFont: font.IsCollectionFont,
+            lastUpdated: DateTime.UtcNow,
+            copyright: font.Copyright,
+            manufacturer: font.Manufacturer,
+            designer: font.Designer,
+            version: font.Version,
+            glyphCount: font.GlyphCount,
+            isVariable: font.IsVariable);
     }
 
     /// <summary>

@@ -11,6 +11,17 @@ public class WindowsInstalledFontsChangeTrackerActor : InstalledFontsChangeTrack
     private readonly ISystemEvents _systemEvents;
     private IActorRef? _self;
 
+    public WindowsInstalledFontsChangeTrackerActor(
+        ISystemEvents systemEvents,
+        IOptions<InstalledFontsConfig> options,
+        IActorRef installedFontsSyncActor)
+        : base(
+            installedFontsSyncActor,
+            TimeSpan.FromSeconds(options.Value.RefreshDebouncePeriodInSeconds))
+    {
+        _systemEvents = systemEvents;
+    }
+
     protected override void PreStart()
     {
         // Self is captured here because the system event is raised outside the actor's context,

@@ -7,6 +7,7 @@ using Quanero.AuthManager.Contracts.Models;
 using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 
 namespace Quanero.AuthManager.Actors;
 
@@ -54,9 +55,14 @@ public class AuthManagerSupervisor : QuaneroSupervisorReceiveActor
             // A second InitializeAuthManager is accepted here. The ??= assignments keep existing
             // children instead of creating duplicates under the same names.
             Receive<InitializeAuthManager>(msg => HandleInitialize(msg));
-            Receive<DestroyAuthManager>(async msg => await HandleDestroy(msg));
+            ReceiveAsync<DestroyAuthManager>(async msg => await HandleDestroy(msg));
             Receive<AuthStateChanged>(HandleAuthStateChanged);
             Receive<AccessTokenRefreshed>(HandleAccessTokenRefreshed);
+            // Published events and subscriptions go to the pub/sub child; every request goes to the worker.
+            Receive<ForwardMessageBase>(msg => _authManagerPubSubActor?.Forward(msg));
+            Receive<SubscribeMessage>(msg => _authManagerPubSubActor?.Forward(msg));
+            Receive<UnSubscribeMessage>(msg => _authManagerPubSubActor?.Forward(msg));
+            ReceiveAny(msg => _authManagerWorkerActor?.Forward(msg));
         });
     }
 

@@ -3,7 +3,6 @@ using Akka.Event;
 using Quanero.AuthManager.Contracts.ActorMessages;
 using Quanero.AuthManager.Contracts.Config;
 using Quanero.AuthManager.Contracts.Enums;
-using Quanero.AuthManager.Contracts.Helpers;
 using Quanero.AuthManager.Contracts.Interfaces;
 using Quanero.AuthManager.Contracts.Models;
 using Quanero.AuthManager.Helpers;
@@ -13,7 +12,6 @@ using Quanero.Shareable.Contracts.Enums;
 using Microsoft.Extensions.Options;
 using Akka.Dispatch;
 using Quanero.Analytics.Contracts.Enums;
-using Quanero.AuthManager.Contracts.LinkServiceMessages;
 using Quanero.Shareable.Contracts.Interfaces;
 
 namespace Quanero.AuthManager.Actors;
@@ -362,12 +360,15 @@ public class AuthManagerWorkerActor : FSM<AuthState, AuthFsmStateData>, IWithUnb
         // The request is re-queued to this actor with the original Sender kept. After the move to
         // SwitchingWorkspace it is handled by HandleProcessPendingSwitchWorkspace, whose reply
         // then reaches the requester.
-        Self.Forward(msg);
         if (msg.UserId == StateData.CurrentSession?.UserId)
         {
             _logger.Info("Received SwitchWorkspace for current active user {0}, skipping processing", msg.UserId);
+            // Re-queueing here would bring the same request back to LoggedIn again and again.
+            Sender.Tell(new SwitchWorkspaceResponse(true, msg.UserId));
             return Stay().Using(StateData);
         }
+
+        Self.Forward(msg);
 
         return GoTo(AuthState.SwitchingWorkspace).Using(StateData.WithTransitionContext(
             AuthTransitionContext.Create(AuthTransitionReason.SwitchWorkspaceRequested)));
@@ -469,7 +470,7 @@ public class AuthManagerWorkerActor : FSM<AuthState, AuthFsmStateData>, IWithUnb
                 pkceChallenge.ExpiresAt));
 
             // Fire AdobeLoginInitiateUI analytics event (fire-and-forget)
-            LoginAnalyticsHelper.FireEvent(_analyticsActor, AdobeAnalyticsEventName.AdobeUtilityLoginInitiateUI);
+            LoginAnalyticsHelper.FireEvent(_analyticsActor, AdobeAnalyticsEventName.LoginInitiate);
             
             // Fire LoginInitiated audit event
             LoginAuditHelper.FireEvent(_auditEventWorker, LoginAuditEventHelper.CreateLoginInitiatedEvent(reason.ToString()));
@@ -572,11 +573,11 @@ public class AuthManagerWorkerActor : FSM<AuthState, AuthFsmStateData>, IWithUnb
         complete.OriginalSender.Tell(new CompleteLoginResponse(
             Success: true,
             AccessToken: result.Tokens.AccessToken,
-            ExpiresAt: result.Tokens.AccessTokenExpiresAt,
-            UserInfo: result.UserInfo));
+            AccessTokenExpiresAt: result.Tokens.AccessTokenExpiresAt,
+            User: result.UserInfo));
         
         // Fire IdentityLinked analytics event (fire-and-forget)
-        LoginAnalyticsHelper.FireEvent(_analyticsActor, AdobeAnalyticsEventName.AdobeUtilityLoginIdentityLinked);
+        LoginAnalyticsHelper.FireEvent(_analyticsActor, AdobeAnalyticsEventName.LoginSuccess);
 
         // Fire IdentityLinked audit event
         LoginAuditHelper.FireEvent(_auditEventWorker, LoginAuditEventHelper.CreateIdentityLinkedEvent());
@@ -885,7 +886,7 @@ public class AuthManagerWorkerActor : FSM<AuthState, AuthFsmStateData>, IWithUnb
         AuthManagerInternalMessages.SessionRemoved message)
     {
         _logger.Info("Session removed for user {0}", message.Session.UserId);
-        Sender.Tell(new RemoveWorkspaceResponse(true));
+        Sender.Tell(new RemoveWorkspaceResponse(true, null));
         // If the removed account was not the current one, the current session stays and LoggedIn
         // resumes.
         return TransitionToLoggedOutOrSwitch(AuthTransitionReason.WorkspaceRemovedSuccessfully);

@@ -18,7 +18,27 @@ namespace Quanero.AuthManager.Actors
         private readonly IHeaderProviderRegistry _headerProviderRegistry;
         private readonly IAuthHeaderProvider _authHeaderProvider;
 
+        private readonly IActorRef _authManagerWorkerActor;
+
         public string Name { get; }
+
+        public AuthStatusChangeHandlerActor(
+            IActorRef authManagerWorkerActor,
+            IHeaderProviderRegistry headerProviderRegistry,
+            IAuthHeaderProvider authHeaderProvider)
+        {
+            _logger = Context.GetLogger();
+            _authManagerWorkerActor = authManagerWorkerActor;
+            _headerProviderRegistry = headerProviderRegistry;
+            _authHeaderProvider = authHeaderProvider;
+            Name = Self.Path.Name;
+
+            Receive<AuthStateChanged>(HandleAuthStateChanged);
+            Receive<AccessTokenRefreshed>(HandleAccessTokenRefreshed);
+            // The header provider asks this actor (its RefreshTokenActor) for a refresh; the worker
+            // does it and replies to the original asker.
+            Receive<RefreshToken>(msg => _authManagerWorkerActor.Forward(msg));
+        }
 
         /// <summary>
         /// Handle auth state changed

@@ -43,7 +43,7 @@ namespace Quanero.AuthManager.Helpers
                 ErrorMessage = errorMessage ?? "Login failed",
                 ErrorType = errorCode?.ToString() ?? "Unknown"
             };
-            FireEvent(analyticsActor, AdobeAnalyticsEventName.TriedLogin, pageError);
+            FireEvent(analyticsActor, AdobeAnalyticsEventName.LoginError, pageError);
         }
     }
 }

@@ -20,8 +20,8 @@ public static class WorkspaceSwitchAnalyticsHelper
             new TrackEventMessage(
                 new AdobeAnalyticsEvent
                 {
-                    EventName = AdobeAnalyticsEventName.WorkspaceSwitchInitiate.ToEventName(),
-                    EventNameEnum = AdobeAnalyticsEventName.WorkspaceSwitchInitiate,
+                    EventName = AdobeAnalyticsEventName.SwitchWorkspaceInitiate.ToEventName(),
+                    EventNameEnum = AdobeAnalyticsEventName.SwitchWorkspaceInitiate,
                     WorkspaceSwitch = new WorkspaceSwitchAnalytics
                     {
                         SourceOrg = sourceOrgGuid,
@@ -50,8 +50,8 @@ public static class WorkspaceSwitchAnalyticsHelper
             new TrackEventMessage(
                 new AdobeAnalyticsEvent
                 {
-                    EventName = AdobeAnalyticsEventName.WorkspaceSwitchSuccess.ToEventName(),
-                    EventNameEnum = AdobeAnalyticsEventName.WorkspaceSwitchSuccess,
+                    EventName = AdobeAnalyticsEventName.SwitchWorkspaceSuccess.ToEventName(),
+                    EventNameEnum = AdobeAnalyticsEventName.SwitchWorkspaceSuccess,
                     WorkspaceSwitch = workspaceSwitch,
                 }));
     }
@@ -69,8 +69,8 @@ public static class WorkspaceSwitchAnalyticsHelper
             new TrackEventMessage(
                 new AdobeAnalyticsEvent
                 {
-                    EventName = AdobeAnalyticsEventName.WorkspaceSwitchError.ToEventName(),
-                    EventNameEnum = AdobeAnalyticsEventName.WorkspaceSwitchError,
+                    EventName = AdobeAnalyticsEventName.SwitchWorkspaceError.ToEventName(),
+                    EventNameEnum = AdobeAnalyticsEventName.SwitchWorkspaceError,
                     PageError = pageError,
                     WorkspaceSwitch = new WorkspaceSwitchAnalytics
                     {

@@ -342,7 +342,7 @@ namespace Quanero.AuthManager.Services
                 ["Authorization"] = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken).ToString()
             };
 
-            Quanero.GraphQlClient.Models.UserProfile gqlProfile = await _gqlClient.GetUserProfileAsync(headers);
+            Quanero.GraphQLClient.Contracts.Models.UserProfile gqlProfile = await _gqlClient.GetUserProfileAsync(headers);
             UserInfo userInfo = UserInfoFactory.FromUserProfile(gqlProfile, auth0UserId, auth0CompanyId);
             return userInfo;
         }
@@ -387,28 +387,28 @@ namespace Quanero.AuthManager.Services
                     new InitiatingLoginStateData
                     (
                         AuthorizationUrl: fsmStateData.PendingLogin.AuthorizationUrl,
-                        ExpiresAt: fsmStateData.PendingLogin.Challenge.ExpiresAt,
-                        Challenge: fsmStateData.PendingLogin.Challenge.StateData,
-                        Transition: fsmStateData.TransitionContext,
+                        ChallengeExpiresAt: fsmStateData.PendingLogin.Challenge.ExpiresAt,
+                        State: fsmStateData.PendingLogin.Challenge.StateData,
+                        TransitionContext: fsmStateData.TransitionContext,
                         ActiveSessions: fsmStateData.ActiveSessions,
-                        CurrentActiveSession: fsmStateData.CurrentSession
+                        CurrentSession: fsmStateData.CurrentSession
                     ),
                 AuthState.LoggedIn when fsmStateData.CurrentSession is not null =>
                     new LoggedInStateData
                     (
-                        UserInfo: fsmStateData.CurrentSession.UserInfo,
+                        User: fsmStateData.CurrentSession.UserInfo,
                         AccessToken: fsmStateData.CurrentSession.AccessToken,
                         AccessTokenExpiresAt: fsmStateData.CurrentSession.AccessTokenExpiresAt,
-                        Transition: fsmStateData.TransitionContext,
+                        TransitionContext: fsmStateData.TransitionContext,
                         ActiveSessions: fsmStateData.ActiveSessions,
-                        CurrentActiveSession: fsmStateData.CurrentSession
+                        CurrentSession: fsmStateData.CurrentSession
                     ),
                 _ =>
                     new DefaultStateData
                     (
-                        Transition: fsmStateData.TransitionContext,
+                        TransitionContext: fsmStateData.TransitionContext,
                         ActiveSessions: fsmStateData.ActiveSessions,
-                        CurrentActiveSession: fsmStateData.CurrentSession
+                        CurrentSession: fsmStateData.CurrentSession
                     )
             };
         }

@@ -1,7 +1,7 @@
 using Akka.Actor;
 using Akka.Event;
 using Microsoft.Extensions.Options;
-using Quanero.Audit.Contracts.ActorMessages.AuditActorMessages;
+using static Quanero.Audit.Contracts.ActorMessages.AuditActorMessages;
 using Quanero.Audit.Services;
 using Quanero.PluginManagement.Contracts.Configurations;
 using Quanero.PluginManagement.Contracts.Interfaces;
@@ -139,12 +139,12 @@ public class AppCloseEventActor : PluginEventActorBase
             senderId,
             md5List,
             correlationId,
+            documentId: null,
             documentName: null,
-            documentMd5: null,
-            documentPath: null,
-            metaData.AppName,
-            metaData.AppVersion,
-            metaData.PluginVersion);
+            projectId: null,
+            appName: metaData.AppName,
+            appVersion: metaData.AppVersion,
+            pluginVersion: metaData.PluginVersion);
 
         // Tell does not wait, so a slow or failing audit worker cannot delay or change the
         // response.

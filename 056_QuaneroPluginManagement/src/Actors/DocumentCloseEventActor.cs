@@ -11,7 +11,7 @@ using Akka.Event;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Quanero.Audit.Contracts.Models;
-using Quanero.Audit.Contracts.ActorMessages.AuditActorMessages;
+using static Quanero.Audit.Contracts.ActorMessages.AuditActorMessages;
 using Quanero.Audit.Services;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.Database.Contracts.ActorMessages.FontMetaDataMessages;
@@ -31,7 +31,7 @@ using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Helpers;
 using Quanero.PluginManagement.PluginProcessors;
 using Quanero.PluginManagement.Services;
-using Quanero.Shareable.Contracts.ActorMessages.ActorLookupMessages;
+// using Quanero.Shareable.Contracts.ActorMessages.ActorLookupMessages;  // no such namespace in this code
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;
@@ -490,11 +490,10 @@ public class DocumentCloseEventActor : PluginEventActorBase
             var correlationId = pluginMessage.CorrelationId ?? Guid.NewGuid().ToString();
             AuditEvent auditEvent = PluginAuditEventHelper.BuildAutoFontsDeactivatedEvent(
                 senderId: pluginMessage.SenderId,
-                fontNames: autoDeactivatedFonts.ToArray(),
+                deactivatedFontMd5s: autoDeactivatedFonts.ToArray(),
                 correlationId: correlationId,
-                docId: documentMetaData.DocId,
+                documentId: documentMetaData.DocId,
                 documentName: pluginMessage.DocumentName,
-                hostOs: null,
                 appName: pluginMetaData.AppName,
                 appVersion: pluginMetaData.AppVersion,
                 pluginVersion: pluginMetaData.PluginVersion);
@@ -589,15 +588,15 @@ public class DocumentCloseEventActor : PluginEventActorBase
         // The null-forgiving Md5 is backed by the MD5 filter above. Foundry code and designer are
         // always sent empty.
         var fontsInfo = fontsWithMd5.Select(f => new SaveDocumentMetadataFontInput(
-            postScriptName: f.PostScriptName,
-            md5: f.Md5!,
-            flourishedFontFamilyName: f.Family ?? "",
-            fontSenseId: f.FontSenseId ?? "",
-            foundryCode: "",
-            designer: "",
-            is3pf: f.Is3pf,
-            customerId: f.CustomerId,
-            styleId: f.StyleId
+            PsName: f.PostScriptName!,
+            Md5: f.Md5!,
+            FamilyName: f.Family ?? "",
+            FontSenseId: f.FontSenseId ?? "",
+            Format: f.FontType,
+            Version: f.Version,
+            Is3pf: f.Is3pf,
+            CustomerId: f.CustomerId,
+            StyleId: f.StyleId
         )).ToList();
 
         var type = "iworks-" + requestFrom.ToLowerInvariant();
@@ -703,7 +702,7 @@ public class DocumentCloseEventActor : PluginEventActorBase
             EventType: "APP_CLOSE",
             CorrelationId: Guid.NewGuid().ToString(),
             Data: data,
-            Timestamp: DateTime.UtcNow);
+            ReceivedAt: DateTime.UtcNow);
 
         Logger.Info("[iWork] Forwarding deferred APP_CLOSE for {0} (senderId={1})", appName, senderId);
         // The parent receives the message wrapped in ForwardMessage, with "APP_CLOSE" as the event

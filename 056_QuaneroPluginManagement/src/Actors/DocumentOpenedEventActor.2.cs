@@ -5,14 +5,14 @@ using Quanero.AuthManager.Contracts.ActorMessages;
 using Quanero.Database.Contracts;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
-using Quanero.Logger.Contracts.Models.Data;
+// using Quanero.Logger.Contracts.Models.Data;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
-using Quanero.PluginManagement.Contracts.Exceptions;
+// using Quanero.PluginManagement.Contracts.Exceptions;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Helpers;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Services;
 using Quanero.Shareable.Contracts;
-using Quanero.Shareable.Contracts.Extensions;
+// using Quanero.Shareable.Contracts.Extensions;  // no such namespace in this code
 using Quanero.Sync.Contracts.ActorMessages;
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
@@ -104,7 +104,7 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
     {
         foreach (var font in fontsByPostScriptName.Select(k => k.Value))
         {
-            var records = FindActivationRecordsForFont(font, allActivationRecords).records;
+            var records = FindActivationRecordsForFont(font, allActivationRecords).Records;
             var firstRecord = records?.FirstOrDefault();
 
             if (firstRecord != null)

@@ -237,7 +237,7 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
         // The fonts are saved before any response is built. _pendingMissingAccessInfo has to be
         // set before the send, because the response reads that field rather than a parameter.
         var fontsToSaveInDb = GetFontsToSaveInDb(allFontsForPlugin);
-        LogDocumentOpenedDebugDetails(fontsEligibleForActivation, allFontsForPlugin, fontsToSaveInDb);
+        LogDocumentOpenedDebugDetails(fontsEligibleForActivation.Values, allFontsForPlugin.Values, fontsToSaveInDb.Values);
         await SaveFontsWithSourceAsync(documentMetaData, pluginMetaData, fontsToSaveInDb);
 
         // AllFontsInfo covers only the fonts still eligible after conflict removal. totalFonts is
@@ -248,6 +248,65 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
         _pendingMissingAccessInfo = BuildMissingAccessInfo();
 
         SendDocumentOpenedResponseIfNeeded(requestFrom, correlationId, documentMetaData.Name, documentPath, _pendingAllFontsInfo, totalFonts, sendAsInitialResponse);
+    }
+
+    /// <summary>
+    /// The document's fonts as they are stored for it, keyed by PostScript name. Fonts without a
+    /// PostScript name are left out, and the first font wins when two share a name.
+    /// </summary>
+    private static Dictionary<string, InternalFontData> GetFontsToSaveInDb(Dictionary<string, InternalFontData> allFontsForPlugin)
+    {
+        return allFontsForPlugin.Values
+            .Where(f => !string.IsNullOrEmpty(f.PostScriptName))
+            .DistinctBy(f => f.PostScriptName)
+            .ToDictionary(f => f.PostScriptName!, f => f);
+    }
+
+    /// <summary>
+    /// Replaces the stored document fonts (keeping their activation hints). The saved fonts are
+    /// flagged as eligible for deactivation; on close only those this service activated
+    /// temporarily are deactivated.
+    /// </summary>
+    private Task SaveFontsWithSourceAsync(DocumentMetaData documentMetaData, PluginMetaData pluginMetaData,
+        Dictionary<string, InternalFontData> fontsToSaveInDb)
+    {
+        return _pluginEventsProcessingHelper.ProcessDocumentToSaveFontsDataInDb(
+            documentMetaData, pluginMetaData, fontsToSaveInDb, fontsToSaveInDb);
+    }
+
+    private static FontInfo BuildFontInfoFromInternalData(IEnumerable<InternalFontData> fonts)
+    {
+        return new FontInfo(fonts.Select(MessageParsingService.ConvertToFontItem).ToList());
+    }
+
+    /// <summary>
+    /// Rebuilds the pending missing-access category (groups ordered and counted as in the
+    /// two-list overload). Stays null while nothing was separated, so responses show it pending.
+    /// </summary>
+    private MissingAccessInfo? BuildMissingAccessInfo()
+    {
+        if (_pendingMissingAccessInfo == null)
+        {
+            return null;
+        }
+
+        var groups = _pendingMissingAccessInfo.Data;
+        return BuildMissingAccessInfo(
+            groups.Where(g => g.AccessType == AccessCanRequest).SelectMany(g => g.Fonts).ToList(),
+            groups.Where(g => g.AccessType != AccessCanRequest).SelectMany(g => g.Fonts).ToList());
+    }
+
+    /// <summary>
+    /// A failure in the missing-fonts pipeline: the plug-in gets an error reply for the document
+    /// and the pending state of this request is dropped.
+    /// </summary>
+    private Task HandleFontsMissingException(Exception ex, string requestFrom, string correlationId, string? documentPath)
+    {
+        var errorResponse = ResponseBuilderService.GetFailureResponse("missing fonts processing", ex.Message, documentPath);
+        errorResponse.Host = requestFrom;
+        SendResponse("DOCUMENT_OPENED_RESPONSE", requestFrom, correlationId, errorResponse);
+        CleanupPendingState();
+        return Task.CompletedTask;
     }
 
     private void LogDocumentOpenedDebugDetails(IEnumerable<InternalFontData> fontsEligibleForActivation, IEnumerable<InternalFontData> allFontsForPlugin, IEnumerable<InternalFontData> fontsToSaveInDb)

@@ -216,6 +216,7 @@ namespace Quanero.PluginManagement.Actors
         //   TypeConflict      -> multiple non-expired matches   (build conflict group for PS modal)
         //   TypeMatchedRouteToDeRelease -> matches exist but all expired/unavailable
         //   TypeMismatch      -> no matches at all              (route to Unavailable, take metadata FontType)
+#if DUPLICATE_NESTED_TYPES // built once: TypeMatchResult in slice .14, TypeMatchOutcome in slice .15
         private sealed record TypeMatchResult(TypeMatchOutcome Outcome, PsConflictGroup ConflictGroup);
         private enum TypeMatchOutcome
         {
@@ -227,6 +228,7 @@ namespace Quanero.PluginManagement.Actors
             TypeMatchedRouteToDeRelease,
             TypeMismatch
         }
+#endif
 
         private TypeMatchResult ClassifySingleFontByType(
             KeyValuePair<string, InternalFontData> kvp,

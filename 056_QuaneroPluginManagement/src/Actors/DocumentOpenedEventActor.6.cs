@@ -12,18 +12,19 @@ using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.FontStorage.Contracts.Models;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-using Quanero.PluginManagement.Contracts.ActorMessages;
+// using Quanero.PluginManagement.Contracts.ActorMessages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Helpers;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-using Quanero.PluginManagement.Contracts.Models.FontAction;
-using Quanero.PluginManagement.Contracts.Services;
+// using Quanero.PluginManagement.Contracts.Models.FontAction;  // no such namespace in this code
+// using Quanero.PluginManagement.Contracts.Services;  // no such namespace in this code
 using Quanero.PluginManagement.Interfaces;
 using Quanero.PluginManagement.Services;
-using Quanero.PluginManagement.Shared.Interfaces;
+// using Quanero.PluginManagement.Shared.Interfaces;  // no such namespace in this code
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Sync.Contracts.Models;
-using OperationResultModel = Quanero.PluginManagement.Contracts.Models.OperationResult;
+using FontItem = Quanero.PluginManagement.Contracts.Models.FontItem;
+// using OperationResultModel = Quanero.PluginManagement.Contracts.Models.OperationResult;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Actors;
 
@@ -506,7 +507,7 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
         await EnrichByMd5Async(fontsWithMd5, fontsByPostScriptName);
 
         // Stage 2: Queries for fonts that only have PsName (no MD5), with conflict detection enabled
-        await EnrichByPsNameAsync(fontsWithPsNameOnlyForMeta, fontsByPostScriptName, allowSmartConflictResolution: true);
+        await EnrichByPsNameAsync(fontsWithPsNameOnlyForMeta, fontsByPostScriptName, updateConflictTracking: true);
         
         Logger.Info("[ENRICH] Metadata enrichment complete");
     }

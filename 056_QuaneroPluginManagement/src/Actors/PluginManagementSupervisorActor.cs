@@ -11,7 +11,7 @@ using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessag
 using static Quanero.HelperServiceBridge.Contracts.ActorMessages.EventMessages;
 using Quanero.PluginManagement.Helpers;
 using Quanero.IWorkIntegration.Actors;
-using Quanero.PluginManagement.Actors.EventActors;
+// using Quanero.PluginManagement.Actors.EventActors;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.Shareable.Actors.Abstract;
@@ -70,10 +70,12 @@ public class PluginManagementSupervisorActor : QuaneroSupervisorReceiveActor
         // The database supervisor is shared by the document-opened, document-close and app-close
         // handlers.
         var persistenceActorForTransient = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.DatabaseSupervisor);
+        // The event actors take the audit worker in this slot (they send it SendAuditEvent).
+        var auditEventWorker = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.AuditEventWorker);
         
         // Create DocumentOpenedEventActor as a worker pool
         var docOpenedProps = actionActorWrapper.CreateProps<DocumentOpenedEventActor>(
-            Context.System, fontSyncSupervisor, helperServiceBridgeSupervisor, persistenceActorForTransient);
+            Context.System, fontSyncSupervisor, helperServiceBridgeSupervisor, auditEventWorker);
         // Only document-opened events get a worker pool; the other handlers are created with
         // CreateActor.
         _documentOpenedEventActor = CreateWorkerPoolActor(
@@ -81,14 +83,14 @@ public class PluginManagementSupervisorActor : QuaneroSupervisorReceiveActor
 
         // Create DocumentCloseEventActor
         var docCloseProps = actionActorWrapper.CreateProps<DocumentCloseEventActor>(
-            Context.System, helperServiceBridgeSupervisor, fontSyncSupervisor, persistenceActorForTransient);
+            Context.System, helperServiceBridgeSupervisor, fontSyncSupervisor, auditEventWorker);
         _documentCloseEventActor = CreateActor(Context, docCloseProps, "document-close-event", true);
 
         // Create AppOpenEventActor and AppCloseEventActor
         var appOpenProps = actionActorWrapper.CreateProps<AppOpenEventActor>(Context.System);
         _appOpenEventActor = CreateActor(Context, appOpenProps, "app-open-event", true);
 
-        var appCloseProps = actionActorWrapper.CreateProps<AppCloseEventActor>(Context.System, persistenceActorForTransient);
+        var appCloseProps = actionActorWrapper.CreateProps<AppCloseEventActor>(Context.System, auditEventWorker);
         _appCloseEventActor = CreateActor(Context, appCloseProps, "app-close-event", true);
 
         // Create CreativeAppMonitorActor
@@ -243,12 +245,12 @@ public class PluginManagementSupervisorActor : QuaneroSupervisorReceiveActor
         // The reply goes to the sender ID with the same correlation ID, and its event type is
         // derived from the incoming type. "D" formats the error code as its numeric value.
         ZmqHelper.SendZeroMqEvent(
-            client: _zeroMqClient,
+            zeroMqClient: _zeroMqClient,
             logger: Logger,
             eventType: Events.GetResponseEventType(msg.EventType),
-            receiverId: msg.SenderId,
+            requestFrom: msg.SenderId,
             correlationId: msg.CorrelationId,
-            data: new ZeroMqOperationResult<bool, string, string>(false, "Authentication failed. User is not authenticated.", 
+            response: new ZeroMqOperationResult<bool, string, string>(false, "Authentication failed. User is not authenticated.", 
                   ZeroMqResponseErrorCode.NotAuthenticated.ToString("D"))
         );
     }

@@ -58,7 +58,7 @@ public static class AccessLevelHelper
 
         // Refs with null or empty AccessIds are skipped, so they do not count as refs of their
         // type either.
-        foreach (VariationAssetRef assetRef in assetRefs.Where(r => r.AccessIds is { Length: > 0 }))
+        foreach (VariationAssetRef assetRef in assetRefs.Where(r => r.AccessIds is { Count: > 0 }))
         {
             UpdateGateStateFromAssetRef(
                 assetRef,

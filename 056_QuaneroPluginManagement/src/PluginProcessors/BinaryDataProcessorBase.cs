@@ -14,7 +14,7 @@ public abstract class BinaryDataProcessorBase : IPluginFontProcessor
 
 	public abstract PluginType SupportedPluginType { get; }
 
-	public async Task<(Dictionary<string, InternalFontData> psFonts, Dictionary<string, InternalFontData> psFontsBdPreferred)> ProcessFontsAsync(
+	public async Task<(Dictionary<string, InternalFontData>, Dictionary<string, InternalFontData>)> ProcessFontsAsync(
 		string documentPath, string correlationId, List<string> totalFonts, List<string> missingFonts)
 	{
 		var deduplicatedFontsDict = await FontDataService.FetchAndParseSlugDataAsync(documentPath, correlationId);

@@ -30,8 +30,8 @@ public class IWorkFontProcessor : IPluginFontProcessor
     /// The work is synchronous, so an already completed task is returned.
     /// </summary>
     public Task<(
-            Dictionary<string, InternalFontData> allFonts,
-            Dictionary<string, InternalFontData> missingFonts
+            Dictionary<string, InternalFontData>,
+            Dictionary<string, InternalFontData>
         )>
         ProcessFontsAsync(
             string documentPath,
@@ -118,7 +118,7 @@ public class IWorkFontProcessor : IPluginFontProcessor
         );
 
         // This guard avoids building the per-font string when debug logging is off.
-        if (_logger.IsEnabled(LogLevel.Debug))
+        if (_logger.IsEnabled(Microsoft.Extensions.Logging.LogLevel.Debug))
         {
             var fontDetails = string.Join(
                 Environment.NewLine,

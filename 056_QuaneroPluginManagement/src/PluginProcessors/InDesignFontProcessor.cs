@@ -26,8 +26,8 @@ public class InDesignFontProcessor : IPluginFontProcessor
     /// font set.
     /// </summary>
     public async Task<(
-            Dictionary<string, InternalFontData> allFonts,
-            Dictionary<string, InternalFontData> missingFonts
+            Dictionary<string, InternalFontData>,
+            Dictionary<string, InternalFontData>
         )>
         ProcessFontsAsync(
             string documentPath,

@@ -289,7 +289,7 @@ public sealed class DiscoverySearchClient : IDiscoverySearchClient
             FontName = document.FontName,
             FontPsNames = document.FontPsNames?.Where(name => !string.IsNullOrWhiteSpace(name)).ToList()
                 ?? [],
-            TextMatch = hit.TextMatch,
+            TextMatch = hit.TextMatch.ToString(System.Globalization.CultureInfo.InvariantCulture),
         };
 
         return true;
@@ -393,7 +393,7 @@ public sealed class DiscoverySearchClient : IDiscoverySearchClient
         }
     }
 
-    private static Uri ResolveSearchRequestUri(HttpClient client)
+    private static Uri ResolveSearchRequestUri(System.Net.Http.HttpClient client)
     {
         if (client.BaseAddress is null)
         {

@@ -6,7 +6,7 @@ using Quanero.Database.Contracts.Models.Unified;
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-using Quanero.PluginManagement.Contracts.PluginEvents;
+// using Quanero.PluginManagement.Contracts.PluginEvents;  // no such namespace in this code
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.PluginManagement.Services;
@@ -339,7 +339,7 @@ public static class MessageParsingService
             ProjectId = "", // Not in FontMetaData
             FontType = meta.FontFormat ?? "", // Catalog uses FontFormat, plugin expects FontType
             ExpiryDate = meta.ExpiryDate,
-            Source = meta.Source switch { Database.Contracts.Enums.FontSource.Local => "Local", Database.Contracts.Enums.FontSource.CtPlugin => "Remote", _ => meta.Source.ToString() },
+            Source = meta.Source switch { Database.Contracts.Enums.FontSource.Local => "Local", Database.Contracts.Enums.FontSource.Remote => "Remote", _ => meta.Source.ToString() },
             FamilyId = meta.FamilyId ?? "",
             StyleId = meta.StyleId ?? "",
             IsUnavailable = meta.IsUnavailable,

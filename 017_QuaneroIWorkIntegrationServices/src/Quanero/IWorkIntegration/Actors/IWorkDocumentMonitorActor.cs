@@ -966,7 +966,7 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
             // pgrep -f matches the full command line as a regular expression, hence the escaped
             // '+'; exit code 0 means at least one process matched. Any exception counts as not
             // running.
-            var (exitCode, _) = await _processHelper.ExecProcessAsync(
+            var (exitCode, _, _) = await _processHelper.ExecProcessAsync(
                 "/usr/bin/pgrep",
                 new List<string> { "-f", @"Vallania Connect \+.app/Contents/MacOS/Vallania Connect \+" });
             return exitCode == 0;

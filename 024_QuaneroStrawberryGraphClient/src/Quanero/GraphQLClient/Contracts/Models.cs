@@ -488,6 +488,17 @@ public class UserProfileRole
 {
     public string? Id { get; set; }
     public string? Name { get; set; }
+    public List<UserProfilePermission>? Permissions { get; set; }
+}
+
+public class UserProfilePermission
+{
+    public int Id { get; set; }
+}
+
+public class UserProfileCustomerSettings
+{
+    public bool IsProjectManagementEnabled { get; set; }
 }
 
 public class UserProfileCustomer
@@ -495,6 +506,7 @@ public class UserProfileCustomer
     public string? Id { get; set; }
     public string? Name { get; set; }
     public bool IsTrial { get; set; }
+    public UserProfileCustomerSettings? Settings { get; set; }
 }
 
 public class UserProfileUser

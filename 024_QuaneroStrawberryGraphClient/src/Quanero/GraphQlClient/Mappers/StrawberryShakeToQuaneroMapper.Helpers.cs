@@ -17,10 +17,23 @@ public static partial class StrawberryShakeToQuaneroMapper
             Id = profile.Id ?? Guid.Empty,
             Role = profile.Role is null
                 ? null
-                : new UserProfileRole { Id = profile.Role.Id.ToString(), Name = profile.Role.Name },
+                : new UserProfileRole
+                {
+                    Id = profile.Role.Id.ToString(),
+                    Name = profile.Role.Name,
+                    Permissions = profile.Role.Permissions?.Select(p => new UserProfilePermission { Id = p.Id }).ToList()
+                },
             Customer = profile.Customer is null
                 ? null
-                : new UserProfileCustomer { Id = profile.Customer.Id, Name = profile.Customer.Name, IsTrial = profile.Customer.IsTrial },
+                : new UserProfileCustomer
+                {
+                    Id = profile.Customer.Id,
+                    Name = profile.Customer.Name,
+                    IsTrial = profile.Customer.IsTrial,
+                    Settings = profile.Customer.Settings is null
+                        ? null
+                        : new UserProfileCustomerSettings { IsProjectManagementEnabled = profile.Customer.Settings.IsProjectManagementEnabled }
+                },
             User = profile.User is null
                 ? null
                 : new UserProfileUser
