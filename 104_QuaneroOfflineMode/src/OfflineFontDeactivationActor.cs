@@ -340,7 +340,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         _logger.Info("Starting font re-activation process after system came back online");
 
         _crudDbActor.Ask<FindAllEntitiesResponse<OfflineFontRecord>>(
-            new FindAllEntities<OfflineFontRecord>(DbId.Dispatch, null),
+            new FindAllEntities<OfflineFontRecord>(DbId.UnifiedDb, null),
             TimeSpan.FromSeconds(30))
             .PipeTo(Self);
     }
@@ -404,7 +404,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
             _fontListCount);
 
         // Clear the OfflineFontRecords table after successful re-activation
-        _crudDbActor.Tell(new DeleteAllEntities<OfflineFontRecord>(DbId.Dispatch, null));
+        _crudDbActor.Tell(new DeleteAllEntities<OfflineFontRecord>(DbId.UnifiedDb, null));
 
         _logger.Info("OfflineFontRecords table cleared. All previously deactivated fonts have been restored");
     }

@@ -10,11 +10,11 @@ using Quanero.Audit.Contracts.ActorMessages;
 using Quanero.Database.Contracts;
 using Quanero.Database.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Models.Unified;
+using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts;
 using Quanero.Shareable.Contracts.Configurations;
 using Quanero.Shareable.Contracts.Enums;
-using Quanero.Shareable.Contracts.Extensions;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;
 using Quanero.NetworkStatus.Contracts.EventArguments;
@@ -23,9 +23,9 @@ using Quanero.HttpClient.Contracts.DataModel;
 using Quanero.HttpClient.Contracts.Interfaces;
 using Quanero.OfflineMode.Contracts.ActorMessages;
 using Quanero.OfflineMode.Contracts.Config;
-using Quanero.OfflineMode.Contracts.Enums;
 using Quanero.OfflineMode.Contracts.Models;
 using Quanero.OfflineMode.Helper;
+using LogLevel = Microsoft.Extensions.Logging.LogLevel;
 
 namespace Quanero.OfflineMode;
 
@@ -160,7 +160,8 @@ public partial class OfflineStateActor : QuaneroSupervisorReceiveActor, IWithUnb
         _httpResponseObserver.OnHttpResponse += OnHttpResponse;
         _networkMonitor.StartMonitoring(
             _monitorUrl,
-            beaconHeaderFactory: CreateBeaconRequestHeaders);
+            HttpMethod.Get,
+            requestHeadersProvider: CreateBeaconRequestHeaders);
 
         // Become must come before UnstashAll; otherwise replayed messages would reach Initializing
         // and be stashed again.
@@ -206,7 +207,7 @@ public partial class OfflineStateActor : QuaneroSupervisorReceiveActor, IWithUnb
             return;
         }
 
-        bool isOnline = e.Status == Quanero.NetworkStatus.Contracts.Enums.NetworkAvailabilityStatus.Connected;
+        bool isOnline = e.Status == Quanero.NetworkStatus.Contracts.Enums.NetworkAvailabilityStatus.Up;
         // The event only becomes a message here. State is read and changed only while a message is
         // handled, with the event time recorded now.
         _self.Tell(new InternalNetworkStateChanged(isOnline, DateTimeOffset.UtcNow));
@@ -228,6 +229,21 @@ public partial class OfflineStateActor : QuaneroSupervisorReceiveActor, IWithUnb
     #endregion
 
     #region Ready State
+
+    /// <summary>
+    /// Ready state - the persisted state is loaded and the monitor is running.
+    /// </summary>
+    private void Ready()
+    {
+        Receive<InternalNetworkStateChanged>(HandleNetworkStateChanged);
+        Receive<HttpResponseObservation>(HandleHttpResponseObserved);
+        Receive<TriggerDebouncedNetworkCheck>(HandleTriggerDebouncedNetworkCheck);
+        Receive<GetNetworkStatus>(HandleGetNetworkStatusMessage);
+        Receive<RefreshNetworkStatus>(HandleRefreshNetworkStatusMessage);
+        // Subscribers of NetworkStatusChangedEvent register here; the child pub/sub actor keeps them.
+        Receive<SubscribeMessage>(message => _pubSubActor.Forward(message));
+        Receive<UnSubscribeMessage>(message => _pubSubActor.Forward(message));
+    }
 
     private void HandleNetworkStateChanged(InternalNetworkStateChanged msg)
     {
@@ -324,8 +340,8 @@ public partial class OfflineStateActor : QuaneroSupervisorReceiveActor, IWithUnb
         // The reply uses the cached state and does not wait for the check requested below.
         Sender.Tell(new GetNetworkStatusResponse(
             _isOnline,
-            LastStateModifiedAt: _lastStateChangedAt,
-            UnchangedFor: now - _lastStateChangedAt));
+            PreviousStateModifiedAt: _lastStateChangedAt,
+            PreviousStateDuration: now - _lastStateChangedAt));
 
         // Request a fresh check
         _networkMonitor.RequestCheck(_monitorUrl);
