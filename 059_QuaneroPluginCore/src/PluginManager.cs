@@ -12,7 +12,6 @@ using System.Text.Json.Serialization;
 
 using System.Text.Json;
 using Constants = Quanero.Plugin.Core.Constants;
-using ObleZo.Utilities.Interface;
 
 namespace Quanero.Plugin.Core
 {

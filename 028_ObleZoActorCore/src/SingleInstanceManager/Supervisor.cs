@@ -24,8 +24,8 @@ public class Supervisor : ReceiveActor
         // construction.
         var props = systemInfo.Platform switch
         {
-            PLATFORM.Osx => Mac.Worker.GetProps(Context.System),
-            PLATFORM.Windows => Win.Worker.GetProps(Context.System),
+            PLATFORM.MAC => Mac.Worker.GetProps(Context.System),
+            PLATFORM.WIN => Win.Worker.GetProps(Context.System),
             _ => throw new PlatformNotSupportedException()
         };
 

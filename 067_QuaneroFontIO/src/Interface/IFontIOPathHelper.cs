@@ -1,4 +1,3 @@
-using Quanero.Sharable.Common.DataModal.Configurations.Paths;
 
 namespace Quanero.FontIO.Interface
 {

@@ -39,9 +39,9 @@ namespace Quanero.FontIO.PathHelper
         {
             switch (systemInfo.Platform)
             {
-                case PLATFORM.Windows:
+                case PLATFORM.WIN:
                     return new FontIOWinPathHelper(buildInfo) as T;
-                case PLATFORM.Mac:
+                case PLATFORM.MAC:
                     return new FontIOMacPathHelper(buildInfo) as T;
             }
 

@@ -9,7 +9,7 @@ namespace Quanero.Sharable.Common.Abstract;
 /// (usually told to itself from a callback) on to the subscribers of that type. Actors that switch
 /// behaviour call HandleSubscribeMessages in each behaviour to keep routing.
 /// </summary>
-public abstract class MessageRouterReceiveActor : ReceiveActor
+public abstract class MessageRouterReceiveActor : QuaneroSupervisorReceiveActor
 {
     private readonly Dictionary<string, HashSet<IActorRef>> subscribers = new();
 

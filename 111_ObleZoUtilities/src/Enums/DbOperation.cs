@@ -1,0 +1,9 @@
+namespace ObleZo.Utilities.Enums
+{
+    /// <summary>
+    /// Kind of database operation a DbMessage carries.
+    /// </summary>
+    public enum DbOperation
+    {
+    }
+}
