@@ -1,0 +1,22 @@
+#!/usr/bin/env bash
+# Puts the macOS host stand-ins of stubs/ where the programs look for them on this machine
+# (which runs the programs' macOS branch): links for the tools at their macOS paths and the
+# native library stand-in. Each link is made only where nothing is there yet.
+set -euo pipefail
+stubs="$(cd "$(dirname "$0")" && pwd)"
+
+link() { # link TARGET PATH
+  chmod +x "$1"
+  mkdir -p "$(dirname "$2")"
+  [ -e "$2" ] || ln -s "$1" "$2"
+}
+
+link "$stubs/PlistBuddy/PlistBuddy" /usr/libexec/PlistBuddy
+link "$stubs/MacInstaller/installer" /usr/sbin/installer
+link "$stubs/MacInstaller/pkgutil" /usr/sbin/pkgutil
+link "$stubs/osascript/osascript" /usr/bin/osascript
+link "$stubs/mdls/mdls" /usr/bin/mdls
+link "$stubs/mdimport/mdimport" /usr/bin/mdimport
+link "$stubs/mdfind/mdfind" /usr/bin/mdfind
+bash "$stubs/open/setup.sh"
+sh "$stubs/libFontIOCore/build.sh"
