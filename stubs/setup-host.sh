@@ -11,9 +11,7 @@ link() { # link TARGET PATH
   [ -e "$2" ] || ln -s "$1" "$2"
 }
 
-link "$stubs/PlistBuddy/PlistBuddy" /usr/libexec/PlistBuddy
-link "$stubs/MacInstaller/installer" /usr/sbin/installer
-link "$stubs/MacInstaller/pkgutil" /usr/sbin/pkgutil
+bash "$stubs/MacInstaller/install-links.sh"
 link "$stubs/osascript/osascript" /usr/bin/osascript
 link "$stubs/mdls/mdls" /usr/bin/mdls
 link "$stubs/mdimport/mdimport" /usr/bin/mdimport
