@@ -109,9 +109,9 @@ public class FontDownloadFlowProvider : IFontDownloadFlowProvider
         var successfulDownloads = items
             .Where(item =>
                 item is {
-                         ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.NoError,
+                         ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.None,
                          FilePath: not null and not "",
-                         Status: RequestStatus.Done
+                         Status: RequestStatus.Completed
                      })
             .ToList();
 
@@ -129,7 +129,7 @@ public class FontDownloadFlowProvider : IFontDownloadFlowProvider
         var updateMessage = new
             Database.Contracts.ActorMessages.BulkUpdateEntityMessage<FontCacheRecord>
             {
-                DbId = Database.Contracts.Enums.DbId.CrudDb,
+                DbId = Database.Contracts.Enums.DbId.UnifiedDb,
                 Entities = fontCacheRecords
             };
 
@@ -174,7 +174,7 @@ public class FontDownloadFlowProvider : IFontDownloadFlowProvider
                 {
                     // Success means NoError plus a non-empty path. Status is not checked here,
                     // unlike the font cache filter.
-                    ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.NoError,
+                    ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.None,
                     FilePath: not null and not ""
                 },
             BatchId = item.BatchId
@@ -217,12 +217,12 @@ public class FontDownloadFlowProvider : IFontDownloadFlowProvider
         // time.
         var startTime = DateTime.UtcNow;
         // Items that are not Done are not logged.
-        foreach (var result in items.Where(i => i.Status == RequestStatus.Done))
+        foreach (var result in items.Where(i => i.Status == RequestStatus.Completed))
         {
             // Same success rule as the notifications: Information for a NoError result with a
             // path, Error otherwise.
             var successLogLevel =
-                result is { ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.NoError, FilePath: not null and not "" }
+                result is { ErrorCode: Database.Contracts.Enums.FontDownloadRequestErrorCode.None, FilePath: not null and not "" }
                     ? LogLevel.Information
                     : LogLevel.Error;
 

@@ -66,8 +66,8 @@ namespace Quanero.FontDownload.Core
                         // Deactivation.
                         var (urlMap, error) = await _fontDownloadHelper.GetSignedDownloadUrlAsync(
                             activationType == ActivationType.Activation
-                                ? FontDownloadActivationType.Activation
-                                : FontDownloadActivationType.Deactivation,
+                                ? FontDownloadActivationType.Service
+                                : FontDownloadActivationType.Temporary,
                             groupItems.Select(item => item.Request.FontMd5));
 
                         return new SignedUrlFetchResult(groupItems, urlMap, error, activationType);
@@ -187,7 +187,7 @@ namespace Quanero.FontDownload.Core
             // Create a single bulk message
             var bulkMessage = new BulkUpdateEntityMessage<FontDownloadRequest>
             {
-                DbId = DbId.FontManagerDb,
+                DbId = DbId.UnifiedDb,
                 Entities = dbRequests,
             };
 

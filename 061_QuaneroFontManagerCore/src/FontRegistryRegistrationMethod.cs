@@ -63,17 +63,16 @@ public class FontRegistryRegistrationMethod : IFontRegistryRegistrationMethod
 		return operationResults;
 	}
 
-	public (System.Exception? registryOperationException, List<string> deletedKeys) DeregisterAll(FontRegistryScope registry, string fontPathPattern)
+	public (System.Exception?, List<string>) DeregisterAll(FontRegistryScope registry, string fontPathPattern)
 	{
 		try
 		{
 			// The throw for a scope with no font path is caught below and returned as the
 			// exception, with an empty key list.
 			string? registryPath = GetFontRegistryKeyPath(registry) ?? throw new System.InvalidOperationException($"Invalid registry scope {registry}");
-			var deletedKeys = _registryService.DeleteKeysByValues(registryPath, fontPathPattern, recursive: false)
-				.Values
-				.Where(r => r.exception != null)
-				.Select(r => r.deletedKey)
+			var deletedKeys = _registryService.DeleteKeysByValues(registryPath, fontPathPattern, false)
+				.Where(r => r.Value.Exception == null)
+				.Select(r => r.Key)
 				.ToList();
 
 			return (null, deletedKeys);
@@ -143,7 +142,7 @@ public class FontRegistryRegistrationMethod : IFontRegistryRegistrationMethod
 		return operationResults;
 	}
 
-    public (FontRegistryScope registry, string registryKey) GetRegistryScope(string registryKey)
+    public (FontRegistryScope, string) GetRegistryScope(string registryKey)
     {
         var registryParts = registryKey.Split("\\");
 		// Upper-casing makes the hive prefix match regardless of case.

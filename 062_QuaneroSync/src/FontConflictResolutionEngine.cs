@@ -246,17 +246,17 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
         var lastActivityTime = processingRecord.ActivationRecord?.LastUserActionTime ?? DateTime.UtcNow;
 
         return new ActiveFontConflictRecord(
-            ActivationId: processingRecord.ActivationId,
-            FontName: fontName,
-            StyleId: styleId,
-            FontMd5: processingRecord.FontMd5,
-            FontPath: processingRecord.FontPath,
-            Format: format,
-            Version: version,
-            Source: processingRecord.Source,
-            Provider: processingRecord.Provider,
-            LockReason: FontActivationLockReason.NotApplicable,
-            LastActivityTime: lastActivityTime);
+            processingRecord.ActivationId,
+            fontName,
+            styleId,
+            processingRecord.FontMd5,
+            processingRecord.FontPath,
+            format,
+            version,
+            processingRecord.Source,
+            processingRecord.Provider,
+            FontActivationLockReason.NotApplicable,
+            lastActivityTime);
     }
 
     private static string ExtractFormatFromPath(string fontPath)
@@ -334,16 +334,16 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
         var outcome = GetAggregatedOutcome(attemptItems);
 
         return new FontConflictResolutionAttempt(
-            AttemptId: attemptId,
-            UserId: input.UserId,
-            PsName: input.PsName,
-            DetectedBy: input.DetectedBy,
-            DetectedAt: DateTime.UtcNow,
-            ConflictType: conflictType,
-            AttemptAggregateOutcome: outcome,
-            FinishedAt: outcome == ConflictResolutionAttemptAggregateOutcome.InProgress ? null : DateTime.UtcNow,
-            Items: attemptItems,
-            DecisionDetails: decisionDetails);
+            attemptId,
+            input.UserId,
+            input.PsName,
+            input.DetectedBy,
+            DateTime.UtcNow,
+            conflictType,
+            outcome,
+            outcome == ConflictResolutionAttemptAggregateOutcome.InProgress ? null : DateTime.UtcNow,
+            attemptItems,
+            decisionDetails);
     }
 
     /// <summary>
@@ -492,21 +492,21 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
         ConflictResolutionItemRequestStatus requestStatus)
     {
         return new FontConflictResolutionAttemptItem(
-            ActivationId: candidate.Record.ActivationId,
-            FontName: candidate.Record.FontName,
-            StyleId: candidate.Record.StyleId,
-            FontMd5: candidate.Record.FontMd5,
-            FontPath: candidate.Record.FontPath,
-            Format: candidate.Record.Format,
-            Version: candidate.Record.Version,
-            Source: candidate.Record.Source,
-            Provider: candidate.Record.Provider,
-            LockReason: candidate.Record.LockReason,
-            LastActivityTime: candidate.Record.LastActivityTime,
-            Id: Guid.NewGuid().ToString(),
-            Decision: decision,
-            RequestStatus: requestStatus,
-            ActivationState: candidate.CurrentActivationState);
+            candidate.Record.ActivationId,
+            candidate.Record.FontName,
+            candidate.Record.StyleId,
+            candidate.Record.FontMd5,
+            candidate.Record.FontPath,
+            candidate.Record.Format,
+            candidate.Record.Version,
+            candidate.Record.Source,
+            candidate.Record.Provider,
+            candidate.Record.LockReason,
+            candidate.Record.LastActivityTime,
+            Guid.NewGuid().ToString(),
+            decision,
+            requestStatus,
+            candidate.CurrentActivationState);
     }
 
     private sealed record CandidateFont(

@@ -129,11 +129,11 @@ namespace Quanero.Sync
                 IReadOnlyList<ActiveFontConflictRecord> candidates = [.. candidateRecords];
 
                 var conflictInput = new ConflictResolutionInput(
-                    FontPsName: fontPsName,
-                    RequestRecords: records,
-                    CandidateRecords: candidates,
-                    UserId: _syncContext.UserId,
-                    DetectedBy: ConflictResolutionDetectedBy.Activation);
+                    fontPsName,
+                    records,
+                    candidates,
+                    _syncContext.UserId,
+                    ConflictResolutionDetectedBy.Activation);
 
                 // Deactivate items must name a candidate ActivationId with the exact case, because
                 // the dictionary above uses default comparison. Otherwise the lookup below throws
@@ -245,7 +245,7 @@ namespace Quanero.Sync
             var activationTableActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.ActivationTable);
             // Font names are deduplicated case-insensitively so each font is queried once.
             var getConflictingMsg = new GetConflictingRecords(
-                FontPsNames: eligibleRecords.Select(r => r.FontPsName).Distinct(StringComparer.OrdinalIgnoreCase).ToList());
+                eligibleRecords.Select(r => r.FontPsName).Distinct(StringComparer.OrdinalIgnoreCase).ToList());
 
             // If the ask faults or times out, the returned task faults and this stage fails.
             var conflictResponse = await _actionActorWrapper.AskActor<GetConflictingRecordsResponse>(activationTableActor, getConflictingMsg, cancellationToken);
@@ -278,7 +278,7 @@ namespace Quanero.Sync
                 return Task.FromResult(batch);
             }
 
-            var requestTableActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.RequestTable);
+            var requestTableActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.FontSyncSupervisor);
 
             // Pre-index records by ActivationId for O(1) lookups instead of O(N) FirstOrDefault inside the loop
             var recordsByActivationId = batch.Records

@@ -211,16 +211,12 @@ public class FontFlowProvider : IFontFlowProvider
             // Overlays the processed state on a copy of the stored request. CompletedAt keeps the
             // stored value when the record has none. StartedAt keeps the first recorded start and
             // falls back to the batch start only if none was stored.
-            requestsToUpdate.Add(raw with
-            {
-                CompletedAt = record.CompletedAt ?? raw.CompletedAt,
-                Status = record.Status,
-                Error = record.Error,
-                Stage = record.Stage,
-                ErrorMessage = record.ErrorMessage,
-                StartedAt = raw.StartedAt ?? record.BatchStartTime,
-                FontMd5 = record.FontMd5
-            });
+            requestsToUpdate.Add(new FontActivationRequest(raw.Id, raw.ActivationId, record.FontMd5, raw.Source,
+                raw.Action, raw.Scope, record.Status, raw.Priority, raw.RequestId, record.Error, record.Stage,
+                raw.CreatedAt, record.ErrorMessage, raw.UserId, raw.ActivationType, raw.RequestSource, raw.PsName,
+                raw.StyleId, raw.ActivationContext, raw.ActivationContextUpdateMode,
+                startedAt: raw.StartedAt ?? record.BatchStartTime,
+                completedAt: record.CompletedAt ?? raw.CompletedAt));
         }
 
         // No message is sent when the filter selects nothing.
@@ -231,7 +227,7 @@ public class FontFlowProvider : IFontFlowProvider
 
         var updateRequest = new BulkUpdateEntityMessage<FontActivationRequest>
         {
-            DbId = DbId.FontAssetDb,
+            DbId = DbId.UnifiedDb,
             Entities = requestsToUpdate
         };
 
@@ -304,7 +300,7 @@ public class FontFlowProvider : IFontFlowProvider
 
         foreach (var record in recordsToProcess)
         {
-            record.FontActivationState = FontActivationState.NotActivated;
+            record.FontActivationState = FontActivationState.Deactivated;
             record.MarkCompleted();
             record.Stage = FontActivationRequestStage.Complete;
             record.Error = FontActivationRequestErrorCode.None;
@@ -327,7 +323,7 @@ public class FontFlowProvider : IFontFlowProvider
         // Deactivated". The second list is validated and deactivated.
         var (recordsToProcess, recordsNotRequiredToProcess) =
             batch.Records.Where(_fontFlowsHelper.IsDeactivationRequired).SplitBy(x =>
-                x.FontActivationState == FontActivationState.NotActivated);
+                x.FontActivationState == FontActivationState.Deactivated);
 
         var validRecords = ValidateAndFailInvalidRecords(recordsNotRequiredToProcess,
             _fontFlowsHelper.ValidateRequestForDeactivation, FontActivationRequestErrorCode.FontDeactivationFailed);
@@ -340,7 +336,7 @@ public class FontFlowProvider : IFontFlowProvider
         foreach (var record in recordsToProcess)
         {
             _fontRegistrationHelper.HandleFontDeactivationCompletion(record, null, "Already Deactivated");
-            record.FontActivationState = FontActivationState.NotActivated;
+            record.FontActivationState = FontActivationState.Deactivated;
             // Deactivated records always get the FullRefresh scope.
             record.Scope = FontActivationScope.FullRefresh;
             record.Error = FontActivationRequestErrorCode.None;
@@ -382,7 +378,7 @@ public class FontFlowProvider : IFontFlowProvider
                 await _fontCopyService.DeleteFontFromDownloadFoldersAsync(fileName, _syncConfig.DownloadFolders);
             }
 
-            record.FontActivationState = FontActivationState.NotActivated;
+            record.FontActivationState = FontActivationState.Deactivated;
             record.MarkCompleted();
             record.Stage = FontActivationRequestStage.Complete;
             record.Scope = FontActivationScope.FullRefresh;
@@ -471,12 +467,13 @@ public class FontFlowProvider : IFontFlowProvider
         var fontFolderPath = _applicationPathHelper.GetFolder(ApplicationFolder.Fonts);
         var downloadLane = _fontFlowsHelper.CalculateDownloadLane(record);
 
-        return new FontDownloadRequest(FontMd5: record.FontMd5,
-            DownloadOutputFolder: fontFolderPath,
-            FileName: null,
-            Priority: record.RawSource.RequestSource.ToPriority(),
-            ActivationType: _syncConfig.DownloadActivationType,
-            ParentRequestId: record.RawSource.RequestId, DownloadLane: downloadLane);
+        return new FontDownloadRequest(Guid.NewGuid().ToString(), fontMd5: record.FontMd5,
+            fontDownloadFolder: fontFolderPath,
+            fileName: null,
+            priority: record.RawSource.RequestSource.ToPriority(),
+            RequestStatus.Pending, DateTime.UtcNow, FontDownloadRequestErrorCode.None, string.Empty,
+            fontActivationType: _syncConfig.DownloadActivationType,
+            requestId: record.RawSource.RequestId, lane: downloadLane);
     }
 
     /// <summary>
@@ -534,7 +531,7 @@ public class FontFlowProvider : IFontFlowProvider
 
         var updateRequest = new BulkUpdateEntityMessage<FontActivationRecord>
         {
-            DbId = DbId.FontAssetDb,
+            DbId = DbId.UnifiedDb,
             Entities = activationRecordsToUpdate
         };
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Extensions.Options;
-using Quanero.Database.Contracts.Constants;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Helpers;
 using Quanero.Database.Contracts.Models.Unified;
@@ -65,7 +64,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     {
         // Check if request is for local font and required field is empty
         if (string.IsNullOrWhiteSpace(record.ActivationId)
-            && record.Source == FontSource.LocalFont)
+            && record.Source == FontSource.Local)
         {
             return FontValidationResult.Failure(
                 $"{nameof(record.ActivationId)} is required for local fonts",
@@ -99,7 +98,7 @@ public class FontFlowsHelper : IFontFlowsHelper
 
             // Check if temporary activation is attempted for delta sync
             if (record.ActivationRecord.ActivationType == ActivationType.Temporary
-                && record.RawSource.RequestSource == RequestSource.FontsDeltaSync)
+                && record.RawSource.RequestSource == RequestSource.Sync)
             {
                 // The same rule appears in ValidateRequestForDeactivation; both must stay in step.
                 return FontValidationResult.Failure(
@@ -108,8 +107,8 @@ public class FontFlowsHelper : IFontFlowsHelper
             }
 
             // Check if user deactivation is attempted for a different user
-            if (record.FontActivationState == FontActivationState.ActivatedForCurrentUser
-                && record.Source == FontSource.QuaneroFont
+            if (record.FontActivationState == FontActivationState.Activated
+                && record.Source == FontSource.Remote
                 && !string.Equals(record.RawSource.UserId, record.ActivationRecord.UserId, StringComparison.Ordinal))
             {
                 // This is only reached with a stored record, which the earlier check guarantees.
@@ -284,7 +283,7 @@ public class FontFlowsHelper : IFontFlowsHelper
 
         // Check if temporary activation is attempted for delta sync
         if (record.ActivationRecord.ActivationType == ActivationType.Temporary
-            && record.RawSource.RequestSource == RequestSource.FontsDeltaSync)
+            && record.RawSource.RequestSource == RequestSource.Sync)
         {
             return ValidationResult.Failure("Delta Sync is not allowed to deactivate temporarily activated fonts");
         }
@@ -300,7 +299,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     public ValidationResult ValidateRequestForDownload(ProcessingFontRecord record)
     {
         // Only QuaneroFont can be downloaded, so local fonts always fail here.
-        if (record.Source != FontSource.QuaneroFont)
+        if (record.Source != FontSource.Remote)
         {
             return ValidationResult.Failure($"Font source '{record.Source}' is not eligible for download");
         }
@@ -339,8 +338,8 @@ public class FontFlowsHelper : IFontFlowsHelper
     {
         // Only an activation of a font already active for the current user can conflict on type.
         // Every other case returns false.
-        if (record.Action == FontRegistrationAction.Activation &&
-            record.FontActivationState == FontActivationState.ActivatedForCurrentUser)
+        if (record.Action == FontRegistrationAction.Activate &&
+            record.FontActivationState == FontActivationState.Activated)
         {
             // With no stored record the null type never equals the request type, so this returns
             // true.
@@ -402,28 +401,28 @@ public class FontFlowsHelper : IFontFlowsHelper
             fontPsName: record.FontPsName,
             source: record.Source,
             provider: record.Provider,
-            scope: record.FontActivationState == FontActivationState.ActivatedForCurrentUser
+            scope: record.FontActivationState == FontActivationState.Activated
                 ? FontActivationScope.AllUsers
                 : record.Scope,
             method: record.Method,
             state: record.FontActivationState,
-            targetState: record.TargetActivationState,
-            activationType: record.Source == FontSource.LocalFont
+            targetActivationState: record.TargetActivationState,
+            activationType: record.Source == FontSource.Local
                 ? ActivationType.Permanent
                 : GetActivationType(record),
-            lastUpdatedTime: now,
+            verifiedStateTime: now,
             registrationHandle: record.RegistrationHandle,
-            status: record.TargetActivationState == record.FontActivationState
+            operationStatus: record.TargetActivationState == record.FontActivationState
                 ? FontOperationStatus.Succeeded
                 : FontOperationStatus.Failed,
-            userId: record.Source == FontSource.QuaneroFont ? record.RawSource.UserId : string.Empty,
+            userId: record.Source == FontSource.Remote ? record.RawSource.UserId : string.Empty,
             lockReason: record.ActivationRecord?.LockReason ?? FontActivationLockReason.None,
             lastUserActionTime: record.InitialActivationState == record.FontActivationState
                 ? (record.ActivationRecord?.LastUserActionTime ?? now)
                 : now,
-            error: record.Error,
+            errorCode: record.Error,
             activationContext: context,
-            activationPipelineCorrelationId: record.RawSource.RequestId);
+            correlationId: record.RawSource.RequestId);
 
         return activationRecord;
     }
@@ -435,7 +434,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     /// <returns>True if the record has activation in its required actions; otherwise, false.</returns>
     private static bool IsProcessingForActivation(ProcessingFontRecord record)
     {
-        return record.RequiredActions.Contains(FontRegistrationAction.Activation);
+        return record.RequiredActions.Contains(FontRegistrationAction.Activate);
     }
 
     /// <summary>
@@ -445,7 +444,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     /// <returns>True if the record has deactivation in its required actions; otherwise, false.</returns>
     private static bool IsProcessingForDeactivation(ProcessingFontRecord record)
     {
-        return record.RequiredActions.Contains(FontRegistrationAction.Deactivation);
+        return record.RequiredActions.Contains(FontRegistrationAction.Deactivate);
     }
 
     /// <summary>
@@ -471,22 +470,22 @@ public class FontFlowsHelper : IFontFlowsHelper
         // these synthetic requests. Pending status keeps IsAlreadyProcessed false, so
         // IsDeactivationRequired is true.
         var fakeActivationRequest = new FontActivationRequest(
+            id: Guid.NewGuid().ToString(),
             activationId: conflictingRecord.ActivationId,
             fontMd5: conflictingRecord.FontMd5,
             source: conflictingRecord.Source,
-            action: FontRegistrationAction.Deactivation,
+            action: FontRegistrationAction.Deactivate,
             scope: conflictingRecord.Scope,
             status: RequestStatus.Pending,
-            intentSource: (int)requestSource,
-            correlationId: correlationId,
-            error: FontActivationRequestErrorCode.NoError,
+            priority: requestSource.ToPriority(),
+            requestId: correlationId,
+            errCode: FontActivationRequestErrorCode.NoError,
             stage: FontActivationRequestStage.Conflict,
-            requestTime: null,
+            createdAt: DateTime.UtcNow,
+            errMessage: string.Empty,
             activationType: conflictingRecord.ActivationType,
             requestSource: requestSource,
-            lastUpdateTime: null,
             psName: conflictingRecord.FontPsName,
-            psVersion: string.Empty,
             userId: conflictingRecord.UserId,
             activationContext: contextToReplace,
             activationContextUpdateMode: ActivationContextUpdateMode.Replace);
@@ -498,7 +497,7 @@ public class FontFlowsHelper : IFontFlowsHelper
             ActivationId = conflictingRecord.ActivationId,
             Source = conflictingRecord.Source,
             Provider = conflictingRecord.Provider,
-            Action = FontRegistrationAction.Deactivation, // despite the name "FakeActivationRequest", it's actually a deactivation request
+            Action = FontRegistrationAction.Deactivate, // despite the name "FakeActivationRequest", it's actually a deactivation request
             Scope = conflictingRecord.Scope,
             Method = conflictingRecord.Method,
             Stage = FontActivationRequestStage.Conflict,
@@ -512,7 +511,7 @@ public class FontFlowsHelper : IFontFlowsHelper
             FontActivationState = conflictingRecord.State,
             InitialActivationState = conflictingRecord.State,
             TargetActivationState = targetActivationState,
-            RequiredActions = new List<FontRegistrationAction> { FontRegistrationAction.Deactivation }
+            RequiredActions = new List<FontRegistrationAction> { FontRegistrationAction.Deactivate }
         };
     }
 
@@ -529,7 +528,7 @@ public class FontFlowsHelper : IFontFlowsHelper
         // For deactivation, scope and method come from the stored record so the font is removed
         // the way it was added. Activation always takes the request scope and the configured
         // method.
-        var isDeactivation = fontActivationRequest.Action == FontRegistrationAction.Deactivation;
+        var isDeactivation = fontActivationRequest.Action == FontRegistrationAction.Deactivate;
 
         // Registration Method
         var registrationMethod = GetRegistrationMethod(fontActivationRequest, activationRecord);
@@ -561,11 +560,11 @@ public class FontFlowsHelper : IFontFlowsHelper
             FontPath = activationRecord?.FontPath ?? string.Empty,
             Status = fontActivationRequest.Status,
             RegistrationHandle = activationRecord?.RegistrationHandle ?? string.Empty,
-            FontActivationState = activationRecord?.State ?? FontActivationState.NotActivated,
-            InitialActivationState = activationRecord?.State ?? FontActivationState.NotActivated,
-            TargetActivationState = fontActivationRequest.Action == FontRegistrationAction.Activation
-                ? FontActivationState.ActivatedForCurrentUser
-                : FontActivationState.NotActivated,
+            FontActivationState = activationRecord?.State ?? FontActivationState.Deactivated,
+            InitialActivationState = activationRecord?.State ?? FontActivationState.Deactivated,
+            TargetActivationState = fontActivationRequest.Action == FontRegistrationAction.Activate
+                ? FontActivationState.Activated
+                : FontActivationState.Deactivated,
             RequiredActions = new List<FontRegistrationAction> { fontActivationRequest.Action },
             AssetSource = PopulateAssetSource(activationRecord)
         };
@@ -576,7 +575,7 @@ public class FontFlowsHelper : IFontFlowsHelper
         // Only a null record or a null path selects DownloadFromServer. Any non-null path,
         // including an empty string, counts as cached.
         return activationRecord?.FontPath is not null     // missing activation record or path means font file is not downloaded yet
-            ? AssetSource.CachedQuaneroFont : AssetSource.DownloadFromServer;
+            ? AssetSource.FontVault : AssetSource.Server;
     }
 
     /// <summary>
@@ -600,8 +599,8 @@ public class FontFlowsHelper : IFontFlowsHelper
         // Temporary.
         return record.Action switch
         {
-            FontRegistrationAction.Activation => record.RawSource.ActivationType,
-            FontRegistrationAction.Deactivation => record.ActivationRecord?.ActivationType
+            FontRegistrationAction.Activate => record.RawSource.ActivationType,
+            FontRegistrationAction.Deactivate => record.ActivationRecord?.ActivationType
                                                    ?? ActivationType.Temporary,
             _ => ActivationType.Temporary
         };
@@ -611,8 +610,8 @@ public class FontFlowsHelper : IFontFlowsHelper
     {
         // Usage counts change only for completed Quanero fonts whose state actually changed
         // during processing.
-        return record.Stage == FontActivationRequestStage.Completed
-            && record.Source == FontSource.QuaneroFont
+        return record.Stage == FontActivationRequestStage.Complete
+            && record.Source == FontSource.Remote
             && !string.IsNullOrEmpty(record.FontMd5)
             && record.InitialActivationState != record.FontActivationState;
     }
@@ -655,7 +654,7 @@ public class FontFlowsHelper : IFontFlowsHelper
         FontActivationRecord? activationRecord)
     {
         // Falls back to the configured method when no record exists.
-        if (request.Action == FontRegistrationAction.Deactivation)
+        if (request.Action == FontRegistrationAction.Deactivate)
         {
             return activationRecord?.Method ?? _config.RegistrationMethod;
         }
@@ -667,7 +666,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     {
         return source switch
         {
-            FontSource.QuaneroFont => FontProvider.Quanero,
+            FontSource.Remote => FontProvider.Quanero,
             _ => FontProvider.Unknown
         };
     }

@@ -2,7 +2,6 @@ using Microsoft.Extensions.Options;
 using Quanero.Database.Contracts.Enums;
 using Quanero.FontManager.Contracts.Configs;
 using Quanero.FontManager.Contracts.Interfaces;
-using Quanero.Logger.Contracts.Interfaces.Base;
 using Quanero.Shareable.Core.Extensions;
 using Quanero.Sync.Contracts.Config;
 using Quanero.Sync.Contracts.Models;

@@ -5,8 +5,6 @@ using Quanero.Database.Contracts.Enums;
 using Quanero.FontManager.Contracts.Configs;
 using Quanero.FontManager.Contracts.Enums;
 using Quanero.FontManager.Contracts.Interfaces;
-using Quanero.Logger.Contracts.Interfaces.Base;
-using Quanero.Logger.Contracts.Messages;
 using Quanero.Sync.Contracts.Config;
 using Quanero.Sync.Contracts.Models;
 

@@ -40,8 +40,8 @@ public class FontSyncUnsyncAuditEventHelper : IFontSyncUnsyncAuditEventHelper
 
         var auditEvent = new AuditEvent
         {
-            Operation = AuditOperation.SubjectSync.ToOperationName(),
-            OperationState = OperationState.Successful,
+            Operation = "subjectSync",
+            OperationState = OperationState.Success,
             XCorrelationId = batch.BatchId,
             EventTypes = _fontSyncEventTypes.ToList(),
             SubjectType = FontVariationSubjectType,

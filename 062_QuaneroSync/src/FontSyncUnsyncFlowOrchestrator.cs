@@ -349,7 +349,7 @@ public class FontSyncUnsyncFlowOrchestrator : IFontSyncUnsyncFlowOrchestrator
 
         var message = new BulkUpdateEntityMessage<FontSyncUnsyncRequest>
         {
-            DbId = DbId.FontDetails,
+            DbId = DbId.UnifiedDb,
             Entities = entities
         };
 

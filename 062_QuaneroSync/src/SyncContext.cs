@@ -13,7 +13,7 @@ public class SyncContext : ISyncContext
     public event EventHandler<FontRegistrationStreamStatusChangedEventArgs>? RegistrationStreamStatusChanged;
 
     public SyncStreamStatusInfo<ServerSyncStreamStatus> ServerSyncStream { get; private set; } = new(
-        ServerSyncStreamStatus.Starting,
+        ServerSyncStreamStatus.Idle,
         DateTimeOffset.MinValue);
 
     public SyncStreamStatusInfo<FontRegistrationStreamStatus> RegistrationStream { get; private set; } = new(
@@ -64,7 +64,7 @@ public class SyncContext : ISyncContext
         RemoteSyncedFontsCount = 0;
         // default equals DateTimeOffset.MinValue, matching the initial values. The last scan
         // results are not carried over, and no change events are raised here.
-        ServerSyncStream = new SyncStreamStatusInfo<ServerSyncStreamStatus>(ServerSyncStreamStatus.Starting, default);
+        ServerSyncStream = new SyncStreamStatusInfo<ServerSyncStreamStatus>(ServerSyncStreamStatus.Idle, default);
         RegistrationStream =
             new SyncStreamStatusInfo<FontRegistrationStreamStatus>(FontRegistrationStreamStatus.NotStarted, default);
     }

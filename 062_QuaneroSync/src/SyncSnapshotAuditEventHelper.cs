@@ -50,7 +50,7 @@ public static class SyncSnapshotAuditEventHelper
         // stream states travel in SubjectMetadata under "data".
         return new AuditEvent
         {
-            Operation = AuditOperation.SyncSnapshot.ToOperationName(),
+            Operation = "syncSnapshot",
             OperationState = OperationState.Success,
             EventTypes = _eventTypes.ToList(),
             SubjectType = SystemSnapshotSubjectType,

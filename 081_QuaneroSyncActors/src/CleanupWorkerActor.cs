@@ -78,7 +78,7 @@ public class CleanupWorkerActor : ReceiveActor
         _logger.Info("CleanupWorker starting for user {UserId} with correlation {CorrelationId}", _userId, _cleanupCorrelationId);
         // Load the persisted progress record to get the canonical StartedAt
         _crudDbActor
-            .Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.FontStorage, _userId))
+            .Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, _userId))
             .PipeTo(Self);
     }
 
@@ -195,7 +195,7 @@ public class CleanupWorkerActor : ReceiveActor
             WorkspaceName: _workspaceName,
             Status: remainingCount == 0 ? FontCleanupStatus.Completed : FontCleanupStatus.InProgress,
             TotalFonts: initialTotal,
-            CompletedFonts: completedSuccessCount,
+            CleanedFonts: completedSuccessCount,
             SkippedFonts: skippedCount,
             FailedFonts: failedCount,
             RemainingFonts: remainingCount,
@@ -203,7 +203,7 @@ public class CleanupWorkerActor : ReceiveActor
             StartedAt: _startedAt,
             CompletedAt: remainingCount == 0 ? DateTimeOffset.UtcNow : null);
 
-        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.FontStorage, cleanupProgress));
+        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, cleanupProgress));
 
         _managerActor.Tell(new CleanupProgressChanged([cleanupProgress], false));
 
@@ -242,7 +242,7 @@ public class CleanupWorkerActor : ReceiveActor
             WorkspaceName: _workspaceName,
             Status: FontCleanupStatus.Completed,
             TotalFonts: 0,
-            CompletedFonts: 0,
+            CleanedFonts: 0,
             SkippedFonts: 0,
             FailedFonts: 0,
             RemainingFonts: 0,
@@ -250,7 +250,7 @@ public class CleanupWorkerActor : ReceiveActor
             StartedAt: _startedAt,
             CompletedAt: DateTimeOffset.UtcNow);
 
-        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.FontStorage, failedProgress));
+        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, failedProgress));
 
         _managerActor.Tell(new CleanupProgressChanged([failedProgress], false));
         _managerActor.Tell(new WorkerCompleted(_userId));

@@ -14,6 +14,34 @@ public class ConflictQueryActor : ReceiveActor
     private readonly IFontConflictResolutionAttemptRepository _attemptRepo;
     private readonly IActorRef _crudDbActor;
     private readonly IActorRef _self;
+    private readonly IActorRef _pubSubActor;
+
+    /// <summary>
+    /// The pub/sub actor comes from FontSyncSupervisor; repositories and the resolver from the
+    /// Akka DI resolver. Repository change events are republished to the pub/sub actor.
+    /// </summary>
+    public ConflictQueryActor(
+        IActiveFontConflictsRepository conflictsRepo,
+        IFontConflictResolutionAttemptRepository attemptRepo,
+        Quanero.Shareable.Contracts.Interfaces.IActorDependencyResolver actorDependencyResolver,
+        IActorRef pubSubActor)
+    {
+        _conflictsRepo = conflictsRepo;
+        _attemptRepo = attemptRepo;
+        _crudDbActor = Quanero.Shareable.Core.Extensions.ActorDependencyResolverExtensions.GetRequiredActor(
+            actorDependencyResolver, Quanero.Shareable.Contracts.Enums.ActorRegistry.CrudDbActor);
+        _pubSubActor = pubSubActor;
+        _self = Self;
+
+        _conflictsRepo.ConflictsChanged += OnConflictsChanged;
+        _attemptRepo.AttemptsChanged += OnAttemptsChanged;
+
+        Receive<GetActiveConflicts>(HandleGetActiveConflicts);
+        Receive<GetConflictResolutionAttemptHistory>(HandleGetAttemptHistory);
+        ReceiveAsync<OverrideConflictDecision>(HandleOverrideConflictDecisionAsync);
+        Receive<ActiveConflictsChanged>(message => _pubSubActor.Tell(message));
+        Receive<ConflictResolutionAttemptChanged>(message => _pubSubActor.Tell(message));
+    }
 
     /// <summary>
     /// Repository events can fire on any thread, so this handler only posts a message and leaves

@@ -363,7 +363,7 @@ public class ConflictResolutionActor : QuaneroSupervisorReceiveActor
     if (resolutionAttempts.Count > 0)
     {
       BulkUpdateEntityMessage<FontConflictResolutionAttempt> persistAttemptsMessage =
-        new() { DbId = DbId.Unified, Entities = resolutionAttempts.ToArray() };
+        new() { DbId = DbId.UnifiedDb, Entities = resolutionAttempts.ToArray() };
       _crudDbActor.Tell(persistAttemptsMessage);
 
       _logger.Info("Persisted {0} conflict resolution attempts", resolutionAttempts.Count);

@@ -229,7 +229,7 @@ public class ConflictResolutionAttemptHandler : ReceiveActor
         await _crudDbActor.Ask<BulkUpdateEntityResponse<FontConflictResolutionAttempt>>(
             new BulkUpdateEntityMessage<FontConflictResolutionAttempt>
             {
-                DbId = DbId.SyncTransactional,
+                DbId = DbId.UnifiedDb,
                 Entities = attemptsToSave
             });
     }

@@ -131,17 +131,17 @@ public class ConflictingFontsMetaDataEnrichmentActor : ReceiveActor
         // FontName, Format and Version are replaced even when the metadata value is empty. Only
         // StyleId falls back to the record's value.
         return new ActiveFontConflictRecord(
-            ActivationId: record.ActivationId,
-            FontName: metadata.FontName,
-            StyleId: metadata.StyleId.CoalesceWith(record.StyleId),
-            FontMd5: record.FontMd5,
-            FontPath: record.FontPath,
-            Format: metadata.Format,
-            Version: metadata.Version,
-            Source: record.Source,
-            Provider: record.Provider,
-            LockReason: record.LockReason,
-            LastActivityTime: record.LastActivityTime);
+            activationId: record.ActivationId,
+            fontName: metadata.FontName,
+            styleId: metadata.StyleId.CoalesceWith(record.StyleId),
+            fontMd5: record.FontMd5,
+            fontPath: record.FontPath,
+            format: metadata.Format,
+            version: metadata.Version,
+            source: record.Source,
+            provider: record.Provider,
+            lockReason: record.LockReason,
+            lastActivityTime: record.LastActivityTime);
     }
 
     private sealed record MetadataInfo(

@@ -4,7 +4,6 @@ using Quanero.Database.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Helpers;
 using Quanero.Database.Contracts.Models.Unified;
-using Quanero.FontDownload.Contracts.Enums;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Core.Extensions;
@@ -85,25 +84,26 @@ namespace Quanero.Sync.Actors
                 : FontActivationScope.Global;
 
             return new FontActivationRequest(
-                activateFont.ActivationId ?? activateFont.FontMd5,
-                activateFont.FontMd5,
-                activateFont.FontSource,
-                FontRegistrationAction.Activate,
-                scope,
-                RequestStatus.NotProcessed,
-                activateFont.Source.ToPriority(),
-                activateFont.CorrelationId,
-                FontActivationRequestErrorCode.NoError,
-                FontActivationRequestStage.None,
-                null,
-                activateFont.ActivationType,
-                activateFont.Source,
-                null,
-                activateFont.PsName,
-                activateFont.StyleId,
-                activateFont.UserId ?? _syncContext.UserId, // fallback
-                ActivationContextHelper.Create(activateFont.ActivationContext),
-                activateFont.ActivationContextUpdateMode
+                id: Guid.NewGuid().ToString(),
+                activationId: activateFont.ActivationId ?? activateFont.FontMd5,
+                fontMd5: activateFont.FontMd5,
+                source: activateFont.FontSource,
+                action: FontRegistrationAction.Activate,
+                scope: scope,
+                status: RequestStatus.Pending,
+                priority: activateFont.Source.ToPriority(),
+                requestId: activateFont.CorrelationId,
+                errCode: FontActivationRequestErrorCode.NoError,
+                stage: FontActivationRequestStage.None,
+                createdAt: DateTime.UtcNow,
+                errMessage: string.Empty,
+                activationType: activateFont.ActivationType,
+                requestSource: activateFont.Source,
+                psName: activateFont.PsName,
+                styleId: activateFont.StyleId,
+                userId: activateFont.UserId ?? _syncContext.UserId, // fallback
+                activationContext: ActivationContextHelper.Create(activateFont.ActivationContext),
+                activationContextUpdateMode: activateFont.ActivationContextUpdateMode
             );
         }
 
@@ -112,25 +112,26 @@ namespace Quanero.Sync.Actors
             // Deactivations are always global. The two name slots used for PsName and StyleId on
             // activation are stored as empty strings.
             return new FontActivationRequest(
-                 deactivateFont.ActivationId ?? deactivateFont.FontMd5,
-                deactivateFont.FontMd5,
-                deactivateFont.FontSource,
-                FontRegistrationAction.Deactivate,
-                FontActivationScope.Global,
-                RequestStatus.NotProcessed,
-                deactivateFont.Source.ToPriority(),
-                deactivateFont.CorrelationId,
-                FontActivationRequestErrorCode.NoError,
-                FontActivationRequestStage.None,
-                null,
-                ActivationType.Global,
-                deactivateFont.Source,
-                null,
-                "",
-                "",
-                deactivateFont.UserId ?? _syncContext.UserId, // fallback
-                ActivationContextHelper.Create(deactivateFont.ActivationContext),
-                deactivateFont.ActivationContextUpdateMode
+                id: Guid.NewGuid().ToString(),
+                activationId: deactivateFont.ActivationId ?? deactivateFont.FontMd5,
+                fontMd5: deactivateFont.FontMd5,
+                source: deactivateFont.FontSource,
+                action: FontRegistrationAction.Deactivate,
+                scope: FontActivationScope.Global,
+                status: RequestStatus.Pending,
+                priority: deactivateFont.Source.ToPriority(),
+                requestId: deactivateFont.CorrelationId,
+                errCode: FontActivationRequestErrorCode.NoError,
+                stage: FontActivationRequestStage.None,
+                createdAt: DateTime.UtcNow,
+                errMessage: string.Empty,
+                activationType: ActivationType.Global,
+                requestSource: deactivateFont.Source,
+                psName: "",
+                styleId: "",
+                userId: deactivateFont.UserId ?? _syncContext.UserId, // fallback
+                activationContext: ActivationContextHelper.Create(deactivateFont.ActivationContext),
+                activationContextUpdateMode: deactivateFont.ActivationContextUpdateMode
             );
         }
     }

@@ -6,7 +6,6 @@ using Akka.Event;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Helpers;
 using Quanero.Database.Contracts.Models.Unified;
-using Quanero.Shareable.Contracts.Models.Requests;
 using Quanero.Sync.Contracts.ActorMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
@@ -14,7 +13,6 @@ using ActivateFonts = Quanero.Sync.Contracts.ActorMessages.ActivateFonts;
 using DbFontActivationState = Quanero.Database.Contracts.Enums.FontActivationState;
 using ZeroMqResponseEvent = Quanero.ZeroMqRequestHandlers.Contracts.Enums.ZeroMqResponseEvent;
 using ZeroMqResponseEventExtensions = Quanero.ZeroMqRequestHandlers.Contracts.Enums.ZeroMqResponseEventExtensions;
-using ZeroMqErrorCode = Quanero.ZeroMqRequestHandlers.Contracts.Enums.ZeroMqErrorCode;
 using FontActivationCompleted =
     Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages.FontActivationCompleted;
 
@@ -283,7 +281,7 @@ public class FontActivationRequestActor : ReceiveActor, IWithUnboundedStash
 
             // Only Active and Inactive change tracking. Any other database state leaves the font
             // Pending until a later event or the timeout.
-            if (font.State == DbFontActivationState.Active)
+            if (font.State == DbFontActivationState.Activated)
             {
                 _fontStates[font.FontMd5] = FontActivationState.Activated;
                 // The MD5 is shortened to 8 characters for the log. Math.Min avoids a range error
@@ -292,7 +290,7 @@ public class FontActivationRequestActor : ReceiveActor, IWithUnboundedStash
                     font.FontMd5[..Math.Min(8, font.FontMd5.Length)],
                     font.FontPsName ?? "unknown");
             }
-            else if (font.State == DbFontActivationState.Inactive)
+            else if (font.State == DbFontActivationState.Deactivated)
             {
                 // This is critical: font was deactivated, not activated!
                 _fontStates[font.FontMd5] = FontActivationState.Failed;
@@ -439,7 +437,7 @@ public class FontActivationRequestActor : ReceiveActor, IWithUnboundedStash
 
     private void SendResponse(ZeroMqRequestContext context, DirectFontActivationResponse responseData)
     {
-        var eventName = ZeroMqResponseEvent.FontActivationResult.ToEventName();
+        var eventName = ZeroMqResponseEventExtensions.ToEventName(ZeroMqResponseEvent.FontActivationResult);
         // With no naming policy set, System.Text.Json writes these property names exactly as
         // written.
         var wrapper = new

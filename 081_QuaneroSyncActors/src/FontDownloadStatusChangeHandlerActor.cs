@@ -54,7 +54,7 @@ public class FontDownloadStatusChangeHandlerActor : ReceiveActor
 
         var getRequestsMessage = new GetFontActivationRequestsByMdFivesAndStageMessage(
             responsesByMd5.Keys,
-            FontActivationRequestStage.AwaitingFontDownload);
+            FontActivationRequestStage.Downloading);
 
         var getRequestsResponse = await _crudDbActorRef
             .Ask<GetFontActivationRequestsByMdFivesAndStageResponse>(getRequestsMessage);
@@ -94,7 +94,7 @@ public class FontDownloadStatusChangeHandlerActor : ReceiveActor
 
         var updateMessage = new BulkUpdateEntityMessage<Database.Contracts.Models.Unified.FontActivationRequest>
         {
-            DbId = DbId.ActivationDeactivationHistory,
+            DbId = DbId.UnifiedDb,
             Entities = updatedRequests
         };
 
@@ -127,27 +127,31 @@ public class FontDownloadStatusChangeHandlerActor : ReceiveActor
         // Stage, ErrCode and ErrMessage are copied unchanged, so a download failure shows up only
         // in the activation context.
         return new Database.Contracts.Models.Unified.FontActivationRequest(
-            Id: request.Id,
-            ActivationId: request.ActivationId,
-            FontMd5: request.FontMd5,
-            Source: request.Source,
-            Action: request.Action,
-            Scope: request.Scope,
-            Status: RequestStatus.Pending,
-            Priority: request.Priority,
-            RequestId: request.RequestId,
-            ErrCode: request.ErrCode,
-            Stage: request.Stage,
-            CreatedAt: request.CreatedAt,
-            ErrMessage: request.ErrMessage,
-            UserId: request.UserId,
-            ActivationType: request.ActivationType,
-            RequestSource: request.RequestSource,
-            PsName: request.PsName,
-            StyleId: request.StyleId,
-            ActivationContext: mergedContext,
-            ActivationContextUpdateMode: request.ActivationContextUpdateMode,
-            StartedAt: request.StartedAt,
-            CompletedAt: request.CompletedAt);
+            id: request.Id,
+            activationId: request.ActivationId,
+            fontMd5: request.FontMd5,
+            source: request.Source,
+            action: request.Action,
+            scope: request.Scope,
+            status: RequestStatus.Pending,
+            priority: request.Priority,
+            requestId: request.RequestId,
+            errCode: request.ErrCode,
+            // A failed download moves the request to DownloadFailed, the stage the registration
+            // flow's download validation fails a record on, so it is not downloaded again.
+            stage: downloadResponse is not null && !downloadResponse.IsSuccess
+                ? FontActivationRequestStage.DownloadFailed
+                : request.Stage,
+            createdAt: request.CreatedAt,
+            errMessage: request.ErrMessage,
+            userId: request.UserId,
+            activationType: request.ActivationType,
+            requestSource: request.RequestSource,
+            psName: request.PsName,
+            styleId: request.StyleId,
+            activationContext: mergedContext,
+            activationContextUpdateMode: request.ActivationContextUpdateMode,
+            startedAt: request.StartedAt,
+            completedAt: request.CompletedAt);
     }
 }

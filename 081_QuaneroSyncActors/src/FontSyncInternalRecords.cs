@@ -42,3 +42,23 @@ internal sealed record CleanupAllFontsCompleted(
     List<string> OriginalFailedPaths);
 
 internal sealed record StartCleanupInAllWorkers();
+
+internal sealed record PrepareCleanupContext(
+    string UserId,
+    string WorkspaceName,
+    GetFontsCountToCleanupForUserResponse CountResponse,
+    IActorRef ReplyTo);
+
+internal sealed record ActivateCleanupContext(
+    FindAllEntitiesResponse<FontCleanUpProgress> Response,
+    IActorRef ReplyTo);
+
+internal sealed record StopCleanupContext(
+    string UserId,
+    bool WasStopped,
+    IActorRef ReplyTo);
+
+internal sealed record GetCleanupProgressContext(
+    string UserId,
+    FindEntityByIdResponse<FontCleanUpProgress> ProgressResponse,
+    IActorRef ReplyTo);

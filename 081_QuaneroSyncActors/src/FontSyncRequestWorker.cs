@@ -2,7 +2,9 @@ using Akka.Actor;
 using Quanero.Database.Contracts.ActorMessages;
 using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.Shareable.Actors.Abstract;
+using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Core.Extensions;
 using Quanero.Sync.Contracts.ActorMessages;
 using Quanero.Sync.Contracts.Interfaces;
 
@@ -32,6 +34,43 @@ public class FontSyncRequestWorker : QuaneroSupervisorReceiveActor
     private IActorRef? _dbRetentionCleanupActor;
 
     #endregion
+
+    /// <summary>
+    /// The six actor arguments come from FontSyncSupervisor in this order; the services come from
+    /// the Akka DI resolver.
+    /// </summary>
+    public FontSyncRequestWorker(
+        IActionActorWrapper actionActorWrapper,
+        IActorDependencyResolver actorDependencyResolver,
+        ISyncContext syncContext,
+        IActorRef serverSyncManagerActor,
+        IActorRef streamManagerActor,
+        IActorRef conflictResolutionActor,
+        IActorRef syncProgressTrackerActor,
+        IActorRef syncUnsyncStreamManagerActor,
+        IActorRef syncUnsyncAuditHelperActor) : base(actionActorWrapper)
+    {
+        _actionActorWrapper = actionActorWrapper;
+        _syncContext = syncContext;
+        _serverSyncManagerActor = serverSyncManagerActor;
+        _streamManagerActor = streamManagerActor;
+        _conflictResolutionActor = conflictResolutionActor;
+        _syncProgressTrackerActor = syncProgressTrackerActor;
+        _syncUnsyncStreamManagerActor = syncUnsyncStreamManagerActor;
+        _syncUnsyncAuditHelperActor = syncUnsyncAuditHelperActor;
+        _crudDbActorRef = actorDependencyResolver.GetRequiredActor(ActorRegistry.CrudDbActor);
+        _fontVaultActor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.FontVaultActor);
+        _activationDeactivationHandler = CreateFontActivationDeactivationRequestHandler();
+        _fontSyncRetryActor = CreateFontSyncRetryActor();
+        _eventualConsistencyActor = CreateEventualConsistencyActor();
+
+        ReceiveAsync<StartSync>(HandleStartSyncAsync);
+        ReceiveAsync<StopSync>(HandleStopSyncAsync);
+        Receive<RefreshSync>(HandleRefreshSync);
+        Receive<RetryFailedFontsResponse>(OnRetryFailedFontsResponse);
+        Receive<ActivateFonts>(message => _activationDeactivationHandler.Forward(message));
+        Receive<DeactivateFonts>(message => _activationDeactivationHandler.Forward(message));
+    }
 
     #region Private methods
 
@@ -195,8 +234,8 @@ public class FontSyncRequestWorker : QuaneroSupervisorReceiveActor
         var activations = response.DeletedRecords.Select(record => new ActivateFont
         {
             FontMd5 = record.FontMd5,
-            ActivationType = Database.Contracts.Enums.ActivationType.UserManualActivation,
-            Source = Database.Contracts.Enums.RequestSource.Ipc,
+            ActivationType = Database.Contracts.Enums.ActivationType.Manual,
+            Source = Database.Contracts.Enums.RequestSource.UI,
             ActivationContextUpdateMode = Database.Contracts.Enums.ActivationContextUpdateMode.Replace,
             ActivationContext = Database.Contracts.Helpers.ActivationContextHelper.CreateWithReason("TempFontRestore")
         });

@@ -55,7 +55,7 @@ namespace Quanero.Sync.Actors
             // resets the schedule and switches to the new user.
             Timers?.StartPeriodicTimer(
                  key: TimerKey,
-                 message: RetryFailedFonts.Instance,
+                 msg: RetryFailedFonts.Instance,
                  initialDelay: TimeSpan.Zero,
                  interval: pollInterval
              );

@@ -229,13 +229,13 @@ public class FontSyncStreamManager : QuaneroSupervisorReceiveActor
     private IActorRef CreateWorkerActor()
     {
         var props = _actionActorWrapper.CreateProps<FontSyncStreamWorker>(Context.System);
-        return CreateActor(Context, props, nameof(FontSyncStreamWorker), supervised: true);
+        return CreateActor(Context, props, nameof(FontSyncStreamWorker), true);
     }
 
     private IActorRef CreateFontDownloadStatusChangeHandlerActor()
     {
         var props = _actionActorWrapper.CreateProps<FontDownloadStatusChangeHandlerActor>(Context.System);
-        return CreateActor(Context, props, nameof(FontDownloadStatusChangeHandlerActor), supervised: false);
+        return CreateActor(Context, props, nameof(FontDownloadStatusChangeHandlerActor), false);
     }
 
     // ── Helpers ───────────────────────────────────────────────────────────

@@ -2,11 +2,7 @@ using Akka.Actor;
 using Akka.Event;
 using Akka.Streams;
 using Microsoft.Extensions.Options;
-using Quanero.Audit.Contracts.Features.Sync.Requests;
-using Quanero.Audit.Contracts.Models.Enums;
-using Quanero.Audit.Contracts.Models.Validation;
 using Quanero.Database.Contracts.ActorMessages;
-using Quanero.Database.Contracts.Extensions;
 using Quanero.Sync.Contracts.ActorMessages;
 using Quanero.Sync.Contracts.Config;
 using Quanero.Sync.Contracts.Interfaces;
@@ -244,7 +240,7 @@ public class FontSyncUnsyncStreamManager : QuaneroSupervisorReceiveActor
     private IActorRef CreateWorkerActor()
     {
         var props = _actionActorWrapper.CreateProps<FontSyncUnsyncStreamWorker>(Context.System);
-        return CreateActor(Context, props, nameof(FontSyncUnsyncStreamWorker), runForever: true);
+        return CreateActor(Context, props, nameof(FontSyncUnsyncStreamWorker), true);
     }
 
     private Task StopActorIfPresent(IActorRef? actor)

@@ -166,12 +166,13 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
             0,
             totalFonts,
             FontCleanUpErrorCode.Default,
-            DateTimeOffset.UtcNow);
+            DateTimeOffset.UtcNow,
+            null);
         // This create is not awaited. A later FindAll from this actor still reaches the database
         // actor after it, because Akka keeps message order between one sender and one receiver.
-        _crudDbActor.Tell(new CreateEntity<FontCleanUpProgress>(DbId.Unified, progress));
+        _crudDbActor.Tell(new CreateEntity<FontCleanUpProgress>(DbId.UnifiedDb, progress));
         Logger.Info("PrepareCleanup completed for user {UserId}: TotalFonts={TotalFonts}", context.UserId, totalFonts);
-        context.ReplyTo.Tell(new PrepareCleanupResponse(context.UserId, FontCleanupStatus.Preparing, totalFonts));
+        context.ReplyTo.Tell(new PrepareCleanupResponse(context.UserId, FontCleanupStatus.Preparing, totalFonts, null));
     }
 
     private void HandleActivateCleanup(ActivateCleanup message)
@@ -180,7 +181,7 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
         Logger.Info("ActivateCleanup: querying cleanup progress entries.");
         // Negative delays are clamped to zero.
         _lastStartDelaySeconds = Math.Max(0, message.StartDelaySeconds);
-        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.Unified)).PipeTo(Self, success: response => new ActivateCleanupContext(response, replyTo));
+        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.UnifiedDb)).PipeTo(Self, success: response => new ActivateCleanupContext(response, replyTo));
     }
 
     private void HandleActivateCleanupResult(ActivateCleanupContext context)
@@ -271,7 +272,7 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
     private void HandleDeactivateCleanupCompleted(DeactivateCleanupCompleted msg)
     {
         _crudDbActor.Ask<DeleteCompletedCleanupProgressResponse>(
-                new DeleteCompletedCleanupProgressMessage(DbId.Unified))
+                new DeleteCompletedCleanupProgressMessage(DbId.UnifiedDb))
             .PipeTo(Self, success: _ => new DeactivateCleanupAfterDelete(msg.ReplyTo));
     }
 
@@ -327,9 +328,10 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
             0,
             0,
             FontCleanUpErrorCode.Stopped,
-            DateTimeOffset.UtcNow);
+            DateTimeOffset.UtcNow,
+            null);
 
-        _crudDbActor.Ask<DeleteEntityResponse<FontCleanUpProgress>>(new DeleteEntity<FontCleanUpProgress>(DbId.Unified, progress))
+        _crudDbActor.Ask<DeleteEntityResponse<FontCleanUpProgress>>(new DeleteEntity<FontCleanUpProgress>(DbId.UnifiedDb, progress))
             .PipeTo(Self, success: response => new StopCleanupContext(userId, response.Exception == null, replyTo));
     }
 
@@ -344,13 +346,13 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
         var replyTo = Sender;
 
         // Step 1: Clear all Unified records
-        _crudDbActor.Tell(new DeleteAllEntities<UserSyncedAsset>(DbId.Unified));
+        _crudDbActor.Tell(new DeleteAllEntities<UserSyncedAsset>(DbId.UnifiedDb));
         // These deletes are not awaited. Per-pair message ordering still means the reconcile
         // message below reaches the database actor after all of them.
-        _crudDbActor.Tell(new DeleteAllEntities<FontActivationRequest>(DbId.Unified));
-        _crudDbActor.Tell(new DeleteAllEntities<FontDownloadRequest>(DbId.Unified));
-        _crudDbActor.Tell(new DeleteAllEntities<UserTempActivationRecord>(DbId.Unified));
-        _crudDbActor.Tell(new DeleteAllEntities<FontSyncUnsyncRequest>(DbId.Unified));
+        _crudDbActor.Tell(new DeleteAllEntities<FontActivationRequest>(DbId.UnifiedDb));
+        _crudDbActor.Tell(new DeleteAllEntities<FontDownloadRequest>(DbId.UnifiedDb));
+        _crudDbActor.Tell(new DeleteAllEntities<UserTempActivationRecord>(DbId.UnifiedDb));
+        _crudDbActor.Tell(new DeleteAllEntities<FontSyncUnsyncRequest>(DbId.UnifiedDb));
 
         // Step 2: Unregister all registered fonts
         var (unregisterError, failedPaths) = _fontRegistrationHelper.UnregisterAllObleZo();
@@ -367,7 +369,7 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
         // Step 2b: Reconcile activation records with the paths that failed to unregister.
         _crudDbActor.Tell(new ReconcileActivationRecordsAfterCleanup
         {
-            DbId = DbId.Unified,
+            DbId = DbId.UnifiedDb,
             FailedPaths = failedPaths
         });
 
@@ -389,13 +391,13 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
         _fileSystemHelper.DeleteFileOrFolder(fontsFolder);
 
         // Delete all FontCacheRecord entries
-        await _crudDbActor.Ask<object?>(new DeleteAllEntities<FontCacheRecord>(DbId.Unified));
+        await _crudDbActor.Ask<object?>(new DeleteAllEntities<FontCacheRecord>(DbId.UnifiedDb));
     }
 
     private void HandleGetCleanupProgress(GetCleanupProgress request)
     {
         var replyTo = Sender;
-        _crudDbActor.Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(DbId.Unified, request.UserId))
+        _crudDbActor.Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(DbId.UnifiedDb, request.UserId))
             .PipeTo(Self, success: response => new GetCleanupProgressContext(request.UserId, response, replyTo));
     }
 
@@ -412,7 +414,8 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
             0,
             0,
             FontCleanUpErrorCode.Default,
-            DateTimeOffset.UtcNow);
+            DateTimeOffset.UtcNow,
+            null);
 
         context.ReplyTo.Tell(new GetCleanupProgressResponse(progress));
     }
@@ -420,7 +423,7 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
     private void HandleGetAllCleanupProgress(GetAllCleanupProgress _)
     {
         var replyTo = Sender;
-        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.Unified))
+        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.UnifiedDb))
             .PipeTo(Self, success: response => new GetAllCleanupProgressContext(response, replyTo));
     }
 
@@ -491,7 +494,7 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
 
     private void PublishAllCleanupProgress()
     {
-        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.Unified))
+        _crudDbActor.Ask<FindAllEntitiesResponse<FontCleanUpProgress>>(new FindAllEntities<FontCleanUpProgress>(DbId.UnifiedDb))
             .PipeTo(Self, success: response => new PublishCleanupProgressContext(response));
     }
 

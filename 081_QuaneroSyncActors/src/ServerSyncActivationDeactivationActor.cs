@@ -144,7 +144,7 @@ public class ServerSyncActivationDeactivationActor : ReceiveActor
         {
             FontMd5 = asset.FontMd5,
             CorrelationId = asset.CorrelationId,
-            Source = RequestSource.Server,
+            Source = RequestSource.Sync,
             ActivationType = ActivationType.OnDemand,
             ActivationContextUpdateMode = ActivationContextUpdateMode.Replace,
             ActivationContext = ActivationContextHelper.CreateWithReason("ServerSync")
@@ -159,7 +159,7 @@ public class ServerSyncActivationDeactivationActor : ReceiveActor
         {
             FontMd5 = asset.FontMd5,
             CorrelationId = asset.CorrelationId,
-            Source = RequestSource.Server,
+            Source = RequestSource.Sync,
             ActivationContextUpdateMode = ActivationContextUpdateMode.Replace,
             ActivationContext = ActivationContextHelper.CreateWithReason("ServerSync")
         });
@@ -191,7 +191,7 @@ public class ServerSyncActivationDeactivationActor : ReceiveActor
         await _crudDbActorRef.Ask<BulkUpdateEntityResponse<UserSyncedAsset>>(
             new BulkUpdateEntityMessage<UserSyncedAsset>
             {
-                DbId = DbId.SyncService,
+                DbId = DbId.UnifiedDb,
                 Entities = entities
             });
     }

@@ -119,9 +119,9 @@ public class ServerSyncIngestionActor : ReceiveActor
             var networkSw = Stopwatch.StartNew();
             response = await _gqlClient.GetSyncedVariationsAsync(request, cancellationToken);
             networkSw.Stop();
-            if (!response.IsSuccess)
+            if (response.exception is not null)
             {
-                throw response.Exception ?? new InvalidOperationException("Failed to fetch synced variations from GraphQL");
+                throw response.exception ?? new InvalidOperationException("Failed to fetch synced variations from GraphQL");
             }
 
             // A null list counts as an empty page, and the cursor check below still decides
@@ -145,7 +145,7 @@ public class ServerSyncIngestionActor : ReceiveActor
             // returned for After = 500 stops instead of refetching forever.
             if (response.Cursor != 0 && response.Cursor != cursor)
             {
-                cursor = response.Cursor;
+                cursor = (int)response.Cursor;
             }
             else
             {
@@ -179,8 +179,8 @@ public class ServerSyncIngestionActor : ReceiveActor
                 userId,
                 variation.FontMd5,
                 variation.IsSynced,
-                variation.SyncModifiedTime ?? DateTime.UtcNow,
-                variation.CursorId,
+                DateTime.UtcNow,
+                (int)variation.CursorId,
                 false,
                 null,
                 null,

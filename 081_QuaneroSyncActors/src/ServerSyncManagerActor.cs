@@ -124,6 +124,52 @@ public partial class ServerSyncManagerActor : QuaneroSupervisorReceiveActor, IWi
         Receive<PubNubStatusChanged>(_ => _isPubnubConnected = _.Status.IsConnected);
         ReceiveAny(Ignore);
     }
+    /// <summary>
+    /// Waiting for a trigger: PubNub sync/unsync signals (through the cool-down queue), the
+    /// scheduled tick, network or PubNub coming back, and RefreshSync each start a sync at once.
+    /// </summary>
+    private void ActiveState()
+    {
+        Receive<StartSync>(HandleStartSync);
+        ReceiveAsync<StopSync>(HandleStopSyncAsync);
+        Receive<GetServerSyncStreamStatus>(HandleGetServerSyncStreamStatus);
+        Receive<NetworkStatusChangedEvent>(HandleNetworkStatusChanged);
+        Receive<PubNubStatusChanged>(HandlePubNubStatusChanged);
+        Receive<PubNubMessageReceived>(message => _coolDownQueueActor.Tell(message));
+        Receive<ScheduledDeltaSyncTick>(_ =>
+        {
+            DispatchSyncRequest(SyncRequestType.Delta);
+            ReschedulePeriodicDeltaSync();
+        });
+        Receive<DispatchRequest>(message => DispatchSyncRequest(message.RequestType));
+        Receive<RefreshSync>(_ => DispatchSyncRequest(SyncRequestType.Full));
+        Receive<StartFullSync>(HandleSync);
+        Receive<StartDeltaSync>(HandleSync);
+        ReceiveAny(Ignore);
+    }
+
+    /// <summary>
+    /// A sync is in flight: new triggers are merged into the one queued request, which
+    /// HandleWorkerStreamCompleted dispatches when the running one ends.
+    /// </summary>
+    private void RunningState()
+    {
+        Receive<StartSync>(HandleStartSync);
+        ReceiveAsync<StopSync>(HandleStopSyncAsync);
+        Receive<GetServerSyncStreamStatus>(HandleGetServerSyncStreamStatus);
+        Receive<NetworkStatusChangedEvent>(HandleNetworkStatusChanged);
+        Receive<PubNubStatusChanged>(HandlePubNubStatusChanged);
+        Receive<PubNubMessageReceived>(message => _coolDownQueueActor.Tell(message));
+        Receive<ScheduledDeltaSyncTick>(_ => QueueSyncRequest(SyncRequestType.Delta));
+        Receive<DispatchRequest>(message => QueueSyncRequest(message.RequestType));
+        Receive<RefreshSync>(_ => QueueSyncRequest(SyncRequestType.Full));
+        Receive<StartFullSync>(_ => QueueSyncRequest(SyncRequestType.Full));
+        Receive<StartDeltaSync>(_ => QueueSyncRequest(SyncRequestType.Delta));
+        Receive<WorkerStreamStarted>(_ => Logger.Debug("Server sync ingestion started"));
+        Receive<WorkerStreamCompleted>(HandleWorkerStreamCompleted);
+        ReceiveAny(Ignore);
+    }
+
     private void HandleStartSync(StartSync message)
     {
         if (string.IsNullOrEmpty(message.UserId))
@@ -270,12 +316,12 @@ public partial class ServerSyncManagerActor : QuaneroSupervisorReceiveActor, IWi
     private IActorRef CreateServerSyncIngestionActor()
     {
         var props = _actionActorWrapper.CreateProps<ServerSyncIngestionActor>(Context.System);
-        return CreateActor(Context, props, nameof(ServerSyncIngestionActor), supervised: true);
+        return CreateActor(Context, props, nameof(ServerSyncIngestionActor), true);
     }
     private IActorRef CreateServerSyncActivationDeactivationActor()
     {
         var props = _actionActorWrapper.CreateProps<ServerSyncActivationDeactivationActor>(Context.System);
-        return CreateActor(Context, props, nameof(ServerSyncActivationDeactivationActor), supervised: true);
+        return CreateActor(Context, props, nameof(ServerSyncActivationDeactivationActor), true);
     }
     private IActorRef CreateCoolDownQueueActor()
     {

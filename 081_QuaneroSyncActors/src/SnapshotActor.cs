@@ -104,8 +104,8 @@ public class SnapshotActor : ReceiveActor
         {
             // On failure, the database synced count can still raise the cached value, but never
             // lower it.
-            _syncContext.RemoteSyncedFontsCount = Math.Max(ctx.SyncedFontsCount, _syncContext.RemoteSyncedFontsCount);
-            _logger.Warning(ex, "Failed to get remote synced count for snapshot, using max of DB synced count {SyncedFontsCount} and previous value {RemoteSyncedFontsCount}", ctx.SyncedFontsCount, _syncContext.RemoteSyncedFontsCount);
+            _syncContext.RemoteSyncedFontsCount = Math.Max(ctx.SyncedAssetsCount, _syncContext.RemoteSyncedFontsCount);
+            _logger.Warning(ex, "Failed to get remote synced count for snapshot, using max of DB synced count {SyncedFontsCount} and previous value {RemoteSyncedFontsCount}", ctx.SyncedAssetsCount, _syncContext.RemoteSyncedFontsCount);
         }
 
         var remoteOnBoard = _syncContext.RemoteSyncedFontsCount;
@@ -121,24 +121,24 @@ public class SnapshotActor : ReceiveActor
         // Only backfill from the API remote tail when we'd otherwise lose it (server not progressing AND stalled >= threshold).
         // If the tail is still large but server updates stayed recent (e.g. paused handshake), keep estimate + queue — do not jump by remote only.
         var shouldBackfillFromRemoteTail =
-            serverSyncStream.Status != ServerSyncStreamStatus.StreamServerProcessingFonts &&
+            serverSyncStream.Status != ServerSyncStreamStatus.Running &&
             DateTimeOffset.UtcNow - serverSyncStream.LastUpdated >= _staleServerSyncStreamRemoteFontsThreshold;
         // A remote count below the local synced count gives 0, not a negative tail.
-        var remoteTail = Math.Max(0, remoteOnBoard - ctx.SyncedFontsCount);
+        var remoteTail = Math.Max(0, remoteOnBoard - ctx.SyncedAssetsCount);
         // The tail is counted in exactly one place. If the server stream is not processing and has
         // not updated for at least 5 s, it goes to failed; otherwise it goes to pending.
         var backfillRemoteTail = shouldBackfillFromRemoteTail ? remoteTail : 0;
         // Example: remote 150, DB synced 120 (tail 30), to-process 10, pending 4, failed 2. If
         // stalled, pending is 14 and failed is 32. If not stalled, pending is 44 and failed is 2.
-        var amalgamatedTemporaryActivated = ctx.SyncedFontsCountToProcess + (shouldBackfillFromRemoteTail ? 0 : remoteTail);
+        var amalgamatedTemporaryActivated = ctx.LeftNumberOfAssetsToSync + (shouldBackfillFromRemoteTail ? 0 : remoteTail);
 
         var amalgamatedTotalToProcess = temporaryActivatedRecordsCount + remoteOnBoard;
 
         // The sum of DB rows that need processing and the remote ones that haven't been synced
-        var amalgamatedPendingQueue = ctx.PendingRequestsCount + amalgamatedTemporaryActivated;
+        var amalgamatedPendingQueue = ctx.FontActivationRequestsCount + amalgamatedTemporaryActivated;
 
         // Amalgamated failed count = DB Failed + backfilled remote tail
-        var amalgamatedFailedCount = ctx.FailedActivationRequestCount + backfillRemoteTail;
+        var amalgamatedFailedCount = ctx.FailedActivatedFontsCount + backfillRemoteTail;
 
         return new SyncSystemSnapshot(
             userId,

@@ -86,8 +86,8 @@ public class SyncAssetModifiedAnalyticsHelper : ReceiveActor
 
         // Each group passed in from the handler holds one action, so one of these counts is 0 and
         // the total equals the group size.
-        var activated = eligible.Count(r => r.Action == FontRegistrationAction.Activation);
-        var deactivated = eligible.Count(r => r.Action == FontRegistrationAction.DeActivation);
+        var activated = eligible.Count(r => r.Action == FontRegistrationAction.Activate);
+        var deactivated = eligible.Count(r => r.Action == FontRegistrationAction.Deactivate);
 
         return new AssetManagedDetails
         {

@@ -103,7 +103,7 @@ public class SyncProgressTrackerActor : ReceiveActor
         if (!string.IsNullOrEmpty(_userId))
         {
             // Awaited so StopSyncResponse is sent only after the stored progress is deleted.
-            _ = await _crudDbActor.Ask<DeleteSyncProgressByUserIdResponse>(
+            await _crudDbActor.Ask<DeleteSyncProgressByUserIdResponse>(
                 new DeleteSyncProgressByUserIdMessage(_userId));
         }
 
@@ -133,7 +133,7 @@ public class SyncProgressTrackerActor : ReceiveActor
 
         FindEntityByIdResponse<SyncProgress> findResponse =
             await _crudDbActor.Ask<FindEntityByIdResponse<SyncProgress>>(
-                new FindEntityById<SyncProgress>(DbId.Unified, _userId));
+                new FindEntityById<SyncProgress>(DbId.UnifiedDb, _userId));
 
         // When nothing is stored yet, default progress is returned.
         SyncProgress progress = findResponse.Entity ?? CreateDefaultProgress(_userId, _workspaceName);

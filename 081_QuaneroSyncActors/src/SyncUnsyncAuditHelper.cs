@@ -107,7 +107,7 @@ public class SyncUnsyncAuditHelper : ReceiveActor, IWithTimers
 
     private void HandleServerSyncStreamStatusChanged(ServerSyncStreamStatusChanged message)
     {
-        if (message.Status == ServerSyncStreamStatus.Down)
+        if (message.Status == ServerSyncStreamStatus.Idle)
         {
             Self.Tell(new SendSystemSnapshotAuditEvent("serverSyncStreamDown"));
         }

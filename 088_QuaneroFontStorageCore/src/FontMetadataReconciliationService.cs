@@ -118,7 +118,7 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
         {
             _logger.LogWarning("[METADATA-BY-MD5] No metadata found anywhere for {Count} MD5(s), returning empty response",
                 missingFromFontMetaTable.Length);
-            return new FontMetaDataMdFiveReconciliationResult([], ShouldRetryWithPsName: true);
+            return new FontMetaDataMdFiveReconciliationResult([], ShouldReturnEmpty: true);
         }
 
         if (graphQlEmptyResults)
@@ -141,7 +141,7 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
         LogPerMd5VariationSummary("METADATA-BY-MD5", responseList, requestedMd5s);
 
         _logger.LogInformation("[METADATA-BY-MD5] Returning {ReturnedCount}/{RequestedCount}", responseList.Count, requestedMd5s.Length);
-        return new FontMetaDataMdFiveReconciliationResult(responseList, ShouldRetryWithPsName: false);
+        return new FontMetaDataMdFiveReconciliationResult(responseList, ShouldReturnEmpty: false);
     }
 
     /// <summary>
@@ -219,8 +219,8 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
             _logger.LogWarning("[METADATA-BY-PSNAME] No metadata found anywhere for {Count} PsName(s), returning empty response",
                 graphPsNamesArray.Length);
             return new FontMetaDataPsNameReconciliationResult(
-                ShouldRetryWithMd5Reconciliation: true,
-                psNameToVariations: new Dictionary<string, List<FontMetaData>>());
+                ShouldReturnEmpty: true,
+                FontMetaDataByPsName: new Dictionary<string, List<FontMetaData>>());
         }
 
         if (graphPsNamesArray.Length > 0 && graphMapped.Count == 0 && hasRemoteFallback)
@@ -263,8 +263,8 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
         _logger.LogInformation("[METADATA-BY-PSNAME] Returning {EntryCount} metadata entries ({PsNameCount} unique PsNames)", merged.Count, psNameMap.Count);
 
         return new FontMetaDataPsNameReconciliationResult(
-            ShouldRetryWithMd5Reconciliation: false,
-            psNameToVariations: psNameMap);
+            ShouldReturnEmpty: false,
+            FontMetaDataByPsName: psNameMap);
     }
 
     // Pairs each installed row with its catalog counterpart(s) by MD5 + PsName. An installed row absent from the
@@ -336,13 +336,6 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
             Accesses: graph.Accesses,
             IsAccessRequested: graph.IsAccessRequested,
             Is3pf: graph.Is3pf,
-            MarketingFamilies: "",
-            MarketingFamiliesCount: 0,
-            Minisite: "",
-            LicensesHosting: "",
-            LicensesCss: "",
-            LicensesDevice: "",
-            LinkedFontMd5: "",
             VariationIdentifier: string.IsNullOrEmpty(installed.VariationIdentifier) ? graph.VariationIdentifier : installed.VariationIdentifier,
             VersionSequence: installed.VersionSequence ?? graph.VersionSequence,
             Variety: Coalesce(installed.Variety, graph.Variety),
@@ -544,7 +537,7 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
             {
                 var bulkUpdate = new BulkUpdateEntityMessage<FontMetaData>
                 {
-                    DbId = DbId.CassandraSpar,
+                    DbId = DbId.UnifiedDb,
                     Entities = mapped.ToArray()
                 };
                 crudDbActor.Tell(bulkUpdate);
@@ -582,7 +575,7 @@ public class FontMetadataReconciliationService : IFontMetadataReconciliationServ
             {
                 var bulkUpdate = new BulkUpdateEntityMessage<FontMetaData>
                 {
-                    DbId = DbId.CassandraSpar,
+                    DbId = DbId.UnifiedDb,
                     Entities = mapped.ToArray()
                 };
                 crudDbActor.Tell(bulkUpdate);

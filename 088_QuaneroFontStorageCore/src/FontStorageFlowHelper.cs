@@ -64,7 +64,7 @@ public class FontStorageFlowHelper(
         // list.
         var bulkUpdateMessage = new BulkUpdateEntityMessage<FontMetaData>()
         {
-            DbId = DbId.MainDbId,
+            DbId = DbId.UnifiedDb,
             Entities = items.Where(item => item.FontMetaData != null).Select(item => item.FontMetaData)
         };
         // Awaited so the batch moves on only after the write replies. The response itself is not
@@ -82,7 +82,7 @@ public class FontStorageFlowHelper(
         var fontVaultEnumerable = items.Select(item => new FontVaultItem(item.UserId, item.Variation.Md5, modifiedAt));
         var bulkUpdateMessage = new BulkUpdateEntityMessage<FontVaultItem>()
         {
-            DbId = DbId.MainDbId,
+            DbId = DbId.UnifiedDb,
             Entities = fontVaultEnumerable
         };
         await crudDbActor.Ask<BulkUpdateEntityResponse<FontVaultItem>>(bulkUpdateMessage);
@@ -104,7 +104,9 @@ public class FontStorageFlowHelper(
         // request, with an empty list.
         var missedMd5S = requestMd5s.Where(md5 => CollectionExtensions.GetValueOrDefault(fontCachedRecords, md5) == null).ToList();
         var fontDownloadRequests = missedMd5S
-            .Select(item => new FontDownloadRequest(item, fontDownloadFolder))
+            .Select(item => new FontDownloadRequest(Guid.NewGuid().ToString(), item, fontDownloadFolder, string.Empty,
+                RequestSource.Eventual.ToPriority(), RequestStatus.Pending, DateTime.UtcNow,
+                FontDownloadRequestErrorCode.None, string.Empty, ActivationType.Permanent))
             .ToList();
 
         var addFontDownloadRequest = new AddFontDownloadRequest { Requests = fontDownloadRequests };

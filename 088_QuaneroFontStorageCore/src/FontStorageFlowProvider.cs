@@ -47,11 +47,11 @@ public class FontStorageFlowProvider : IFontStorageFlowsProvider
         // downstream. Up to UrlFetchParallelism batches run at once, and SelectAsyncUnordered
         // emits each as soon as it finishes.
         return Flow.Create<FontStorageProcessingBatch>()
-            .Where(batch => batch.Outcome == FontStorageBatchOutcome.Failed || batch.Items.Count > 0)
+            .Where(batch => batch.Outcome == FontStorageBatchOutcome.SourceFailed || batch.Items.Count > 0)
             .SelectAsyncUnordered(_config.UrlFetchParallelism, async batch =>
             {
                 // Any outcome other than Success is returned as is, without a database call.
-                if (batch.Outcome != FontStorageBatchOutcome.Success)
+                if (batch.Outcome != FontStorageBatchOutcome.Ok)
                 {
                     return batch;
                 }
@@ -78,10 +78,10 @@ public class FontStorageFlowProvider : IFontStorageFlowsProvider
 
         // Same filtering, pass-through and ordering rules as CreateGetFontMetaDataFlow.
         return Flow.Create<FontStorageProcessingBatch>()
-            .Where(batch => batch.Outcome == FontStorageBatchOutcome.Failed || batch.Items.Count > 0)
+            .Where(batch => batch.Outcome == FontStorageBatchOutcome.SourceFailed || batch.Items.Count > 0)
             .SelectAsyncUnordered(_config.UrlFetchParallelism, async batch =>
             {
-                if (batch.Outcome != FontStorageBatchOutcome.Success)
+                if (batch.Outcome != FontStorageBatchOutcome.Ok)
                 {
                     return batch;
                 }
@@ -105,10 +105,10 @@ public class FontStorageFlowProvider : IFontStorageFlowsProvider
 
         // Same filtering, pass-through and ordering rules as CreateGetFontMetaDataFlow.
         return Flow.Create<FontStorageProcessingBatch>()
-            .Where(batch => batch.Outcome == FontStorageBatchOutcome.Failed || batch.Items.Count > 0)
+            .Where(batch => batch.Outcome == FontStorageBatchOutcome.SourceFailed || batch.Items.Count > 0)
             .SelectAsyncUnordered(_config.UrlFetchParallelism, async batch =>
             {
-                if (batch.Outcome != FontStorageBatchOutcome.Success)
+                if (batch.Outcome != FontStorageBatchOutcome.Ok)
                 {
                     return batch;
                 }
@@ -134,10 +134,10 @@ public class FontStorageFlowProvider : IFontStorageFlowsProvider
         IActorRef crudDbActor = _actorDependencyResolver.GetRequiredActor(ActorRegistry.CrudDbActor);
 
         return Flow.Create<FontStorageProcessingBatch>()
-            .Where(batch => batch.Outcome == FontStorageBatchOutcome.Failed || batch.Items.Count > 0)
+            .Where(batch => batch.Outcome == FontStorageBatchOutcome.SourceFailed || batch.Items.Count > 0)
             .SelectAsyncUnordered(_config.UrlFetchParallelism, async batch =>
             {
-                if (batch.Outcome != FontStorageBatchOutcome.Success)
+                if (batch.Outcome != FontStorageBatchOutcome.Ok)
                 {
                     return batch;
                 }

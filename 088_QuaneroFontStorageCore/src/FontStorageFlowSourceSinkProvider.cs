@@ -55,7 +55,7 @@ public class FontStorageFlowSourceSinkProvider: IFontStorageFlowSourceSinkProvid
             {
                 acc.SourceStartTime = batch.SourceStartTime;
                 acc.ProcessedFontsCount += batch.Items.Count;
-                if (batch.Outcome == FontStorageBatchOutcome.Failed)
+                if (batch.Outcome == FontStorageBatchOutcome.SourceFailed)
                 {
                     acc.SourceSucceeded = false;
                     acc.SourceException = batch.SourceException;
@@ -96,8 +96,8 @@ public class FontStorageFlowSourceSinkProvider: IFontStorageFlowSourceSinkProvid
                 PageNumber = state.Page,
                 PageSize = pageSize
             }, cancellationToken);
-            var returnedPageInfo = result.PageInfo;
-            var items = result.Variations
+            var returnedPageInfo = result.pageInfo;
+            var items = result.variations
                 .Select(variation => new FontStorageProcessingItem
                 {
                     Variation = variation,

@@ -81,9 +81,28 @@ public partial class HelperServiceBridgeSupervisorActor : PubSubActor, IWithUnbo
     });
   }
 
+  private void Initialized()
+  {
+    Receive<ReadAdobeDataRequest>(HandleReadAdobeDataRequest);
+    Receive<FileSlugDataReadRequest>(HandleFileSlugReadRequest);
+    Receive<WriteSlugDataRequest>(HandleWriteSlugDataRequest);
+    Receive<ReadBinaryDataRequest>(HandleReadBinaryDataRequest);
+    Receive<FetchDocumentIdRequest>(HandleFetchDocumentIdRequest);
+    Receive<GetLastErrorRequest>(HandleGetLastErrorRequest);
+    Receive<ActivateRequestMessage>(msg => _activationDeactivationActor.Forward(msg));
+    Receive<DeactivateRequestMessage>(msg => _activationDeactivationActor.Forward(msg));
+    Receive<EnableRequestMessage>(msg => _activationDeactivationActor.Forward(msg));
+    Receive<DisableRequestMessage>(msg => _activationDeactivationActor.Forward(msg));
+    Receive<UnregisterAllByPatternRequestMessage>(msg => _activationDeactivationActor.Forward(msg));
+    Receive<GetInstalledFontsRequestMessage>(msg => _installedFontsActor.Forward(msg));
+    Receive<InitHelperServiceBridgeSupervisorMessage>(_ => Sender.Tell(new InitHelperServiceBridgeSupervisorResponse(true, null)));
+    HandleSubscribeMessages();
+  }
+
   private void HandleInit(InitHelperServiceBridgeSupervisorMessage msg)
   {
     Become(Initialized);
+    Stash?.UnstashAll();
 
     // The reply always reports success, with no error.
     Sender.Tell(new InitHelperServiceBridgeSupervisorResponse(true, null));
