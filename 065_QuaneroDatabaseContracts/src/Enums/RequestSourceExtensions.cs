@@ -19,6 +19,11 @@ namespace Quanero.Database.Contracts.Enums
             { RequestSource.PerformanceBudget, 2 },
             { RequestSource.ConflictOverride, 5 },
             { RequestSource.BulkActionUI, 3 },
+            { RequestSource.External, 5 },
+            { RequestSource.ProjectPanel, 5 },
+            { RequestSource.Plugin, 8 },
+            { RequestSource.FontSyncRetry, 4 },
+            { RequestSource.OfflineMode, 1 },
         };
 
         public static int ToPriority(this RequestSource source)
