@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Event;
-using Quanero.FontCacheCleanup.Contracts.Actor;
 using Quanero.FontCacheCleanup.Contracts.Models;
 using Quanero.GraphQlClient.Interfaces;
 using Quanero.Shareable.Actors.Abstract;

@@ -5,5 +5,5 @@ namespace Quanero.ConnectService.Abstract;
 /// </summary>
 public interface IFontCleanupHelper
 {
-    (Exception? Error, List<string> SkippedFiles) UnregisterFontsForAllUsers();
+    (Exception? exception, List<string> pathsLeft) UnregisterFontsForAllUsers();
 }

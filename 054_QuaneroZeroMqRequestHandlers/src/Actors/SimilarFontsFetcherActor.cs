@@ -143,7 +143,7 @@ public class SimilarFontsFetcherActor : ReceiveActor
             {
                 var upsertMessage = new BulkUpdateEntityMessage<FontMetaData>
                 {
-                    DbId = DbId.BusinessLogic,
+                    DbId = DbId.UnifiedDb,
                     Entities = fontMetaDataList.ToArray()
                 };
 

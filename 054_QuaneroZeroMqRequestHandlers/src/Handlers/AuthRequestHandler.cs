@@ -170,11 +170,11 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 // string. The expiry, Lang and OrgId values pass through unchanged.
                 _authManagerSupervisor.Ask<StartLoginResponse>(
                     new StartLogin(
-                        codeChallengeExpirySeconds: data.CodeChallengeExpirySeconds,
-                        openBrowser: data.OpenBrowser ?? true,
-                        xTrayVersion: data.XTrayVersion ?? string.Empty,
-                        lang: data.Lang,
-                        orgId: data.OrgId))
+                        data.CodeChallengeExpirySeconds,
+                        data.OpenBrowser ?? true,
+                        data.XTrayVersion ?? string.Empty,
+                        data.Lang,
+                        data.OrgId))
                     .ContinueWith(task => new ResponseContext<StartLoginResponse>(
                         task.Result,
                         wrapper.Context,
@@ -212,10 +212,10 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 // error fields reach the supervisor as received.
                 _authManagerSupervisor.Ask<CompleteLoginResponse>(
                     new CompleteLogin(
-                        code: data.Code,
-                        state: data.State,
-                        errorCode: data.ErrorCode,
-                        errorDescription: data.ErrorDescription))
+                        data.Code,
+                        data.State,
+                        data.ErrorCode,
+                        data.ErrorDescription))
                     .ContinueWith(task => new ResponseContext<CompleteLoginResponse>(
                         task.Result,
                         wrapper.Context,

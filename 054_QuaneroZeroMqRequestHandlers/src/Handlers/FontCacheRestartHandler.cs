@@ -120,7 +120,7 @@ public class FontCacheRestartHandler : BaseZeroMqHandler
         {
             // The sender always receives true, whatever the outcome and whether or not a response
             // was sent.
-            Sender.Tell(true);
+            Sender.Tell(true, Self);
         }
     }
 }

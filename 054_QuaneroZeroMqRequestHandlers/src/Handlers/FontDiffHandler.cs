@@ -8,7 +8,6 @@ using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
 using Quanero.ZeroMqRequestHandlers.Contracts.Enums;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
-using Quanero.ZeroMqRequestHandlers.Handlers.Base;
 
 namespace Quanero.ZeroMqRequestHandlers.Handlers
 {
@@ -112,7 +111,7 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                     {
                         ChangeType = change.ChangeType,
                         Category = change.Category,
-                        Field = change.Field
+                        Field = change.Field?.ToString()
                     }).ToList()
                 });
             }

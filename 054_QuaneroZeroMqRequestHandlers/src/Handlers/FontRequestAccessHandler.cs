@@ -11,7 +11,6 @@ using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
 using Quanero.ZeroMqRequestHandlers.Contracts.Enums;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
-using Quanero.ZeroMqRequestHandlers.Handlers.Base;
 
 namespace Quanero.ZeroMqRequestHandlers.Handlers
 {
@@ -222,10 +221,10 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
             string correlationId = message.Context.CorrelationId ?? Guid.NewGuid().ToString();
 
             AuditEvent auditEvent = PluginAuditEventHelper.BuildImportedFontRequestedEvent(
-                operatorName: message.Context.SenderId,
-                md5List: md5List,
-                styleIdList: styleIdList,
-                correlationId: correlationId);
+                message.Context.SenderId,
+                md5List,
+                styleIdList,
+                correlationId);
 
             // Tell does not wait for the audit worker, so a failure there does not change the
             // reply.

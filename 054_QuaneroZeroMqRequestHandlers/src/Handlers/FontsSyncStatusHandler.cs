@@ -10,7 +10,6 @@ using Quanero.ZeroMqRequestHandlers.Contracts.Config;
 using Quanero.ZeroMqRequestHandlers.Contracts.Enums;
 using Quanero.ZeroMqRequestHandlers.Contracts.Models;
 using Microsoft.Extensions.Options;
-using static Quanero.Shareable.Contracts.Enums.MessageEvents;
 
 namespace Quanero.ZeroMqRequestHandlers.Handlers
 {
@@ -83,7 +82,7 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 // Status.Failure and goes to HandleFailure, which only logs it and sends nothing
                 // to the client.
                 _fontSyncSupervisor.Ask<GetAllFontActivationRecordsResponse>(
-                        new GetAllFontActivationRecords(Page: page, PageSize: pageSize))
+                        new GetAllFontActivationRecords(page: page, pageSize: pageSize))
                     .PipeTo(Self,
                         success: response => new GetAllSyncStatusResponseContext(response, wrapper.Context, page, pageSize),
                         failure: null);

@@ -6,7 +6,6 @@ using Microsoft.Extensions.Options;
 using Quanero.Database.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Requests;
 using Quanero.InstalledFonts.Contracts.ActorMessages;
-using Quanero.IWorkIntegration.ActorMessages;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Models;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;

@@ -411,7 +411,7 @@ public class ProjectFontStatusHandler : BaseZeroMqHandler, IWithUnboundedStash
                 "[ProjectFontStatusHandler] Using resolved StyleId {StyleId} in activation context for md5 {Md5}",
                 font.StyleId,
                 font.Md5);
-            return ActivationContextHelper.CreateVariation(font.StyleId);
+            return ActivationContextHelper.CreateVariation(font.StyleId, null);
         }
 
         return ActivationContextHelper.Empty;

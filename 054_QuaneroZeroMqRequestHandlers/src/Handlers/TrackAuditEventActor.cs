@@ -114,8 +114,8 @@ public sealed class TrackAuditEventActor : BaseZeroMqHandler
     {
         [AppAuditOperation.FontActivation.ToOperationName()] = AdobeAnalyticsEventName.FontActivationOutcomeEvent,
         [AppAuditOperation.FontDeactivation.ToOperationName()] = AdobeAnalyticsEventName.FontDeactivationOutcomeEvent,
-        [AppAuditOperation.Update.ToOperationName()] = AdobeAnalyticsEventName.UpdateInstallOutcomeEvent,
-        [AppAuditOperation.Uninstall.ToOperationName()] = AdobeAnalyticsEventName.UninstallEvent,
+        [AppAuditOperation.Update.ToOperationName()] = AdobeAnalyticsEventName.AppUpdateComplete,
+        [AppAuditOperation.Uninstall.ToOperationName()] = AdobeAnalyticsEventName.AppUninstalled,
         [AppAuditOperation.FontReactivation.ToOperationName()] = AdobeAnalyticsEventName.FontReactivationOutcomeEvent,
     };
 

@@ -2,7 +2,6 @@ using Akka.Actor;
 using Akka.Event;
 using Quanero.AuthManager.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Models.Unified;
-using Quanero.Shareable.Contracts.Extensions;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
 using Quanero.ZeroMqRequestHandlers.Contracts.Enums;

@@ -26,11 +26,11 @@ public static class LifecycleCjaEventMapper
         // which is the mapping time rather than the time the event happened.
         return eventName switch
         {
-            AdobeAnalyticsEventName.AppInstall => MapInstall(item, eventName),
-            AdobeAnalyticsEventName.AppStarted => MapStarted(item, eventName),
-            AdobeAnalyticsEventName.AppClose => MapClose(item, eventName),
-            AdobeAnalyticsEventName.AppCrash => MapCrash(item, eventName),
-            AdobeAnalyticsEventName.AppUninstall => MapUninstall(item, eventName),
+            AdobeAnalyticsEventName.AppInstalled => MapInstall(item, eventName),
+            AdobeAnalyticsEventName.AppLaunched => MapStarted(item, eventName),
+            AdobeAnalyticsEventName.AppClosed => MapClose(item, eventName),
+            AdobeAnalyticsEventName.AppCrashed => MapCrash(item, eventName),
+            AdobeAnalyticsEventName.AppUninstalled => MapUninstall(item, eventName),
             _ => new AdobeAnalyticsEvent
             {
                 EventName = eventName.ToEventName(),
@@ -56,8 +56,8 @@ public static class LifecycleCjaEventMapper
         // "packageManager", the same defaults MapUninstall uses.
         return new AdobeAnalyticsEvent
         {
-            EventName = AdobeAnalyticsEventName.AppUninstall.ToEventName(),
-            EventNameEnum = AdobeAnalyticsEventName.AppUninstall,
+            EventName = AdobeAnalyticsEventName.AppUninstalled.ToEventName(),
+            EventNameEnum = AdobeAnalyticsEventName.AppUninstalled,
             Timestamp = occurredAt ?? DateTime.UtcNow,
             AppUninstall = new AppUninstallDetails
             {

@@ -19,8 +19,8 @@ public class ElevatedOperationsService : IElevatedOperations
     private readonly ILogger<ElevatedOperationsService> _logger;
     private readonly IEnvironmentWrapper _environmentWrapper;
     private const string EmptyItemsErrorMessage = "Items list cannot be empty";
-    private const string SudoPromptName = "Glyphdesk Hub";
-    private const string SudoPromptIconPath = "/Applications/Glyphdesk Hub/Glyphdesk Hub.app/Contents/Resources/electron.icns";
+    private const string SudoPromptName = "Vallania Connect +";
+    private const string SudoPromptIconPath = "/Applications/Vallania Connect +/Vallania Connect +.app/Contents/Resources/electron.icns";
     private const string UsernameEnvironmentVariable = "USERNAME";
     private const string UserEnvironmentVariable = "USER";
     private const string UserDidNotGrantPermissionMessage = "User did not grant permission";

@@ -3,7 +3,10 @@ namespace Quanero.ConnectService.Actors.Service;
 using Akka.Actor;
 using Quanero.ConnectService.Abstract;
 using Quanero.ConnectService.Enums;
+using Quanero.Shareable.Actors;
 using Quanero.Shareable.Actors.Abstract;
+using Quanero.Shareable.Contracts.Interfaces;
+using Quanero.Shareable.Contracts.Messages;
 using Quanero.ZeroMqRequestHandlers.Contracts.ActorMessages;
 
 /// <summary>
@@ -14,6 +17,16 @@ public class BackgroundServiceStateActor : QuaneroSupervisorReceiveActor
     private readonly IConnectBSContextProvider _contextProvider;
     private readonly IActorRef _pubSubActor;
 
+    public BackgroundServiceStateActor(IActionActorWrapper actionActorWrapper, IConnectBSContextProvider contextProvider)
+        : base(actionActorWrapper)
+    {
+        _contextProvider = contextProvider;
+        _pubSubActor = CreateActor(Context, actionActorWrapper.CreateProps<PubSubActor>(Context.System), nameof(PubSubActor));
+
+        Receive<GetBackgroundServiceState>(HandleGetBackgroundServiceState);
+        Receive<SubscribeMessage>(message => _pubSubActor.Forward(message));
+        Receive<UnSubscribeMessage>(message => _pubSubActor.Forward(message));
+    }
 
     private void HandleGetBackgroundServiceState(GetBackgroundServiceState msg)
     {

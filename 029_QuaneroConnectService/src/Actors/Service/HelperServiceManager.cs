@@ -7,7 +7,6 @@ using Quanero.Shareable.Contracts.Messages.ExternalProcess;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Exceptions;
 using Microsoft.Extensions.Options;
-using Quanero.Shareable.Contracts.Messages.CoreService;
 
 namespace Quanero.ConnectService.Actors.Service;
 

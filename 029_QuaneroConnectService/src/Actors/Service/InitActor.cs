@@ -93,7 +93,7 @@ public class InitActor : QuaneroSupervisorInitActor
         actorDependencyResolver.AddActor(ActorRegistry.DbSupervisorActor, _dbSupervisorRef);
         // Sent without waiting for a reply. Step 4 of OnStart asks for the same database again and
         // waits for InitializeDbResponse.
-        _dbSupervisorRef.Tell(new InitializeDb(DbId.AUTH, null));
+        _dbSupervisorRef.Tell(new InitializeDb(DbId.UnifiedDb, null));
 
         var analyticsSupervisorProps = actionActorWrapper.CreateProps<AnalyticsSupervisorActor>(Context.System);
         var analyticsSupervisorRef = CreateActor(Context, analyticsSupervisorProps, "AnalyticsSupervisor", false);
@@ -201,7 +201,7 @@ public class InitActor : QuaneroSupervisorInitActor
             CreateActor(Context, proxyAuthZeroMqHandlerProps, "ProxyAuthZeroMqHandler", false);
             // Step 4: Initialize database
             Logger.Info("Step 4: Initializing Unified Db");
-            await _dbSupervisorRef.Ask<InitializeDbResponse>(new InitializeDb(DbId.AUTH));
+            await _dbSupervisorRef.Ask<InitializeDbResponse>(new InitializeDb(DbId.UnifiedDb));
 
 
 

@@ -87,7 +87,7 @@ namespace Quanero.ConnectService.Actors.Service
             // on logs across sign-outs.
             _logContext.UserInstallationId = serviceProvider.GetRequiredService<IInstallationInfo>().UserInstallationId;
             var integrateFontVaultProps = actionActorWrapper.CreateProps<IntegrateFontVault>(Context.System);
-            _integrateFontVaultRef = CreateActor(Context, integrateFontVaultProps, nameof(IntegrateFontVault), needExistingReference: false);
+            _integrateFontVaultRef = CreateActor(Context, integrateFontVaultProps, nameof(IntegrateFontVault), false);
 
             // AuthStateChanged only arrives after InitLoginController has subscribed this actor,
             // so initialization must be sent first.
@@ -170,7 +170,7 @@ namespace Quanero.ConnectService.Actors.Service
                 // StartSync so that user's fonts are not cleaned up while they sync.
                 await _syncManager.Ask<StopCleanupResponse>(new StopCleanup(newSessionGlobalUserId));
 
-                var syncManagerMessage = new StartSync(userInfoLog.GlobalUserId, companyName: userInfoLog.CompanyName);
+                var syncManagerMessage = new StartSync(userInfoLog.GlobalUserId, userInfoLog.CompanyName);
                 // The StartSync response is awaited only so the next steps follow in order; its
                 // content is not used.
                 var _ = await _syncManager.Ask<StartSyncResponse>(syncManagerMessage);
@@ -213,8 +213,8 @@ namespace Quanero.ConnectService.Actors.Service
                     var userInfo = notification.StateData.CurrentSession.UserInfo;
                     // Full shutdown is always requested here. In the branch below it is requested
                     // only when leaving LoggedIn.
-                    await _syncManager.Ask<StopSyncResponse>(new StopSync(isFullShutdown: true));
-                    await _syncManager.Ask<PrepareCleanupResponse>(new PrepareCleanup(userInfo.GlobalUserId, companyName: userInfo.CompanyName));
+                    await _syncManager.Ask<StopSyncResponse>(new StopSync(true));
+                    await _syncManager.Ask<PrepareCleanupResponse>(new PrepareCleanup(userInfo.GlobalUserId, userInfo.CompanyName));
                     // This argument differs from the 5 used after login. Fonts are kept here
                     // rather than removed with CleanupAllFonts, as happens on LoggedOut.
                     await _syncManager.Ask<ActivateCleanupResponse>(new ActivateCleanup(120));

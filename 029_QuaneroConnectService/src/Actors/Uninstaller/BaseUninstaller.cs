@@ -283,7 +283,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
             var auditEvent = new AuditEvent
             {
                 Operation = AppAuditOperation.Uninstall.ToOperationName(),
-                OperationState = OperationState.Completed,
+                OperationState = OperationState.Success,
                 EventTypes = _installationEventTypes,
                 PlatformEnvironment = "app",
                 OccurredAt = DateTime.UtcNow,
@@ -308,7 +308,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
         /// </summary>
         private async Task TrySendUninstalledCjaEventAsync()
         {
-            var eventName = AdobeAnalyticsEventName.AppUninstall.ToEventName();
+            var eventName = AdobeAnalyticsEventName.AppUninstalled.ToEventName();
             try
             {
                 Logger.Info("Sending CJA event {EventName}", eventName);
@@ -316,7 +316,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
                 var analyticsEvent = new AdobeAnalyticsEvent
                 {
                     EventName = eventName,
-                    EventNameEnum = AdobeAnalyticsEventName.AppUninstall,
+                    EventNameEnum = AdobeAnalyticsEventName.AppUninstalled,
                     CapturedContext = AnalyticsContext.CreateSnapshot(),
                     AppUninstall = new AppUninstallDetails
                     {

@@ -5,14 +5,11 @@ using Akka.Event;
 using Quanero.ConnectService.Abstract;
 using Quanero.ConnectService.Actors.Messages;
 using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
-using Quanero.ConnectService.CJABackEndService;
-using Quanero.ConnectService.Operation;
 using Quanero.Shareable.Actors.Abstract;
 using Quanero.Shareable.Contracts.Constants;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Core;
-using Quanero.Logger.Contracts.Interfaces;
 
 using System;
 using System.Threading.Tasks;

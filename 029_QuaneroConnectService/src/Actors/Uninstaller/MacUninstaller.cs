@@ -3,15 +3,12 @@ using Akka.Event;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.ConnectService.Abstract;
 using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
-using Quanero.ConnectService.CJABackEndService;
 using Quanero.Analytics.Contracts.Interfaces;
-using Quanero.ConnectService.Operation;
 using Quanero.Shareable.Contracts.Constants;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Models;
 using Quanero.Shareable.Core;
-using Quanero.Logger.Contracts.Interfaces;
 using Quanero.FontBudgetManagement.Contracts.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 

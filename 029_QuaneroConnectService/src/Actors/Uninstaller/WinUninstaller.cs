@@ -20,6 +20,13 @@ public class WinUninstaller : BaseUninstaller
     private readonly IWindowsNativeFileService _windowsNativeFileService;
 
     private const string MonitorLogonTaskNameBase = "MTConnectMonitorStartup";
+    private const string WorkflowName = "Product uninstall";
+    private const string PelleMexMonitorName = "PelleMexMonitor";
+    private const string SymeMexName = "SymeMex";
+    private const string PelleMexUpdaterName = "PelleMexUpdater";
+    private const string PelleMexPlusHelperName = "PelleMexPlusHelperService";
+    // msiexec: ERROR_UNKNOWN_PRODUCT, the product is not installed (or was already removed).
+    private const int MsiUninstallProductNotInstalledOrAlreadyRemovedExitCode = 1605;
 
     public WinUninstaller(
         ISystemInfo systemInfo,
@@ -56,13 +63,13 @@ public class WinUninstaller : BaseUninstaller
             Logger.Info("=== Windows Uninstaller started ===");
             if (!CleanupInstalledPlugins())
             {
-                SendFinishResponse(Shareable.Contracts.Constants.ExitCode.CleanupPluginsStep);
+                SendFinishResponse(Quanero.ConnectService.Constants.UninstallerExitCodes.PluginCleanUpFailure);
                 return;
             }
 
             if (!CleanupFonts())
             {
-                SendFinishResponse(Shareable.Contracts.Constants.ExitCode.CleanupFontsStep);
+                SendFinishResponse(Quanero.ConnectService.Constants.UninstallerExitCodes.FontRegisterFailure);
                 return;
             }
 
@@ -70,7 +77,7 @@ public class WinUninstaller : BaseUninstaller
             // ends the workflow before any workspace or scheduled task is touched.
             if (!KillVallaniaApplications())
             {
-                SendFinishResponse(Shareable.Contracts.Constants.ExitCode.KillVallaniaAppsStep);
+                SendFinishResponse(Quanero.ConnectService.Constants.UninstallerExitCodes.AppTerminationFailure);
                 return;
             }
 
@@ -80,13 +87,13 @@ public class WinUninstaller : BaseUninstaller
             // MSI removal runs after the audit event has been tracked. It never throws, so Success
             // is sent whatever msiexec returns.
             UninstallMsi();
-            SendFinishResponse(Shareable.Contracts.Constants.ExitCode.Success);
+            SendFinishResponse(Quanero.ConnectService.Constants.UninstallerExitCodes.Success);
             Logger.Info("Workflow {WorkflowName} processed at {Timestamp}", WorkflowName, DateTime.UtcNow);
         }
         catch (Exception ex)
         {
             Logger.Error(ex, "Workflow {WorkflowName} failed at {Timestamp}, Reason: Unexpected exception during Windows uninstallation - {Reason}", WorkflowName, DateTime.UtcNow, ex.Message);
-            SendFinishResponse(Shareable.Contracts.Constants.ExitCode.GeneralError);
+            SendFinishResponse(Quanero.ConnectService.Constants.UninstallerExitCodes.CommonFailure);
         }
     }
 

@@ -73,7 +73,7 @@ public sealed class InitActor : QuaneroSupervisorInitActor
             var results = registryService.DeleteKeys(
                 fontsRegistryKey,
                 TemporaryFontRegistryValuePattern,
-                recursive: false);
+                false);
 
             // A null result value marks a successful deletion; a non-null value is the exception
             // for that entry.
