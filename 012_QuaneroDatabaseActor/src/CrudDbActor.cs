@@ -186,7 +186,7 @@ namespace Quanero.Database.Actor
                     data => data.FontMetaData?.IsPrivateFont == true,
                     0,
                     0,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.FontName, SORT_ORDER.Asc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.FONT_ID, SORT_ORDER.ASCENDING)
                 );
                 
                 Sender.Tell(new ResponseImportedFonts(assets.AssetDetails));
@@ -255,7 +255,7 @@ namespace Quanero.Database.Actor
                     (asset) => StaticHelper.GetErrorAssetRecord(asset, processing.GlobalUserId, processing.MaxRetryCount),
                     processing.TotalRecord,
                     1,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.RetryCount, SORT_ORDER.Asc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.LOCAL_MODIFIED_AT, SORT_ORDER.ASCENDING)
                 );
 
                 // Job states are written only when the caller asks and something was found. With
@@ -264,7 +264,7 @@ namespace Quanero.Database.Actor
                 {
                     var updatedErroredAssetRecords = errorAssetRecords.AssetDetails.Select
                         (
-                            (asset) => asset.UpdateJobStates(ASSET_JOB_STATE.Processed.ToString(), null)
+                            (asset) => asset.UpdateJobStates(ASSET_JOB_STATE.PROCESSED.ToString(), null)
                         ).ToList();
                
                     isUpdated = assetsRepository.Upsert(updatedErroredAssetRecords);
@@ -292,7 +292,7 @@ namespace Quanero.Database.Actor
                     (asset) => StaticHelper.ProcessingRecordFilter(asset,processing.GlobalUserId),
                     processing.TotalRecord,
                     1,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.DateCreated, SORT_ORDER.Desc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.LOCAL_MODIFIED_AT, SORT_ORDER.DESCENDING)
                 );
 
                 // When requested, the selected records are marked InProgress in the same message.
@@ -300,7 +300,7 @@ namespace Quanero.Database.Actor
                 {
                     var updatedAssetList = assets.AssetDetails.Select
                         (
-                            (asset)=> asset.UpdateJobStates(ASSET_JOB_STATE.InProgress.ToString(), string.Empty)
+                            (asset)=> asset.UpdateJobStates(ASSET_JOB_STATE.PROCESSING.ToString(), string.Empty)
                         ).ToList();
 
                     isUpdated = assetsRepository.Upsert(updatedAssetList);
@@ -342,7 +342,7 @@ namespace Quanero.Database.Actor
                     (asset) => asset.UserId == msg.GlobalUserId,
                     1,
                     1,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.ServerModifiedAt, SORT_ORDER.Desc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.SERVER_MODIFIED_AT, SORT_ORDER.DESCENDING)
                 );
                 // FirstOrDefault gives null when the user has no assets, and that null is sent as
                 // the reply.
@@ -368,7 +368,7 @@ namespace Quanero.Database.Actor
                     filter,
                     pageSize,
                     pageNo,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.FontName, SORT_ORDER.Asc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.FONT_ID, SORT_ORDER.ASCENDING)
                 );
                 Sender.Tell(new ResponseAssetList(assetDetails.AssetDetails, assetDetails.PageNo, assetDetails.TotalCount, assetDetails.IsNextPageAvailable));
             }
@@ -483,7 +483,7 @@ namespace Quanero.Database.Actor
                                 (enumToStringRemoteStateSet?.Contains(data.RemoteState) ?? true),
                         msg.Limit,
                         1,
-                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.DateCreated, SORT_ORDER.Desc)
+                    StaticHelper.GetAssetSortOptions(ASSET_SORT_FIELDS.LOCAL_MODIFIED_AT, SORT_ORDER.DESCENDING)
                     );
 
                 Sender.Tell(new ResponseFindAssetsWithGivenLocalAndRemoteStates(requiredAssets.AssetDetails.ToImmutableList()));
@@ -555,7 +555,7 @@ namespace Quanero.Database.Actor
         {
             // Only assets whose stored job state is Processed are updated. If none are, the sender
             // gets the "no entry" error.
-            HandleUpdateAssetsData(msg.Assets, (asset) => asset.JobState == ASSET_JOB_STATE.Processed.ToString());
+            HandleUpdateAssetsData(msg.Assets, (asset) => asset.JobState == ASSET_JOB_STATE.PROCESSED.ToString());
         }
 
         private void HandleUpdateAssetsMetaData(UpdateAssetRemoteMetaData msg)

@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using Akka.Actor;
 using Quanero.Database.Actor.Message;
-using Quanero.Database.Actor.Supervisor;
 using Quanero.Database.Interface;
 using Quanero.Sharable.Common.Abstract;
-using Quanero.Sharable.Common.CodeGen;
 using Quanero.Sharable.Common.DataModal;
 using Quanero.Sharable.Common.DataModal.Database;
 using Quanero.Sharable.Common.Message;

@@ -159,8 +159,8 @@ namespace Quanero.LogIn
             if (fsmEvent.FsmEvent is InsertUserResponseMessage || fsmEvent.FsmEvent is InternalFireEvent)
             {
                 UserCookieDetailData result = (UserCookieDetailData)fsmEvent.StateData;
-                UserDetail userDetail = new UserDetail(result.User, result.Cookie);
-                Context.Parent.Tell(new KeyValuePair<string, IData>(StateName.ToString(), userDetail));
+                // The user goes to the parent with its cookie; UserDetail itself is not state data.
+                Context.Parent.Tell(new KeyValuePair<string, IData>(StateName.ToString(), result));
                 return GoTo(LoginState.CleanUp).Using(fsmEvent.StateData);
             }
             return Stay().Using(fsmEvent.StateData);
@@ -175,7 +175,7 @@ namespace Quanero.LogIn
                 if (insertedResponse.IsSuccess)
                 {
                     UserCookieDetailData result = (UserCookieDetailData)fsmEvent.StateData;
-                    UserDetail userDetail = new UserDetail(result.User, result.Cookie);
+                    UserDetail userDetail = result.User.ToUserDetail(result.Cookie);
                     dbActor.Tell(new InsertUserMessage(new List<UserDetail>() { userDetail }));
                     return GoTo(LoginState.LoginSuccessFullFinished).Using(result);
                 }
@@ -582,7 +582,7 @@ namespace Quanero.LogIn
 
         protected override void PostStop()
         {
-            pubnubActor.Tell(new Quanero.Sharable.Common.Message.UnSubscribeMessage(Constants.PubnubMessageType.STATUS_CHANGED, Self));
+            pubnubActor.Tell(new Quanero.Sharable.Common.Message.UnSubscribeMessage(QuaneroConstants.PubnubMessageType.STATUS_CHANGED, Self));
             base.PostStop();
         }
     }

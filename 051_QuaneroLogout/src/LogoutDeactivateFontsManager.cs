@@ -70,8 +70,8 @@ namespace Quanero.Logout
             // stops.
             if (!string.IsNullOrEmpty(data))
             {
-                var responseSync = JsonHelper.Deserialize<DeactivateAllObleZoResponse>(data);
-                logger.Info($"[SendStartLogoutMessage] Deactivate all oblezo completed with success : {responseSync.Status}");
+                var responseSync = Newtonsoft.Json.JsonConvert.DeserializeObject<DeactivateAllObleZoResponse>(data);
+                logger.Info($"[SendStartLogoutMessage] Deactivate all oblezo completed with success : {responseSync.IsSuccess}");
                 
                 // The deactivation status is logged only. Logout proceeds whether deactivation
                 // succeeded or not.

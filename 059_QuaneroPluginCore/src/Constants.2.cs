@@ -14,7 +14,8 @@ namespace Quanero.Plugin.Core
         DISABLE,                    //Disable a plugin for the host
         COPYFILE,                   //Copy prerequisite files for a plugin
         DELETE_FILE,                //Delete prerequisite files of a plugin
-        CHECK_APP_NOT_RUNNING       //Check if app is running for that plugin path
+        CHECK_APP_NOT_RUNNING,      //Check if app is running for that plugin path
+        MODIFY                      //Modify a prerequisite file of a plugin
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ public class ReceiverActor : ReceiveActor
         ipcClientActor.Tell(sendToServerMessage);
         // The server notification is sent on every platform; only the UI launch step is limited to
         // macOS.
-        if (systemInfo.Platform != PLATFORM.MACOS) return;
+        if (systemInfo.Platform != PLATFORM.MAC) return;
         LaunchVallaniaAppForIworksApp(processName);
     }
 

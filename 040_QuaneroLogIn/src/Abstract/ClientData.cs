@@ -1,4 +1,3 @@
-using Quanero.Sharable.Common.Util;
 
 namespace Quanero.LogIn.Abstract
 {

@@ -7,6 +7,12 @@ namespace Quanero.Sharable.Common.Enums
     {
         ACTIVATION,
         DEACTIVATION,
-        RETRY_SYNC
+        RETRY_SYNC,
+        // Other spellings the callers use (062 sync, 001 main controller), same values.
+        ACTIVATE = ACTIVATION,
+        ACTIVATED = ACTIVATION,
+        DEACTIVATE = DEACTIVATION,
+        DEACTIVATED = DEACTIVATION,
+        RETRY = RETRY_SYNC
     }
 }
