@@ -9,11 +9,11 @@ public sealed class StandInServer : IDisposable
 {
     private readonly Process _process;
 
-    public StandInServer()
+    public StandInServer(string extraArgs = "")
     {
         Port = FreePort();
         string dll = Path.Combine(AppContext.BaseDirectory, "ServerStandIn.dll");
-        _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {Port}")
+        _process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {Port} {extraArgs}")
         {
             RedirectStandardOutput = true,
             RedirectStandardError = true,

@@ -1,3 +1,4 @@
+using Backend.Tests.Support;
 using Akka.Actor.Setup;
 using Akka.DependencyInjection;
 using Microsoft.Extensions.Hosting;
