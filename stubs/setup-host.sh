@@ -16,5 +16,6 @@ link "$stubs/osascript/osascript" /usr/bin/osascript
 link "$stubs/mdls/mdls" /usr/bin/mdls
 link "$stubs/mdimport/mdimport" /usr/bin/mdimport
 link "$stubs/mdfind/mdfind" /usr/bin/mdfind
+link "$stubs/launchctl/launchctl" /bin/launchctl
 bash "$stubs/open/setup.sh"
 sh "$stubs/libFontIOCore/build.sh"

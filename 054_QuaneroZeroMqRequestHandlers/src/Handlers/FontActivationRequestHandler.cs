@@ -77,7 +77,7 @@ public sealed class FontActivationRequestHandler : ReceiveActor
         try
         {
             await DocumentFontsDataVariationUpsertHelper.UpsertActivatedVariationHintsAsync(
-                _actorDependencyResolver.GetRequiredActor(ActorRegistry.DocumentFontsDataActor),
+                _actorDependencyResolver.GetRequiredActor(ActorRegistry.CrudDbActor),
                 completed.ActivatedFonts);
         }
         catch (Exception ex)

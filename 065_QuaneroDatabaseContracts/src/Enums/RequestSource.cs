@@ -19,10 +19,8 @@ public enum RequestSource
     AdminForceRequest,
     AdminRequest,
     AdobeActivationLicensing,
-    BulkActionUi = BulkActionUI,
     External,
     FontActivation,
-    FontBudgetDeactivationService = PerformanceBudget,
     FontSyncRetry,
     FontsDeltaSync,
     ImportedPdfDocument,
@@ -34,11 +32,15 @@ public enum RequestSource
     REST_DIRECT,
     Server,
     System,
-    Ui = UI,
     UnifiedCloudAgent,
     Unknown,
     UserActivateOrSync,
     UserCleanup,
     UserDeactivateAll,
     UserUploadFontFile,
+
+    // Other spellings, after the members above so they don't reset the implicit numbering.
+    BulkActionUi = BulkActionUI,
+    FontBudgetDeactivationService = PerformanceBudget,
+    Ui = UI,
 }

@@ -102,6 +102,8 @@ namespace Quanero.ConnectService.Actors.Service
         /// </summary>
         private void OnInitLoginController(InitLoginController msg)
         {
+            // The auth manager drops everything until it is initialised, the subscription included.
+            _authManager.Tell(new InitializeAuthManager());
             // Subscribe to AuthManager to receive auth state change notifications
             _authManager.Tell(new SubscribeToAuthStateChanged(Self));
 
