@@ -9,7 +9,11 @@ public sealed class StandInServer : IDisposable
 {
     private readonly Process _process;
 
-    public StandInServer(string extraArgs = "")
+    public StandInServer() : this(string.Empty)
+    {
+    }
+
+    internal StandInServer(string extraArgs)
     {
         Port = FreePort();
         string dll = Path.Combine(AppContext.BaseDirectory, "ServerStandIn.dll");

@@ -32,15 +32,17 @@ public sealed class Dealer : IDisposable
     public Dealer(string endpoint, string identity)
     {
         Identity = identity;
-        var deadline = DateTime.UtcNow.AddSeconds(20);
+        var deadline = DateTime.UtcNow.AddSeconds(30);
         while (true)
         {
             _client = new DealerClient(identity);
             _client.SetReceiveCallback(OnReceived);
             if (_client.Connect(endpoint))
             {
-                // The router may still be binding, or may not yet have let go of an earlier peer.
-                while (DateTime.UtcNow < deadline && !_client.RegisterClient())
+                // The router may still be binding, or may not yet have let go of an earlier peer of
+                // the same identity (it then drops this connection): a new socket is tried after 2 s.
+                var attemptEnd = DateTime.UtcNow.AddSeconds(2);
+                while (DateTime.UtcNow < deadline && DateTime.UtcNow < attemptEnd && !_client.RegisterClient())
                 {
                     Thread.Sleep(100);
                 }
