@@ -485,7 +485,7 @@ public class FontFlowProvider : IFontFlowProvider
     {
         var fontMd5s = batch.Records
             .Where(x => !string.IsNullOrEmpty(x.FontMd5) && string.IsNullOrEmpty(x.FontPath) &&
-                        x.Source == FontSource.Local)
+                        x.Source == FontSource.Remote)
             .Select(x => x.FontMd5)!;
 
         if (!fontMd5s.Any())

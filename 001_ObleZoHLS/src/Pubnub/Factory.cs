@@ -1,5 +1,5 @@
 using Microsoft.Extensions.Options;
-using ObleZo.HLS.ConfigOptions;
+using Quanero.Sharable.Common.DataModal.Configurations.Pubnub;
 using ObleZo.Utilities.Wrappers.Pubnub;
 using Quanero.Sharable.Common.Interface;
 using ObleZo.HLS.Abstract;
@@ -13,10 +13,10 @@ namespace ObleZo.HLS.Pubnub
     public class Factory : IPubnubFactory
     {
         private ISystemInfo systemInfo;
-        private PubnubOptions pubnubOptions;
+        private PubnubConfigOptions pubnubOptions;
 
         public Factory(ISystemInfo sysInfo,
-            IOptions<PubnubOptions> opts)
+            IOptions<PubnubConfigOptions> opts)
         {
             systemInfo = sysInfo;
             // Options are read once here, so later changes to PubnubOptions do not reach clients

@@ -243,6 +243,32 @@ namespace Quanero.Sharable.SettingsManager
             return new PListUserSettingsManager(plistHelper, plistPath);
         }
 
+        /// <summary>
+        /// Machine-wide settings: a property list in /Library/Preferences on macOS, values under the
+        /// system registry key on Windows.
+        /// </summary>
+        public ISystemSettingsManager CreateSystemSettingsManager()
+        {
+            if (systemInfo.Platform == PLATFORM.WIN)
+            {
+                return new RegistrySystemSettingsManager(registryService);
+            }
+            var plistPath = Path.Combine("/Library", "Preferences", buildInfo.ApplicationName + ".plist");
+            return new PListSystemSettingsManager(plistHelper, plistPath);
+        }
+
+        private class PListSystemSettingsManager(IPListHelper plistHelper, string plistPath) : ISystemSettingsManager
+        {
+            public void Set(Dictionary<string, string> dict) => plistHelper.Save(dict, plistPath);
+            public string Get(string key) => plistHelper.Read(key, plistPath);
+        }
+
+        private class RegistrySystemSettingsManager(IRegistryService registryService) : ISystemSettingsManager
+        {
+            public void Set(Dictionary<string, string> dict) => registryService.AddKeyValue(registryService.GetSystemRegistryKey(), dict);
+            public string Get(string key) => registryService.GetKeyValue(registryService.GetSystemRegistryKey(), new[] { key }).TryGetValue(key, out var value) ? value : string.Empty;
+        }
+
         private class PListUserSettingsManager(IPListHelper plistHelper, string plistPath) : IUserSettingsManager
         {
             public void Set(Dictionary<string, string> dict) => plistHelper.Save(dict, plistPath);

@@ -1,5 +1,6 @@
 using Quanero.Sharable.Common.DataModal.Database;
 using Quanero.Sync.Model;
+using Quanero.Database.Contracts.Models.Hls;
 
 namespace Quanero.Sync.Interface
 {

@@ -4,6 +4,7 @@ using Akka.Event;
 using Microsoft.Extensions.Hosting;
 using ObleZo.Actor.Core.Messages.SingleInstanceManager;
 using ObleZo.Actor.Core.SingleInstanceManager;
+using SingleInstanceManager = ObleZo.Actor.Core.SingleInstanceManager;
 using ObleZo.HLS.Abstract;
 using ObleZo.HLS.Actors.DataBase;
 using ObleZo.HLS.Actors.Launcher.HlsLauncher;

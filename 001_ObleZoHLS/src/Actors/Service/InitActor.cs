@@ -4,6 +4,8 @@ using Akka.Event;
 using Akka.Util.Internal;
 using Microsoft.Extensions.Hosting;
 using ObleZo.Actor.Core;
+using SingleInstanceManager = ObleZo.Actor.Core.SingleInstanceManager;
+using ProcessWatcher = ObleZo.Actor.Core.ProcessWatcher;
 using ObleZo.Actor.Core.Messages.SingleInstanceManager;
 using ObleZo.Utilities.Enums;
 using ObleZo.Actor.Core.Messages;
@@ -141,7 +143,7 @@ namespace ObleZo.HLS.Actors.Service
         async Task OnStart(Init _)
         {
             // The running mode is sent as a byte, so the enum's values must fit in 0 to 255.
-            var requestMessage = new RequestInstanceCheck(InstanceScope.NONE, (byte)hlsContextProvider.Mode);
+            var requestMessage = new RequestInstanceCheck(ObleZo.Utilities.Enums.InstanceScope.NONE, (byte)hlsContextProvider.Mode);
             // If no reply comes within the one-minute wait, the Ask throws and start-up fails in
             // this handler without replying true or false.
             var singleInstanceCheckResponse = await singleInstanceManager.Ask<ResponseInstanceCheck>(requestMessage, WAIT_TIME_FOR_SINGLE_INSTANCE_CHECK);
@@ -157,7 +159,7 @@ namespace ObleZo.HLS.Actors.Service
             }
             // The monitor process is only ensured on Windows. This is a one-way Tell, so start-up
             // does not wait for it or learn whether it launched.
-            if (systemInfo.Platform == PLATFORM.WINDOWS)
+            if (systemInfo.Platform == PLATFORM.WIN)
             {
                 var monitorServicePath = applicationComponentProvider.GetComponentInfo(ApplicationComponent.MonitorService).Path;
                 processWatcherSupervisorActorRef.Tell(new EnsureProcessRunning(monitorServicePath));

@@ -533,7 +533,7 @@ namespace ObleZo.HLS.Actors.Service
             }
             
             // This condition is handle redirection when login/logout failed 
-            if (loginState.Key == LogoutState.AUTHENTICATED.ToString())
+            if (loginState.Key == LogoutState.LogoutProcessFinished.ToString())
             {
                 logger.Info($"[UpdateCurrentLoginState] Initialize Login actor after logout success or failure.");
                 await PostLogoutWork();
@@ -542,7 +542,7 @@ namespace ObleZo.HLS.Actors.Service
                 
             // A failed logout restores the signed-in state from the cached userDetailData instead
             // of taking the mapped status.
-            if (loginState.Key == LogoutState.LOGOUTFAILED.ToString())
+            if (loginState.Key == LogoutState.ErrorStateLogout.ToString())
             {
                 HandleLogoutFailure();
                 return;
@@ -553,9 +553,10 @@ namespace ObleZo.HLS.Actors.Service
 
             if (currentLoginStatus == "AUTHENTICATED")
             {
-                // The cast holds only while the login actor sends a UserDetail as the value of its
-                // AUTHENTICATED state; any other data type throws here and fails the actor.
-                userDetailData = (UserDetail)loginState.Value;
+                // The login actor sends the user with its cookie (UserCookieDetailData) as the value
+                // of its AUTHENTICATED state; any other data type throws here and fails the actor.
+                var userCookieDetail = (UserCookieDetailData)loginState.Value;
+                userDetailData = userCookieDetail.User.ToUserDetail(userCookieDetail.Cookie);
                 UserMapper.MaptoUserInfo(userDetailData, userInfo);
                 PostLoginWork();
                 return;
@@ -753,7 +754,7 @@ namespace ObleZo.HLS.Actors.Service
 
         private void HandleAppHelperServiceMessage(ForwardMessage<AppHelperProcessRequest> message)
         {
-            var messageType = HelperNotification.InstalledFontsChangeNotification.ToString();
+            var messageType = HelperNotification.CTFontManagerFontChangedNotification.ToString();
 
             // The type comparison ignores case; every other helper notification is dropped.
             if (!string.Equals(messageType, message.MessageType, StringComparison.OrdinalIgnoreCase))

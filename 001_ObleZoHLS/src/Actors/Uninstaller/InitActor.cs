@@ -8,6 +8,7 @@ using Akka.Event;
 using Microsoft.Extensions.Hosting;
 using ObleZo.HLS.Actors.Messages;
 using ObleZo.HLS.Actors.Messages.Uninstaller;
+using ObleZo.HLS.Constants;
 using ObleZo.Utilities;
 using ObleZo.Utilities.Abstract;
 using Quanero.Sharable.Common.Enums;
@@ -40,7 +41,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
         /// <summary>
         /// Instance of <see cref="IEnvironmentWrapper" />
         /// </summary>
-        private readonly IEnvironmentWrapper environmentWrapper;
+        private readonly Quanero.Shareable.Contracts.Interfaces.IEnvironmentWrapper environmentWrapper;
 
         /// <summary>
         /// Instance of <see cref="IActionActorWrapper" />
@@ -59,7 +60,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
         (
             IHostApplicationLifetime applicationLifetime,
             ISystemInfo systemInfo,
-            IEnvironmentWrapper environmentWrapper,
+            Quanero.Shareable.Contracts.Interfaces.IEnvironmentWrapper environmentWrapper,
             IActionActorWrapper actionActorWrapper,
             ITaskWrapper taskWrapper
         )
@@ -133,7 +134,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
 
         private void TerminateWithFailure()
         {
-            environmentWrapper.TerminateApplication(ErrorCodes.UninstallFailed);
+            environmentWrapper.TerminateApplication(UninstallerExitCodes.CommonFailureErrorCode);
         }
 
         private Props GetActorProps()
@@ -143,9 +144,9 @@ namespace ObleZo.HLS.Actors.Uninstaller
             var osPlatform = systemInfo.Platform;
             switch (osPlatform)
             {
-                case PLATFORM.MACOS:
+                case PLATFORM.MAC:
                     return actionActorWrapper.CreateProps<MacUninstaller>(Context.System);
-                case PLATFORM.WINDOWS:
+                case PLATFORM.WIN:
                     return actionActorWrapper.CreateProps<WinUninstaller>(Context.System);
                 default:
                     throw new PlatformNotSupportedException();

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Event;
 using ObleZo.HLS.Actors.Messages.Uninstaller;
+using ObleZo.HLS.Constants;
 using ObleZo.Utilities;
 using ObleZo.Utilities.Abstract;
 using Quanero.Sharable.ApplicationComponentProvider;
@@ -38,7 +39,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
         /// <summary>
         /// Instance of <see cref="IPListHelper" />
         /// </summary>
-        private readonly IPListHelper pListHelper;
+        private readonly ObleZo.Utilities.Abstract.IPListHelper pListHelper;
 
         /// <summary>
         /// Instance of <see cref="ISysUserInfo" />
@@ -64,7 +65,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
             IApplicationComponentProvider appComponentsPathHelper,
             ISysUserInfo sysUserInfo,
             IUserSettingsManager userSettingsManager,
-            IPListHelper pListHelper,
+            ObleZo.Utilities.Abstract.IPListHelper pListHelper,
             IQuaneroProcessHelper processHelper,
             IAssetsHelper assetsHelper,
             IPluginManager pluginManager
@@ -119,7 +120,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
                 if (!isCleanedUpPlugin)
                 {
                     logger.Error("Error occured while cleaning up the plugin");
-                    Sender.Tell(new ResponseUninstallationFinish(ErrorCodes.PluginFailedCleanup));
+                    Sender.Tell(new ResponseUninstallationFinish(UninstallerExitCodes.PluginCleanUpFailureErrorCode));
                     return Task.CompletedTask;
                 }
 
@@ -135,7 +136,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
                 var isKillApplicationSuccess = KillApplications(string.Empty);
                 if (!isKillApplicationSuccess)
                 {
-                    Sender.Tell(new ResponseUninstallationFinish(ErrorCodes.UninstallFailed));
+                    Sender.Tell(new ResponseUninstallationFinish(UninstallerExitCodes.CommonFailureErrorCode));
                     return Task.CompletedTask;
                 }
 
@@ -146,7 +147,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
                 if (!isSuccess)
                 {
                     logger.Error("Error occured while launching fontio service for deregistering fonts");
-                    Sender.Tell(new ResponseUninstallationFinish(ErrorCodes.MacFontDeregisterFailed));
+                    Sender.Tell(new ResponseUninstallationFinish(UninstallerExitCodes.FontRegisterFailureErrorCode));
                     return Task.CompletedTask;
                 }
 
@@ -163,7 +164,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
 
                 if (!isDeleted)
                 {
-                    Sender.Tell(new ResponseUninstallationFinish(ErrorCodes.UninstallFailed));
+                    Sender.Tell(new ResponseUninstallationFinish(UninstallerExitCodes.CommonFailureErrorCode));
                     return Task.CompletedTask;
                 }
 
@@ -194,7 +195,7 @@ namespace ObleZo.HLS.Actors.Uninstaller
                 logger.Error(ex, "Unexpected Exception while uninstalling");
                 // Any exception not caught by a step ends the run with UninstallFailed, and a
                 // reply is still sent, so the caller always gets an answer.
-                Sender.Tell(new ResponseUninstallationFinish(ErrorCodes.UninstallFailed));
+                Sender.Tell(new ResponseUninstallationFinish(UninstallerExitCodes.CommonFailureErrorCode));
                 return Task.CompletedTask;
             }
         }

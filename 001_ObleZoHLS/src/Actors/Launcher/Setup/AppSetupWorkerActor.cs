@@ -2,7 +2,6 @@ using Akka.Actor;
 using Akka.DependencyInjection;
 using Akka.Event;
 using ObleZo.Actor.Core.Messages;
-using ObleZo.Actor.Core.Messages.Setup;
 using ObleZo.HLS.Actors.Messages.Launcher;
 using ObleZo.HLS.Enums;
 using ObleZo.Utilities.ApplicationLauncher;

@@ -39,7 +39,7 @@ namespace ObleZo.HLS.Actors.Launcher.Setup
 
                 // Matching is by component name, so a version change alone does not make setup
                 // required here.
-                var appComponentsNotPresent = availableAppComponents.Except(installedAppComponents).ToArray();
+                var appComponentsNotPresent = availableAppComponents.Select((component) => applicationComponentProvider.GetComponentInfo(component).Name).Except(installedAppComponents).ToArray();
                 bool isSetupRequired = appComponentsNotPresent.Any();
                 logger.Info($"IsSetupRequired: {isSetupRequired}");
                 if (isSetupRequired)
