@@ -40,6 +40,7 @@ public sealed class ServiceFixture : IDisposable
             "AdobeAnalytics": { "BaseUrl": "{{url}}/intake/analytics/" },
             "Pubnub": { "BaseUrl": "{{url}}/" } } },
           "Audit": { "BaseUrl": "{{url}}/intake/audit", "DebounceDelayMs": 200 },
+          "Analytics": { "Adobe": { "RequestUrl": "{{url}}/intake/analytics/adobe/collection/batch", "DebounceDelayMs": 200 } },
           "OfflineMode": { "NetworkMonitorUrl": "{{url}}/network/ping", "HttpResponseCheckDebounceMilliSeconds": 200 },
           "NetworkStatus": { "UpToDownCheckIntervalSeconds": 1, "DownToUpCheckIntervalSeconds": 1, "TransitionCheckIntervalInSeconds": 1 }
         }
