@@ -144,6 +144,8 @@ public class ServerSyncActivationDeactivationActor : ReceiveActor
         {
             FontMd5 = asset.FontMd5,
             CorrelationId = asset.CorrelationId,
+            // The user's fonts from the server are the remote ones, the only source that downloads.
+            FontSource = FontSource.Remote,
             Source = RequestSource.Sync,
             ActivationType = ActivationType.OnDemand,
             ActivationContextUpdateMode = ActivationContextUpdateMode.Replace,

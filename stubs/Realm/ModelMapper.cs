@@ -112,8 +112,8 @@ internal static class ModelMapper
         byte[] bytes => JsonValue.Create(Convert.ToBase64String(bytes)),
         ObjectId id => JsonValue.Create(id.ToString()),
         _ when IsModel(value.GetType()) => ToRow(value),
-        IDictionary dictionary => new JsonObject(dictionary.Cast<DictionaryEntry>()
-            .Select(e => KeyValuePair.Create(e.Key.ToString()!, Encode(e.Value)))),
+        IDictionary dictionary => new JsonObject(dictionary.Keys.Cast<object>()
+            .Select(key => KeyValuePair.Create(key.ToString()!, Encode(dictionary[key])))),
         string s => JsonSerializer.SerializeToNode(s),
         IEnumerable items => new JsonArray(items.Cast<object?>().Select(Encode).ToArray()),
         _ => JsonSerializer.SerializeToNode(value, value.GetType()),

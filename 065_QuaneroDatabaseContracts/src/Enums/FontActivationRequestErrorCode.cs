@@ -25,9 +25,11 @@ public enum FontActivationRequestErrorCode
     ForbiddenAccess,
     InternalErrors,
     InvalidRequest,
-    NoError,
     RegistrationFailed,
     ResourceNotFound,
     SetStateFunctionMissing,
     Unknown,
+
+    // Another spelling of None (same value).
+    NoError = None,
 }

@@ -14,7 +14,6 @@ public enum FontActivationRequestStage
     AwaitingFontDownload,
     Complete,
     Completing,
-    Conflict,
     Created,
     DownloadFailed,
     Downloading,
@@ -22,4 +21,8 @@ public enum FontActivationRequestStage
     None,
     ResolvingConflicts,
     Triage,
+
+    // The stage the download flow hands ready fonts on under (Activating) is the one the activation
+    // flow picks up under this name.
+    Conflict = Activating,
 }

@@ -7,12 +7,10 @@ public enum FontActivationState
     /// </summary>
     Activated,
     Deactivated,
-    ACTIVATED,
     ActivatedForCurrentUser,
     ActivationStarted,
     Active,
     BROKEN,
-    DEACTIVATED,
     Deactivating,
     Failed,
     INSTALLED,
@@ -24,4 +22,8 @@ public enum FontActivationState
     UNINSTALLED,
     Unknown,
     Unlocked,
+
+    // The helper bridge's spellings of the two states above (same values).
+    ACTIVATED = Activated,
+    DEACTIVATED = Deactivated,
 }

@@ -7,8 +7,9 @@
 //              getSimilarFonts, FontDifference, getDocumentMetadata
 //   mutations: activateFamily, activateStyle, activateVariation, deactivateFamilies,
 //              deactivateStyle, deactivateVariation, saveDocumentMetadata, requestFontAccess
-// Font files are served at GET /files/{md5}?expires=&sig= (the signedUrl of a variation, an HMAC
-// the server checks) and GET /test/files/{md5} for tests.
+// Font files are served at GET /files/{md5}?expires=&sig=&response-content-disposition= (the signedUrl of a variation, an HMAC
+// the server checks) and GET /test/files/{md5} for tests; POST /test/files/{md5}/corrupt makes the
+// server serve that file with changed bytes (a wrong hash).
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
@@ -33,6 +34,7 @@ public sealed class GraphQlApi
     ];
 
     private readonly StandInState _state;
+    private readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> _corrupted = new();
     private readonly IdentityProvider _identity;
     private readonly GraphQlExecutor _executor;
     private readonly byte[] _fileKey = RandomNumberGenerator.GetBytes(32);
@@ -122,6 +124,14 @@ public sealed class GraphQlApi
         });
 
         app.MapGet("/test/files/{md5}", (string md5) => ServeFont(md5));
+
+        // Test hook: from now on the file of this md5 is served with its first bytes changed, so its
+        // hash no longer matches (a download the client must report as failed).
+        app.MapPost("/test/files/{md5}/corrupt", (string md5) =>
+        {
+            _corrupted[md5.ToLowerInvariant()] = true;
+            return Results.Ok();
+        });
     }
 
     private IResult ServeFont(string md5)
@@ -130,6 +140,13 @@ public sealed class GraphQlApi
         lock (_state.Gate)
         {
             variation = _state.VariationByMd5(md5);
+        }
+
+        if (variation is not null && _corrupted.ContainsKey(md5.ToLowerInvariant()))
+        {
+            byte[] bytes = File.ReadAllBytes(variation.FullPath);
+            bytes[0] ^= 0xFF;
+            return Results.File(bytes, "font/ttf", Path.GetFileName(variation.FullPath));
         }
 
         return variation is null
@@ -143,7 +160,10 @@ public sealed class GraphQlApi
     private string SignFile(string baseUrl, string md5)
     {
         long until = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
-        return $"{baseUrl}/files/{md5}?expires={until}&sig={Signature(md5, until)}";
+        // Like a storage bucket's signed link, it names the file in response-content-disposition.
+        string fileName = Path.GetFileName(_state.VariationByMd5(md5)?.File ?? $"{md5}.ttf");
+        return $"{baseUrl}/files/{md5}?expires={until}&sig={Signature(md5, until)}"
+            + $"&response-content-disposition={Uri.EscapeDataString($"attachment; filename=\"{fileName}\"")}";
     }
 
     // ---- argument helpers ----
