@@ -80,6 +80,17 @@ public sealed class AuthFixture : ServiceFixture
     /// </summary>
     public static Reply SignIn(Dealer dealer)
     {
+        // The redirect URI's port is fixed, so test classes running side by side sign in in turn.
+        lock (RedirectPortGate)
+        {
+            return SignInAlone(dealer);
+        }
+    }
+
+    private static readonly object RedirectPortGate = new();
+
+    private static Reply SignInAlone(Dealer dealer)
+    {
         using var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{RedirectPort}/");
         listener.Start();
