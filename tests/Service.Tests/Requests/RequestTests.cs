@@ -83,6 +83,13 @@ public class RequestTests(ServiceFixture service) : IClassFixture<ServiceFixture
         Assert.Equal("GET_NEXTGEN_PREFERENCES_RESPONSE", get.EventType);
         Assert.Equal("APP", Str(get.Json, "FontDeactivation"));
         dealer.Request("SET_NEXTGEN_PREFERENCE", new { Key = "fontDeactivation", Value = "DOC" });
+
+        // A plist change notification (no reply by design) applies the stored preference to the
+        // runtime settings of the plug-in management.
+        dealer.Send("PLIST_CHANGE", new { });
+        var deadline = DateTime.UtcNow.AddSeconds(15);
+        while (!service.Output.Contains("DeactivateOnDocumentClose=True") && DateTime.UtcNow < deadline) Thread.Sleep(200);
+        Assert.Contains("DeactivateOnAppClose=true, DeactivateOnDocumentClose=True", service.Output);
     }
 
     [Fact]
