@@ -1,3 +1,4 @@
+using Backend.Tests.Support;
 using System.Diagnostics;
 using System.Net;
 using System.Text.Json;

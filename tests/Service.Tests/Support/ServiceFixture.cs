@@ -1,3 +1,4 @@
+using Backend.Tests.Support;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Reflection;
