@@ -24,6 +24,7 @@ namespace Quanero.Database.Contracts.Enums
             { RequestSource.Plugin, 8 },
             { RequestSource.FontSyncRetry, 4 },
             { RequestSource.OfflineMode, 1 },
+            { RequestSource.ActivityMonitor, 8 },
         };
 
         public static int ToPriority(this RequestSource source)

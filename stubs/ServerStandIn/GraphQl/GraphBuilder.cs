@@ -95,7 +95,8 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             ("url", $"{baseUrl}/fonts/{family.Id}/{style.Id}/{v.Id}"),
             ("signedUrl", (Func<object?>)(() => signFile(baseUrl, v.Md5))),
             ("classification", (Func<object?>)(() => Classification(style))),
-            ("weight", WeightOf(style)), ("stretch", style.Stretch), ("style", style.Style),
+            ("weight", WeightOf(style)), ("stretch", style.Stretch),
+            ("style", (Func<object?>)(() => { Node n = Style(style, All); n["family"] = Family(family, All); return n; })),
             ("activatedStatus", (Func<object?>)(() => ActivatedStatus([v]))),
             ("syncStatus", (Func<object?>)(() => N("SyncStatus", ("syncedOn", v.SyncedOn), ("syncedState", v.Synced ? "SYNCED" : "UNSYNCED"),
                 ("after", v.ChangeSequence.ToString()), ("unSyncedOn", v.Synced ? null : v.UnsyncedOn)))),
@@ -282,7 +283,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
     public object SimilarFonts(Node input)
     {
         Node? filter = Obj(input, "filter") ?? input;
-        VariationRecord? source = state.VariationById(Str(filter, "id")) ?? state.VariationByMd5(Str(filter, "md5"));
+        VariationRecord? source = state.VariationById(Str(filter, "id")) ?? state.VariationByMd5(Str(filter, "md5") ?? Strs(filter, "md5s")?.FirstOrDefault());
         if (source is null)
         {
             throw new GraphQlError("Variation was not found", "NOT_FOUND");
@@ -327,7 +328,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
 
             string severity = from is null || to is null || changes.Any(c => (string)c["category"]! is "NAMING" or "METRICS") ? "MAJOR"
                 : changes.Count > 0 ? "MINOR" : "NONE";
-            results.Add(N("FontDifference", ("fromMd5", fromMd5), ("toMd5", toMd5), ("severity", severity), ("changes", changes)));
+            results.Add(N("FontDifferencePair", ("fromMd5", fromMd5), ("toMd5", toMd5), ("severity", severity), ("changes", changes)));
         }
 
         return results;
@@ -440,7 +441,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             StyleRecord? style = state.StyleById(id);
             if (style is null)
             {
-                missing.Add(("styleIds", $"'{id}' was not found"));
+                missing.Add((id, $"'{id}' was not found"));
                 continue;
             }
 
@@ -450,7 +451,8 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
                 ("status", "PENDING")));
         }
 
-        return N("ManageAccessRequestsResponse", ("results", results), ("errors", Errors(missing)));
+        return N("ManageAccessRequestsResponse", ("success", missing.Count == 0), ("successCount", results.Count), ("failureCount", missing.Count),
+            ("results", results), ("errors", Errors(missing)));
     }
 
     private static Guid DeterministicGuid(string text) => new(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(text)));

@@ -4,12 +4,13 @@
 // root fields are answered here from the state, mutations change the state:
 //   queries:   getSyncedVariationsWithCursor, getSyncedVariations, getDownloadUrl, getFamilies,
 //              getStylesOfAllFontLists, getAssets, getAsset, getProjectByDocumentId, getProfile,
-//              getSimilarFonts, FontDifference, getDocumentMetadata
+//              getSimilarFonts, FontDifference (getFontDifference), getDocumentMetadata
 //   mutations: activateFamily, activateStyle, activateVariation, deactivateFamilies,
 //              deactivateStyle, deactivateVariation, saveDocumentMetadata, requestFontAccess
 // Font files are served at GET /files/{md5}?expires=&sig=&response-content-disposition= (the signedUrl of a variation, an HMAC
 // the server checks) and GET /test/files/{md5} for tests; POST /test/files/{md5}/corrupt makes the
-// server serve that file with changed bytes (a wrong hash).
+// server serve that file with changed bytes (a wrong hash); POST /test/variations/{md5}/synced?synced=
+// true|false syncs or unsyncs that variation for the seed user (a change made on another device).
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
@@ -27,7 +28,7 @@ public sealed class GraphQlApi
         "AssetConnection", "PageInfo", "PageInfoWithCursor", "PaginationCursorResponse", "SyncStatus", "ActivatedStatus",
         "ClassificationInfo", "VisualProperties", "Foundry", "LanguageConnection", "Language", "AccessRequestStatus", "ErrorDetail",
         "UserProfile", "User", "Role", "Permission", "PermissionGroup", "Customer", "Entitlement", "CustomerSettings", "Team",
-        "UserPreference", "FontDifference", "FontDifferenceChangeItem", "DocumentMetadataResponse", "DocumentMetadata",
+        "UserPreference", "FontDifference", "FontDifferencePair", "FontDifferenceChangeItem", "DocumentMetadataResponse", "DocumentMetadata",
         "DocumentMetadataFontInfo", "ProjectDocumentLink", "ActivateFamilyResponse", "ActivateStyleResponse", "ActivateVariationResponse",
         "DeactivateFamiliesResponse", "DeactivateStyleResponse", "DeactivateVariationResponse", "ManageAccessRequestsResponse",
         "AccessRequestOperationResult", "getStylesOfAllFontListsResponse", "DownloadUrlResponse", "DownloadUrl", "ProjectSettings"
@@ -57,6 +58,7 @@ public sealed class GraphQlApi
             ["getSimilarFonts"] = (a, c) => Graph(c).SimilarFonts(Input(a)),
             ["FontDifference"] = (a, c) => Graph(c).FontDifference(Input(a)),
             ["fontDifference"] = (a, c) => Graph(c).FontDifference(Input(a)),
+            ["getFontDifference"] = (a, c) => Graph(c).FontDifference(Input(a)),
             ["getDocumentMetadata"] = (a, c) => Graph(c).DocumentMetadata(Str(a, "fileIdentifier") ?? Str(Input(a), "fileIdentifier")),
         };
         var mutations = new Dictionary<string, RootResolver>
@@ -131,6 +133,17 @@ public sealed class GraphQlApi
         {
             _corrupted[md5.ToLowerInvariant()] = true;
             return Results.Ok();
+        });
+
+        // Test hook: the seed user's variation of this md5 becomes synced (?synced=true) or unsynced,
+        // as an activate/deactivate mutation from another device would leave it.
+        app.MapPost("/test/variations/{md5}/synced", (string md5, bool synced) =>
+        {
+            lock (_state.Gate)
+            {
+                var variation = _state.VariationByMd5(md5);
+                return variation is null ? Results.NotFound() : Results.Ok(_state.SetSynced(variation, synced));
+            }
         });
     }
 

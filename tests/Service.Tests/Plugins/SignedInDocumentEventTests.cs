@@ -1,0 +1,68 @@
+using System.Text.Json;
+using Service.Tests.Auth;
+using Service.Tests.Support;
+using Service.Tests.Sync;
+
+namespace Service.Tests.Plugins;
+
+/// <summary>
+/// Issue 12 (signed in) through the running service: a Pages dealer (056 reads the fonts of an iWork
+/// event from the event itself; InDesign and the other plug-ins have the helper read them from the
+/// document, which the helper stand-in does not do) sends DOCUMENT_OPENED naming two fonts of the
+/// seed user's library that are not synced (DejaVu Serif Book and Bold) and one nobody knows. The
+/// event keys are the ones 056's FontEventPayload reads: filePath, documentName, locations {missing, total}.
+/// </summary>
+public static class DocumentEvents
+{
+    public const string SerifMd5 = "c1ae83f7906cccd91659f2e61f93a2ba";
+    public const string SerifBoldMd5 = "5ffa57f6833dbddfac376e25024fb012";
+    public const string Unknown = "Unknown-Regular";
+
+    public static Dictionary<string, object> Document(ServiceFixture service)
+    {
+        string documentPath = Path.Combine(service.Home, "Documents", "Brochure.pages");
+        Directory.CreateDirectory(Path.GetDirectoryName(documentPath)!);
+        File.WriteAllText(documentPath, "");
+        var fonts = new[] { "DejaVuSerif", "DejaVuSerif-Bold", Unknown };
+        return new Dictionary<string, object>
+        {
+            ["appId"] = "pages",
+            ["appName"] = "Pages",
+            ["appVersion"] = "14.0",
+            ["pluginVersion"] = "1.0.0",
+            ["filePath"] = documentPath,
+            ["documentName"] = "Brochure.pages",
+            ["locations"] = new { missing = fonts, total = fonts },
+        };
+    }
+
+    /// <summary>Signs in, sends DOCUMENT_OPENED and returns the FontData of the last DOCUMENT_OPENED_RESPONSE (after the early and intermediate ones).</summary>
+    public static JsonElement Open(AuthFixture service, Dealer tray, Dealer plugin, Dictionary<string, object> document)
+    {
+        Assert.True(AuthFixture.SignIn(tray).Json.GetProperty("Success").GetBoolean());
+        var opened = plugin.Request("DOCUMENT_OPENED", document, timeout: TimeSpan.FromSeconds(60));
+        Assert.Equal("DOCUMENT_OPENED_RESPONSE", opened.EventType);
+        var final = plugin.WaitFor(r => r.CorrelationId == opened.CorrelationId
+                                        && r.Json.GetProperty("response").GetProperty("Message").GetString()!.StartsWith("Document processing completed"),
+            TimeSpan.FromSeconds(60));
+        return final.Json.GetProperty("response").GetProperty("Data").GetProperty("FontData");
+    }
+}
+
+public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFixture<AuthFixture>
+{
+    [Fact]
+    public void Document_opened_resolves_the_library_fonts_and_lists_the_unknown_one_as_unavailable()
+    {
+        using var tray = service.Connect("MT_TRAY_PLUGIN");
+        using var plugin = service.Connect("Pages");
+        var fontData = DocumentEvents.Open(service, tray, plugin, DocumentEvents.Document(service));
+
+        var unavailable = fontData.GetProperty("UnAvailable");
+        Assert.Equal("Completed", unavailable.GetProperty("Status").GetString());
+        Assert.Equal([DocumentEvents.Unknown], unavailable.GetProperty("Data").EnumerateArray().Select(f => f.GetProperty("PostScriptName").GetString()));
+        var documentFonts = fontData.GetProperty("DocumentsFonts").GetProperty("Data").EnumerateArray().ToList();
+        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifMd5);
+        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
+    }
+}
