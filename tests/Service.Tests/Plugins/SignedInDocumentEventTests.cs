@@ -42,8 +42,11 @@ public static class DocumentEvents
         Assert.True(AuthFixture.SignIn(tray).Json.GetProperty("Success").GetBoolean());
         var opened = plugin.Request("DOCUMENT_OPENED", document, timeout: TimeSpan.FromSeconds(60));
         Assert.Equal("DOCUMENT_OPENED_RESPONSE", opened.EventType);
+        // The last response is the one whose unavailable-fonts section is complete.
         var final = plugin.WaitFor(r => r.CorrelationId == opened.CorrelationId
-                                        && r.Json.GetProperty("response").GetProperty("Message").GetString()!.StartsWith("Document processing completed"),
+                                        && r.Json.GetProperty("response").TryGetProperty("Data", out var data)
+                                        && data.ValueKind == JsonValueKind.Object
+                                        && data.GetProperty("FontData").GetProperty("UnAvailable").GetProperty("Status").GetString() == "Completed",
             TimeSpan.FromSeconds(60));
         return final.Json.GetProperty("response").GetProperty("Data").GetProperty("FontData");
     }
