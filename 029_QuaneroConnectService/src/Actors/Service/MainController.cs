@@ -3,6 +3,7 @@ using Akka.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Quanero.AuthManager.Actors;
 using Quanero.FontBudgetManagement.Core.Actors;
+using Quanero.FontStorage.Actors;
 using Quanero.HelperServiceBridge.Actors;
 using Quanero.InstalledFonts.Actors;
 using Quanero.IWorkIntegration.Actors;
