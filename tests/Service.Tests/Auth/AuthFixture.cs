@@ -18,8 +18,10 @@ public sealed class AuthFixture : ServiceFixture
     public const string SeedUserId = "5b7f2c1e-3d4a-4e8b-9c2f-1a6d8e0b7c31";
     public const string SeedEmail = "designer@standin.test";
 
-    /// <summary>Where the authorize redirect goes (AuthManager:RedirectUri); the test plays the front end there.</summary>
-    public const int RedirectPort = 5093;
+    /// <summary>Where the authorize redirect goes (AuthManager:RedirectUri); the test plays the front end there
+    /// (SERVICE_TESTS_REDIRECT_PORT lets two test runs on one machine use different ports).</summary>
+    public static readonly int RedirectPort =
+        int.TryParse(System.Environment.GetEnvironmentVariable("SERVICE_TESTS_REDIRECT_PORT"), out int port) ? port : 5093;
 
     private static int _nextHttpPort, _nextHttpsPort;
     private readonly Process _standIn;
