@@ -19,6 +19,8 @@ public sealed class UserRecord
     public string LastName { get; set; } = string.Empty;
     public string JobTitle { get; set; } = string.Empty;
     public string Role { get; set; } = "USER";
+    /// <summary>Ids of the permissions the user's role grants (73/74/75 let the desktop app activate fonts, 75 from the whole inventory).</summary>
+    public List<int> Permissions { get; set; } = [1];
     public bool IsActive { get; set; } = true;
 }
 
@@ -37,6 +39,15 @@ public sealed class WorkspaceRecord
 {
     public string Id { get; set; } = string.Empty;
     public string Name { get; set; } = string.Empty;
+}
+
+/// <summary>The user's place in one organisation: its profile id there, role, company and workspace.</summary>
+public sealed class MembershipRecord
+{
+    public string ProfileId { get; set; } = string.Empty;
+    public string Role { get; set; } = "USER";
+    public CompanyRecord Company { get; set; } = new();
+    public WorkspaceRecord Workspace { get; set; } = new();
 }
 
 public sealed class FamilyRecord
@@ -105,6 +116,8 @@ public sealed class SeedData
     public UserRecord User { get; set; } = new();
     public CompanyRecord Company { get; set; } = new();
     public WorkspaceRecord Workspace { get; set; } = new();
+    /// <summary>The user's further organisations (the one above is the user's first).</summary>
+    public List<MembershipRecord> Memberships { get; set; } = [];
     public string FontsDir { get; set; } = "/usr/share/fonts/truetype";
     /// <summary>Composite format of a user's PubNub channel; {0} is the user id.</summary>
     public string UserChannelFormat { get; set; } = "MTC{0}";
@@ -123,6 +136,12 @@ public sealed class StandInState
     public CompanyRecord Company => Seed.Company;
     public WorkspaceRecord Workspace => Seed.Workspace;
     public List<FamilyRecord> Families => Seed.Families;
+
+    /// <summary>The user's membership of the organisation with this org_id (none given: the first one); null if not a member.</summary>
+    public MembershipRecord? Membership(string? orgId) =>
+        string.IsNullOrEmpty(orgId) || orgId == Company.OrgId
+            ? new MembershipRecord { ProfileId = User.Id, Role = User.Role, Company = Company, Workspace = Workspace }
+            : Seed.Memberships.FirstOrDefault(m => m.Company.OrgId == orgId);
     public List<AssetRecord> Assets => Seed.Assets;
     public Dictionary<string, Dictionary<string, object?>> DocumentMetadata { get; } = [];
     public string DataDir { get; init; } = string.Empty;

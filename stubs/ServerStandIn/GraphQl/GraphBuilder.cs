@@ -164,15 +164,18 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             ("nodes", page.Select(Variation).ToList()));
     }
 
-    /// <summary>input form (GetDownloadUrl): the given md5s or variation ids, paged by pageInfo; first/after form: a cursor page.</summary>
+    /// <summary>input form (GetDownloadUrl): the given md5s or variation ids, paged by pageInfo; first/after form: a cursor
+    /// page, the cursor being the change sequence: after a cursor, every variation whose sync changed since (unsynced ones
+    /// carry activationState DEACTIVATED).</summary>
     public object SyncedVariations(Node args)
     {
         Node? input = Obj(args, "input");
         List<string>? md5s = Strs(input, "md5s") ?? Strs(args, "md5s") ?? Strs(input, "md5Hashes");
         List<string>? ids = Strs(input, "variationIds");
         bool? isActive = Bool(args, "isActive") ?? Bool(input, "isActive");
-        var matching = Ordered
-            .Where(v => md5s is null && ids is null ? v.Synced
+        int after = int.TryParse(Str(args, "after"), out int a) ? a : 0;
+        var matching = Ordered.Where(v => v.ChangeSequence > after)
+            .Where(v => md5s is null && ids is null ? v.Synced || after > 0
                 : (md5s?.Contains(v.Md5, StringComparer.OrdinalIgnoreCase) ?? false) || (ids?.Contains(v.Id) ?? false))
             .Where(v => isActive is null || v.Synced == isActive).ToList();
         if (input is not null)
@@ -183,11 +186,10 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
         }
 
         int first = Int(args, "first") ?? 100;
-        int start = int.TryParse(Str(args, "after"), out int a) ? a : 0;
-        var page = matching.Skip(start).Take(first).ToList();
-        int end = start + page.Count;
+        var page = matching.Take(first).ToList();
+        long end = page.Count > 0 ? page[^1].ChangeSequence : after;
         return N("VariationCursorConnection", ("totalCount", matching.Count),
-            ("pageInfo", N("PaginationCursorResponse", ("hasNextPage", end < matching.Count), ("endCursor", end.ToString()))),
+            ("pageInfo", N("PaginationCursorResponse", ("hasNextPage", page.Count < matching.Count), ("endCursor", end.ToString()))),
             ("nodes", page.Select(Variation).ToList()));
     }
 
@@ -256,15 +258,17 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             ("projectId", asset.Id), ("projectName", asset.Name), ("project", Asset(asset)), ("asset", Asset(asset)));
     }
 
-    public object Profile()
+    /// <summary>The user's profile in the organisation of the request's token.</summary>
+    public object Profile(string? orgId)
     {
         UserRecord u = state.User;
-        CompanyRecord c = state.Company;
-        return N("UserProfile", ("id", u.Id), ("isActive", u.IsActive), ("byofEulaAccepted", true), ("tempUserExpiryDate", null),
+        MembershipRecord m = state.Membership(orgId) ?? state.Membership(null)!;
+        CompanyRecord c = m.Company;
+        return N("UserProfile", ("id", m.ProfileId), ("isActive", u.IsActive), ("byofEulaAccepted", true), ("tempUserExpiryDate", null),
             ("user", N("User", ("id", u.Id), ("email", u.Email), ("firstName", u.FirstName), ("lastName", u.LastName),
                 ("jobTitle", u.JobTitle), ("onboardingRequired", false))),
-            ("role", N("Role", ("id", DeterministicGuid("role:" + u.Role)), ("name", u.Role),
-                ("permissions", new List<Node> { N("Permission", ("id", 1)) }),
+            ("role", N("Role", ("id", DeterministicGuid("role:" + m.Role)), ("name", m.Role),
+                ("permissions", u.Permissions.Select(id => N("Permission", ("id", id))).ToList()),
                 ("permissionGroups", new List<Node> { N("PermissionGroup", ("id", 1), ("name", "Fonts")) }))),
             ("customer", N("Customer", ("id", c.Id), ("name", c.Name), ("displayName", c.Name), ("isTrial", c.IsTrial),
                 ("productType", c.ProductType), ("customLogoUrl", null), ("customLogoUploadedAt", null),
@@ -274,7 +278,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
                     ("isFontBridgeEnabled", true), ("fontBridgeSeatCount", c.SeatsAvailable))),
                 ("settings", N("CustomerSettings", ("allowFontFormatSelectionInFontList", false), ("isProjectManagementEnabled", true),
                     ("isSSOEnabled", false), ("shareIntentForProduction", false), ("markUnmarkFontsAsProduction", false))))),
-            ("teams", new List<Node> { N("Team", ("id", state.Workspace.Id), ("name", state.Workspace.Name)) }),
+            ("teams", new List<Node> { N("Team", ("id", m.Workspace.Id), ("name", m.Workspace.Name)) }),
             ("preference", N("UserPreference", ("appPreference", "DESKTOP"),
                 ("notificationPreferences", N("Preferences", ("rows", new List<Node>()))))));
     }

@@ -54,7 +54,7 @@ public sealed class GraphQlApi
             ["getAssets"] = (a, c) => Graph(c).Assets(Input(a)),
             ["getAsset"] = (a, c) => Graph(c).Asset(Input(a)),
             ["getProjectByDocumentId"] = (a, c) => Graph(c).ProjectByDocumentId(Str(a, "documentId")),
-            ["getProfile"] = (a, c) => Graph(c).Profile(),
+            ["getProfile"] = (a, c) => Graph(c).Profile(_identity.ValidateBearer(c.Http)?.GetValueOrDefault("org_id").ToString()),
             ["getSimilarFonts"] = (a, c) => Graph(c).SimilarFonts(Input(a)),
             ["FontDifference"] = (a, c) => Graph(c).FontDifference(Input(a)),
             ["fontDifference"] = (a, c) => Graph(c).FontDifference(Input(a)),

@@ -90,16 +90,25 @@ public sealed class AuthFixture : ServiceFixture
         }
     }
 
+    /// <summary>The same sign-in naming the organisation to sign in to (START_LOGIN's targetOrgId).</summary>
+    public static Reply SignIn(Dealer dealer, string targetOrgId)
+    {
+        lock (RedirectPortGate)
+        {
+            return SignInAlone(dealer, new { openBrowser = true, targetOrgId });
+        }
+    }
+
     private static readonly object RedirectPortGate = new();
 
-    private static Reply SignInAlone(Dealer dealer)
+    private static Reply SignInAlone(Dealer dealer, object? startLogin = null)
     {
         using var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{RedirectPort}/");
         listener.Start();
         var redirect = listener.GetContextAsync();
 
-        var start = dealer.Request("START_LOGIN", new { openBrowser = true });
+        var start = dealer.Request("START_LOGIN", startLogin ?? new { openBrowser = true });
         Assert.True(start.Json.GetProperty("Success").GetBoolean(), start.ToString());
         Assert.True(redirect.Wait(TimeSpan.FromSeconds(30)), "the browser stand-in did not deliver the redirect");
         var context = redirect.Result;
