@@ -1,5 +1,6 @@
+using Backend.Tests.Support;
 using System.Diagnostics;
-using System.Globalization;
+using System.Reflection;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Quanero.connectMonitor.Configuration;
@@ -8,75 +9,121 @@ using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Core;
 using Quanero.Shareable.Wrappers;
 
+// The monitor's children inherit this process's environment (HOME, settings folder): no other
+// test may start programs meanwhile.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Updater.Tests;
 
 /// <summary>
 /// Job 19 of 089_QuaneroconnectMonitor: its host (ProcessMonitorService) needs the Windows task
-/// scheduler, which its registrations only add on Windows, so the monitor loop is built the way the
-/// program builds it (AddCommonInfrastructure + AddConnectMonitorServices) and run directly. The
-/// service and updater are small scripts that log each start, so the test sees every launch.
+/// scheduler and path helper, which its registrations only add on Windows, so the monitor loop is
+/// built the way the program builds it (AddCommonInfrastructure + AddConnectMonitorServices) and run
+/// directly. The service is the built 029 (its apphost, under a link with a name no other process
+/// has: the monitor kills every process of that name), the updater the built 023; both get the
+/// stand-in server through one appsettings.custom.json and run with HOME in a temp folder, where
+/// their log files show each service start that came up (startup step 5) and each updater run.
 /// </summary>
 public sealed class MonitorLoopTests : IDisposable
 {
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "monitor-tests-" + Guid.NewGuid().ToString("N")[..8]);
-    // A name no other process has: the monitor kills every process of this name.
+    private readonly string _root = Directory.CreateTempSubdirectory("monitor-tests-").FullName;
     private readonly string _serviceName = "mtsvc" + Guid.NewGuid().ToString("N")[..6];
-    private readonly List<int> _pids = new();
+    private readonly StandInServer _server;
+    private readonly Dictionary<string, string?> _savedEnvironment = new();
+    private readonly HashSet<int> _pids = new();
 
-    public MonitorLoopTests() => Directory.CreateDirectory(_dir);
+    public MonitorLoopTests() => _server = new StandInServer($"--feed \"{Path.Combine(_root, "feed")}\"");
 
-    private string StartsLog => Path.Combine(_dir, "service-starts.log");
-    private string UpdaterLog => Path.Combine(_dir, "updater-launches.log");
+    private string Home => Path.Combine(_root, "home");
 
-    private string WriteScript(string name, string body)
+    private static string Apphost(string key) => Path.ChangeExtension(typeof(MonitorLoopTests).Assembly
+        .GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == key).Value!, null);
+
+    private void SetEnvironment(string name, string? value)
     {
-        string path = Path.Combine(_dir, name);
-        File.WriteAllText(path, "#!/bin/sh\n" + body + "\n");
-        File.SetUnixFileMode(path, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-        return path;
+        _savedEnvironment.TryAdd(name, Environment.GetEnvironmentVariable(name));
+        Environment.SetEnvironmentVariable(name, value);
     }
 
-    /// <summary>(pid, start time) of each service start, in order.</summary>
-    private List<(int Pid, DateTime At)> Starts() => !File.Exists(StartsLog) ? [] :
-        File.ReadAllLines(StartsLog).Where(l => l.Contains(' ')).Select(l => l.Split(' ')).Select(p =>
-            (int.Parse(p[0], CultureInfo.InvariantCulture),
-             DateTime.UnixEpoch.AddSeconds(double.Parse(p[1], CultureInfo.InvariantCulture)))).ToList();
-
-    private (int Pid, DateTime At) WaitForStart(int count)
+    /// <summary>Settings and environment of the service (as tests/Service.Tests' ServiceFixture) and the updater.</summary>
+    private void PrepareEnvironment()
     {
-        var deadline = DateTime.UtcNow.AddSeconds(20);
-        while (Starts().Count < count)
+        string url = _server.BaseUrl, config = Path.Combine(_root, "config");
+        foreach (string dir in new[] { Path.Combine(Home, "Library", "Preferences"), config, Path.Combine(_root, "fonts"), Path.Combine(_root, "feed") })
+            Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(config, "appsettings.custom.json"), $$"""
         {
-            Assert.True(DateTime.UtcNow < deadline, $"service start #{count} did not happen");
-            Thread.Sleep(50);
+          "Logger": { "DataDog": { "IsEnabled": false } },
+          "ZeroMqConfiguration": { "SocketPath": "ipc://{{_root}}/connect-service.sock" },
+          "Pubnub": { "Origin": "{{url}}", "RetryIntervalSeconds": 1 },
+          "AuthManager": { "AccessTokenValidationUrl": "{{url}}/oauth/validate" },
+          "Network": { "Clients": {
+            "GraphStrawberryClient": { "BaseUrl": "{{url}}/graphql" }, "DOWNLOAD": { "BaseUrl": "{{url}}/" },
+            "NetworkStatus": { "BaseUrl": "{{url}}/" }, "DiscoverySearchClient": { "BaseUrl": "{{url}}/discovery/" },
+            "Audit": { "BaseUrl": "{{url}}/intake/audit/" }, "AdobeAnalytics": { "BaseUrl": "{{url}}/intake/analytics/" },
+            "Pubnub": { "BaseUrl": "{{url}}/" } } },
+          "Analytics": { "Adobe": { "RequestUrl": "{{url}}/intake/analytics/adobe/collection/batch" } },
+          "Audit": { "BaseUrl": "{{url}}/intake/audit", "DebounceDelayMs": 200 },
+          "OfflineMode": { "NetworkMonitorUrl": "{{url}}/network/ping" },
+          "UpdateServer": { "VersionUrl": "{{url}}/update/version.xml", "DeprecationBlocklistUrl": "{{url}}/update/blocklist.json" },
+          "Download": { "DownloadDirectoryMac": "{{_root}}/download" }
         }
+        """);
 
-        var start = Starts()[count - 1];
-        _pids.Add(start.Pid);
-        return start;
+        SetEnvironment("HOME", Home);
+        SetEnvironment("MTFNG_PUBLIC_CONFIG_PATH", config);
+        SetEnvironment("HELPER_SERVICE_SOCKET_PATH", $"ipc://{_root}/connect-service.sock");
+        SetEnvironment("FONTIOCORE_FONTS_DIR", Path.Combine(_root, "fonts"));
+        foreach (string name in new[] { "http_proxy", "https_proxy", "HTTP_PROXY", "HTTPS_PROXY", "all_proxy", "ALL_PROXY", "no_proxy", "NO_PROXY",
+                     "LANTEBEX_UPDATE_VERSION_URL", "LANTEBEX_UPDATE_DEPRECATION_BLOCKLIST_URL" })
+            SetEnvironment(name, null);
     }
 
-    private static bool Exited(int pid)
+    /// <summary>Lines of the programs' log files under HOME that contain the text.</summary>
+    private int LogLines(string filePrefix, string text) => !Directory.Exists(Home) ? 0 :
+        Directory.GetFiles(Home, filePrefix + "*", SearchOption.AllDirectories)
+            .Sum(f => File.ReadLines(f).Count(l => l.Contains(text, StringComparison.Ordinal)));
+
+    private int ServicesUp => LogLines("connect-service", "Step 5:");
+
+    private static void WaitUntil(Func<bool> condition, string what, int seconds = 90)
     {
-        try { using var p = Process.GetProcessById(pid); return p.HasExited; }
-        catch (ArgumentException) { return true; }
+        var deadline = DateTime.UtcNow.AddSeconds(seconds);
+        while (!condition())
+        {
+            Assert.True(DateTime.UtcNow < deadline, what);
+            Thread.Sleep(100);
+        }
     }
 
-    private static void WaitExited(int pid)
+    /// <summary>The running service process started after the given one (by pid), with what it started (the helper).</summary>
+    private Process WaitForServiceOtherThan(int previousPid)
     {
-        var deadline = DateTime.UtcNow.AddSeconds(10);
-        while (!Exited(pid) && DateTime.UtcNow < deadline) Thread.Sleep(50);
+        Process? found = null;
+        WaitUntil(() => (found = Process.GetProcessesByName(_serviceName).FirstOrDefault(p => p.Id != previousPid)) is not null,
+            "the service is started again");
+        _pids.Add(found!.Id);
+        return found;
+    }
+
+    private void KillTree(Process service)
+    {
+        // What the service launched (the helper stand-in) goes with it, so the next copy starts clean.
+        foreach (int pid in ProcessTree.Descendants(service.Id)) _pids.Add(pid);
+        service.Kill(entireProcessTree: true);
+        service.WaitForExit();
     }
 
     [Fact]
     public async Task Monitor_StartsService_RestartsItWithBackoff_LaunchesUpdaterOnce()
     {
-        string service = WriteScript(_serviceName, $"echo \"$$ $(date +%s.%N)\" >> '{StartsLog}'\nwhile :; do sleep 0.2; done");
-        string updater = WriteScript("updater", $"date +%s.%N >> '{UpdaterLog}'");
+        PrepareEnvironment();
+        string service = Path.Combine(_root, _serviceName);
+        File.CreateSymbolicLink(service, Apphost("ServiceDll"));
         var config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
         {
             ["MonitorConfiguration:ServicePath"] = service,
-            ["MonitorConfiguration:UpdaterPath"] = updater,
+            ["MonitorConfiguration:UpdaterPath"] = Apphost("UpdaterDll"),
             ["MonitorConfiguration:BaseDelaySeconds"] = "1",
             ["MonitorConfiguration:MaxDelaySeconds"] = "60",
             ["MonitorConfiguration:MaxRetryAttempts"] = "5",
@@ -92,48 +139,88 @@ public sealed class MonitorLoopTests : IDisposable
         services.AddSingleton<IApplicationPathHelper, ApplicationPathHelperWin>();
         await using var provider = services.BuildServiceProvider();
 
-        // A stray copy of the service, running before the monitor starts.
-        using var stray = Process.Start(service)!;
-        WaitForStart(1);
+        // A stray copy of the service, up and running before the monitor starts.
+        using var stray = Process.Start(new ProcessStartInfo(service) { RedirectStandardOutput = true, RedirectStandardError = true })!;
+        _pids.Add(stray.Id);
+        stray.OutputDataReceived += (_, _) => { };
+        stray.ErrorDataReceived += (_, _) => { };
+        stray.BeginOutputReadLine();
+        stray.BeginErrorReadLine();
+        WaitUntil(() => ServicesUp == 1, "the stray copy of the service comes up");
+        foreach (int pid in ProcessTree.Descendants(stray.Id)) _pids.Add(pid);
 
         using var cts = new CancellationTokenSource();
         var monitor = provider.GetRequiredService<ConnectServiceMonitor>();
         Task loop = Task.Run(() => monitor.StartAsync(cts.Token));
 
-        var first = WaitForStart(2);
-        Assert.True(stray.WaitForExit(10_000), "the stray copy of the service is killed");
+        Assert.True(stray.WaitForExit(15_000), "the stray copy of the service is killed");
+        var current = WaitForServiceOtherThan(stray.Id);
+        WaitUntil(() => ServicesUp == 2, "the monitored service comes up");
 
-        // Each short-lived run doubles the wait: base 1 s x 2^attempts = 2 s, then 4 s.
+        // Each short-lived run doubles the wait: base 1 s x 2^attempts = 2 s, then 4 s; the
+        // restarted service comes up again.
         var gaps = new List<double>();
-        var current = first;
         for (int restart = 1; restart <= 2; restart++)
         {
-            using (var p = Process.GetProcessById(current.Pid)) p.Kill();
+            KillTree(current);
             var killedAt = DateTime.UtcNow;
-            var next = WaitForStart(2 + restart);
-            Assert.NotEqual(current.Pid, next.Pid);
-            gaps.Add((next.At - killedAt).TotalSeconds);
-            current = next;
+            int killedPid = current.Id;
+            current.Dispose();
+            current = WaitForServiceOtherThan(killedPid);
+            gaps.Add((current.StartTime.ToUniversalTime() - killedAt).TotalSeconds);
+            WaitUntil(() => ServicesUp == 2 + restart, $"the service restarted after kill #{restart} comes up");
         }
 
         Assert.InRange(gaps[0], 1.8, 4.0);
         Assert.InRange(gaps[1], 3.8, 6.0);
-        Assert.Single(File.ReadAllLines(UpdaterLog));
+        Assert.Equal(1, LogLines("connect-updater", "Starting Connect Updater"));
 
+        foreach (int pid in ProcessTree.Descendants(current.Id)) _pids.Add(pid);
         cts.Cancel();
         await loop.WaitAsync(TimeSpan.FromSeconds(10));
         monitor.Dispose();
-        WaitExited(current.Pid);
-        Assert.True(Exited(current.Pid), "the managed service is stopped with the monitor");
+        Assert.True(current.WaitForExit(10_000), "the managed service is stopped with the monitor");
+        current.Dispose();
     }
 
     public void Dispose()
     {
         foreach (int pid in _pids)
         {
-            try { using var p = Process.GetProcessById(pid); p.Kill(); } catch (ArgumentException) { } catch (InvalidOperationException) { }
+            try { using var p = Process.GetProcessById(pid); p.Kill(); p.WaitForExit(5000); } catch (ArgumentException) { } catch (InvalidOperationException) { }
         }
 
-        try { Directory.Delete(_dir, recursive: true); } catch (IOException) { }
+        _server.Dispose();
+        foreach (var (name, value) in _savedEnvironment) Environment.SetEnvironmentVariable(name, value);
+        try { Directory.Delete(_root, recursive: true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+    }
+}
+
+/// <summary>Ids of the processes below a process (from /proc), as tests/Service.Tests' ServiceFixture finds them.</summary>
+internal static class ProcessTree
+{
+    public static List<int> Descendants(int pid)
+    {
+        var parents = new Dictionary<int, int>();
+        foreach (string dir in Directory.GetDirectories("/proc"))
+        {
+            if (!int.TryParse(Path.GetFileName(dir), out int id)) continue;
+            try
+            {
+                string stat = File.ReadAllText(Path.Combine(dir, "stat"));
+                parents[id] = int.Parse(stat[(stat.LastIndexOf(')') + 2)..].Split(' ')[1]);
+            }
+            catch (IOException) { }
+        }
+
+        var result = new List<int>();
+        var queue = new Queue<int>([pid]);
+        while (queue.Count > 0)
+        {
+            int parent = queue.Dequeue();
+            foreach (var (id, ppid) in parents.Where(e => e.Value == parent)) { result.Add(id); queue.Enqueue(id); }
+        }
+
+        return result;
     }
 }
