@@ -15402,79 +15402,79 @@ namespace Quanero.Strawberry.GraphClient
     {
         public GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1(
             string __typename,
-            object? value1,
-            object? value2,
-            object? value3,
-            object? value4,
-            object? value5,
-            object? value6,
-            object? value7,
-            object? value8,
-            object? value9,
-            object? value10,
-            object? value11,
-            object? value12,
-            object? value13,
-            object? value14,
-            object? value15,
-            object? value16,
-            object? value17)
+            object? id,
+            object? pimId,
+            object? name,
+            object? md5,
+            object? psName,
+            object? fontSenseId,
+            object? format,
+            object? version,
+            object? glyphCount,
+            object? variety,
+            object? upgradeNote,
+            object? materialNumber,
+            object? isCustom,
+            object? globalCustomerId,
+            object? channel,
+            object? expiryDate,
+            object? isUnavailable)
         {
             this.__typename = __typename;
-            this.Value1 = value1;
-            this.Value2 = value2;
-            this.Value3 = value3;
-            this.Value4 = value4;
-            this.Value5 = value5;
-            this.Value6 = value6;
-            this.Value7 = value7;
-            this.Value8 = value8;
-            this.Value9 = value9;
-            this.Value10 = value10;
-            this.Value11 = value11;
-            this.Value12 = value12;
-            this.Value13 = value13;
-            this.Value14 = value14;
-            this.Value15 = value15;
-            this.Value16 = value16;
-            this.Value17 = value17;
+            this.Id = id;
+            this.PimId = pimId;
+            this.Name = name;
+            this.Md5 = md5;
+            this.PsName = psName;
+            this.FontSenseId = fontSenseId;
+            this.Format = format;
+            this.Version = version;
+            this.GlyphCount = glyphCount;
+            this.Variety = variety;
+            this.UpgradeNote = upgradeNote;
+            this.MaterialNumber = materialNumber;
+            this.IsCustom = isCustom;
+            this.GlobalCustomerId = globalCustomerId;
+            this.Channel = channel;
+            this.ExpiryDate = expiryDate;
+            this.IsUnavailable = isUnavailable;
         }
 
         public string __typename { get; }
 
-        public object? Value1 { get; }
+        public object? Id { get; }
 
-        public object? Value2 { get; }
+        public object? PimId { get; }
 
-        public object? Value3 { get; }
+        public object? Name { get; }
 
-        public object? Value4 { get; }
+        public object? Md5 { get; }
 
-        public object? Value5 { get; }
+        public object? PsName { get; }
 
-        public object? Value6 { get; }
+        public object? FontSenseId { get; }
 
-        public object? Value7 { get; }
+        public object? Format { get; }
 
-        public object? Value8 { get; }
+        public object? Version { get; }
 
-        public object? Value9 { get; }
+        public object? GlyphCount { get; }
 
-        public object? Value10 { get; }
+        public object? Variety { get; }
 
-        public object? Value11 { get; }
+        public object? UpgradeNote { get; }
 
-        public object? Value12 { get; }
+        public object? MaterialNumber { get; }
 
-        public object? Value13 { get; }
+        public object? IsCustom { get; }
 
-        public object? Value14 { get; }
+        public object? GlobalCustomerId { get; }
 
-        public object? Value15 { get; }
+        public object? Channel { get; }
 
-        public object? Value16 { get; }
+        public object? ExpiryDate { get; }
 
-        public object? Value17 { get; }
+        public object? IsUnavailable { get; }
 
         public virtual bool Equals(GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1? other)
         {
@@ -15490,23 +15490,23 @@ namespace Quanero.Strawberry.GraphClient
 
             return
                 object.Equals(__typename, other.__typename) &&
-                object.Equals(Value1, other.Value1) &&
-                object.Equals(Value2, other.Value2) &&
-                object.Equals(Value3, other.Value3) &&
-                object.Equals(Value4, other.Value4) &&
-                object.Equals(Value5, other.Value5) &&
-                object.Equals(Value6, other.Value6) &&
-                object.Equals(Value7, other.Value7) &&
-                object.Equals(Value8, other.Value8) &&
-                object.Equals(Value9, other.Value9) &&
-                object.Equals(Value10, other.Value10) &&
-                object.Equals(Value11, other.Value11) &&
-                object.Equals(Value12, other.Value12) &&
-                object.Equals(Value13, other.Value13) &&
-                object.Equals(Value14, other.Value14) &&
-                object.Equals(Value15, other.Value15) &&
-                object.Equals(Value16, other.Value16) &&
-                object.Equals(Value17, other.Value17);
+                object.Equals(Id, other.Id) &&
+                object.Equals(PimId, other.PimId) &&
+                object.Equals(Name, other.Name) &&
+                object.Equals(Md5, other.Md5) &&
+                object.Equals(PsName, other.PsName) &&
+                object.Equals(FontSenseId, other.FontSenseId) &&
+                object.Equals(Format, other.Format) &&
+                object.Equals(Version, other.Version) &&
+                object.Equals(GlyphCount, other.GlyphCount) &&
+                object.Equals(Variety, other.Variety) &&
+                object.Equals(UpgradeNote, other.UpgradeNote) &&
+                object.Equals(MaterialNumber, other.MaterialNumber) &&
+                object.Equals(IsCustom, other.IsCustom) &&
+                object.Equals(GlobalCustomerId, other.GlobalCustomerId) &&
+                object.Equals(Channel, other.Channel) &&
+                object.Equals(ExpiryDate, other.ExpiryDate) &&
+                object.Equals(IsUnavailable, other.IsUnavailable);
         }
 
         public override bool Equals(object? obj) => obj is GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_ImportedDesktopVariation_1 other && Equals(other);
@@ -15517,23 +15517,23 @@ namespace Quanero.Strawberry.GraphClient
             {
                 int hash = 5;
                 hash ^= 397 * global::System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(__typename!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value1!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value2!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value3!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value4!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value5!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value6!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value7!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value8!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value9!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value10!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value11!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value12!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value13!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value14!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value15!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value16!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value17!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Id!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(PimId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Name!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Md5!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(PsName!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(FontSenseId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Format!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Version!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(GlyphCount!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Variety!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(UpgradeNote!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(MaterialNumber!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(IsCustom!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(GlobalCustomerId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Channel!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(ExpiryDate!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(IsUnavailable!);
                 return hash;
             }
         }
@@ -15584,95 +15584,95 @@ namespace Quanero.Strawberry.GraphClient
     {
         public GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1(
             string __typename,
-            object? value1,
-            object? value2,
-            object? value3,
-            object? value4,
-            object? value5,
-            object? value6,
-            object? value7,
-            object? value8,
-            object? value9,
-            object? value10,
-            object? value11,
-            object? value12,
-            object? value13,
-            object? value14,
-            object? value15,
-            object? value16,
-            object? value17,
-            object? value18,
-            object? value19,
-            object? value20,
-            object? value21)
+            object? id,
+            object? pimId,
+            object? name,
+            object? md5,
+            object? psName,
+            object? fontSenseId,
+            object? format,
+            object? version,
+            object? glyphCount,
+            object? variety,
+            object? upgradeNote,
+            object? materialNumber,
+            object? isCustom,
+            object? globalCustomerId,
+            object? typographicSubFamilyName,
+            object? typographyFamilyName,
+            object? channel,
+            object? expiryDate,
+            object? variationIdentifier,
+            object? versionSequence,
+            object? isUnavailable)
         {
             this.__typename = __typename;
-            this.Value1 = value1;
-            this.Value2 = value2;
-            this.Value3 = value3;
-            this.Value4 = value4;
-            this.Value5 = value5;
-            this.Value6 = value6;
-            this.Value7 = value7;
-            this.Value8 = value8;
-            this.Value9 = value9;
-            this.Value10 = value10;
-            this.Value11 = value11;
-            this.Value12 = value12;
-            this.Value13 = value13;
-            this.Value14 = value14;
-            this.Value15 = value15;
-            this.Value16 = value16;
-            this.Value17 = value17;
-            this.Value18 = value18;
-            this.Value19 = value19;
-            this.Value20 = value20;
-            this.Value21 = value21;
+            this.Id = id;
+            this.PimId = pimId;
+            this.Name = name;
+            this.Md5 = md5;
+            this.PsName = psName;
+            this.FontSenseId = fontSenseId;
+            this.Format = format;
+            this.Version = version;
+            this.GlyphCount = glyphCount;
+            this.Variety = variety;
+            this.UpgradeNote = upgradeNote;
+            this.MaterialNumber = materialNumber;
+            this.IsCustom = isCustom;
+            this.GlobalCustomerId = globalCustomerId;
+            this.TypographicSubFamilyName = typographicSubFamilyName;
+            this.TypographyFamilyName = typographyFamilyName;
+            this.Channel = channel;
+            this.ExpiryDate = expiryDate;
+            this.VariationIdentifier = variationIdentifier;
+            this.VersionSequence = versionSequence;
+            this.IsUnavailable = isUnavailable;
         }
 
         public string __typename { get; }
 
-        public object? Value1 { get; }
+        public object? Id { get; }
 
-        public object? Value2 { get; }
+        public object? PimId { get; }
 
-        public object? Value3 { get; }
+        public object? Name { get; }
 
-        public object? Value4 { get; }
+        public object? Md5 { get; }
 
-        public object? Value5 { get; }
+        public object? PsName { get; }
 
-        public object? Value6 { get; }
+        public object? FontSenseId { get; }
 
-        public object? Value7 { get; }
+        public object? Format { get; }
 
-        public object? Value8 { get; }
+        public object? Version { get; }
 
-        public object? Value9 { get; }
+        public object? GlyphCount { get; }
 
-        public object? Value10 { get; }
+        public object? Variety { get; }
 
-        public object? Value11 { get; }
+        public object? UpgradeNote { get; }
 
-        public object? Value12 { get; }
+        public object? MaterialNumber { get; }
 
-        public object? Value13 { get; }
+        public object? IsCustom { get; }
 
-        public object? Value14 { get; }
+        public object? GlobalCustomerId { get; }
 
-        public object? Value15 { get; }
+        public object? TypographicSubFamilyName { get; }
 
-        public object? Value16 { get; }
+        public object? TypographyFamilyName { get; }
 
-        public object? Value17 { get; }
+        public object? Channel { get; }
 
-        public object? Value18 { get; }
+        public object? ExpiryDate { get; }
 
-        public object? Value19 { get; }
+        public object? VariationIdentifier { get; }
 
-        public object? Value20 { get; }
+        public object? VersionSequence { get; }
 
-        public object? Value21 { get; }
+        public object? IsUnavailable { get; }
 
         public virtual bool Equals(GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1? other)
         {
@@ -15688,27 +15688,27 @@ namespace Quanero.Strawberry.GraphClient
 
             return
                 object.Equals(__typename, other.__typename) &&
-                object.Equals(Value1, other.Value1) &&
-                object.Equals(Value2, other.Value2) &&
-                object.Equals(Value3, other.Value3) &&
-                object.Equals(Value4, other.Value4) &&
-                object.Equals(Value5, other.Value5) &&
-                object.Equals(Value6, other.Value6) &&
-                object.Equals(Value7, other.Value7) &&
-                object.Equals(Value8, other.Value8) &&
-                object.Equals(Value9, other.Value9) &&
-                object.Equals(Value10, other.Value10) &&
-                object.Equals(Value11, other.Value11) &&
-                object.Equals(Value12, other.Value12) &&
-                object.Equals(Value13, other.Value13) &&
-                object.Equals(Value14, other.Value14) &&
-                object.Equals(Value15, other.Value15) &&
-                object.Equals(Value16, other.Value16) &&
-                object.Equals(Value17, other.Value17) &&
-                object.Equals(Value18, other.Value18) &&
-                object.Equals(Value19, other.Value19) &&
-                object.Equals(Value20, other.Value20) &&
-                object.Equals(Value21, other.Value21);
+                object.Equals(Id, other.Id) &&
+                object.Equals(PimId, other.PimId) &&
+                object.Equals(Name, other.Name) &&
+                object.Equals(Md5, other.Md5) &&
+                object.Equals(PsName, other.PsName) &&
+                object.Equals(FontSenseId, other.FontSenseId) &&
+                object.Equals(Format, other.Format) &&
+                object.Equals(Version, other.Version) &&
+                object.Equals(GlyphCount, other.GlyphCount) &&
+                object.Equals(Variety, other.Variety) &&
+                object.Equals(UpgradeNote, other.UpgradeNote) &&
+                object.Equals(MaterialNumber, other.MaterialNumber) &&
+                object.Equals(IsCustom, other.IsCustom) &&
+                object.Equals(GlobalCustomerId, other.GlobalCustomerId) &&
+                object.Equals(TypographicSubFamilyName, other.TypographicSubFamilyName) &&
+                object.Equals(TypographyFamilyName, other.TypographyFamilyName) &&
+                object.Equals(Channel, other.Channel) &&
+                object.Equals(ExpiryDate, other.ExpiryDate) &&
+                object.Equals(VariationIdentifier, other.VariationIdentifier) &&
+                object.Equals(VersionSequence, other.VersionSequence) &&
+                object.Equals(IsUnavailable, other.IsUnavailable);
         }
 
         public override bool Equals(object? obj) => obj is GetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_Nodes_InventoryDesktopVariation_1 other && Equals(other);
@@ -15719,27 +15719,27 @@ namespace Quanero.Strawberry.GraphClient
             {
                 int hash = 5;
                 hash ^= 397 * global::System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(__typename!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value1!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value2!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value3!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value4!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value5!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value6!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value7!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value8!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value9!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value10!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value11!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value12!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value13!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value14!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value15!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value16!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value17!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value18!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value19!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value20!);
-                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Value21!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Id!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(PimId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Name!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Md5!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(PsName!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(FontSenseId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Format!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Version!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(GlyphCount!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Variety!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(UpgradeNote!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(MaterialNumber!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(IsCustom!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(GlobalCustomerId!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(TypographicSubFamilyName!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(TypographyFamilyName!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(Channel!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(ExpiryDate!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(VariationIdentifier!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(VersionSequence!);
+                hash ^= 397 * global::System.Collections.Generic.EqualityComparer<object?>.Default.GetHashCode(IsUnavailable!);
                 return hash;
             }
         }

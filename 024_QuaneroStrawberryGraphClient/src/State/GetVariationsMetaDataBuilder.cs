@@ -95,7 +95,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // totalCount is required, while totalStyleCount and totalVariationCount become
                 // null when absent or null. nodes and pageInfo are parsed above, so their errors
                 // surface before a missing totalCount.
-                return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), pageInfo_1: pageInfo_1, nodes_1: nodes_1, totalStyleCount: Deserialize_Int32(obj.GetPropertyOrNull("totalStyleCount")), totalVariationCount: Deserialize_Int32(obj.GetPropertyOrNull("totalVariationCount")));
+                return new global::Quanero.Strawberry.GraphClient.State.FamilyConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), pageInfo: pageInfo_1, nodes: nodes_1, totalStyleCount: Deserialize_Int32(obj.GetPropertyOrNull("totalStyleCount")), totalVariationCount: Deserialize_Int32(obj.GetPropertyOrNull("totalVariationCount")));
             }
 
             // Any type name other than FamilyConnection is rejected with NotSupportedException,
@@ -203,7 +203,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string name_1 = Deserialize_NonNullableString(obj.GetPropertyOrNull("name"))!;
                 // Imported families never get a foundry, even when the JSON contains one. Only
                 // InventoryFamily reads the foundry field.
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(__typename: __typename, id_1: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")), name_1: name_1, foundry: null);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData(__typename: __typename, id: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles(obj.GetPropertyOrNull("styles")), name: name_1, foundry: null);
             }
 
             if ("InventoryFamily".Equals(typename, global::System.StringComparison.Ordinal))
@@ -214,7 +214,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 global::Quanero.Strawberry.GraphClient.State.FoundryData? foundry_1 = Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Foundry(obj.GetPropertyOrNull("foundry"));
                 // totalStyleCount is always null on this path because the family-level style count
                 // is not read from the JSON.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(__typename: __typename, id_1: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")), name_1: name_1, foundry_1: foundry_1, totalStyleCount: null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData(__typename: __typename, id: id_1, styles: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_1(obj.GetPropertyOrNull("styles")), name: name_1, foundry: foundry_1, totalStyleCount: null);
             }
 
             throw new global::System.NotSupportedException();
@@ -243,7 +243,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? nodes_1 = Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes: nodes_1, pageInfo: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -304,7 +304,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 // isVariable is optional. Absent and JSON null both give null, not false.
                 bool? isVariable_1 = Deserialize_Boolean(obj.GetPropertyOrNull("isVariable"));
                 global::Quanero.Strawberry.GraphClient.State.AccessRequestStatusData? accessRequestStatus_1 = Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_AccessRequestStatus(obj.GetPropertyOrNull("accessRequestStatus"));
-                return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(__typename: __typename, id_1: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")), name_1: name_1, accessRequestStatus_1: accessRequestStatus_1, classification_1: classification_1, isVariable_1: isVariable_1);
+                return new global::Quanero.Strawberry.GraphClient.State.ImportedStyleData(__typename: __typename, id: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations(obj.GetPropertyOrNull("variations")), name: name_1, accessRequestStatus: accessRequestStatus_1, classification: classification_1, isVariable: isVariable_1);
             }
 
             if ("InventoryStyle".Equals(typename, global::System.StringComparison.Ordinal))
@@ -316,7 +316,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 bool? isVariable_1 = Deserialize_Boolean(obj.GetPropertyOrNull("isVariable"));
                 // Inventory styles never read accessRequestStatus or totalVariationCount, so both
                 // stay null. Only ImportedStyle reads the access request state.
-                return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(__typename: __typename, id_1: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")), name_1: name_1, classification_1: classification_1, accessRequestStatus: null, isVariable_1: isVariable_1, totalVariationCount: null);
+                return new global::Quanero.Strawberry.GraphClient.State.InventoryStyleData(__typename: __typename, id: id_1, variations: Deserialize_IGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_1(obj.GetPropertyOrNull("variations")), name: name_1, classification: classification_1, accessRequestStatus: null, isVariable: isVariable_1, totalVariationCount: null);
             }
 
             throw new global::System.NotSupportedException();
@@ -474,7 +474,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? nodes_1 = Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes: nodes_1, pageInfo: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -731,7 +731,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IVariationData>? nodes_1 = Deserialize_IVariationDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_Nodes_Variations_PageInfo_1(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.VariationConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes: nodes_1, pageInfo: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();
@@ -839,7 +839,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? __typename = typename;
                 global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.IStyleData>? nodes_1 = Deserialize_IStyleDataNonNullableArray(obj.GetPropertyOrNull("nodes"));
                 global::Quanero.Strawberry.GraphClient.State.PageInfoData pageInfo_1 = Deserialize_NonNullableIGetVariationsMetaData_GetFamilies_Nodes_Styles_PageInfo_1(obj.GetPropertyOrNull("pageInfo"))!;
-                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes_1: nodes_1, pageInfo_1: pageInfo_1);
+                return new global::Quanero.Strawberry.GraphClient.State.StyleConnectionData(__typename: __typename, totalCount: Deserialize_NonNullableInt32(obj.GetPropertyOrNull("totalCount")), nodes: nodes_1, pageInfo: pageInfo_1);
             }
 
             throw new global::System.NotSupportedException();

@@ -68,6 +68,41 @@ public class InstalledFontsTests(FontsFixture service) : IClassFixture<FontsFixt
     }
 
     [Fact]
+    public void Font_cache_cleanup_deletes_the_caches_the_paths_file_names_and_leaves_the_rest()
+    {
+        // Cache folders named by 095's font-cache-paths.json (macOS user paths under HOME, a system
+        // path under /Library/Caches, deleted with elevation) and some that are not.
+        string caches = Path.Combine(service.Home, "Library", "Caches");
+        bool madeSystemCaches = !Directory.Exists("/Library/Caches");
+        string[] named = ["com.apple.ATS", "com.apple.FontRegistry", "Adobe/TypeSupport", "/Library/Caches/com.apple.ATS"];
+        string[] kept = ["com.apple.Safari", "Adobe/Other", $"/Library/Caches/keep-{Guid.NewGuid():N}"];
+        string CacheFile(string folder) => Path.Combine(caches, folder, "sub", "cache.db");
+        foreach (string file in named.Concat(kept).Select(CacheFile))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file)!);
+            File.WriteAllText(file, "cache");
+        }
+
+        try
+        {
+            using var dealer = service.Connect();
+            var reply = dealer.Request("FONT_CACHE_CLEANUP", new { }, timeout: TimeSpan.FromSeconds(60));
+
+            Assert.Equal("FONT_CACHE_CLEANUP_RESPONSE", reply.EventType);
+            Assert.True(reply.Json.GetProperty("Success").GetBoolean(), reply.Data);
+            Assert.All(named, folder => Assert.False(Directory.Exists(Path.Combine(caches, folder)), folder));
+            Assert.All(kept.Select(CacheFile).Append(service.FirstFont), file => Assert.True(File.Exists(file), file));
+        }
+        finally
+        {
+            foreach (string folder in madeSystemCaches ? ["/Library/Caches"] : new[] { named[^1], kept[^1] }.Where(Directory.Exists))
+            {
+                Directory.Delete(folder, recursive: true);
+            }
+        }
+    }
+
+    [Fact]
     public void Budget_request_returns_limits_from_this_machines_cpu_and_ram()
     {
         string memTotalKb = File.ReadLines("/proc/meminfo").First(l => l.StartsWith("MemTotal:"))

@@ -13,8 +13,8 @@ namespace Service.Tests.Metadata;
 public sealed class MetadataLookupTests(AuthFixture service) : IClassFixture<AuthFixture>
 {
     private const string SansMd5 = "4cc160d1da14d4598cef75f69c3c6385";
-    private const string SerifMd5 = "c1ae83f7906cccd91659f2e61f93a2ba";
-    private const string UnknownMd5 = "00000000000000000000000000000000";
+    internal const string SerifMd5 = "c1ae83f7906cccd91659f2e61f93a2ba";
+    internal const string UnknownMd5 = "00000000000000000000000000000000";
 
     private Dealer SignedIn(string identity)
     {
@@ -103,5 +103,43 @@ public sealed class MetadataLookupTests(AuthFixture service) : IClassFixture<Aut
         }, timeout: TimeSpan.FromSeconds(60));
         Assert.Equal("ACTIVATE_PROJECT_FONTS_RESPONSE", unknown.EventType);
         Assert.False(Prop(unknown.Json, "Success").GetBoolean(), unknown.Data);
+    }
+}
+
+/// <summary>
+/// The signed-in service whose helper lists none of this machine's fonts (FONTIOCORE_SYSTEM_FONTS_DIRS
+/// points nowhere while the fixture starts it): the stand-in's seed fonts are this machine's
+/// /usr/share/fonts files, and an installed font's metadata would come from the installed-fonts table.
+/// </summary>
+public sealed class NoSystemFontsFixture : IDisposable
+{
+    public NoSystemFontsFixture()
+    {
+        System.Environment.SetEnvironmentVariable("FONTIOCORE_SYSTEM_FONTS_DIRS", Path.Combine(Path.GetTempPath(), "no-fonts-" + Guid.NewGuid()));
+        try { Service = new AuthFixture(); }
+        finally { System.Environment.SetEnvironmentVariable("FONTIOCORE_SYSTEM_FONTS_DIRS", null); }
+    }
+
+    public AuthFixture Service { get; }
+
+    public void Dispose() => Service.Dispose();
+}
+
+/// <summary>Issue 11, metadata by MD5 (FETCH_METADATA, 054's PluginRequestHandler): fonts neither in the database nor installed are looked up with GetVariationsMetaData.</summary>
+public sealed class MetadataByMd5Tests(NoSystemFontsFixture fixture) : IClassFixture<NoSystemFontsFixture>
+{
+    [Fact]
+    public void Metadata_by_md5_returns_the_stand_ins_font_and_nothing_for_an_unknown_md5()
+    {
+        using var dealer = fixture.Service.Connect("MT_TRAY_META_MD5");
+        Assert.True(AuthFixture.SignIn(dealer).Json.GetProperty("Success").GetBoolean());
+        var reply = dealer.Request("FETCH_METADATA", new { source = "plugin", fonts = new[] { new { md5 = MetadataLookupTests.SerifMd5 }, new { md5 = MetadataLookupTests.UnknownMd5 } } },
+            timeout: TimeSpan.FromSeconds(40));
+
+        Assert.Equal("FETCH_METADATA_RESPONSE", reply.EventType);
+        Assert.True(reply.Json.GetProperty("Success").GetBoolean(), reply.Data);
+        var font = Assert.Single(reply.Json.GetProperty("Data").GetProperty("Fonts").EnumerateArray());
+        Assert.Equal((MetadataLookupTests.SerifMd5, "DejaVuSerif", "DejaVu Serif", "sty-dejavu-serif-book"),
+            (font.GetProperty("FontMd5").GetString(), font.GetProperty("PsName").GetString(), font.GetProperty("FamilyName").GetString(), font.GetProperty("StyleId").GetString()));
     }
 }
