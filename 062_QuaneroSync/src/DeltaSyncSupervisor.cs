@@ -8,6 +8,7 @@ using Quanero.Sharable.Common.Abstract;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.MainController;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
+using Quanero.Sharable.Common.ActorMessage.ResponseMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.Constants;
 using Quanero.Sharable.Common.DataModal.Configurations.ConsistencyWatcher;
@@ -96,6 +97,8 @@ public class DeltaSyncSupervisor : QuaneroSupervisorReceiveActor, IWithUnbounded
         Receive<ForwardMessage<PubnubStatus>>(HandlePubnubStatusMessage);
         Receive<ResponseAssetSyncFinish>(HandleSyncFinish);
         Receive<StartDelta>(MoveToWaitingToStartDeltaSync);
+        // The worker's errors are for the client; the sync supervisor passes them on.
+        Receive<SendSyncErrorMessageToClient>(msg => Context.Parent.Tell(msg));
     }
 
     void WaitingToStartDeltaSync()
@@ -105,6 +108,7 @@ public class DeltaSyncSupervisor : QuaneroSupervisorReceiveActor, IWithUnbounded
         Receive<ResponseAssetSyncFinish>(StartDeltaSync);
         // A delta sync is already pending, so more delta triggers add nothing.
         Receive<StartDelta>(DoNothing);
+        Receive<SendSyncErrorMessageToClient>(msg => Context.Parent.Tell(msg));
     }
 
     void WaitingToStartFullSync()
@@ -114,6 +118,7 @@ public class DeltaSyncSupervisor : QuaneroSupervisorReceiveActor, IWithUnbounded
         // A pending full sync covers any delta or repeated full request, so those are dropped.
         Receive<RefreshSync>(DoNothing);
         Receive<StartDelta>(DoNothing);
+        Receive<SendSyncErrorMessageToClient>(msg => Context.Parent.Tell(msg));
     }
     
     void DoNothing(object _)

@@ -19,6 +19,7 @@ using System.Threading.Tasks;
 using System.Threading;
 using Quanero.Sync.Model;
 using Quanero.Sharable.Common.DataModal.Database;
+using Quanero.Database.Contracts.Models.Hls;
 using Quanero.Sharable.Common.Enums.Database;
 using Akka.Routing;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.InstalledFontsInfo;
@@ -349,9 +350,9 @@ namespace Quanero.Sync
                             font.Id,
                             psName,
                             ConflictType.VallaniaToVallania,
-                            CanDeactivate: true,
-                            Reason: $"Duplicate Vallania font - keeping most recent (ID: {fontToKeep.Id})",
-                            ConflictingWith: fontToKeep.Id));
+                            canDeactivate: true,
+                            reason: $"Duplicate Vallania font - keeping most recent (iD: {fontToKeep.Id})",
+                            conflictingWith: fontToKeep.Id));
                     }
                 }
 
@@ -434,12 +435,12 @@ namespace Quanero.Sync
                         var localSource = string.Join(", ", localConflicts.Select(f => f.Source).Distinct());
 
                         conflicts.Add(new ConflictInfo(
-                            FontId: asset.Id,
-                            PsName: psName,
-                            ConflictType: ConflictType.VallaniaToLocal,
-                            CanDeactivate: true,
-                            Reason: $"Conflicts with local {localSource} font(s)",
-                            ConflictingWith: string.Join(", ", localConflicts.Select(f => f.Id))
+                            fontId: asset.Id,
+                            postScriptName: psName,
+                            conflictType: ConflictType.VallaniaToLocal,
+                            canDeactivate: true,
+                            reason: $"Conflicts with local {localSource} font(s)",
+                            conflictingWith: string.Join(", ", localConflicts.Select(f => f.Id))
                         ));
                     }
 
@@ -605,10 +606,10 @@ namespace Quanero.Sync
                         LocalState: null,
                         RemoteState: null,
                         JobState: null,
-                        ActivatedVersion: null,
+                        DownloadPath: null,
                         ActivationPath: null,
-                        ErrorCode: null,
-                        ActivationExpiryTime: null)
+                        ErrorMessage: null,
+                        RetryCount: null)
                 ).ToList();
 
                 // save deactivation asset state and font list data to the database

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Akka;
 using Akka.Actor;
 using Akka.DependencyInjection;
 using Akka.Streams;
@@ -11,16 +12,12 @@ using Quanero.Sharable.Common.ActorMessage.RequestMessage.MainController;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.Module.Sync;
 using Quanero.Sharable.Common.Constants;
+using Quanero.Sharable.Common.DataModal.Analytics;
 using Quanero.Sharable.Common.Interface;
 using Quanero.Sharable.Common.ProcessLogger;
 using Quanero.Sharable.Common.Utils;
-using Quanero.Sync.Handler.DatabaseHandlers;
-using Quanero.Sync.Handler.Download;
-using Quanero.Sync.Handler.StreamHandlers;
 using Quanero.Sync.Helper;
-using Quanero.Sync.Helper.Interface;
 using Quanero.Sync.Model;
-using Quanero.Sync.Utils;
 using System.IO.Abstractions;
 using Akka.Event;
 using Action = System.Action;
@@ -71,51 +68,44 @@ namespace Quanero.Sync
       Source<IEnumerable<ProcessingAssetDetail>, NotUsed> queryInteractionSource;
       Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> downLoadHandlerFlow =
         null;
-      Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> fontUnZipperFlow =
-        null;
-      Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> ginipHandlerFlow =
+      Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> fontConflictCheckFlow =
         null;
       Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> unSyncInstall = null;
       Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed>
         communicationRateActivateByUserid = null;
-      Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> fileMoverFlow = null;
       Sink<IEnumerable<ProcessingAssetDetail>, Task<SinkDetails>> resultSink;
       try
       {
         ActorMaterializer materializer = Context.Materializer();
-        queryInteractionSource = syncUnsyncAkkaStreamHelper.GetQueryInteractionSource();
+        queryInteractionSource = syncUnsyncAkkaStreamHelper.CreateSource(msg.Token);
         //Flow
-        downLoadHandlerFlow = syncUnsyncAkkaStreamHelper.DownLoadHandlerFlow();
-        fontUnZipperFlow = syncUnsyncAkkaStreamHelper.FontUnZipperFlow();
-        ginipHandlerFlow = syncUnsyncAkkaStreamHelper.GinipHandlerFlow();
-        unSyncInstall = syncUnsyncAkkaStreamHelper.UnSyncInstallerFlow();
-        communicationRateActivateByUserid = syncUnsyncAkkaStreamHelper.CommunicationRateActivateByUserIdFlow();
-        fileMoverFlow = syncUnsyncAkkaStreamHelper.FileMoverFlow();
+        downLoadHandlerFlow = syncUnsyncAkkaStreamHelper.CreateGetRemoteDataFlow()
+          .Via(syncUnsyncAkkaStreamHelper.CreateGetDownloadSignedUrlFlow())
+          .Via(syncUnsyncAkkaStreamHelper.CreateRequestFontDownloadFlow(msg.Token));
+        fontConflictCheckFlow = syncUnsyncAkkaStreamHelper.CreateFontConflictCheckFlow();
+        unSyncInstall = syncUnsyncAkkaStreamHelper.CreatePostDownloadWorkFlow();
+        communicationRateActivateByUserid = syncUnsyncAkkaStreamHelper.CreateAnalyticFlow(AnalyticsEventName.ProcessFontFinish);
 
         //Sink
-        resultSink = syncUnsyncAkkaStreamHelper.ResultSink();
-        // Each AsyncBoundary puts the next stage on its own actor, so a batch can be downloading
-        // while an earlier one is unzipped or installed. The order matters: each stage works on
-        // what the stage before produced, and files are moved only after activation is recorded.
+        resultSink = syncUnsyncAkkaStreamHelper.CreateProcessingAssetSink();
+        // Each Async boundary puts the next stage on its own actor, so a batch can be downloading
+        // while an earlier one is checked or installed. The order matters: each stage works on
+        // what the stage before produced, and conflicts are checked once the files are present.
         Task<SinkDetails> task =
-          queryInteractionSource.AsyncBoundary().Via(downLoadHandlerFlow)
-            .AsyncBoundary()
-            .Via(fontUnZipperFlow)
-            .AsyncBoundary()
-            .Via(ginipHandlerFlow)
-            .AsyncBoundary()
+          queryInteractionSource.Async().Via(downLoadHandlerFlow)
+            .Async()
+            .Via(fontConflictCheckFlow)
+            .Async()
             .Via(unSyncInstall)
-            .AsyncBoundary()
+            .Async()
             .Via(communicationRateActivateByUserid)
-            .AsyncBoundary()
-            .Via(fileMoverFlow)
-            .AsyncBoundary()
+            .Async()
             .RunWith(resultSink, materializer);
         // Awaiting here keeps the actor busy until the sink completes; if any stage fails, the
         // task faults and control jumps to the catch.
         sinkDetails = await task;
         // Shared static counter; the next pass overwrites it.
-        LogFontDetail.InstallerNoOfFontsProcessed = sinkDetails.BatchCount;
+        LogFontDetail.InstallerNoOfFontsProcessed = sinkDetails.ProcessedFontsCount;
         unsyncedfontsFamilyLog = "";
         performanceLogHelper.LogInfoForInstallerPerformance(msg.Token, LogConstant.FontUnSyncInstallComplete);
         await new InstallProcessLogger()
@@ -125,10 +115,10 @@ namespace Quanero.Sync
         // place.
         fileManager.DeleteFilesInCache(appDataPath);
         Akka.Event.Logging.GetLogger(Context).Info("UnSync Installation for {0} - {1} finished", msg.Token,
-          sinkDetails.BatchCount);
+          sinkDetails.ProcessedFontsCount);
         duration = (DateTime.Now - start).TotalSeconds;
         // This message is what returns the supervisor to Idle or starts a queued pass.
-        Context.Parent.Tell(new ResponseInstallFinish(msg.Token, sinkDetails.BatchCount, duration));
+        Context.Parent.Tell(new ResponseInstallFinish(msg.Token, sinkDetails.ProcessedFontsCount, duration));
       }
       catch (Exception ex)
       {

@@ -7,14 +7,13 @@ using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
 using Quanero.Sharable.Common.Interface;
 using Quanero.Sync.Interface;
 using System.Collections.Immutable;
-using Quanero.Pubnub.Actor.RequestMessage;
-using Quanero.Pubnub.Dto.UserAction;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.InstalledFontsInfo;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.InstalledFontsInfo;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.MainController;
 using Quanero.Sharable.Common.DataModal.Analytics;
 using Quanero.Sharable.Common.DataModal.Configurations.ConsistencyWatcher;
 using Quanero.Sharable.Common.DataModal.Database;
+using Quanero.Database.Contracts.Models.Hls;
 using Quanero.Sharable.Common.Enums.Database;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.InstalledFonts;
@@ -22,9 +21,7 @@ using Quanero.Sharable.Common.ActorMessage.ResponseMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.AnalyticsActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.InstalledFont;
 using Quanero.Sync.Messages.Response;
-using Quanero.Sharable.Extensions.List;
 using System.IO.Abstractions;
-using Quanero.Download.Actor.IpcClient;
 
 namespace Quanero.Sync;
 
@@ -253,7 +250,7 @@ public class OsToDbConsistencyManager : ReceiveActor, IWithUnboundedStash
             return false;
         }
         //Trying to activate again
-        return !fileSystem.File.Exists(assetDetails.ActivationPath) || !vallaniaInstalledFontsPath.Contains(assetDetails.ActivationPath, StringComparison.OrdinalIgnoreCase);
+        return !fileSystem.File.Exists(assetDetails.ActivationPath) || !vallaniaInstalledFontsPath.Contains(assetDetails.ActivationPath, StringComparer.OrdinalIgnoreCase);
     }
     
     private static bool IsAssetNeedToBeDeactivated(AssetDetails asset, IImmutableSet<string> vallaniaInstalledFontsPath)
@@ -266,7 +263,7 @@ public class OsToDbConsistencyManager : ReceiveActor, IWithUnboundedStash
 
         //Trying to deactivate again
         return !string.IsNullOrEmpty(asset.DownloadPath) &&
-               vallaniaInstalledFontsPath.Contains(asset.DownloadPath, StringComparison.OrdinalIgnoreCase);
+               vallaniaInstalledFontsPath.Contains(asset.DownloadPath, StringComparer.OrdinalIgnoreCase);
     }
 
     private async Task<bool> StartSyncAssetsDetailWithInstalledFontsInfo(CancellationToken cancellationToken)
@@ -289,8 +286,8 @@ public class OsToDbConsistencyManager : ReceiveActor, IWithUnboundedStash
                 // on, 1000 records each.
                 ResponseAssetList responseAssetList = await dbActorRef.Ask<ResponseAssetList>(new FindAllAssetList(
                     pageSize: RecordPageSize,
-                    pageNumber: pageNo++,
-                    uId: globalUserId));
+                    pageNo: pageNo++,
+                    globalUserId: globalUserId));
 
                 // A database error, an empty page or cancellation ends paging. Ids already
                 // collected from earlier pages are still acted on, unless cancellation stops the
@@ -357,7 +354,7 @@ public class OsToDbConsistencyManager : ReceiveActor, IWithUnboundedStash
             // unsuccessful run.
             throw installedFontsInfo.Error;
         }
-        return installedFontsInfo.FontPaths;
+        return installedFontsInfo.FontPaths.ToImmutableHashSet();
     }
     
 
@@ -366,13 +363,13 @@ public class OsToDbConsistencyManager : ReceiveActor, IWithUnboundedStash
         // Only the local state is set. The null arguments are passed for the other fields.
         IList<UpdateAssetData> updateAssetDataList = assetIds.Select(id => new UpdateAssetData(
             id,
-            localState: ASSET_LOCAL_STATE.FONTIO_UNINSTALLED,
-            remoteState: null,
-            jobState: null,
-            downloadProgress: null,
-            downloadStartedAt: null,
-            downloadCompletedAt: null,
-            downloadProgressInBytes: null)).ToList();
+            LocalState: ASSET_LOCAL_STATE.FONTIO_UNINSTALLED,
+            RemoteState: null,
+            JobState: null,
+            DownloadPath: null,
+            ActivationPath: null,
+            ErrorMessage: null,
+            RetryCount: null)).ToList();
 
         return UpdateProcessedAssetsStateDataToDB(updateAssetDataList);
     }

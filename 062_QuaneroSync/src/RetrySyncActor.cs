@@ -1,12 +1,8 @@
 using Akka.Actor;
 using Akka.DependencyInjection;
 using Akka.Event;
-using Quanero.Pubnub.Actor.RequestMessage;
-using Quanero.Pubnub.Dto.UserAction;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
-using Quanero.Sharable.Common.Exception.DatabaseErrors;
-using Quanero.Sharable.Common.Exception.DownloadServiceErrors;
 using Quanero.Sync.Interface;
 using Quanero.Sync.Messages.Request;
 

@@ -14,6 +14,7 @@ using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.InstalledFontsI
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.Module.Sync;
+using Quanero.Sharable.Common.DataModal;
 using Quanero.Sharable.Common.DataModal.Database;
 using Quanero.Sharable.Common.Message;
 using Quanero.Sync.Interface;

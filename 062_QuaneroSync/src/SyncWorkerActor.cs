@@ -6,11 +6,13 @@ using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.GraphQlClientActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.MainController;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
+using Quanero.Sharable.Common.ActorMessage.ResponseMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.GraphQlClientActor;
 using System.Collections.Immutable;
 using System.Net;
 using Quanero.Sharable.Common.Enums.Database;
+using Quanero.Sharable.Common.DataModal.Database;
 using Newtonsoft.Json;
 using Quanero.Sharable.Common.DataModal.Analytics;
 using Quanero.Sharable.Common.DataModal.Analytics.Adobe;
@@ -69,7 +71,7 @@ namespace Quanero.Sync
                 Trigger = "DeltaSyncStart"
             };
 
-            SendAnalyticsEvent(AnalyticsEventName.SYNC_STATUS, syncStatusProperties);
+            SendAnalyticsEvent(AnalyticsEventName.SyncStatus, syncStatusProperties);
             
             // On a lookup error it replies with failure and code 0 without calling the server.
             var result = await dbActorRef.Ask<ResponseLatestModifiedAssetAtServer>(new FindLatestModifiedAssetAtServer(globalUserId));
@@ -109,7 +111,7 @@ namespace Quanero.Sync
                 Trigger = "FullSyncStart"
             };
 
-            SendAnalyticsEvent(AnalyticsEventName.SYNC_STATUS, syncStatusProperties);
+            SendAnalyticsEvent(AnalyticsEventName.SyncStatus, syncStatusProperties);
             
             // The local synced id list is read before fetching, so only ids synced before this run
             // can be marked unsynced.
@@ -178,9 +180,9 @@ namespace Quanero.Sync
         /// </summary>
         private async Task<bool> MarkAssetsAsUnsynced(IEnumerable<string> assetIds)
         {
-            IList<UpdateAssetData> assetWithFailureState = [.. assetIds.Select(id => new UpdateAssetData(id, localState: null,
-                    remoteState: ASSET_REMOTE_STATE.UNSYNCED, jobState: null, downloadPath: null, downloadURL: null,
-                    checksum: null, retryCount: null))];
+            IList<UpdateAssetData> assetWithFailureState = [.. assetIds.Select(id => new UpdateAssetData(id, LocalState: null,
+                    RemoteState: ASSET_REMOTE_STATE.UNSYNCED, JobState: null, DownloadPath: null, ActivationPath: null,
+                    ErrorMessage: null, RetryCount: null))];
             return await UpdateAssetStateDataToDB(assetWithFailureState);
         }
 
@@ -328,8 +330,8 @@ namespace Quanero.Sync
         /// <summary>
         /// Keeps the records whose IsValid returns true and logs each rejected one as JSON.
         /// </summary>
-        private IList<Quanero.Sharable.Common.DataModal.Database.AssetDetails > GetValidSyncData(
-            IImmutableList<Quanero.Sharable.Common.DataModal.Database.AssetDetails > AssetList)
+        private IList<Quanero.Database.Contracts.Models.Hls.AssetDetails> GetValidSyncData(
+            IList<Quanero.Database.Contracts.Models.Hls.AssetDetails> AssetList)
         {
             var validAssetDetails = AssetList.Where(assetDetail => assetDetail.IsValid()).ToList();
             // Except removes by equality and returns distinct items. A rejected record that

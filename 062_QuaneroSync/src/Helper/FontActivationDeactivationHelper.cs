@@ -19,10 +19,22 @@ public class FontActivationDeactivationHelper(
     {
         return systemInfo.Platform switch
         {
-            PLATFORM.WINDOWS => GetMethodForWindows(),
-            PLATFORM.MACOS => FontRegistrationMethod.FontIo,
+            PLATFORM.WIN => GetMethodForWindows(),
+            PLATFORM.MAC => FontRegistrationMethod.FontIo,
             _ => throw new NotSupportedException("The current operating system is not supported.")
         };
+    }
+
+    /// <summary>
+    /// The folder the font-folder registration copies fonts into: a folder of the product's own
+    /// inside the user's font folder, so deactivating all removes only the product's fonts.
+    /// </summary>
+    public string GetFontActivationDeactivationPath()
+    {
+        var userFontFolder = systemInfo.Platform == PLATFORM.WIN
+            ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Microsoft", "Windows", "Fonts")
+            : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Library", "Fonts");
+        return Path.Combine(userFontFolder, "ObleZo");
     }
 
     [System.Runtime.Versioning.SupportedOSPlatform("windows")]

@@ -1,7 +1,7 @@
 using Akka.Actor;
 using Quanero.Download.Actor.Messages.Request;
 using Quanero.Download.Actor.Messages.Response;
-using Quanero.Sharable.Common.FileSystem;
+using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Sync.Interface;
 using Quanero.Sync.Model;
 

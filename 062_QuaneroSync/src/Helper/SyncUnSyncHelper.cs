@@ -1,6 +1,7 @@
 using Microsoft.Extensions.Logging;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.DataModal.Database;
+using Quanero.Database.Contracts.Models.Hls;
 using Quanero.Sharable.Common.Enums;
 using Quanero.Sharable.Common.Enums.Database;
 using Quanero.Sync.Enums;

@@ -13,7 +13,6 @@ using Quanero.Download.Enums;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.AnalyticsActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.Asset;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.DatabaseActor.InstalledFont;
-using Quanero.Sharable.Common.ActorMessage.RequestMessage.FontIOActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.GraphQlClientActor;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
 using Quanero.Sharable.Common.ActorMessage.ResponseMessage.DatabaseActor.Asset;
@@ -29,12 +28,12 @@ using Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload;
 using Quanero.Sharable.Common.DataModal.Configurations.Download;
 using Quanero.Sharable.Common.DataModal.Configurations.Sync;
 using Quanero.Sharable.Common.DataModal.Database;
+using Quanero.Database.Contracts.Models.Hls;
 using Quanero.Sharable.Common.DataModal.FontIO;
 using Quanero.Sharable.Common.DataModal.Sync;
 using Quanero.Sharable.Common.Enums;
 using Quanero.Sharable.Common.Enums.Database;
 using Quanero.Sharable.Common.Interface;
-using Quanero.Sync.Action.SyncUnSync;
 using Quanero.Sync.Enums;
 using Quanero.Sync.Helper.FontRegistrationProcess;
 using Quanero.Sync.Interface;
@@ -110,7 +109,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
     {
         // Unfold state is the count of consecutive empty polls, starting at 0; see
         // GenerateNextData for how it grows and resets.
-        return Source.UnfoldAsync<int, IEnumerable<ProcessingAssetDetail>>(
+        return Akka.Streams.Dsl.Source.UnfoldAsync<int, IEnumerable<ProcessingAssetDetail>>(
             0, async (int msg) => await GenerateNextData(msg, cancellationToken)
         );
     }
@@ -264,7 +263,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             new UpdateAssetData(
                 Id: asset.Id,
                 ASSET_LOCAL_STATE.FETCHING_METADATA_FROM_SERVER,
-                JobState: ASSET_JOB_STATE.QUEUED,
+                RemoteState: null, JobState: ASSET_JOB_STATE.QUEUED,
                 DownloadPath: string.Empty,
                 ActivationPath: string.Empty,
                 ErrorMessage: string.Empty,
@@ -289,7 +288,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             // A missing entry yields null, which IsMetaDataValid is expected to reject, sending
             // the font to the failure branch.
             var metaData =
-                response.MetaData.GetValueOrDefault(asset.Id); //it can be null if no data from graphql server
+                response.MetaData.TryGetValue(asset.Id, out var assetMetaData) ? assetMetaData : null; //it can be null if no data from graphql server
             var isMetDataFailed = !syncSetting.IsMetaDataValid(metaData);
             if (isMetDataFailed)
             {
@@ -302,7 +301,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                     new UpdateAssetData(
                         Id: asset.Id,
                         ASSET_LOCAL_STATE.METADATA_FETCH_FAILED,
-                        JobState: ASSET_JOB_STATE.LOCKED,
+                        RemoteState: null, JobState: ASSET_JOB_STATE.LOCKED,
                         DownloadPath: "",
                         ActivationPath: "",
                         ErrorMessage: "Failed To Get Meta Data",
@@ -352,7 +351,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             new UpdateAssetData(
                 Id: asset.Id,
                 ASSET_LOCAL_STATE.FETCHING_DOWNLOADURL_FROM_SERVER,
-                JobState:ASSET_JOB_STATE.QUEUED,
+                RemoteState: null, JobState:ASSET_JOB_STATE.QUEUED,
                 DownloadPath: string.Empty,
                 ActivationPath: string.Empty,
                 ErrorMessage:string.Empty,
@@ -404,7 +403,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                 : (int?)null;
             asset.DownloadUrl = downloadUrl;
             asset.Error = isFetchFailed
-                ? ProcessingError.NO_DOWNLOAD_URL_FOUND
+                ? ProcessingError.SIGNED_DOWNLOADURL_API_ERROR
                 : ProcessingError.NO_ERROR;
             asset.ErrorMessage = errorMessage;
             assetDataNeedToUpdate.Add(
@@ -440,7 +439,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
 
         // Stays FileCorrupted when no download was attempted, so the failure log shows that value
         // for an empty path.
-        DownloadStatus downloadStatus = DownloadStatus.FileCorrupted;
+        DownloadStatus downloadStatus = DownloadStatus.InvalidChecksum;
         bool isDownloadSuccess ;
         if (string.IsNullOrEmpty(downloadPathForFont))
         {
@@ -460,14 +459,14 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                         downloadPathForFont, processingAsset.Md5,
                         downloadConfigOptions, token));
             downloadStatus = downloadResponse.Status;
-            isDownloadSuccess = downloadResponse.Status == DownloadStatus.NoError;
+            isDownloadSuccess = downloadResponse.Status == DownloadStatus.Success;
         }
 
 
         var errorMessage = isDownloadSuccess ? string.Empty : "Failed to download font";
         processingAsset.Error = isDownloadSuccess
             ? ProcessingError.NO_ERROR
-            : ProcessingError.DOWNLOAD_FAILED;
+            : ProcessingError.DOWNLOAD_ERROR;
         processingAsset.ErrorMessage = errorMessage;
         processingAsset.DownloadedPath = isDownloadSuccess ? downloadPathForFont : string.Empty;
         var localState = isDownloadSuccess
@@ -541,20 +540,20 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                         // Create deactivation ProcessingAssetDetail for old fonts
                         var deactivationEntries = oldObleZoToDeactivate
                             .Select(conflict => new ProcessingAssetDetail(
-                                Id: conflict.FontId,
-                                FontName: string.Empty,
-                                ProcessingFor: ProcessingForEnum.DEACTIVATE,
-                                Md5: string.Empty,
-                                DownloadedPath: conflict.Path, // Path to old font file
-                                FamilyId: string.Empty,
-                                FamilyName: string.Empty,
-                                ActivationPath: conflict.Path,
-                                RetryCount: 0,
-                                IsActivated: false,
-                                PostScriptName: conflict.PostScriptName,
-                                DownloadUrl: string.Empty,
-                                ErrorMessage: string.Empty,
-                                Cursor: 0
+                                id: conflict.FontId,
+                                fontName: string.Empty,
+                                processingFor: ProcessingForEnum.DEACTIVATE,
+                                md5: string.Empty,
+                                downloadPath: conflict.Path, // Path to old font file
+                                familyId: string.Empty,
+                                familyName: string.Empty,
+                                activationPath: conflict.Path,
+                                retryCount: 0,
+                                isPrivateFont: false,
+                                postScriptName: conflict.PostScriptName,
+                                downloadUrl: string.Empty,
+                                fileName: string.Empty,
+                                cursor: 0
                             ))
                             .ToList();
                         
@@ -723,7 +722,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             }
         }
 
-        asset.Error = hasError ? ProcessingError.NO_ERROR : ProcessingError.FOLDER_NOT_FOUND;
+        asset.Error = hasError ? ProcessingError.NO_ERROR : ProcessingError.COPY_ERROR;
         asset.ErrorMessage = hasError ? string.Empty : "Failed to copy font to destination folders";
         asset.RetryCount = hasError? 0: asset.RetryCount + 1;
         asset.ActivationPath = string.Join(';', destinations);
@@ -784,7 +783,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
 
         }
 
-        asset.Error = hasError ? ProcessingError.FILE_DELETE_ERROR : ProcessingError.NO_ERROR;
+        asset.Error = hasError ? ProcessingError.DELETE_ERROR : ProcessingError.NO_ERROR;
         asset.ErrorMessage = hasError ? "Failed to delete font from destination folders" : string.Empty;
         asset.RetryCount = hasError ? asset.RetryCount + 1 : 0;
         asset.ActivationPath = string.Join(';', remainingDestinations);
@@ -808,7 +807,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             assetsToBeUpdatedInDb.Add(new UpdateAssetData(
                 Id: asset.Id,
                 LocalState: localState,
-                JobState: ASSET_JOB_STATE.LOCKED,
+                RemoteState: null, JobState: ASSET_JOB_STATE.LOCKED,
                 DownloadPath: null,
                 ActivationPath: asset.ActivationPath,
                 ErrorMessage: asset.ErrorMessage,
@@ -1100,7 +1099,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                             new UpdateAssetData(
                                 Id: fontToSkip.Id, 
                                 ASSET_LOCAL_STATE.ACTIVATION_FAILED,
-                                JobState: ASSET_JOB_STATE.LOCKED, 
+                                RemoteState: null, JobState: ASSET_JOB_STATE.LOCKED, 
                                 DownloadPath: null,
                                 ActivationPath: string.Empty, 
                                 ErrorMessage: fontToSkip.ErrorMessage, 
@@ -1139,13 +1138,13 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                     if (conflictingObleZo.Any())
                     {
                         var conflicts = conflictingObleZo.Select(asset => new ConflictingFontInfo(
-                            FontId: asset.Id,
-                            PostScriptName: psName,
+                            fontId: asset.Id,
+                            postScriptName: psName,
                             ConflictType.VallaniaToVallania,
-                            Source: "Vallania",
-                            Path: asset.ActivationPath,
-                            CanDeactivate: true,
-                            BlockingReason: string.Empty
+                            source: "Vallania",
+                            path: asset.ActivationPath,
+                            canDeactivate: true,
+                            reason: string.Empty
                         )).ToList();
                         
                         vallaniaConflictsByPsName[psName] = conflicts;
@@ -1187,13 +1186,13 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
                     var localFonts = kvp.Value;
                     
                     var conflicts = localFonts.Select(font => new ConflictingFontInfo(
-                        FontId: font.Id.ToString(),
-                        PostScriptName: psName,
+                        fontId: font.Id.ToString(),
+                        postScriptName: psName,
                         ConflictType.VallaniaToLocal,
-                        Source: font.Source,
-                        Path: font.FontPath ?? string.Empty,
-                        CanDeactivate: false,
-                        BlockingReason: $"Local {font.Source} font cannot be deactivated by application"
+                        source: font.Source,
+                        path: font.FontPath ?? string.Empty,
+                        canDeactivate: false,
+                        reason: $"Local {font.Source} font cannot be deactivated by application"
                     )).ToList();
                     
                     localConflictsByPsName[psName] = conflicts;
@@ -1281,7 +1280,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
         var assetStatusToBeUpdatedInDb = assetsToBeActivated.Select(asset => new UpdateAssetData(
             Id: asset.Id,
             LocalState  : SyncUnSyncHelper.GetProcessingLocalStateForActivation(asset),
-            JobState : ASSET_JOB_STATE.QUEUED,
+            RemoteState: null, JobState : ASSET_JOB_STATE.QUEUED,
             DownloadPath  : null,
             ActivationPath :null,
             ErrorMessage :  string.Empty,
@@ -1318,7 +1317,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
             var conflictedAssetsToUpdate = fontsWithLocalConflicts.Select(asset => new UpdateAssetData(
                 Id: asset.Id,
                 LocalState: ASSET_LOCAL_STATE.ACTIVATION_FAILED,
-                JobState: ASSET_JOB_STATE.LOCKED,
+                RemoteState: null, JobState: ASSET_JOB_STATE.LOCKED,
                 DownloadPath: asset.DownloadedPath, // Keep original download path
                 ActivationPath: string.Empty, // Not activated due to local conflict
                 ErrorMessage: asset.ErrorMessage ?? "Local font with same PostScript name already exists",
@@ -1342,7 +1341,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
         var processingAssetsStatusToBeUpdatedInDb = assetsToBeProcessed.Select(asset => new UpdateAssetData(
             Id: asset.Id,
             LocalState:SyncUnSyncHelper.GetProcessingLocalStateForDeactivation(asset),
-            JobState:ASSET_JOB_STATE.QUEUED,
+            RemoteState: null, JobState:ASSET_JOB_STATE.QUEUED,
             DownloadPath:null,
             ActivationPath:null,
             ErrorMessage: string.Empty,
@@ -1351,7 +1350,7 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
         var processedAssetsStatusToBeUpdatedInDb = assetsAlreadyDeactivated.Select(asset => new UpdateAssetData(
             Id: asset.Id,
             LocalState: SyncUnSyncHelper.GetProcessedLocalStateForDeactivation(asset,false),
-            JobState: ASSET_JOB_STATE.LOCKED,
+            RemoteState: null, JobState: ASSET_JOB_STATE.LOCKED,
             DownloadPath: null,ActivationPath:string.Empty,ErrorMessage:string.Empty ,RetryCount:0
         )).ToList();
         await UpdateAssetStateDataToDB(processingAssetsStatusToBeUpdatedInDb);

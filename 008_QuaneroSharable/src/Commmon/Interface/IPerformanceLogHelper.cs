@@ -6,5 +6,12 @@ namespace Quanero.Sharable.Commmon.Interface
     public interface IPerformanceLogHelper
     {
        void LogMessage(string message);
+
+       /// <summary>
+       /// One installer milestone as "{milestone}>{local time}", the form the other performance
+       /// lines use.
+       /// </summary>
+       void LogInfoForInstallerPerformance(System.Threading.CancellationToken token, string milestone) =>
+           LogMessage($"{milestone}>{System.DateTime.Now}");
     }
 }

@@ -7,6 +7,11 @@ namespace Quanero.Sharable.Common.Enums
     {
         REGISTRY,
         FONTIO,
-        FONT_FOLDER
+        FONT_FOLDER,
+        // Other spellings the callers use (062 sync), same values.
+        Registry = REGISTRY,
+        FontIO = FONTIO,
+        FontIo = FONTIO,
+        FontFolder = FONT_FOLDER
     }
 }

@@ -7,4 +7,8 @@ public interface IFileManager
     /// </summary>
     bool DeleteFile(string filePath, bool hardDelete = false);
     bool CreateAssetsDirectory(string directoryPath);
+    /// <summary>
+    /// Empties the download cache folder ("Cache") under the given application data folder.
+    /// </summary>
+    void DeleteFilesInCache(string appDataPath);
 }

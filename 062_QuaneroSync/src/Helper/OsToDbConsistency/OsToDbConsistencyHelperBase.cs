@@ -8,7 +8,6 @@ using Quanero.Sharable.Common.DataModal.Sync;
 using Quanero.Sharable.Common.Enums;
 using Quanero.Sharable.Common.Interface;
 using Quanero.Sharable.Common.IpcMessage.Request.FontIO;
-using Quanero.Sync.AssetProcessing;
 using Quanero.Sync.Enums;
 using Quanero.Sync.Interface;
 using Quanero.Sync.Model;

@@ -86,4 +86,17 @@ public class FileManager : IFileManager
             return false;
         }
     }
+
+    public void DeleteFilesInCache(string appDataPath)
+    {
+        var cachePath = fileSystem.Path.Combine(appDataPath, "Cache");
+        if (!fileSystem.Directory.Exists(cachePath))
+        {
+            return;
+        }
+        foreach (var file in fileSystem.Directory.GetFiles(cachePath))
+        {
+            DeleteFile(file, true);
+        }
+    }
 }

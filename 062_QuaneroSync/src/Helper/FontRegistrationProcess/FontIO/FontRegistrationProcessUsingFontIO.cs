@@ -71,6 +71,15 @@ public class FontRegistrationProcessUsingFontIO(IJsonParser jsonParser, ILogger<
         }
     }
 
+    /// <summary>
+    /// Fonts activated through the font service are removed by the logout flow
+    /// (SendDeactivateAllObleZo to the font service), so nothing is left to do here.
+    /// </summary>
+    public bool DeactivateAllObleZo()
+    {
+        return true;
+    }
+
     private static string GetFontsActivationRequestData(IEnumerable<ProcessingAssetDetail> assetsToBeActivated)
     {
         var assets = assetsToBeActivated.Select(GetFontOperationAsset).ToList();

@@ -161,8 +161,8 @@ public class FontRegistrationProcessUsingRegistry : IFontRegistrationProcess
             // Only error-free sync, activate or retry-sync assets are written; grouping by Id
             // keeps the first path per Id so duplicates cannot make ToDictionary throw.
             var nameValue = assetDetails
-                .Where(x => x.Error == ProcessingError.NONE &&
-                            (x.ProcessingFor == ProcessingForEnum.SYNC || x.ProcessingFor == ProcessingForEnum.ACTIVATE ||
+                .Where(x => x.Error == ProcessingError.NO_ERROR &&
+                            (x.ProcessingFor == ProcessingForEnum.SYNCED || x.ProcessingFor == ProcessingForEnum.ACTIVATE ||
                              x.ProcessingFor == ProcessingForEnum.RETRY_SYNC))
                 .GroupBy(x => x.Id)
                 .ToDictionary(x => _fontRegistryHelper.GetRegistryKeyNameById(x.First().Id), x => x.First().DownloadedPath);
@@ -186,7 +186,7 @@ public class FontRegistrationProcessUsingRegistry : IFontRegistrationProcess
             // Only error-free unsync or deactivate assets are removed; Distinct avoids deleting
             // one value name twice.
             var assetNames = assetDetails
-                .Where(x => x.Error == ProcessingError.NONE && (x.ProcessingFor == ProcessingForEnum.UNSYNCED ||
+                .Where(x => x.Error == ProcessingError.NO_ERROR && (x.ProcessingFor == ProcessingForEnum.UNSYNCED ||
                                                                 x.ProcessingFor == ProcessingForEnum.DEACTIVATE))
                 .Select(x => _fontRegistryHelper.GetRegistryKeyNameById(x.Id)).Distinct().ToList();
             _logger.LogInformation(
@@ -219,7 +219,7 @@ public class FontRegistrationProcessUsingRegistry : IFontRegistrationProcess
         var errorMessage = hasError ? GetErrorMessage(isActivation) : string.Empty;
         var activationPath = SyncUnSyncHelper.GetActivationPath(asset, !hasError, asset.DownloadedPath);
         // The asset itself is changed here, and later steps in the same call read these fields.
-        asset.Error = hasError ? GetProcessingError(isActivation) : ProcessingError.NONE;
+        asset.Error = hasError ? GetProcessingError(isActivation) : ProcessingError.NO_ERROR;
         asset.ErrorMessage = errorMessage;
         asset.ActivationPath = activationPath;
         return new UpdateAssetData(asset.Id, localState, null, ASSET_JOB_STATE.IDLE, null, activationPath,
@@ -235,7 +235,7 @@ public class FontRegistrationProcessUsingRegistry : IFontRegistrationProcess
 
     private static ProcessingError GetProcessingError(bool isActivation)
     {
-        return isActivation ? ProcessingError.ACTIVATION_ERROR : ProcessingError.DEACTIVATION_ERROR;
+        return isActivation ? ProcessingError.ACTIVATION_ERROR : ProcessingError.DEACTIVTION_ERROR;
     }
 
     private static string GetErrorMessage(bool isActivation)
@@ -269,6 +269,6 @@ public class FontRegistrationProcessUsingRegistry : IFontRegistrationProcess
     private static bool IsImportedFontAndSuccessfullyUnsynced(ProcessingAssetDetail asset)
     {
         return asset.IsPrivateFont && asset.ProcessingFor == ProcessingForEnum.UNSYNCED &&
-               asset.Error == ProcessingError.NONE && !string.IsNullOrEmpty(asset.DownloadedPath);
+               asset.Error == ProcessingError.NO_ERROR && !string.IsNullOrEmpty(asset.DownloadedPath);
     }
 }

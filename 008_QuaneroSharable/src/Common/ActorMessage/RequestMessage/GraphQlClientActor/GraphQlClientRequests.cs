@@ -7,7 +7,7 @@ namespace Quanero.Sharable.Common.ActorMessage.RequestMessage.GraphQlClientActor
 /// </summary>
 public class GetSyncedVariationsRequest
 {
-    public GetSyncedVariationsRequest(bool isActive, int version, int pageSize, int cursor, string correlationId)
+    public GetSyncedVariationsRequest(bool? isActive, int version, int pageSize, int cursor, string correlationId)
     {
         IsActive = isActive;
         Version = version;
@@ -16,7 +16,7 @@ public class GetSyncedVariationsRequest
         CorrelationId = correlationId;
     }
 
-    public bool IsActive { get; }
+    public bool? IsActive { get; }
     public int Version { get; }
     public int PageNo { get; }
     public int PageSize { get; }

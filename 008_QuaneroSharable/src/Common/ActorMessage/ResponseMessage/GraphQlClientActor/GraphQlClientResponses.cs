@@ -69,3 +69,14 @@ public class VariationsMetaDataResponse
     public IDictionary<string, AssetDetails> MetaData { get; }
     public Exception Error { get; }
 }
+
+/// <summary>
+/// Two download links are the same entry when they are for the same font id.
+/// </summary>
+public class FontDownloadUrlDetailEqualityComparer : IEqualityComparer<FontDownloadUrlDetail>
+{
+    public bool Equals(FontDownloadUrlDetail? x, FontDownloadUrlDetail? y) =>
+        ReferenceEquals(x, y) || (x != null && y != null && x.Id == y.Id);
+
+    public int GetHashCode(FontDownloadUrlDetail obj) => obj.Id?.GetHashCode() ?? 0;
+}

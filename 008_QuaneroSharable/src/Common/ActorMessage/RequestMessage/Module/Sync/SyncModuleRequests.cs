@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Quanero.Sharable.Common.Enums;
+using Quanero.Sharable.Common.DataModal.Sync;
 
 namespace Quanero.Sharable.Common.ActorMessage.RequestMessage.Module.Sync;
 
@@ -40,21 +40,6 @@ public class RefreshSync
 }
 
 /// <summary>
-/// One font and what the client asked to do with it.
-/// </summary>
-public class FontDataForProcessingForActivationAndDeactivation
-{
-    public FontDataForProcessingForActivationAndDeactivation(string fontId, CLIENT_ASSET_ACTIONS processingFor)
-    {
-        FontId = fontId;
-        ProcessingFor = processingFor;
-    }
-
-    public string FontId { get; }
-    public CLIENT_ASSET_ACTIONS ProcessingFor { get; }
-}
-
-/// <summary>
 /// Fonts the client asked to activate or deactivate.
 /// </summary>
 public class FontActivationDeactivationRequest
@@ -80,4 +65,20 @@ public class SendSyncErrorMessageToClient
 
     public string Type { get; }
     public string Data { get; }
+}
+
+/// <summary>
+/// Tells the sync worker to fetch the changes since the last sync from the server; the
+/// correlation id ties the run to the notification that asked for it (empty when none).
+/// </summary>
+public class StartDeltaSync
+{
+    public StartDeltaSync(System.Threading.CancellationToken token, string correlationId)
+    {
+        Token = token;
+        CorrelationId = correlationId;
+    }
+
+    public System.Threading.CancellationToken Token { get; }
+    public string CorrelationId { get; }
 }

@@ -45,3 +45,10 @@ public class ResponseAssetStateChange
 
     public IList<AssetDetails> AssetList { get; }
 }
+
+/// <summary>
+/// The client's activation/deactivation requests were queued.
+/// </summary>
+public class FontActivationDeactivationResponse
+{
+}

@@ -56,6 +56,27 @@ public class AnalyticsProperties
     private string UsageType { get; } = null;
     private string Contact { get; } = null;
     private string Language { get; } = null;
+    // Set by the older sync chain (062).
+    [JsonProperty("trigger")]
+    public string Trigger { set; private get; }
+    [JsonProperty("installedCount")]
+    public int? InstalledCount { set; private get; }
+    [JsonProperty("syncServiceCount")]
+    public int? SyncServiceCount { set; private get; }
+    [JsonProperty("fontId")]
+    public string FontId { set; private get; }
+    [JsonProperty("md5")]
+    public string Md5 { set; private get; }
+    [JsonProperty("familyId")]
+    public string FamilyId { set; private get; }
+    [JsonProperty("postScriptName")]
+    public string PostScriptName { set; private get; }
+    [JsonProperty("processingFor")]
+    public string ProcessingFor { set; private get; }
+    [JsonProperty("success")]
+    public bool? Success { set; private get; }
+    [JsonProperty("message")]
+    public string Message { set; private get; }
 }
 
 public class AnalyticsEvent : BaseAnalyticsEvent

@@ -9,6 +9,11 @@ namespace Quanero.Sharable.Common.DataModal.Analytics
         ProcessFontFinish,
         SyncStatus,
         UninstallObleZo,
-        InstallationStatus
+        InstallationStatus,
+        // Events of the older sync chain (062).
+        Sync,
+        SYNC_SERVICE,
+        FontConflictResolution,
+        EventualConsistencyCheckStart
     }
 }

@@ -33,5 +33,18 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
             /// </summary>
             [JsonProperty("otherJustification")]
             public string OtherJustification { set => _OtherJustification = value; }
+
+            // Set by the older sync chain (062).
+            [JsonProperty("processingFor")]
+            public string ProcessingFor { get; set; }
+
+            [JsonProperty("message")]
+            public string Message { get; set; }
+
+            [JsonProperty("success")]
+            public string Success { get; set; }
+
+            [JsonProperty("syncServiceCount")]
+            public string SyncServiceCount { get; set; }
     }
 }

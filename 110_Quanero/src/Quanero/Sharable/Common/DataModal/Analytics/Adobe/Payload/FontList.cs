@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
 {
     /// <summary>
@@ -5,5 +7,13 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
     /// </summary>
     public class FontList
     {
+        [JsonProperty("fontID")]
+        public string FontID { get; set; }
+
+        [JsonProperty("fontFamily")]
+        public string FontFamily { get; set; }
+
+        [JsonProperty("postScriptNames")]
+        public string PostScriptNames { get; set; }
     }
 }
