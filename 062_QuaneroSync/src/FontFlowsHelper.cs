@@ -50,7 +50,7 @@ public class FontFlowsHelper : IFontFlowsHelper
         // All three must hold. A processed record with any error, or one for another action,
         // counts as unsuccessful.
         return record.Action == action
-            && record.Status == RequestStatus.Processed
+            && record.Status == RequestStatus.Completed
             && record.Error == FontActivationRequestErrorCode.NoError;
     }
 
@@ -585,7 +585,7 @@ public class FontFlowsHelper : IFontFlowsHelper
     /// <returns>True if the request has been processed; otherwise, false.</returns>
     private static bool IsAlreadyProcessed(ProcessingFontRecord record)
     {
-        return record.Status == RequestStatus.Processed;
+        return record.Status == RequestStatus.Completed;
     }
 
     /// <summary>

@@ -30,6 +30,10 @@ public class SyncRequestHandler : BaseZeroMqHandler
 
         Receive<ZeroMqMessageWrapper<ActivateDeactivateRemoteFontsRequest>>(HandleActivateDeactivateRequest);
         Receive<ZeroMqMessageWrapper<ZeroMqRefreshRemoteAssetListRequest>>(HandleRefreshRemoteAssetListRequest);
+        // The supervisor answers each ActivateFonts/DeactivateFonts told from here once the
+        // requests are stored; the front end was already answered, so the outcome is only logged.
+        Receive<FontActivationDeactivationResponse>(response =>
+            Logger.Debug("Activate/deactivate requests stored by FontSyncSupervisor: {Success}", response.Success));
     }
 
     private void HandleActivateDeactivateRequest(ZeroMqMessageWrapper<ActivateDeactivateRemoteFontsRequest> wrapper)

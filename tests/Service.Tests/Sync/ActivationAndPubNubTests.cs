@@ -5,9 +5,10 @@ using Service.Tests.Support;
 namespace Service.Tests.Sync;
 
 /// <summary>
-/// Issue 10, the rest: a remote activate request from a front end registers the font in the helper's
-/// fonts folder; a PubNub message on the user's channel after a font was synced on the server brings
-/// it. (Deactivate, the sync status of the remote record and an unsync over PubNub don't work yet.)
+/// Issue 10, the rest: remote activate and deactivate requests from a front end register and
+/// unregister the font in the helper's fonts folder, and the sync status request reports the state;
+/// a PubNub message on the user's channel after a font was synced or unsynced on the server brings
+/// the change.
 /// </summary>
 public static class ActivationChecks
 {
@@ -20,12 +21,19 @@ public static class ActivationChecks
         SyncChecks.WaitUntil(() => SyncChecks.Registered(service, SyncChecks.SansMd5), "the first sync registered DejaVu Sans");
     }
 
+    /// <summary>The server's announcement of a sync change on the user's channel.</summary>
+    public static void Publish(AuthFixture service, string method)
+    {
+        using var http = new HttpClient();
+        var body = new StringContent(JsonSerializer.Serialize(new { method }), System.Text.Encoding.UTF8, "application/json");
+        http.PostAsync($"{service.HttpUrl}/test/pubnub/user/{AuthFixture.SeedUserId}?signal=false", body).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+    }
 }
 
 public sealed class RemoteActivationTests(AuthFixture service) : IClassFixture<AuthFixture>
 {
     [Fact]
-    public void Activate_RegistersTheFontInTheFontsFolder()
+    public void ActivateAndDeactivate_ChangeWhatIsRegistered_AndTheSyncStatusReportsIt()
     {
         using var dealer = service.Connect("MT_TRAY_ACTIVATION");
         ActivationChecks.SignedInAndSynced(service, dealer);
@@ -36,6 +44,15 @@ public sealed class RemoteActivationTests(AuthFixture service) : IClassFixture<A
         var activate = dealer.Request("ActivateDeactivateRemoteFontsRequest", Request("activate"));
         Assert.True(activate.Json.GetProperty("Success").GetBoolean(), activate.ToString());
         SyncChecks.WaitUntil(() => SyncChecks.Registered(service, ActivationChecks.SerifMd5), "DejaVu Serif registered after activate");
+        SyncChecks.WaitUntil(() => State() == "Activated", "the sync status reports DejaVu Serif activated", 30);
+
+        var deactivate = dealer.Request("ActivateDeactivateRemoteFontsRequest", Request("deactivate"));
+        Assert.True(deactivate.Json.GetProperty("Success").GetBoolean(), deactivate.ToString());
+        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, ActivationChecks.SerifMd5), "DejaVu Serif unregistered after deactivate");
+        SyncChecks.WaitUntil(() => State().Equals("Deactivated", StringComparison.OrdinalIgnoreCase), "the sync status reports DejaVu Serif deactivated", 30);
+
+        string State() => dealer.Request("GET_FONTS_SYNC_STATUS_BY_MD_FIVES", new { MdFives = new[] { ActivationChecks.SerifMd5 } })
+            .Json.GetProperty("Fonts").EnumerateArray().Select(f => f.GetProperty("State").GetString()).LastOrDefault() ?? "none";
     }
 }
 
@@ -50,14 +67,23 @@ public sealed class PubNubSyncTests(AuthFixture service) : IClassFixture<AuthFix
 
         // Another device syncs DejaVu Sans Mono; the server announces it on the user's channel.
         service.StandInHook($"/test/variations/{ActivationChecks.MonoMd5}/synced?synced=true");
-        Publish("Sync");
+        ActivationChecks.Publish(service, "Sync");
         SyncChecks.WaitUntil(() => SyncChecks.Registered(service, ActivationChecks.MonoMd5), "DejaVu Sans Mono registered after the PubNub message", 90);
     }
+}
 
-    private void Publish(string method)
+public sealed class PubNubUnsyncTests(AuthFixture service) : IClassFixture<AuthFixture>
+{
+    [Fact]
+    public void AServerSideUnsync_AnnouncedOnTheUsersChannel_UnregistersTheFont()
     {
-        using var http = new HttpClient();
-        var body = new StringContent(JsonSerializer.Serialize(new { method }), System.Text.Encoding.UTF8, "application/json");
-        http.PostAsync($"{service.HttpUrl}/test/pubnub/user/{AuthFixture.SeedUserId}?signal=false", body).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+        using var dealer = service.Connect("MT_TRAY_PUBNUB_UNSYNC");
+        ActivationChecks.SignedInAndSynced(service, dealer);
+
+        // Another device unsyncs DejaVu Sans; the server announces it on the user's channel.
+        service.StandInHook($"/test/variations/{SyncChecks.SansMd5}/synced?synced=false");
+        ActivationChecks.Publish(service, "Unsync");
+        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, SyncChecks.SansMd5), "DejaVu Sans unregistered after the PubNub message", 90);
+        Assert.True(SyncChecks.Registered(service, SyncChecks.SansBoldMd5));
     }
 }
