@@ -94,9 +94,9 @@ public class FontItem
     public FontActivationState CurrentState =>
         (!string.IsNullOrWhiteSpace(CurrentStateRaw) ? CurrentStateRaw : State)?.ToLowerInvariant() switch
         {
-            "activated" => FontActivationState.ACTIVATED,
-            "deactivated" => FontActivationState.DEACTIVATED,
-            _ => FontActivationState.DEACTIVATED
+            "activated" => FontActivationState.Activated,
+            "deactivated" => FontActivationState.Deactivated,
+            _ => FontActivationState.Deactivated
         };
 
     /// <summary>

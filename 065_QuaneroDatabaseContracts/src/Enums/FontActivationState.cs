@@ -22,8 +22,4 @@ public enum FontActivationState
     UNINSTALLED,
     Unknown,
     Unlocked,
-
-    // The helper bridge's spellings of the two states above (same values).
-    ACTIVATED = Activated,
-    DEACTIVATED = Deactivated,
 }
