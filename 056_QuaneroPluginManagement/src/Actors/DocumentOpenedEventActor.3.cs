@@ -437,8 +437,8 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
                 FontMd5 = font.Md5,
                 CorrelationId = correlationId,
                 Source = Quanero.Database.Contracts.Enums.RequestSource.ActivityMonitor,
-                ActivationType = Quanero.Database.Contracts.Enums.ActivationType.Document,
-                FontSource = IsLocalFont(font) ? Quanero.Database.Contracts.Enums.FontSource.Local : Quanero.Database.Contracts.Enums.FontSource.Web,
+                ActivationType = Quanero.Database.Contracts.Enums.ActivationType.Temporary,
+                FontSource = IsLocalFont(font) ? Quanero.Database.Contracts.Enums.FontSource.Local : Quanero.Database.Contracts.Enums.FontSource.Remote,
                 ActivationId = font.ActivationId,
                 PsName = font.PostScriptName ?? string.Empty,
                 StyleId = font.StyleId ?? string.Empty,
@@ -459,7 +459,7 @@ public partial class DocumentOpenedEventActor : PluginEventActorBase, IWithUnbou
             // Capture the batch's activation type for the result-handling phase.
             _pendingActivationType = activateFontRequests.Count > 0
                 ? activateFontRequests[0].ActivationType
-                : Quanero.Database.Contracts.Enums.ActivationType.Document;
+                : Quanero.Database.Contracts.Enums.ActivationType.Temporary;
 
             // Only the queuing is acknowledged within 30 seconds. Activation results arrive later,
             // after the switch to the Busy state.

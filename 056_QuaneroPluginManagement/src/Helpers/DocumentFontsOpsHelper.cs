@@ -512,5 +512,5 @@ public class DocumentFontsOpsHelper : IDocumentFontsOpsHelper
     /// </summary>
     private static bool IsFontTemporaryActivated(FontActivationRecord record)
         => record.ActivationType == ActivationType.Temporary &&
-           record.State == FontActivationState.ActivationStarted;
+           record.State == FontActivationState.Activated;
 } // class DocumentFontsOpsHelper

@@ -22,15 +22,12 @@ public enum FontProcessingState
     Deactivated,
 
     /// <summary>
-    /// Font has not been categorized yet.
-    /// </summary>
-    Initial,
-
-    /// <summary>
     /// The plug-in failed to install the font.
     /// </summary>
     InstallationFailedAtPlugin,
 
-    // Name the callers use for Activating.
-    PendingActivation = Activating
+    // Names the callers use for Activating: a tracked font starts as PendingActivation and the
+    // batch waits while any is still Initial (not yet categorized as Activated/Deactivated).
+    PendingActivation = Activating,
+    Initial = Activating
 }

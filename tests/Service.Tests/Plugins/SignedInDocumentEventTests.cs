@@ -69,3 +69,36 @@ public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFix
         Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
     }
 }
+
+/// <summary>
+/// The rest of issue 12's signed-in case: the library fonts the document names get activated through
+/// the helper (the final DOCUMENT_OPENED_RESPONSE lists them as auto-activated, the unknown one as
+/// unavailable) and DOCUMENT_CLOSED deactivates these temporary activations (the helper's fonts folder
+/// holds them, then no more). The seed fonts are this machine's own DejaVu files, so the service runs
+/// with a helper that lists no system font folder: otherwise they count as installed and active.
+/// </summary>
+public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture<AuthFixture>
+{
+    private static List<string> Names(JsonElement category) =>
+        category.GetProperty("Data").EnumerateArray().Select(f => f.GetProperty("PostScriptName").GetString()!).Order().ToList();
+
+    [Fact]
+    public void Document_opened_activates_the_library_fonts_and_document_closed_deactivates_them()
+    {
+        service.Stop();
+        service.Environment["FONTIOCORE_SYSTEM_FONTS_DIRS"] = "";
+        service.Start();
+        using var tray = service.Connect("MT_TRAY_PLUGIN");
+        using var plugin = service.Connect("Pages");
+        var document = DocumentEvents.Document(service);
+        var final = DocumentEvents.Open(service, tray, plugin, document);
+
+        Assert.Equal(["DejaVuSerif", "DejaVuSerif-Bold"], Names(final.GetProperty("AutoActivated")));
+        Assert.Equal([DocumentEvents.Unknown], Names(final.GetProperty("UnAvailable")));
+        Assert.True(SyncChecks.Registered(service, DocumentEvents.SerifMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
+
+        plugin.Send("DOCUMENT_CLOSED", document);
+        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, DocumentEvents.SerifMd5) && !SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5),
+            "the document's temporary fonts deactivated after DOCUMENT_CLOSED");
+    }
+}
