@@ -775,7 +775,9 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
     {
         using var realm = ConnectionFactory();
         var activated = FontActivationState.Activated.ToString();
-        var thread = FontActivationLockReason.Thread.ToString();
+        // Only unlocked records: the font flow's validation fails a change to any record whose
+        // LockReason is not None ("No change allowed for locked font").
+        var thread = FontActivationLockReason.None.ToString();
         // Source is sorted descending by its stored text, then the least recently used record
         // comes first.
         var sortClause = " SORT(Source DESC, LastUserActionTime ASC)";

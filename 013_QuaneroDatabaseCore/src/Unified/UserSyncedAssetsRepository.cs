@@ -171,7 +171,7 @@ public class UserSyncedAssetsRepository : RealmBaseEntityRepository<UserSyncedAs
 
                 // The asset stays processed only when that record targets Active for a synced
                 // asset or Inactive for an unsynced one.
-                var targetState = asset.IsSynced ? FontActivationState.Active : FontActivationState.Inactive;
+                var targetState = asset.IsSynced ? FontActivationState.Activated : FontActivationState.Deactivated;
                 if (records2 == null || records2.TargetActivationState != targetState)
                     asset.IsProcessed = false;
             }

@@ -288,7 +288,7 @@ public class InstalledFontsSyncActor : ReceiveActor
         CancellationToken ct)
     {
         var deactivatedMd5s = modifiedRecords
-            .Where(r => r.Source == FontSource.Remote && r.State == FontActivationState.Inactive)
+            .Where(r => r.Source == FontSource.Remote && r.State == FontActivationState.Deactivated)
             .Select(r => r.FontMd5)
             .ToList();
 

@@ -56,6 +56,6 @@ public static class InstalledFontRawItemExtensions
     /// </summary>
     private static FontActivationState MapState(string state)
         => string.Equals(state, "Active", System.StringComparison.OrdinalIgnoreCase)
-            ? FontActivationState.Active
-            : FontActivationState.Inactive;
+            ? FontActivationState.Activated
+            : FontActivationState.Deactivated;
 }

@@ -343,6 +343,7 @@ public class ProjectFontStatusHandler : BaseZeroMqHandler, IWithUnboundedStash
                 {
                     FontMd5 = f.Md5,
                     Source = RequestSource.ProjectPanel,
+                    FontSource = FontSource.Remote,
                     ActivationType = Enum.TryParse<ActivationType>(request.ActivationType, ignoreCase: true, out var parsedActivationType) ? parsedActivationType : ActivationType.UserActivation,
                     PsName = f.PsName ?? string.Empty,
                     StyleId = f.StyleId ?? string.Empty,

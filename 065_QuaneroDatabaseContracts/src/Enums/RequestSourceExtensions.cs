@@ -25,6 +25,7 @@ namespace Quanero.Database.Contracts.Enums
             { RequestSource.FontSyncRetry, 4 },
             { RequestSource.OfflineMode, 1 },
             { RequestSource.ActivityMonitor, 8 },
+            { RequestSource.OnCloseAll, 8 },
         };
 
         public static int ToPriority(this RequestSource source)

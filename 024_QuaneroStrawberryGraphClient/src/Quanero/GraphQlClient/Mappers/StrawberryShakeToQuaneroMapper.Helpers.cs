@@ -43,7 +43,7 @@ public static partial class StrawberryShakeToQuaneroMapper
                     FirstName = profile.User.FirstName,
                     LastName = profile.User.LastName
                 },
-            RawJson = JsonConvert.SerializeObject(profile)
+            RawJson = System.Text.Json.JsonSerializer.Serialize(profile, _profileRawJsonOptions)
         };
     }
 
