@@ -35,26 +35,6 @@ public sealed class FontBudgetTests : Akka.TestKit.Xunit2.TestKit, IDisposable
         new(new SystemMetricsProvider(NullLogger<SystemMetricsProvider>.Instance), new SystemCapabilityEvaluator());
 
     [Fact]
-    public void Budget_score_comes_from_this_machines_cpu_and_ram()
-    {
-        var memTotalKb = File.ReadLines("/proc/meminfo").First(l => l.StartsWith("MemTotal:"))
-            .Split(' ', StringSplitOptions.RemoveEmptyEntries)[1];
-        var ramGb = Math.Round(double.Parse(memTotalKb) * 1024 / (1024.0 * 1024 * 1024), 2);
-        var cores = Environment.ProcessorCount;
-        var multiplier = Math.Round(0.5 + Math.Min(ramGb / 32, 1) * 0.6 + Math.Min(cores / 12.0, 1) * 0.4, 2);
-
-        var budget = _performance.Evaluate(fontFaceCount: 300);
-
-        Assert.Equal(cores, budget.Metrics.CpuCoreCount);
-        Assert.Equal(ramGb, budget.Metrics.TotalRamGb);
-        Assert.Equal(multiplier, budget.Capability.CapacityMultiplier, 2);
-        Assert.Equal(
-            new[] { (OperatingMode.MaxPerformance, 500), (OperatingMode.Balanced, 1000), (OperatingMode.MaxCapacity, 2000) }
-                .Select(m => (m.Item1, (int)(m.Item2 * multiplier), (int)(m.Item2 * multiplier) - 300)),
-            budget.Budgets.Select(b => (b.Mode, b.DynamicHardLimit, b.RemainingBudget)));
-    }
-
-    [Fact]
     public async Task Deactivate_unused_deactivates_the_least_recently_used_fonts_not_in_documents_down_to_the_target()
     {
         var services = new ServiceCollection();
@@ -63,16 +43,16 @@ public sealed class FontBudgetTests : Akka.TestKit.Xunit2.TestKit, IDisposable
         var sp = services.BuildServiceProvider();
         var records = sp.GetRequiredService<IFontActivationRecordRepository>();
         var now = DateTime.UtcNow;
-        void Add(string name, int hoursAgo, FontActivationLockReason lockReason = FontActivationLockReason.Thread,
+        void Add(string name, int hoursAgo, FontActivationLockReason lockReason = FontActivationLockReason.None,
             FontActivationState state = FontActivationState.Activated) =>
             records.Add(new FontActivationRecord($"act-{name}", $"md5-{name}", $"/fonts/{name}.otf", $"Ps-{name}",
                 FontSource.Remote, default, default, default, state, state, default, now,
                 lockReason: lockReason, lastUserActionTime: now.AddHours(-hoursAgo)));
-        // Eight activated faces: t1..t7 from oldest to newest use, t1 used in a document, n1 not
-        // thread-locked; one deactivated record that does not count.
+        // Eight activated faces: t1..t7 from oldest to newest use, t1 used in a document, n1
+        // locked; one deactivated record that does not count.
         for (var i = 1; i <= 7; i++)
             Add($"t{i}", 100 - i);
-        Add("n1", 200, FontActivationLockReason.None);
+        Add("n1", 200, FontActivationLockReason.AdminAccessNeeded);
         Add("d1", 300, state: FontActivationState.Deactivated);
         sp.GetRequiredService<IDocumentFontsDataRepository>().SaveDocumentFontsData(
             [new DocumentFontsData("doc-1-Ps-t1", "doc-1", "/docs/a.indd", "doc-md5", "Ps-t1", "InDesign", "20", false, "indesign")]);

@@ -68,9 +68,17 @@ public class DeactivateUnusedFontsForBudgetHandler : BaseZeroMqHandler
             // Forward to FontBudgetManagementActor
             var deactivateFontsToImproveFontPerformance = 
                 new DeactivateFontsToImproveFontPerformance(zeroMqDeactivateFontsToImproveFontPerformanceRequest.Mode);
-            // Tell returns at once, so the request counts as done when it is enqueued, not when
-            // the deactivation finishes.
-            _fontBudgetManagementActor.Tell(deactivateFontsToImproveFontPerformance);
+            // The management actor replies with the outcome. It comes back here as a budget query
+            // of the same client, so the client gets the updated budget under
+            // GetFontPerformanceBudgetResponse (the response paired with this request), or the
+            // deactivation's error through the query's error reply.
+            _fontBudgetManagementActor.Ask<DeactivateUnusedFontsResponse>(deactivateFontsToImproveFontPerformance)
+                .PipeTo(Self, success: response => new ZeroMqMessageWrapper<ZeroMqGetFontPerformanceBudgetRequest>
+                {
+                    Data = new ZeroMqGetFontPerformanceBudgetRequest(),
+                    Context = wrapper.Context,
+                    ValidationException = response.Exception
+                });
             
             Logger.Info("Workflow {WorkflowName} message enqueued at {Timestamp}, CorrelationId: {CorrelationId}. Forwarded DeactivateFontsToImproveFontPerformance message to FontBudgetManagementActor with mode {requestMode}",
                 "Deactivate unused fonts for budget", DateTime.UtcNow,
@@ -80,6 +88,7 @@ public class DeactivateUnusedFontsForBudgetHandler : BaseZeroMqHandler
         {
             Logger.Error(ex, "Workflow {WorkflowName} failed at {Timestamp}, Reason: Error processing DeactivateUnusedFontsForBudget request - {Reason}, CorrelationId: {CorrelationId}",
                 "Deactivate unused fonts for budget", DateTime.UtcNow, ex.Message, wrapper.Context.CorrelationId ?? "N/A");
+            SendErrorResponse(wrapper, ZeroMqResponseEvent.GetFontPerformanceBudgetResponse, ex.Message);
         }
         finally
         {

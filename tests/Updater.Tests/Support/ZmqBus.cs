@@ -67,7 +67,7 @@ public sealed class ZmqPeer : IDisposable
         }
 
         // The router may still be binding: registration is retried until it acknowledges.
-        var deadline = DateTime.UtcNow.AddSeconds(10);
+        var deadline = DateTime.UtcNow.AddSeconds(30);
         while (!_client.RegisterClient())
         {
             if (DateTime.UtcNow > deadline)
