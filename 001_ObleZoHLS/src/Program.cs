@@ -6,21 +6,10 @@ using AutoMapper;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Vallania.HLS;
-using Vallania.HLS.Actor.Download;
-using Vallania.HLS.Actor.FileIO;
-using Vallania.HLS.Actor.Network;
-using Vallania.HLS.Actor.NetworkStatus;
-using Vallania.HLS.Actor.Pubnub;
-using Vallania.HLS.Actor.RestClient;
-using Vallania.HLS.Actor.GraphQl;
-using Vallania.HLS.Actor.Grpc;
-using Vallania.HLS.Actor.Utility;
-using Vallania.HLS.Actor.Analytics;
-using Vallania.HLS.Concrete;
-using Vallania.HLS.Helper;
 using Vallania.HLS.Helper.Factory;
 using Quanero.GrpcServer;
 using Quanero.GrpcServer.Interface;
@@ -51,14 +40,9 @@ using Quanero.Database.Repository;
 using Quanero.Sharable.SocketOptions;
 using Serilog;
 using PubnubApi;
-using LoggingErrorActor = Vallania.HLS.Actor.Utility.LoggingErrorActor;
 using QuaneroSharableCommon = Quanero.Sharable.Common;
 using Quanero.Pubnub;
 using Quanero.Pubnub.Interface;
-using Vallania.HLS.Actor.RestClient.Message;
-using Vallania.HLS.Actor.Sqlite;
-using Vallania.HLS.Actor.Sqlite.Message;
-using Vallania.HLS.Actor.FontIoIpcClient;
 
 /// <summary>
 /// entry point
@@ -118,7 +102,6 @@ internal class Program
             var serilogFactory = LoggerFactory.Create(builder => builder.AddSerilog(logger));
             var hashCalaculator = new HashCalculator();
             var careTakerManager = new CareTakerManager();
-            var versionExtractorHelper = new VersionExtractor();
             // The gRPC server runs its own web host, which gets the same configuration and Serilog
             // setup as the main host.
             var webHostBuilderWrapper = new WebHostBuilderWrapper(CreateWebHostBuilderForGrpcServer(config));
@@ -130,7 +113,6 @@ internal class Program
             IGrpcServerHelper grpcServerHelper = new GrpcServerHelper(fileSystem);
             var grpcServer = new GrpcServer(grpcServerOptions, webHostBuilderWrapper, grpcServerHelper);
             var channelFactory = new GrpcChannelFactory();
-            var accessTokenManager = new AccessTokenManager();
             var applicationComponentProvider = new ApplicationComponentProviderFactory(buildInfo, quaneroPListHelper).Create(systemInfo.Platform);
 
             var dbConfigFactory = new RealmDbConfigurationFactory(fileSystem, pathHelper);
@@ -230,7 +212,6 @@ internal class Program
              .ConfigureServices(services =>
              {
                  services.AddSingleton(grpcServer);
-                 services.AddSingleton(accessTokenManager);
                  services.AddSingleton(grpcConnectionOptionsProvider);
                  services.AddSingleton(grpcServerOptions);
                  services.AddSingleton(channelFactory);
@@ -255,7 +236,6 @@ internal class Program
                  services.AddSingleton(dbConfigFactory);
                  services.AddSingleton(hashCalaculator);
                  services.AddSingleton(careTakerManager);
-                 services.AddSingleton(versionExtractorHelper);
                  services.AddSingleton(processHelper);
                  services.AddSingleton(pListHelper);
                  services.AddSingleton(debounceAndSkewHandler);
@@ -272,6 +252,7 @@ internal class Program
                  services.AddSingleton(fileManager);
                  services.AddSingleton(registryService);
                  services.AddSingleton(pluginFileSystemHelper);
+                 services.AddSingleton<Quanero.Sync.Interface.ISyncSetting>(syncSetting);
                  // Created lazily on first resolve. The user id is an MD5 of the machine id, so it
                  // stays the same on a given machine. IPubnubLog, ICommonUtility and ILogger must
                  // be resolvable at that point.
@@ -313,14 +294,14 @@ internal class Program
                     client.BaseAddress = new Uri(analyticsConfig.Heap.Url);
                 })
                     .ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
-                 services.AddHttpClient<AdobeAssetsHelper>(client =>
+                 services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.ADOBE_ANALYTIC_CLIENT, client =>
                  {
                      client.BaseAddress = new Uri(analyticsConfig.Adobe.RequestUrl);
                  }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
                  // The lambda parameter is the HttpClient being configured. Configuration is
                  // re-read on every client creation. When it is null, the client keeps no base
                  // address and the default timeout.
-                 services.AddHttpClient<AnalyticsHelper>((AnalyticsHelper) =>
+                 services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.HEAP_ANALYTIC_CLIENT, (AnalyticsHelper) =>
                      {
                          var analyticsConfig = hlsConfigManager.GetAnalyticsConfigOptions();
                          if (analyticsConfig is null)
@@ -333,7 +314,7 @@ internal class Program
                          AnalyticsHelper.Timeout = TimeSpan.FromSeconds(15);
 
                      }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
-                 services.AddHttpClient<ILoggingClient>(client =>
+                 services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.DEFAULT, client =>
                      {
                          client.BaseAddress = new Uri(applicationConfigOptions.BaseUrl);
                      }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
@@ -359,24 +340,52 @@ internal class Program
                      var factoryDendency = sp.GetRequiredService<IAssetsHelperFactory>();
                      return factoryDendency.Create();
                  });
+                 // The objects built by hand above are registered under their own classes; the
+                 // actors ask for them by the interfaces they implement.
+                 foreach (var descriptor in services.Where(d => d.ImplementationInstance != null).ToList())
+                 {
+                     foreach (var contract in descriptor.ImplementationInstance!.GetType().GetInterfaces()
+                                  .Where(i => i.Namespace != null && (i.Namespace.StartsWith("Quanero") || i.Namespace.StartsWith("ObleZo") || i.Namespace.StartsWith("System.IO.Abstractions"))))
+                     {
+                         services.TryAdd(ServiceDescriptor.Singleton(contract, descriptor.ImplementationInstance));
+                     }
+                 }
+                 services.AddSingleton<Quanero.IpcClient.Interface.IIpcClientFactory, IpcClientFactory>();
+                 services.AddSingleton<Quanero.HttpClient.Interface.IHttpClient, Quanero.RestClient.Actor.HttpClientWrapper>();
+                 services.AddSingleton<IUserInfo>(userInfo);
+                 services.AddSingleton<Quanero.IpcClient.Interface.IMFEPClient, MFEPClient>();
+                 services.AddSingleton<IServiceProcessHelper, ServiceProcessHelper>();
+                 services.AddSingleton<IJsonParser, JsonParser>();
+                 services.AddSingleton<IAssetsHelperFactory, AssetsHelperFactory>();
+                 services.AddSingleton<Quanero.Sharable.WrapperInterfaces.ITaskWrapper, Quanero.Sharable.WrapperImplementations.TaskWrapper>();
+                 services.AddSingleton<Quanero.Shareable.Contracts.Interfaces.IEnvironmentWrapper, Quanero.Shareable.Wrappers.EnvironmentWrapper>();
+                 services.AddSingleton<ISystemProcess, SystemProcess>();
+                 services.AddSingleton<Quanero.Sharable.Common.DataModal.Analytics.Adobe.IAdobeAnalyticsHelper, Quanero.Sharable.Common.DataModal.Analytics.Adobe.AdobeAnalyticsHelper>();
+                 services.AddSingleton<Quanero.Sync.Interface.IOsToDbConsistencyHelperFactory, Quanero.Sync.Helper.OsToDbConsistency.OsToDbConsistencyHelperFactory>();
+                 services.AddSingleton<Quanero.Sync.Helper.ISyncUnsyncAkkaStreamHelper, Quanero.Sync.Helper.SyncUnsyncAkkaStreamHelper>();
+                 services.AddSingleton<Quanero.Sync.Helper.IFontActivationDeactivationHelper, Quanero.Sync.Helper.FontActivationDeactivationHelper>();
+                 services.AddSingleton<IFontRegistryHelper, FontRegistryHelper>();
+                 services.AddSingleton<Quanero.Sync.Interface.IFontDownloadPathHelper, Quanero.Sync.Helper.FontDownloadPathHelper>();
+                 services.AddSingleton<Quanero.Shareable.Contracts.Interfaces.IFileSystemHelper, Quanero.Shareable.Core.FileSystemHelper>();
+                 services.AddSingleton<Quanero.Sync.Helper.FontRegistrationProcess.IFontRegistrationProcessFactory, Quanero.Sync.Helper.FontRegistrationProcess.FontRegistrationProcessFactory>();
+                 services.AddSingleton<IServiceRestartHelperFactory, ServiceRestartHelperFactory>();
+                 services.AddSingleton<Quanero.Shareable.Contracts.Interfaces.IContentDispositionParser, Quanero.Shareable.Core.ContentDispositionParser>();
+                 services.AddSingleton<IPubnubLog, PubnubLog>();
+                 services.AddSingleton<Quanero.AnalyticsHttpClient.Interface.IAnalyticsClient, Quanero.AnalyticsHttpClient.AnalyticsClient>();
+                 services.AddSingleton<Quanero.Download.Interface.IAssetDownload, Quanero.Download.AssetDownload>();
+                 services.AddSingleton(fileSystem.Path);
+                 services.AddSingleton<Quanero.Sharable.WrapperInterfaces.IStreamWrapper, Quanero.Sharable.WrapperImplementations.StreamWrapper>();
+                 services.AddSingleton<Quanero.Sharable.WrapperInterfaces.ICryptoHashWrapperFactory, Quanero.Sharable.WrapperImplementations.CryptoHashWrapperFactory>();
+                 services.AddHttpClient<Quanero.NetworkStatus.Interface.IUrlReachable, Quanero.NetworkStatus.UrlReachable>();
+                 services.AddSingleton<Quanero.NetworkStatus.Interface.INetworkStatus, Quanero.NetworkStatus.NetworkStatus>();
+                 services.AddSingleton<Quanero.Sharable.Commmon.Interface.IPerformanceLogHelper>(new PerformanceLogHelper(logger));
+                 services.AddSingleton<Quanero.Sharable.WrapperInterfaces.IActionActorWrapper, Quanero.Sharable.WrapperImplementations.ActionActorWrapper>();
                  // Registers the actor registry before the hosted actors that use it.
                  services.AddActorRegistry(actorPathHelper);
-                 // Hosted services start one after another in registration order and stop in
-                 // reverse order. PubnubActor therefore starts before HLSActorSystem and the rest.
-                 services.AddHostedService<PubnubActor>(sp =>
-                                new PubnubActor(sp, fileSystem, quaneroSystemSettingsManager, pathHelper));
+                 // The actor system is the one hosted service: the mode's entry actor (InitActor)
+                 // creates the pubnub, gRPC, network, GraphQL, file, download, rest, database,
+                 // analytics and font IO supervisors itself.
                  services.AddHostedService<HLSActorSystem>();
-                 services.AddHostedService<GrpcServerHostedService>();
-                 services.AddHostedService<NetworkStatusActor>();
-                 services.AddHostedService<GraphQlActor>();
-                 services.AddHostedService<FileActor>();
-                 services.AddHostedService<DownloadActor>();
-                 services.AddHostedService<RestActor>();
-                 services.AddHostedService<RequestHandlerUtilityActor>();
-                 services.AddHostedService<LoggingErrorActor>();
-                 services.AddHostedService<SqliteActor>();
-                 services.AddHostedService<AnalyticsActor>();
-                 services.AddHostedService<FontIoIpcClientActor>();
              })
             .Build();
             // Blocks until the host shuts down.

@@ -7,7 +7,7 @@
 //        channel named by the machine id
 //   GET  /legacy/verify/{userCode}        -> {"loginStatus": "initiated" | "success"}
 //   POST /legacy/token  {"deviceCode"}    -> {"token": base64 of {"Cookie": "session=.."}} once signed in, else 400
-//   GET  /legacy/initialization-data      (Cookie: session=..) -> the user, company and workspace; 401 otherwise
+//   GET  /legacy/initialization-data      (Cookie: session=..) -> the user with its company, flat; 401 otherwise
 //   POST /legacy/logout                   (Cookie: session=..) ends the session
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
@@ -101,15 +101,26 @@ public sealed class LegacySignIn
                 return Results.Unauthorized();
             }
 
+            // The older service reads the answer as one flat user record (its UserDetailData).
             lock (_state.Gate)
             {
                 return Results.Json(new
                 {
-                    user = _state.User,
-                    company = _state.Company,
-                    workspace = _state.Workspace,
-                    pubnubChannel = _state.UserChannel(_state.User.Id)
-                });
+                    GlobalUserId = _state.User.Id,
+                    GlobalCustomerId = _state.Company.Id,
+                    _state.User.Email,
+                    _state.User.FirstName,
+                    _state.User.LastName,
+                    _state.User.IsActive,
+                    IsAuthenticated = true,
+                    IsCompanyTrial = _state.Company.IsTrial,
+                    OrganizationName = _state.Company.Name,
+                    CompanyDisplayName = _state.Company.Name,
+                    RoleString = _state.User.Role,
+                    AllowMosaicDTInstall = true,
+                    AllowProductionFont = true,
+                    IsPrivateFontAllowed = true,
+                }, new JsonSerializerOptions());
             }
         });
 

@@ -6,21 +6,26 @@ using System.Threading.Tasks;
 using Quanero.HttpClient.Interface;
 using Quanero.Sharable.Common.Constants;
 using Quanero.Sharable.Common.DataModal;
+using Quanero.Sharable.Common.Interface;
 
 namespace Quanero.RestClient.Actor;
 
 /// <summary>
-/// IHttpClient over the named DEFAULT client of IHttpClientFactory. A call that fails before any
-/// reply gives a wrapper with status 0 and the error text as content.
+/// IHttpClient over the named DEFAULT client of IHttpClientFactory. Every request carries the
+/// headers of the shared header registry (the app's default headers and, once signed in, the
+/// session cookie) besides its own. A call that fails before any reply gives a wrapper with
+/// status 0 and the error text as content.
 /// </summary>
 public class HttpClientWrapper : IHttpClient
 {
     private readonly IHttpClientFactory httpClientFactory;
+    private readonly IHttpHeadersRegistry httpHeadersRegistry;
     private readonly List<Action<HttpResponseWrapper<HttpContent>>> callbacks = new();
 
-    public HttpClientWrapper(IHttpClientFactory httpClientFactory)
+    public HttpClientWrapper(IHttpClientFactory httpClientFactory, IHttpHeadersRegistry httpHeadersRegistry)
     {
         this.httpClientFactory = httpClientFactory;
+        this.httpHeadersRegistry = httpHeadersRegistry;
     }
 
     public void RegisterCallback(Action<HttpResponseWrapper<HttpContent>> callback)
@@ -54,6 +59,10 @@ public class HttpClientWrapper : IHttpClient
     {
         using (request)
         {
+            foreach (var header in httpHeadersRegistry.GetHeaders())
+            {
+                request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+            }
             if (headers != null)
             {
                 foreach (var header in headers)

@@ -30,7 +30,7 @@ public class Assets
     /// </summary>
     public Assets(IList<AssetDetails> assetDetails, int totalCount, int pageNo, bool isNextPageAvailable)
     {
-        Items = assetDetails.Select(asset => asset.DeepCopy()).ToImmutableList();
+        Items = assetDetails.Select(asset => asset.DeepCopy(asset.UserId)).ToImmutableList();
         TotalCount = totalCount;
         PageNo = pageNo;
         IsNextPageAvailable = isNextPageAvailable;

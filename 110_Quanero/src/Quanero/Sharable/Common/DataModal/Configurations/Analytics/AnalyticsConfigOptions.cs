@@ -9,6 +9,8 @@ public class HeapAnalyticsConfigOptions
     /// </summary>
     public string AppId => throw new NotSupportedException("Linked away");
 
+    public string Url { get; set; }
+
     public bool IsEnabled { get; set; }
 }
 
@@ -21,6 +23,8 @@ public class AdobeAnalyticsConfigOptions
     public string SourceName => throw new NotSupportedException("Linked away");
 
     public string OrgId => throw new NotSupportedException("Linked away");
+
+    public string RequestUrl { get; set; }
 
     public bool IsEnabled { get; set; }
 }

@@ -1,0 +1,75 @@
+using System.Text.Json;
+
+namespace FontIO.Tests.OlderService;
+
+/// <summary>
+/// The older local service's jobs as the tray app drives them, against one running service.
+/// </summary>
+public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<OlderServiceFixture>
+{
+    private static bool Status(JsonElement data, string status) => data.GetProperty("Status").GetString() == status;
+
+    [Fact]
+    public async Task RequestMachineId_AnswersTheMachineAndInstallationIds()
+    {
+        var reply = await service.Request("RequestMachineId", null, "ResponseMachineId");
+
+        Assert.False(string.IsNullOrEmpty(reply.GetProperty("MachineId").GetString()));
+        Assert.False(string.IsNullOrEmpty(reply.GetProperty("UniqueId").GetString()));
+    }
+
+    [Fact]
+    public async Task SignInAssetListAndSignOut()
+    {
+        await service.Request("StartLogin", null, "LoginStatusResponse", data => Status(data, "AUTHENTICATED"));
+
+        // Signed in, the list comes from the database (no "UNAUTHETICATED" error). It stays empty
+        // here: the service's GraphQL client (024's older GqlClient) is not in the build, so
+        // sync cannot fill it.
+        var assets = await service.Request("RequestAssetList", new { Size = 100 }, "ResponseAssetList");
+        Assert.Equal(JsonValueKind.Null, assets.GetProperty("Error").ValueKind);
+        Assert.Equal(JsonValueKind.Object, assets.GetProperty("Assets").ValueKind);
+
+        // A font the product activated: a synced font registered with the system (a link in the
+        // stand-in library's fonts folder). Signing out deactivates it through FontIO.
+        var font = Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Fonts", "DejaVuSans.ttf");
+        Directory.CreateDirectory(Path.GetDirectoryName(font)!);
+        File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", font, overwrite: true);
+        var registration = Path.Combine(service.RegisteredFontsDir, "0000000000000000-DejaVuSans.ttf");
+        File.CreateSymbolicLink(registration, font);
+
+        await service.Request("StartLogout", null, "LoginStatusResponse", data => Status(data, "UNAUTHENTICATED"));
+
+        for (var i = 0; i < 50 && File.Exists(registration); i++) await Task.Delay(200);
+        Assert.False(File.Exists(registration), service.Output);
+    }
+
+    [Fact]
+    public async Task LauncherMode_RecordsTheInstalledComponentVersions()
+    {
+        Assert.Equal(0, await service.RunToExit("--launcher", TimeSpan.FromSeconds(60)));
+
+        var report = File.ReadAllText(Path.Combine(service.AppSupport, "Database", "Common", "version.realm"));
+        Assert.Contains("\"AppName\":\"Quanero.FontIO\"", report);
+        Assert.Contains("\"AppName\":\"ObleZo.HLS\"", report);
+    }
+
+    [Fact]
+    public async Task UninstallerMode_RemovesEveryUsersWorkspaceAndSucceeds()
+    {
+        // The uninstaller goes through the home folders under /Users, as on a Mac.
+        var user = Path.Combine("/Users", "hls-test-" + Guid.NewGuid().ToString("N")[..8]);
+        var workspace = Directory.CreateDirectory(Path.Combine(user, "Library", "Application Support", "ObleZo", "Workspace")).FullName;
+        try
+        {
+            Assert.Equal(0, await service.RunToExit("--uninstaller", TimeSpan.FromSeconds(60)));
+
+            Assert.False(Directory.Exists(workspace));
+            Assert.Contains("Deleted Workspace Directory", service.Output);
+        }
+        finally
+        {
+            Directory.Delete(user, recursive: true);
+        }
+    }
+}
