@@ -318,6 +318,20 @@ internal class Program
                      {
                          client.BaseAddress = new Uri(applicationConfigOptions.BaseUrl);
                      }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
+                 // The GraphQL client posts to the application base URL combined with the GraphQL
+                 // endpoint, with the registry's headers (the session cookie once signed in) read
+                 // anew for each client the factory hands out.
+                 services.AddHttpClient(Quanero.Strawberry.GraphClient.GraphStrawberryClient.ClientName, (serviceProvider, client) =>
+                     {
+                         client.BaseAddress = GetApplicationBaseUrl(applicationConfigOptions);
+                         foreach (var header in serviceProvider.GetRequiredService<IHttpHeadersRegistry>().GetHeaders())
+                         {
+                             client.DefaultRequestHeaders.TryAddWithoutValidation(header.Key, header.Value);
+                         }
+                     }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
+                 services.AddGraphStrawberryClient();
+                 services.AddSingleton<Quanero.GraphQlClient.Helper.IStrawberryShakeToQuaneroMapper, Quanero.GraphQlClient.Helper.StrawberryShakeToQuaneroMapper>();
+                 services.AddSingleton<Quanero.GraphQlClient.Interface.IGqlClient, Quanero.GraphQlClient.GqlClient>();
 
                  // Scans the assembly containing MappingProfile for AutoMapper profiles.
                  services.AddAutoMapper(typeof(MappingProfile));

@@ -6,7 +6,6 @@ using StrawberryShake.Serialization;
 
 namespace Quanero.Strawberry.GraphClient
 {
-    [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
     public partial interface IGetDownloadUrlResult
     {
         /// <summary>

@@ -769,6 +769,7 @@ namespace Quanero.Strawberry.GraphClient
         {
             _operationExecutor = operationExecutor ?? throw new global::System.ArgumentNullException(nameof(operationExecutor));
             _getDownloadUrlInputFormatter = serializerResolver.GetInputValueFormatter("GetDownloadUrlInput");
+            _syncedVariationsInputFormatter = serializerResolver.GetInputValueFormatter("SyncedVariationsInput");
         }
 
         global::System.Type global::StrawberryShake.IOperationRequestFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);

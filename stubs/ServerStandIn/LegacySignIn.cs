@@ -9,6 +9,7 @@
 //   POST /legacy/token  {"deviceCode"}    -> {"token": base64 of {"Cookie": "session=.."}} once signed in, else 400
 //   GET  /legacy/initialization-data      (Cookie: session=..) -> the user with its company, flat; 401 otherwise
 //   POST /legacy/logout                   (Cookie: session=..) ends the session
+// A live session also opens POST /graphql (GraphQlApi) for the older service.
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
 using System.Text;
@@ -127,6 +128,9 @@ public sealed class LegacySignIn
         app.MapPost("/legacy/logout", (HttpContext http) =>
             Session(http) is { } session && _sessions.TryRemove(session, out _) ? Results.Ok(new { success = true }) : Results.Unauthorized());
     }
+
+    /// <summary>The request carries the cookie of a live older session (the older service's GraphQL calls).</summary>
+    public bool HasSession(HttpContext http) => Session(http) is not null;
 
     private string? Session(HttpContext http)
     {

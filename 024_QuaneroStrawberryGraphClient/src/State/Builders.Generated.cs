@@ -129,7 +129,7 @@ namespace Quanero.Strawberry.GraphClient.State
     }
 
     /// <summary>
-    /// Reads the getDownloadUrl field of a GetDownloadUrl response into its entity data.
+    /// Reads the getDownloadUrl field (or, for the older form, getSyncedVariations) of a GetDownloadUrl response into its entity data.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
     public class GetDownloadUrlBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>
@@ -149,7 +149,8 @@ namespace Quanero.Strawberry.GraphClient.State
         protected override global::StrawberryShake.IOperationResultDataInfo BuildData(global::System.Text.Json.JsonElement obj)
         {
             return new GetDownloadUrlResultInfo(
-                _reader.Read<DownloadUrlResponseData>(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "getDownloadUrl")));
+                _reader.Read<DownloadUrlResponseData>(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "getDownloadUrl")),
+                _reader.Read<VariationConnectionData>(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "getSyncedVariations")));
         }
     }
 

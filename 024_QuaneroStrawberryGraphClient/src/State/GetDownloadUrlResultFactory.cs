@@ -17,7 +17,7 @@ namespace Quanero.Strawberry.GraphClient.State
         {
             if (dataInfo is GetDownloadUrlResultInfo info)
             {
-                return new global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult(MapIGetDownloadUrl_GetDownloadUrl(info.GetDownloadUrl));
+                return new global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult(MapIGetDownloadUrl_GetDownloadUrl(info.GetDownloadUrl), MapIGetDownloadUrl_GetSyncedVariations(info.GetSyncedVariations));
             }
 
             throw new global::System.ArgumentException("GetDownloadUrlResultInfo expected.");
@@ -39,6 +39,27 @@ namespace Quanero.Strawberry.GraphClient.State
                 data.__typename);
         }
 
+        /// <summary>
+        /// The older form's answer (getSyncedVariations): md5 and signed link of each variation.
+        /// </summary>
+        private global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations? MapIGetDownloadUrl_GetSyncedVariations(VariationConnectionData? data)
+        {
+            if (data is null)
+            {
+                return null;
+            }
+
+            return new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_VariationConnection(
+                (data.Nodes ?? []).Select(n => (global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes)(n switch
+                {
+                    InventoryDesktopVariationData v => new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_Variation(v.__typename, v.Md5!, v.SignedUrl!),
+                    InventoryWebVariationData v => new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_Variation(v.__typename, v.Md5!, v.SignedUrl!),
+                    ImportedDesktopVariationData v => new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_Variation(v.__typename, v.Md5!, v.SignedUrl!),
+                    ImportedWebVariationData v => new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_Variation(v.__typename, v.Md5!, v.SignedUrl!),
+                    _ => throw new global::System.NotSupportedException(),
+                })).ToList());
+        }
+
         object global::StrawberryShake.IOperationResultDataFactory.Create(
             global::StrawberryShake.IOperationResultDataInfo dataInfo,
             global::StrawberryShake.IEntityStoreSnapshot? snapshot)
@@ -48,10 +69,16 @@ namespace Quanero.Strawberry.GraphClient.State
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
     public class GetDownloadUrlResultInfo : global::StrawberryShake.IOperationResultDataInfo
     {
-        public GetDownloadUrlResultInfo(DownloadUrlResponseData? getDownloadUrl)
+        public GetDownloadUrlResultInfo(DownloadUrlResponseData? getDownloadUrl, VariationConnectionData? getSyncedVariations = null)
         {
             GetDownloadUrl = getDownloadUrl;
+            GetSyncedVariations = getSyncedVariations;
         }
+
+        /// <summary>
+        /// Root field of the older form of the operation.
+        /// </summary>
+        public VariationConnectionData? GetSyncedVariations { get; }
 
         public DownloadUrlResponseData? GetDownloadUrl { get; }
 
@@ -60,6 +87,6 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public ulong Version => 0UL;
 
-        public global::StrawberryShake.IOperationResultDataInfo WithVersion(ulong version) => new GetDownloadUrlResultInfo(GetDownloadUrl);
+        public global::StrawberryShake.IOperationResultDataInfo WithVersion(ulong version) => new GetDownloadUrlResultInfo(GetDownloadUrl, GetSyncedVariations);
     }
 }

@@ -40,7 +40,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 int totalCount = data.TotalCount ?? throw new ArgumentNullException();
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo pageInfo = MapNonNullableIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo(data.PageInfo ?? throw new ArgumentNullException());
                 IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(totalCount, pageInfo, nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_VariationConnectionWithCursor(totalCount: totalCount, pageInfo: pageInfo, nodes: nodes);
             }
             else
             {
@@ -59,7 +59,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 bool hasNextPage = data.HasNextPage ?? throw new ArgumentNullException();
                 int pageSize = data.PageSize ?? throw new ArgumentNullException();
                 int after = data.After ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(hasNextPage, pageSize, after);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_PageInfo_PageInfoWithCursor(hasNextPage: hasNextPage, pageSize: pageSize, after: after);
             }
             else
             {
@@ -95,13 +95,13 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? psName = inventoryDesktopVariationData.PsName;
                 string? fileName = inventoryDesktopVariationData.FileName;
                 var format = inventoryDesktopVariationData.Format;
-                var globalCustomerId = inventoryDesktopVariationData.GlobalCustomerId;
+                var globalCustomerId = inventoryDesktopVariationData.GlobalCustomerId?.ToString();
                 var isDeleted = inventoryDesktopVariationData.IsDeleted;
-                int id = inventoryDesktopVariationData.Id ?? throw new ArgumentNullException();
+                string id = inventoryDesktopVariationData.Id ?? throw new ArgumentNullException();
                 var isCustom = inventoryDesktopVariationData.IsCustom;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages(inventoryDesktopVariationData.SupportedLanguages);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryDesktopVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, isCustom, supportedLanguages, family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryDesktopVariation(__typename: __typename, syncStatus: syncStatus, md5: md5, psName: psName, fileName: fileName, format: format, globalCustomerId: globalCustomerId, isDeleted: isDeleted, id: id, isCustom: isCustom, supportedLanguages: supportedLanguages, family: family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData inventoryWebVariationData)
             {
@@ -111,10 +111,10 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? psName = inventoryWebVariationData.PsName;
                 string? fileName = inventoryWebVariationData.FileName;
                 var format = inventoryWebVariationData.Format;
-                var globalCustomerId = inventoryWebVariationData.GlobalCustomerId;
+                var globalCustomerId = inventoryWebVariationData.GlobalCustomerId?.ToString();
                 var isDeleted = inventoryWebVariationData.IsDeleted;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(inventoryWebVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_InventoryWebVariation(__typename: __typename, syncStatus: syncStatus, md5: md5, psName: psName, fileName: fileName, format: format, globalCustomerId: globalCustomerId, isDeleted: isDeleted, family: family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData importedDesktopVariationData)
             {
@@ -124,12 +124,12 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? psName = importedDesktopVariationData.PsName;
                 string? fileName = importedDesktopVariationData.FileName;
                 var format = importedDesktopVariationData.Format;
-                var globalCustomerId = importedDesktopVariationData.GlobalCustomerId;
+                var globalCustomerId = importedDesktopVariationData.GlobalCustomerId?.ToString();
                 var isDeleted = importedDesktopVariationData.IsDeleted;
-                int id = importedDesktopVariationData.Id ?? throw new ArgumentNullException();
+                string id = importedDesktopVariationData.Id ?? throw new ArgumentNullException();
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1? supportedLanguages = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_1(importedDesktopVariationData.SupportedLanguages);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedDesktopVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, id, supportedLanguages, family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedDesktopVariation(__typename: __typename, syncStatus: syncStatus, md5: md5, psName: psName, fileName: fileName, format: format, globalCustomerId: globalCustomerId, isDeleted: isDeleted, id: id, supportedLanguages: supportedLanguages, family: family);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData importedWebVariationData)
             {
@@ -139,10 +139,10 @@ namespace Quanero.Strawberry.GraphClient.State
                 string? psName = importedWebVariationData.PsName;
                 string? fileName = importedWebVariationData.FileName;
                 var format = importedWebVariationData.Format;
-                var globalCustomerId = importedWebVariationData.GlobalCustomerId;
+                var globalCustomerId = importedWebVariationData.GlobalCustomerId?.ToString();
                 var isDeleted = importedWebVariationData.IsDeleted;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family? family = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family(importedWebVariationData.Family);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(__typename, syncStatus, md5, psName, fileName, format, globalCustomerId, isDeleted, family);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_ImportedWebVariation(__typename: __typename, syncStatus: syncStatus, md5: md5, psName: psName, fileName: fileName, format: format, globalCustomerId: globalCustomerId, isDeleted: isDeleted, family: family);
             }
             else
             {
@@ -163,7 +163,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 var syncedState = data.SyncedState;
                 var unSyncedOn = data.UnSyncedOn;
                 var after = data.After;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(syncedOn, syncedState, unSyncedOn, after);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SyncStatus_SyncStatus(syncedOn: syncedOn, syncedState: syncedState, unSyncedOn: unSyncedOn, after: after);
             }
             else
             {
@@ -182,7 +182,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("LanguageConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 var nodes = data.Nodes;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection(nodes: nodes);
             }
             else
             {
@@ -201,7 +201,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("FamilyConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_FamilyConnection(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_FamilyConnection(nodes: nodes);
             }
             else
             {
@@ -233,21 +233,21 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryFamilyData inventoryFamilyData)
             {
                 string __typename = inventoryFamilyData.__typename ?? throw new ArgumentNullException();
-                int id = inventoryFamilyData.Id ?? throw new ArgumentNullException();
+                string id = inventoryFamilyData.Id ?? throw new ArgumentNullException();
                 string name = inventoryFamilyData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = inventoryFamilyData.Url;
+                string? url = inventoryFamilyData.Url;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry? foundry = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry(inventoryFamilyData.Foundry);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles(inventoryFamilyData.Styles);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_InventoryFamily(__typename, id, name, url, foundry, styles);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_InventoryFamily(__typename: __typename, id: id, name: name, url: url, foundry: foundry, styles: styles);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedFamilyData importedFamilyData)
             {
                 string __typename = importedFamilyData.__typename ?? throw new ArgumentNullException();
-                int id = importedFamilyData.Id ?? throw new ArgumentNullException();
+                string id = importedFamilyData.Id ?? throw new ArgumentNullException();
                 string name = importedFamilyData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = importedFamilyData.Url;
+                string? url = importedFamilyData.Url;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1? styles = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_1(importedFamilyData.Styles);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_ImportedFamily(__typename, id, name, url, styles);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_ImportedFamily(__typename: __typename, id: id, name: name, url: url, styles: styles);
             }
             else
             {
@@ -266,7 +266,7 @@ namespace Quanero.Strawberry.GraphClient.State
             {
                 string name = data.Name ?? throw new ArgumentNullException();
                 retVal =
-                        new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry_Foundry(name);
+                        new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Foundry_Foundry(name: name);
             }
             else
             {
@@ -285,7 +285,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_NodesNonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection(nodes: nodes);
             }
             else
             {
@@ -317,26 +317,26 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
                 string __typename = inventoryStyleData.__typename ?? throw new ArgumentNullException();
-                int id = inventoryStyleData.Id ?? throw new ArgumentNullException();
+                string id = inventoryStyleData.Id ?? throw new ArgumentNullException();
                 string name = inventoryStyleData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = inventoryStyleData.Url;
-                int? sortKey = inventoryStyleData.SortKey;
+                string? url = inventoryStyleData.Url;
+                string? sortKey = inventoryStyleData.SortKey;
                 bool? isDefault = inventoryStyleData.IsDefault;
                 var categories = inventoryStyleData.Categories;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification(inventoryStyleData.Classification);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties(inventoryStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle(__typename: __typename, id: id, name: name, url: url, sortKey: sortKey, isDefault: isDefault, categories: categories, classification: classification, visualProperties: visualProperties);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
                 string __typename = importedStyleData.__typename ?? throw new ArgumentNullException();
-                int id = importedStyleData.Id ?? throw new ArgumentNullException();
+                string id = importedStyleData.Id ?? throw new ArgumentNullException();
                 string name = importedStyleData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = importedStyleData.Url;
+                string? url = importedStyleData.Url;
                 var categories = importedStyleData.Categories;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_1(importedStyleData.Classification);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_1(importedStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle(__typename, id, name, url, categories, classification, visualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle(__typename: __typename, id: id, name: name, url: url, categories: categories, classification: classification, visualProperties: visualProperties);
             }
             else
             {
@@ -356,7 +356,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo(stretch: stretch, weight: weight, style: style);
             }
             else
             {
@@ -375,11 +375,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
                 int? width = data.Width;
-                int? xHeight = data.XHeight;
-                int? weight = data.Weight;
+                double? xHeight = data.XHeight;
+                double? weight = data.Weight;
                 int? slant = data.Slant;
-                int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties(width, xHeight, weight, slant, contrast);
+                double? contrast = data.Contrast;
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties(width: width, xHeight: xHeight, weight: weight, slant: slant, contrast: contrast);
             }
             else
             {
@@ -401,7 +401,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_1(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_1(stretch: stretch, weight: weight, style: style);
             }
             else
             {
@@ -420,11 +420,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
                 int? width = data.Width;
-                int? xHeight = data.XHeight;
-                int? weight = data.Weight;
+                double? xHeight = data.XHeight;
+                double? weight = data.Weight;
                 int? slant = data.Slant;
-                int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_1(width, xHeight, weight, slant, contrast);
+                double? contrast = data.Contrast;
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_1(width: width, xHeight: xHeight, weight: weight, slant: slant, contrast: contrast);
             }
             else
             {
@@ -443,7 +443,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("StyleConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 IReadOnlyList<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1>? nodes = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_1NonNullableArray(data.Nodes);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection_1(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_StyleConnection_1(nodes: nodes);
             }
             else
             {
@@ -475,26 +475,26 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryStyleData inventoryStyleData)
             {
                 string __typename = inventoryStyleData.__typename ?? throw new ArgumentNullException();
-                int id = inventoryStyleData.Id ?? throw new ArgumentNullException();
+                string id = inventoryStyleData.Id ?? throw new ArgumentNullException();
                 string name = inventoryStyleData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = inventoryStyleData.Url;
-                int? sortKey = inventoryStyleData.SortKey;
+                string? url = inventoryStyleData.Url;
+                string? sortKey = inventoryStyleData.SortKey;
                 bool? isDefault = inventoryStyleData.IsDefault;
                 var categories = inventoryStyleData.Categories;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_2(inventoryStyleData.Classification);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_2(inventoryStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle_1(__typename, id, name, url, sortKey, isDefault, categories, classification, visualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_InventoryStyle_1(__typename: __typename, id: id, name: name, url: url, sortKey: sortKey, isDefault: isDefault, categories: categories, classification: classification, visualProperties: visualProperties);
             }
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedStyleData importedStyleData)
             {
                 string __typename = importedStyleData.__typename ?? throw new ArgumentNullException();
-                int id = importedStyleData.Id ?? throw new ArgumentNullException();
+                string id = importedStyleData.Id ?? throw new ArgumentNullException();
                 string name = importedStyleData.Name ?? throw new ArgumentNullException();
-                System.Uri? url = importedStyleData.Url;
+                string? url = importedStyleData.Url;
                 var categories = importedStyleData.Categories;
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3? classification = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_3(importedStyleData.Classification);
                 global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3? visualProperties = MapIGetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_3(importedStyleData.VisualProperties);
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle_1(__typename, id, name, url, categories, classification, visualProperties);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_ImportedStyle_1(__typename: __typename, id: id, name: name, url: url, categories: categories, classification: classification, visualProperties: visualProperties);
             }
             else
             {
@@ -514,7 +514,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_2(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_2(stretch: stretch, weight: weight, style: style);
             }
             else
             {
@@ -533,11 +533,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
                 int? width = data.Width;
-                int? xHeight = data.XHeight;
-                int? weight = data.Weight;
+                double? xHeight = data.XHeight;
+                double? weight = data.Weight;
                 int? slant = data.Slant;
-                int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_2(width, xHeight, weight, slant, contrast);
+                double? contrast = data.Contrast;
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_2(width: width, xHeight: xHeight, weight: weight, slant: slant, contrast: contrast);
             }
             else
             {
@@ -558,7 +558,7 @@ namespace Quanero.Strawberry.GraphClient.State
                 string stretch = data.Stretch ?? throw new ArgumentNullException();
                 int weight = data.Weight ?? throw new ArgumentNullException();
                 string style = data.Style ?? throw new ArgumentNullException();
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_3(stretch, weight, style);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_Classification_classificationInfo_3(stretch: stretch, weight: weight, style: style);
             }
             else
             {
@@ -577,11 +577,11 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("visualProperties", global::System.StringComparison.Ordinal) ?? false)
             {
                 int? width = data.Width;
-                int? xHeight = data.XHeight;
-                int? weight = data.Weight;
+                double? xHeight = data.XHeight;
+                double? weight = data.Weight;
                 int? slant = data.Slant;
-                int? contrast = data.Contrast;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_3(width, xHeight, weight, slant, contrast);
+                double? contrast = data.Contrast;
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_Family_Nodes_Styles_Nodes_VisualProperties_visualProperties_3(width: width, xHeight: xHeight, weight: weight, slant: slant, contrast: contrast);
             }
             else
             {
@@ -600,7 +600,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (data?.__typename.Equals("LanguageConnection", global::System.StringComparison.Ordinal) ?? false)
             {
                 var nodes = data.Nodes;
-                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection_1(nodes);
+                retVal = new global::Quanero.Strawberry.GraphClient.GetSyncedVariationsWithCursor_GetSyncedVariationsWithCursor_Nodes_SupportedLanguages_LanguageConnection_1(nodes: nodes);
             }
             else
             {

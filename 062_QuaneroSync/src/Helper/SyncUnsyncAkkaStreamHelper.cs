@@ -1406,6 +1406,9 @@ public class SyncUnsyncAkkaStreamHelper: ISyncUnsyncAkkaStreamHelper
 
     private async Task<String> GetPathForFontDownload(ProcessingAssetDetail processingAssetDetail)
     {
+        // The downloads go to the workspace's font folder, made here on first use (the download
+        // refuses a destination whose folder does not exist).
+        fileSystem.Directory.CreateDirectory(fileSystem.Path.Combine(appDataPath, FontDirectoryName));
         return await fontDownloadPathHelper.GetPathForFontDownloadAsync(processingAssetDetail, downloadActorRef, appDataPath, FontDirectoryName)
             .ConfigureAwait(false);
     }

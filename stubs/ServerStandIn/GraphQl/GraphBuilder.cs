@@ -101,7 +101,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             ("syncStatus", (Func<object?>)(() => N("SyncStatus", ("syncedOn", v.SyncedOn), ("syncedState", v.Synced ? "SYNCED" : "UNSYNCED"),
                 ("after", v.ChangeSequence.ToString()), ("unSyncedOn", v.Synced ? null : v.UnsyncedOn)))),
             ("supportedLanguages", (Func<object?>)(() => N("LanguageConnection",
-                ("nodes", v.Languages.Select(l => N("Language", ("id", l), ("name", l), ("code", l))).ToList())))),
+                ("nodes", v.Languages.ToList())))), // the language names: 024 reads nodes as a list of strings
             ("family", (Func<object?>)(() => N("FamilyConnection", ("totalCount", 1), ("nodes", new List<Node> { Family(family, All) })))),
             ("assets", (Func<object?>)(() => state.Assets.Where(a => a.StyleIds.Contains(style.Id)).Select(Asset).ToList())));
     }
@@ -148,7 +148,8 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
     private IEnumerable<VariationRecord> Ordered => state.Variations.OrderBy(v => v.ChangeSequence).ThenBy(v => v.Id, StringComparer.Ordinal);
 
     /// <summary>Synced variations (or, with since, every variation whose sync changed after it), after the cursor.</summary>
-    public object SyncedWithCursor(Node input)
+    /// <summary>styleFilter.matchVariation narrows each variation's family to the variation's own style.</summary>
+    public object SyncedWithCursor(Node input, Node? styleFilter = null)
     {
         DateTimeOffset? since = DateTimeOffset.TryParse(Str(input, "since"), out DateTimeOffset s) ? s : null;
         bool? isActive = Bool(input, "isActive");
@@ -161,7 +162,14 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
         int next = page.Count > 0 ? (int)page[^1].ChangeSequence : after;
         return N("VariationConnectionWithCursor", ("totalCount", matching.Count),
             ("pageInfo", N("PageInfoWithCursor", ("hasNextPage", matching.Any(v => v.ChangeSequence > next)), ("after", next), ("pageSize", pageSize))),
-            ("nodes", page.Select(Variation).ToList()));
+            ("nodes", page.Select(v => Bool(styleFilter, "matchVariation") == true ? WithOwnStyle(v) : Variation(v)).ToList()));
+    }
+
+    private Node WithOwnStyle(VariationRecord v)
+    {
+        Node n = Variation(v);
+        n["family"] = N("FamilyConnection", ("totalCount", 1), ("nodes", new List<Node> { Family(v.Style.Family, x => x.Style == v.Style) }));
+        return n;
     }
 
     /// <summary>input form (GetDownloadUrl): the given md5s or variation ids, paged by pageInfo; first/after form: a cursor

@@ -1,6 +1,6 @@
 // Stands in for the GraphQL API (POST /graphql, the path of Network:Clients:GraphStrawberryClient:
-// BaseUrl): every request needs a bearer token this server signed (else the answer carries an
-// UNAUTHENTICATED error). The operation named by operationName runs through GraphQlExecutor; its
+// BaseUrl): every request needs a bearer token this server signed or the cookie of a live older
+// session (LegacySignIn), else the answer carries an UNAUTHENTICATED error. The operation named by operationName runs through GraphQlExecutor; its
 // root fields are answered here from the state, mutations change the state:
 //   queries:   getSyncedVariationsWithCursor, getSyncedVariations, getDownloadUrl, getFamilies,
 //              getStylesOfAllFontLists, getAssets, getAsset, getProjectByDocumentId, getProfile,
@@ -37,16 +37,18 @@ public sealed class GraphQlApi
     private readonly StandInState _state;
     private readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> _corrupted = new();
     private readonly IdentityProvider _identity;
+    private readonly Func<HttpContext, bool>? _legacySession;
     private readonly GraphQlExecutor _executor;
     private readonly byte[] _fileKey = RandomNumberGenerator.GetBytes(32);
 
-    public GraphQlApi(StandInState state, IdentityProvider identity)
+    public GraphQlApi(StandInState state, IdentityProvider identity, Func<HttpContext, bool>? legacySession = null)
     {
         _state = state;
         _identity = identity;
+        _legacySession = legacySession;
         var queries = new Dictionary<string, RootResolver>
         {
-            ["getSyncedVariationsWithCursor"] = (a, c) => Graph(c).SyncedWithCursor(Input(a)),
+            ["getSyncedVariationsWithCursor"] = (a, c) => Graph(c).SyncedWithCursor(Input(a), Obj(a, "styleFilterInput")),
             ["getSyncedVariations"] = (a, c) => Graph(c).SyncedVariations(a),
             ["getDownloadUrl"] = (a, c) => Graph(c).DownloadUrls(Input(a)),
             ["getFamilies"] = (a, c) => Graph(c).Families(Input(a)),
@@ -100,7 +102,7 @@ public sealed class GraphQlApi
                 return Results.Json(new { errors = new[] { new { message = "The request has no query document", extensions = new { code = "PERSISTED_QUERY_NOT_FOUND" } } } });
             }
 
-            if (_identity.ValidateBearer(http) is null)
+            if (_identity.ValidateBearer(http) is null && _legacySession?.Invoke(http) != true)
             {
                 return Results.Json(new
                 {

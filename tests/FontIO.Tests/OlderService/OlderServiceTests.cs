@@ -18,20 +18,28 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         Assert.False(string.IsNullOrEmpty(reply.GetProperty("UniqueId").GetString()));
     }
 
+    private async Task<bool> Registered(string fontId)
+    {
+        for (var i = 0; i < 150 && !Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId)); i++) await Task.Delay(200);
+        return Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId));
+    }
+
     [Fact]
-    public async Task SignInAssetListAndSignOut()
+    public async Task SignInSyncAssetListAndSignOut()
     {
         await service.Request("StartLogin", null, "LoginStatusResponse", data => Status(data, "AUTHENTICATED"));
 
-        // Signed in, the list comes from the database (no "UNAUTHETICATED" error). It stays empty
-        // here: the service's GraphQL client (024's older GqlClient) is not in the build, so
-        // sync cannot fill it.
+        // Signing in syncs the seed user's synced fonts (older GraphQL client) into the database;
+        // the sync downloads them and activates them through FontIO (a link in the FontIOCore
+        // fonts folder).
+        Assert.True(await Registered("var-dejavu-sans-book"), service.Output);
         var assets = await service.Request("RequestAssetList", new { Size = 100 }, "ResponseAssetList");
         Assert.Equal(JsonValueKind.Null, assets.GetProperty("Error").ValueKind);
-        Assert.Equal(JsonValueKind.Object, assets.GetProperty("Assets").ValueKind);
+        var ids = assets.GetProperty("Assets").GetProperty("Items").EnumerateArray().Select(a => a.GetProperty("Id").GetString());
+        Assert.Equal(["var-dejavu-sans-bold", "var-dejavu-sans-book"], ids.Order());
 
-        // A font the product activated: a synced font registered with the system (a link in the
-        // stand-in library's fonts folder). Signing out deactivates it through FontIO.
+        // A font registered from the product's ObleZo fonts folder (the folder FontIO's
+        // deactivate-all covers). Signing out deactivates it through FontIO.
         var font = Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Fonts", "DejaVuSans.ttf");
         Directory.CreateDirectory(Path.GetDirectoryName(font)!);
         File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", font, overwrite: true);

@@ -26,7 +26,7 @@ public abstract class BaseGqlClient(IGraphStrawberryClient graphClient, IStrawbe
         // come back in one call. With no variations the page size is zero.
         var input = new SyncedVariationsInput
         {
-            VariationIds = [.. request.Variations.Select(x => x.Id)],
+            VariationIds = [.. request.Variations.Select(x => x.fontId)],
             PageInfo = GetPageInfoObject(pageNo: 1, PageSize: request.Variations.Count),
             IsActive = true
         };

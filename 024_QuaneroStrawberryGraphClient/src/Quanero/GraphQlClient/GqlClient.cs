@@ -7,7 +7,6 @@ using Quanero.Sharable.Common.Constants;
 using Quanero.Sharable.Common.DataModal.Database;
 using Quanero.Strawberry.GraphClient;
 using StrawberryShake;
-using static Quanero.Sharable.Common.Common.Helper;
 
 
 namespace Quanero.GraphQlClient;

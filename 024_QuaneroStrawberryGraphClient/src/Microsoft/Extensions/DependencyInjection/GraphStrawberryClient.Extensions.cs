@@ -95,7 +95,10 @@ namespace Microsoft.Extensions.DependencyInjection
                     parentServices.GetRequiredService<global::System.Collections.Generic.IEnumerable<global::StrawberryShake.Serialization.ISerializer>>().Concat(
                     sp.GetRequiredService<global::System.Collections.Generic.IEnumerable<global::StrawberryShake.Serialization.ISerializer>>())));
 
+            services.AddSingleton<global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>, global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorResultFactory>();
+            services.AddSingleton<global::StrawberryShake.IOperationResultDataFactory>(sp => sp.GetRequiredService<global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>>());
             services.AddSingleton<IOperationRequestFactory>(sp => sp.GetRequiredService<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorQuery>());
+            services.AddSingleton<global::StrawberryShake.IOperationResultBuilder<global::System.Text.Json.JsonDocument, global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>, global::Quanero.Strawberry.GraphClient.State.GetSyncedVariationsWithCursorBuilder>();
 
             services.AddSingleton<global::StrawberryShake.IOperationExecutor<global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>>(sp =>
                 new StorelessOperationExecutor<global::System.Text.Json.JsonDocument, global::Quanero.Strawberry.GraphClient.IGetSyncedVariationsWithCursorResult>(
