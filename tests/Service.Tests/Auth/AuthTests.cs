@@ -50,39 +50,6 @@ public sealed class AuthTests(AuthFixture service) : IClassFixture<AuthFixture>
     }
 
     [Fact]
-    public void SwitchWorkspace_BetweenTwoSignedInOrganisations_ShowsTheOtherWorkspace_RestartsSync_AndRefusesAnUnknownOne()
-    {
-        // The seed user's second organisation (seed.json "memberships"): its own profile id and company.
-        const string partnerOrgId = "org_standin2002", partnerUserId = "9e4a7d25-6c1b-4f83-a0d2-3b5c8e1f7a42";
-        using var dealer = service.Connect("MT_TRAY_AUTH_SWITCH");
-        AuthFixture.EnsureSignedOut(dealer);
-        Assert.True(AuthFixture.SignIn(dealer).Json.GetProperty("Success").GetBoolean());
-        var second = AuthFixture.SignIn(dealer, partnerOrgId);
-        Assert.True(second.Json.GetProperty("Success").GetBoolean(), second.ToString());
-        Assert.Equal(partnerUserId, User(dealer).GetProperty("UserId").GetString());
-        Assert.Equal("Stand-in Press Partners", User(dealer).GetProperty("CompanyName").GetString());
-        int seen = dealer.Received.Count;
-        Reply After(string eventType, string text) =>
-            dealer.WaitFor(r => r.EventType == eventType && r.Data.Contains(text) && dealer.Received.Skip(seen).Contains(r));
-
-        var back = dealer.Request("SWITCH_WORKSPACE", new { userId = AuthFixture.SeedUserId });
-
-        Assert.True(back.Json.GetProperty("Success").GetBoolean(), back.ToString());
-        After("AUTH_STATE_CHANGED", "\"ReasonString\":\"WorkspaceSwitched\"");
-        Assert.Equal("LoggedIn", AuthFixture.State(dealer));
-        Assert.Equal(AuthFixture.SeedUserId, User(dealer).GetProperty("UserId").GetString());
-        Assert.Equal("Stand-in Type Studio", User(dealer).GetProperty("CompanyName").GetString());
-        // The workspace left is queued for cleanup; sync starts again for the one switched to.
-        After("CLEANUP_PROGRESS_CHANGED", $"\"UserId\":\"{partnerUserId}\"");
-        After("SYNC_PROGRESS_CHANGED", $"\"UserId\":\"{AuthFixture.SeedUserId}\"");
-        var unknown = dealer.Request("SWITCH_WORKSPACE", new { userId = "no-such-workspace-user" });
-        Assert.False(unknown.Json.GetProperty("Success").GetBoolean(), unknown.ToString());
-    }
-
-    private static System.Text.Json.JsonElement User(Dealer dealer) =>
-        dealer.Request("GET_AUTH_STATUS").Json.GetProperty("StateData").GetProperty("User");
-
-    [Fact]
     public void RefreshToken_GivesANewAccessToken_AndARevokedRefreshTokenIsRefused()
     {
         using var dealer = service.Connect("MT_TRAY_AUTH_REFRESH");
@@ -115,4 +82,41 @@ public sealed class AuthTests(AuthFixture service) : IClassFixture<AuthFixture>
         Assert.NotEqual("LoggedIn", AuthFixture.State(dealer));
         Assert.True(Refused(dealer.Request("GET_VERSION_DETAILS", VersionDetails)));
     }
+}
+
+/// <summary>The switch leaves two signed-in workspaces behind, so it runs on a service of its own.</summary>
+public sealed class WorkspaceSwitchTests(AuthFixture service) : IClassFixture<AuthFixture>
+{
+    [Fact]
+    public void SwitchWorkspace_BetweenTwoSignedInOrganisations_ShowsTheOtherWorkspace_RestartsSync_AndRefusesAnUnknownOne()
+    {
+        // The seed user's second organisation (seed.json "memberships"): its own profile id and company.
+        const string partnerOrgId = "org_standin2002", partnerUserId = "9e4a7d25-6c1b-4f83-a0d2-3b5c8e1f7a42";
+        using var dealer = service.Connect("MT_TRAY_AUTH_SWITCH");
+        AuthFixture.EnsureSignedOut(dealer);
+        Assert.True(AuthFixture.SignIn(dealer).Json.GetProperty("Success").GetBoolean());
+        var second = AuthFixture.SignIn(dealer, partnerOrgId);
+        Assert.True(second.Json.GetProperty("Success").GetBoolean(), second.ToString());
+        Assert.Equal(partnerUserId, User(dealer).GetProperty("UserId").GetString());
+        Assert.Equal("Stand-in Press Partners", User(dealer).GetProperty("CompanyName").GetString());
+        int seen = dealer.Received.Count;
+        Reply After(string eventType, string text) =>
+            dealer.WaitFor(r => r.EventType == eventType && r.Data.Contains(text) && dealer.Received.Skip(seen).Contains(r));
+
+        var back = dealer.Request("SWITCH_WORKSPACE", new { userId = AuthFixture.SeedUserId });
+
+        Assert.True(back.Json.GetProperty("Success").GetBoolean(), back.ToString());
+        After("AUTH_STATE_CHANGED", "\"ReasonString\":\"WorkspaceSwitched\"");
+        Assert.Equal("LoggedIn", AuthFixture.State(dealer));
+        Assert.Equal(AuthFixture.SeedUserId, User(dealer).GetProperty("UserId").GetString());
+        Assert.Equal("Stand-in Type Studio", User(dealer).GetProperty("CompanyName").GetString());
+        // The workspace left is queued for cleanup; sync starts again for the one switched to.
+        After("CLEANUP_PROGRESS_CHANGED", $"\"UserId\":\"{partnerUserId}\"");
+        After("SYNC_PROGRESS_CHANGED", $"\"UserId\":\"{AuthFixture.SeedUserId}\"");
+        var unknown = dealer.Request("SWITCH_WORKSPACE", new { userId = "no-such-workspace-user" });
+        Assert.False(unknown.Json.GetProperty("Success").GetBoolean(), unknown.ToString());
+    }
+
+    private static System.Text.Json.JsonElement User(Dealer dealer) =>
+        dealer.Request("GET_AUTH_STATUS").Json.GetProperty("StateData").GetProperty("User");
 }
