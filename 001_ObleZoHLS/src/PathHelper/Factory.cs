@@ -40,8 +40,12 @@ namespace ObleZo.HLS.PathHelper
         public IPathHelper CreateQuaneroInstance() => (IPathHelper)CreateInstance();
 
         private sealed class MacPathHelper(IBuildInfo buildInfo)
-            : Quanero.Sharable.Common.Helper.PathHelper.Mac.PathHelper(buildInfo), IHLSPathHelper
+            : Quanero.Sharable.Common.Helper.PathHelper.Mac.PathHelper(buildInfo), IHLSPathHelper, IPathHelper
         {
+            // The service's workspace (databases, synced fonts) is the ObleZo folder, the one the
+            // uninstaller deletes for every user and FontIO's deactivate-all covers.
+            public new string ApplicationDataPath { get; } = Path.Join(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Library", "Application Support", "ObleZo");
+
             public string DatabasePath => Path.Join(ApplicationDataPath, "Database");
 
             public string CommonDatabasePath => Path.Join(ApplicationDataPath, "Database", "Common");

@@ -20,14 +20,17 @@ public static class LocalStateConstant
         ASSET_LOCAL_STATE.UNSYNCED_ERROR.ToString(),
     ];
 
+    // The finish lists are read by the remote state that undoes them (StaticHelper's processing
+    // filter): an asset synced again is picked when an unsync left it UNSYNCED, an unsynced one
+    // when a sync left it ACTIVATED or the user DEACTIVATED.
     public static readonly IReadOnlyList<string> SyncFinishStates =
     [
-        ASSET_LOCAL_STATE.ACTIVATED.ToString(),
+        ASSET_LOCAL_STATE.UNSYNCED.ToString(),
     ];
 
     public static readonly IReadOnlyList<string> UnsyncFinishStates =
     [
-        ASSET_LOCAL_STATE.UNSYNCED.ToString(),
+        ASSET_LOCAL_STATE.ACTIVATED.ToString(),
         ASSET_LOCAL_STATE.DEACTIVATED.ToString(),
     ];
 }

@@ -18,9 +18,10 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         Assert.False(string.IsNullOrEmpty(reply.GetProperty("UniqueId").GetString()));
     }
 
-    private async Task<bool> Registered(string fontId)
+    /// <summary>Waits until the font's registration (a link in the FontIOCore fonts folder) is there, or gone.</summary>
+    private async Task<bool> Registered(string fontId, bool expected = true)
     {
-        for (var i = 0; i < 150 && !Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId)); i++) await Task.Delay(200);
+        for (var i = 0; i < 150 && Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId)) != expected; i++) await Task.Delay(200);
         return Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId));
     }
 
@@ -38,18 +39,16 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         var ids = assets.GetProperty("Assets").GetProperty("Items").EnumerateArray().Select(a => a.GetProperty("Id").GetString());
         Assert.Equal(["var-dejavu-sans-bold", "var-dejavu-sans-book"], ids.Order());
 
-        // A font registered from the product's ObleZo fonts folder (the folder FontIO's
-        // deactivate-all covers). Signing out deactivates it through FontIO.
-        var font = Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Fonts", "DejaVuSans.ttf");
-        Directory.CreateDirectory(Path.GetDirectoryName(font)!);
-        File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", font, overwrite: true);
-        var registration = Path.Combine(service.RegisteredFontsDir, "0000000000000000-DejaVuSans.ttf");
-        File.CreateSymbolicLink(registration, font);
+        // The tray deactivates one synced font and activates it again, through FontIO.
+        await service.Send("DeactivateFonts", new[] { "var-dejavu-sans-book" });
+        Assert.False(await Registered("var-dejavu-sans-book", expected: false), service.Output);
+        Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
+        await service.Send("ActivateFonts", new[] { "var-dejavu-sans-book" });
+        Assert.True(await Registered("var-dejavu-sans-book"), service.Output);
 
+        // Signing out deactivates the synced fonts (under the ObleZo workspace) through FontIO.
         await service.Request("StartLogout", null, "LoginStatusResponse", data => Status(data, "UNAUTHENTICATED"));
-
-        for (var i = 0; i < 50 && File.Exists(registration); i++) await Task.Delay(200);
-        Assert.False(File.Exists(registration), service.Output);
+        Assert.False(await Registered("var-dejavu-sans", expected: false), service.Output);
     }
 
     [Fact]
@@ -57,7 +56,7 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
     {
         Assert.Equal(0, await service.RunToExit("--launcher", TimeSpan.FromSeconds(60)));
 
-        var report = File.ReadAllText(Path.Combine(service.AppSupport, "Database", "Common", "version.realm"));
+        var report = File.ReadAllText(Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Database", "Common", "version.realm"));
         Assert.Contains("\"AppName\":\"Quanero.FontIO\"", report);
         Assert.Contains("\"AppName\":\"ObleZo.HLS\"", report);
     }
