@@ -369,7 +369,7 @@ internal class Program
                  services.AddSingleton<IUserInfo>(userInfo);
                  services.AddSingleton<Quanero.IpcClient.Interface.IMFEPClient, MFEPClient>();
                  services.AddSingleton<IServiceProcessHelper, ServiceProcessHelper>();
-                 services.AddSingleton<IJsonParser, JsonParser>();
+                 services.AddSingleton<IJsonParser, Quanero.Sharable.WrapperImplementations.JsonParser>();
                  services.AddSingleton<IAssetsHelperFactory, AssetsHelperFactory>();
                  services.AddSingleton<Quanero.Sharable.WrapperInterfaces.ITaskWrapper, Quanero.Sharable.WrapperImplementations.TaskWrapper>();
                  services.AddSingleton<Quanero.Shareable.Contracts.Interfaces.IEnvironmentWrapper, Quanero.Shareable.Wrappers.EnvironmentWrapper>();

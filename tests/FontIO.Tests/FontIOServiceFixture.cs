@@ -75,20 +75,24 @@ public sealed class FontIOServiceFixture : IAsyncLifetime
         // The service's first message after start.
         await NextReply("FetchInstalledFontCanStartResponse", TimeSpan.FromSeconds(90));
 
-        channel = GrpcChannel.ForAddress("http://localhost", new GrpcChannelOptions
+        channel = UnixChannel(Path.Combine(SocketDir, "FontIO.sock"));
+        client = new FireAndForget.FireAndForgetClient(channel);
+    }
+
+    /// <summary>A gRPC channel over the Unix socket a service listens on.</summary>
+    internal static GrpcChannel UnixChannel(string socketPath) =>
+        GrpcChannel.ForAddress("http://localhost", new GrpcChannelOptions
         {
             HttpHandler = new SocketsHttpHandler
             {
                 ConnectCallback = async (_, token) =>
                 {
                     var socket = new Socket(AddressFamily.Unix, SocketType.Stream, ProtocolType.Unspecified);
-                    await socket.ConnectAsync(new UnixDomainSocketEndPoint(Path.Combine(SocketDir, "FontIO.sock")), token);
+                    await socket.ConnectAsync(new UnixDomainSocketEndPoint(socketPath), token);
                     return new NetworkStream(socket, true);
                 }
             }
         });
-        client = new FireAndForget.FireAndForgetClient(channel);
-    }
 
     public async Task DisposeAsync()
     {

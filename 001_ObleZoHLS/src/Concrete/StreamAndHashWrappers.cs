@@ -6,29 +6,17 @@ using Quanero.Sharable.WrapperInterfaces;
 namespace Quanero.Sharable.WrapperImplementations
 {
     /// <summary>
-    /// Stream copies for the downloader. In the linked copy each read gets its own timeout (in
-    /// seconds) linked to the caller's token, so a stalled download throws
-    /// OperationCanceledException instead of hanging; writes use only the caller's token.
+    /// The older interfaces' stream copy and JSON text are the shared wrappers' (007); only the
+    /// linked copy's byte count is not handed on.
     /// </summary>
-    public class StreamWrapper : IStreamWrapper
+    public class StreamWrapper : Quanero.Shareable.Wrappers.StreamWrapper, IStreamWrapper
     {
-        public Task CopyToAsync(Stream source, Stream dest, CancellationToken token) => source.CopyToAsync(dest, token);
+        Task IStreamWrapper.CopyToLinkedCancellationAsync(Stream source, Stream destination, int readBufferSizeInKB, int readBufferTimeOut, CancellationToken cancellationToken) =>
+            CopyToLinkedCancellationAsync(source, destination, readBufferSizeInKB, readBufferTimeOut, cancellationToken);
+    }
 
-        public async Task CopyToLinkedCancellationAsync(Stream source, Stream destination, int readBufferSizeInKB, int readBufferTimeOut, CancellationToken cancellationToken)
-        {
-            var buffer = new byte[readBufferSizeInKB * 1024];
-            int bytesRead;
-            do
-            {
-                using var readCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
-                readCts.CancelAfter(TimeSpan.FromSeconds(readBufferTimeOut));
-                bytesRead = await source.ReadAsync(buffer, readCts.Token).ConfigureAwait(false);
-                if (bytesRead > 0)
-                {
-                    await destination.WriteAsync(buffer.AsMemory(0, bytesRead), cancellationToken).ConfigureAwait(false);
-                }
-            } while (bytesRead > 0);
-        }
+    public class JsonParser : Quanero.Shareable.Wrappers.JsonParser, Quanero.Sharable.Common.Interface.IJsonParser
+    {
     }
 
     /// <summary>

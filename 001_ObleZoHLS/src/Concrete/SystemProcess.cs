@@ -1,25 +1,15 @@
-using System.Diagnostics;
+using Microsoft.Extensions.Logging;
 using Quanero.Sharable.Common.Interface;
+using Quanero.Shareable.Wrappers;
 
 namespace ObleZo.HLS.Concrete
 {
     /// <summary>
-    /// Opens a URL in the user's default browser through the shell (open on macOS, the URL
-    /// handler on other systems); a failure to start it is reported as false.
+    /// Opens a URL in the user's default browser with the shared browser launcher (007); a failure
+    /// to start it is reported as false.
     /// </summary>
-    public class SystemProcess : ISystemProcess
+    public class SystemProcess(ILogger<BrowserLauncher> logger) : BrowserLauncher(logger), ISystemProcess
     {
-        public bool OpenBrowser(string url)
-        {
-            try
-            {
-                using var process = Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
+        public bool OpenBrowser(string url) => OpenUrl(url);
     }
 }

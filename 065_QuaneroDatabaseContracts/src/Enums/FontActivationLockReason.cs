@@ -70,6 +70,5 @@ public enum FontActivationLockReason
     Other,
     SystemFont,
     Team,
-    Thread,
     UnregisteredFont,
 }

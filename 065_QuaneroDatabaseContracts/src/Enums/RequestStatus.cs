@@ -14,7 +14,6 @@ public enum RequestStatus
     Failed,
     InProgress,
     NotProcessed,
-    Processed,
     Queued,
     Succeed,
     Unknown,

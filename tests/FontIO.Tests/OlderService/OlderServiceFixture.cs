@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
@@ -58,18 +57,7 @@ public sealed class OlderServiceFixture : IAsyncLifetime
             await StartTrayEndpoint();
             service = Start("--service");
             await Next("LoginStatusResponse", TimeSpan.FromSeconds(90));
-            channel = GrpcChannel.ForAddress("http://localhost", new GrpcChannelOptions
-            {
-                HttpHandler = new SocketsHttpHandler
-                {
-                    ConnectCallback = async (_, token) =>
-                    {
-                        var socket = new Socket(AddressFamily.Unix, SocketType.Stream, ProtocolType.Unspecified);
-                        await socket.ConnectAsync(new UnixDomainSocketEndPoint(Path.Combine(SocketDir, "HLS.sock")), token);
-                        return new NetworkStream(socket, true);
-                    }
-                }
-            });
+            channel = FontIOServiceFixture.UnixChannel(Path.Combine(SocketDir, "HLS.sock"));
             client = new FireAndForget.FireAndForgetClient(channel);
         }
         catch

@@ -174,7 +174,7 @@ public class ServiceFixture : IDisposable
     public void Stop()
     {
         if (_process is null) return;
-        var children = Descendants(_process.Id);
+        var children = ProcessTree.Descendants(_process.Id);
         if (!_process.HasExited)
         {
             using (var kill = System.Diagnostics.Process.Start("kill", ["-TERM", _process.Id.ToString()])) kill.WaitForExit();
@@ -190,36 +190,6 @@ public class ServiceFixture : IDisposable
             try { using var child = System.Diagnostics.Process.GetProcessById(pid); if (!child.HasExited && child.WaitForExit(3000) is false) child.Kill(); }
             catch (ArgumentException) { } catch (InvalidOperationException) { }
         }
-    }
-
-    /// <summary>Ids of the processes below the given one (from /proc).</summary>
-    public static List<int> Descendants(int pid)
-    {
-        var parents = new Dictionary<int, int>();
-        foreach (string dir in Directory.GetDirectories("/proc"))
-        {
-            if (!int.TryParse(Path.GetFileName(dir), out int id)) continue;
-            try
-            {
-                string stat = File.ReadAllText(Path.Combine(dir, "stat"));
-                string[] fields = stat[(stat.LastIndexOf(')') + 2)..].Split(' ');
-                parents[id] = int.Parse(fields[1]);
-            }
-            catch (IOException) { }
-        }
-
-        var result = new List<int>();
-        var queue = new Queue<int>([pid]);
-        while (queue.Count > 0)
-        {
-            int parent = queue.Dequeue();
-            foreach (var (id, ppid) in parents)
-            {
-                if (ppid == parent) { result.Add(id); queue.Enqueue(id); }
-            }
-        }
-
-        return result;
     }
 
     /// <summary>A dealer with the given identity, connected and registered (CLIENT_REGISTER → ROUTER_ACK).</summary>
