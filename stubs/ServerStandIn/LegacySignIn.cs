@@ -118,9 +118,9 @@ public sealed class LegacySignIn
                     OrganizationName = _state.Company.Name,
                     CompanyDisplayName = _state.Company.Name,
                     RoleString = _state.User.Role,
-                    AllowMosaicDTInstall = true,
-                    AllowProductionFont = true,
-                    IsPrivateFontAllowed = true,
+                    _state.User.AllowMosaicDTInstall,
+                    _state.User.AllowProductionFont,
+                    _state.User.IsPrivateFontAllowed,
                 }, new JsonSerializerOptions());
             }
         });

@@ -22,6 +22,14 @@ public sealed class UserRecord
     /// <summary>Ids of the permissions the user's role grants (73/74/75 let the desktop app activate fonts, 75 from the whole inventory).</summary>
     public List<int> Permissions { get; set; } = [1];
     public bool IsActive { get; set; } = true;
+    public bool OnboardingRequired { get; set; }
+    /// <summary>Licence of the user's profile: the bring-your-own-font EULA, and the end of a temporary user's access.</summary>
+    public bool ByofEulaAccepted { get; set; } = true;
+    public DateTimeOffset? TempUserExpiryDate { get; set; }
+    /// <summary>Flags of the older service's initialization data.</summary>
+    public bool AllowMosaicDTInstall { get; set; } = true;
+    public bool AllowProductionFont { get; set; } = true;
+    public bool IsPrivateFontAllowed { get; set; } = true;
 }
 
 public sealed class CompanyRecord
@@ -33,6 +41,32 @@ public sealed class CompanyRecord
     public string ProductType { get; set; } = "ENTERPRISE";
     public bool IsTrial { get; set; }
     public int SeatsAvailable { get; set; } = 10;
+    public EntitlementRecord Entitlement { get; set; } = new();
+    public CustomerSettingsRecord Settings { get; set; } = new();
+}
+
+/// <summary>What the company's licence allows (the profile's customer entitlement; the font bridge seat count is the seats available).</summary>
+public sealed class EntitlementRecord
+{
+    public bool AllowImportedFonts { get; set; } = true;
+    public bool IsLicenseManagementEnabled { get; set; }
+    public bool AllowDownload { get; set; } = true;
+    public bool AllowWebFontAccess { get; set; } = true;
+    public int PageViewLimit { get; set; }
+    public int WebImpressionLimit { get; set; }
+    public bool AllowSelfHostingKits { get; set; }
+    public bool IsAISearchEnabled { get; set; }
+    public bool IsWhatTheFontEnabled { get; set; }
+    public bool IsFontBridgeEnabled { get; set; } = true;
+}
+
+public sealed class CustomerSettingsRecord
+{
+    public bool AllowFontFormatSelectionInFontList { get; set; }
+    public bool IsProjectManagementEnabled { get; set; } = true;
+    public bool IsSSOEnabled { get; set; }
+    public bool ShareIntentForProduction { get; set; }
+    public bool MarkUnmarkFontsAsProduction { get; set; }
 }
 
 public sealed class WorkspaceRecord
@@ -85,6 +119,10 @@ public sealed class VariationRecord
     /// <summary>Synced to the user's desktop (activated).</summary>
     public bool Synced { get; set; }
     public List<string> Languages { get; set; } = ["en"];
+    /// <summary>End of the licence of the variation (past: expired); null: no end.</summary>
+    public DateTimeOffset? ExpiryDate { get; set; }
+    /// <summary>Withdrawn from the catalogue for the user.</summary>
+    public bool IsUnavailable { get; set; }
 
     [JsonIgnore] public StyleRecord Style { get; set; } = null!;
     [JsonIgnore] public string FullPath { get; set; } = string.Empty;
@@ -109,6 +147,19 @@ public sealed class AssetRecord
     public List<int> AccessIds { get; set; } = [];
     public List<string> StyleIds { get; set; } = [];
     public List<string> DocumentIds { get; set; } = [];
+    public ProjectSettingsRecord Settings { get; set; } = new();
+}
+
+public sealed class ProjectSettingsRecord
+{
+    public bool AutoActivateFontsForMembers { get; set; } = true;
+    public bool AllowFontAdditionsByCollaborators { get; set; }
+    public bool AllowFontImportsByCollaborators { get; set; }
+    public bool AllowFontDownloadsByCollaborators { get; set; }
+    public bool EnableProjectLevelImportedFonts { get; set; }
+    public DateTimeOffset? ExpiryDate { get; set; }
+    public DateTimeOffset? PublishedAt { get; set; }
+    public DateTimeOffset? ArchivedAt { get; set; }
 }
 
 public sealed class SeedData

@@ -356,6 +356,17 @@ static bool read_face(const unsigned char *data, size_t size, uint32_t index, Fa
     return true;
 }
 
+/* Where the font is: "ObleZo" in the ObleZo folder (the synced fonts, the folder FontManagerMac
+ * treats as its own), "User" elsewhere in the user's home, "System" anywhere else. */
+static const char *font_source(const char *font_path)
+{
+    if (strstr(font_path, "/Application Support/ObleZo/")) return "ObleZo";
+    const char *home = getenv("HOME");
+    size_t length = home ? strlen(home) : 0;
+    if (length > 0 && strncmp(font_path, home, length) == 0 && font_path[length] == '/') return "User";
+    return "System";
+}
+
 /* Appends one LocalFontMetadata object per face of the file. */
 static void append_metadata(Buffer *json, bool *first, const char *font_path, const char *state)
 {
@@ -383,7 +394,7 @@ static void append_metadata(Buffer *json, bool *first, const char *font_path, co
         snprintf(number, sizeof number, "%d", info.weight);
         buf_append(json, ",\"Weight\":"); buf_append_json_string(json, number);
         buf_append(json, ",\"FontFormat\":"); buf_append_json_string(json, info.format);
-        buf_append(json, ",\"Source\":\"ObleZo\"");
+        buf_append(json, ",\"Source\":"); buf_append_json_string(json, font_source(font_path));
         buf_append(json, ",\"FamilyId\":"); buf_append_json_string(json, info.family_name);
         buf_append(json, ",\"State\":"); buf_append_json_string(json, state);
         buf_append(json, "}");

@@ -90,7 +90,7 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
             ("glyphCount", v.GlyphCount), ("fontSenseId", v.FontSenseId), ("variety", v.IsVariable ? "VARIABLE" : "STATIC"),
             ("upgradeNote", null), ("materialNumber", v.Id), ("isCustom", family.Imported), ("globalCustomerId", state.Company.Id),
             ("typographicSubFamilyName", style.Name), ("typographyFamilyName", family.Name), ("channel", "DESKTOP"),
-            ("expiryDate", null), ("variationIdentifier", DeterministicGuid("variation:" + v.Id)), ("versionSequence", 1), ("isUnavailable", false),
+            ("expiryDate", v.ExpiryDate), ("variationIdentifier", DeterministicGuid("variation:" + v.Id)), ("versionSequence", 1), ("isUnavailable", v.IsUnavailable),
             ("importScope", family.Imported ? "GLOBAL" : null), ("isDeleted", false), ("isVariable", v.IsVariable),
             ("url", $"{baseUrl}/fonts/{family.Id}/{style.Id}/{v.Id}"),
             ("signedUrl", (Func<object?>)(() => signFile(baseUrl, v.Md5))),
@@ -132,10 +132,10 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
         var styleIds = a.StyleIds.ToHashSet();
         Func<VariationRecord, bool> inAsset = v => styleIds.Contains(v.Style.Id);
         return N(a.Type, ("id", a.Id), ("name", a.Name), ("accessIds", a.AccessIds), ("assetType", a.Type), ("status", a.Status),
-            ("settings", N("ProjectSettings", ("status", a.Status), ("autoActivateFontsForMembers", true),
-                ("allowFontAdditionsByCollaborators", false), ("allowFontImportsByCollaborators", false),
-                ("allowFontDownloadsByCollaborators", false), ("enableProjectLevelImportedFonts", false),
-                ("expiryDate", null), ("publishedAt", null), ("archivedAt", null))),
+            ("settings", N("ProjectSettings", ("status", a.Status), ("autoActivateFontsForMembers", a.Settings.AutoActivateFontsForMembers),
+                ("allowFontAdditionsByCollaborators", a.Settings.AllowFontAdditionsByCollaborators), ("allowFontImportsByCollaborators", a.Settings.AllowFontImportsByCollaborators),
+                ("allowFontDownloadsByCollaborators", a.Settings.AllowFontDownloadsByCollaborators), ("enableProjectLevelImportedFonts", a.Settings.EnableProjectLevelImportedFonts),
+                ("expiryDate", a.Settings.ExpiryDate), ("publishedAt", a.Settings.PublishedAt), ("archivedAt", a.Settings.ArchivedAt))),
             ("families", Connection("FamilyConnection",
                 () => state.Families.Where(f => f.Styles.Any(s => styleIds.Contains(s.Id))).ToList(), f => Family(f, inAsset))));
     }
@@ -272,20 +272,24 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
         UserRecord u = state.User;
         MembershipRecord m = state.Membership(orgId) ?? state.Membership(null)!;
         CompanyRecord c = m.Company;
-        return N("UserProfile", ("id", m.ProfileId), ("isActive", u.IsActive), ("byofEulaAccepted", true), ("tempUserExpiryDate", null),
+        EntitlementRecord e = c.Entitlement;
+        CustomerSettingsRecord cs = c.Settings;
+        return N("UserProfile", ("id", m.ProfileId), ("isActive", u.IsActive), ("byofEulaAccepted", u.ByofEulaAccepted), ("tempUserExpiryDate", u.TempUserExpiryDate),
             ("user", N("User", ("id", u.Id), ("email", u.Email), ("firstName", u.FirstName), ("lastName", u.LastName),
-                ("jobTitle", u.JobTitle), ("onboardingRequired", false))),
+                ("jobTitle", u.JobTitle), ("onboardingRequired", u.OnboardingRequired))),
             ("role", N("Role", ("id", DeterministicGuid("role:" + m.Role)), ("name", m.Role),
                 ("permissions", u.Permissions.Select(id => N("Permission", ("id", id))).ToList()),
                 ("permissionGroups", new List<Node> { N("PermissionGroup", ("id", 1), ("name", "Fonts")) }))),
             ("customer", N("Customer", ("id", c.Id), ("name", c.Name), ("displayName", c.Name), ("isTrial", c.IsTrial),
                 ("productType", c.ProductType), ("customLogoUrl", null), ("customLogoUploadedAt", null),
-                ("entitlement", N("Entitlement", ("seatsAvailable", c.SeatsAvailable), ("allowImportedFonts", true),
-                    ("isLicenseManagementEnabled", false), ("allowDownload", true), ("allowWebFontAccess", true), ("pageViewLimit", 0),
-                    ("webImpressionLimit", 0), ("allowSelfHostingKits", false), ("isAISearchEnabled", false), ("isWhatTheFontEnabled", false),
-                    ("isFontBridgeEnabled", true), ("fontBridgeSeatCount", c.SeatsAvailable))),
-                ("settings", N("CustomerSettings", ("allowFontFormatSelectionInFontList", false), ("isProjectManagementEnabled", true),
-                    ("isSSOEnabled", false), ("shareIntentForProduction", false), ("markUnmarkFontsAsProduction", false))))),
+                ("entitlement", N("Entitlement", ("seatsAvailable", c.SeatsAvailable), ("allowImportedFonts", e.AllowImportedFonts),
+                    ("isLicenseManagementEnabled", e.IsLicenseManagementEnabled), ("allowDownload", e.AllowDownload), ("allowWebFontAccess", e.AllowWebFontAccess),
+                    ("pageViewLimit", e.PageViewLimit), ("webImpressionLimit", e.WebImpressionLimit), ("allowSelfHostingKits", e.AllowSelfHostingKits),
+                    ("isAISearchEnabled", e.IsAISearchEnabled), ("isWhatTheFontEnabled", e.IsWhatTheFontEnabled),
+                    ("isFontBridgeEnabled", e.IsFontBridgeEnabled), ("fontBridgeSeatCount", c.SeatsAvailable))),
+                ("settings", N("CustomerSettings", ("allowFontFormatSelectionInFontList", cs.AllowFontFormatSelectionInFontList),
+                    ("isProjectManagementEnabled", cs.IsProjectManagementEnabled), ("isSSOEnabled", cs.IsSSOEnabled),
+                    ("shareIntentForProduction", cs.ShareIntentForProduction), ("markUnmarkFontsAsProduction", cs.MarkUnmarkFontsAsProduction))))),
             ("teams", new List<Node> { N("Team", ("id", m.Workspace.Id), ("name", m.Workspace.Name)) }),
             ("preference", N("UserPreference", ("appPreference", "DESKTOP"),
                 ("notificationPreferences", N("Preferences", ("rows", new List<Node>()))))));

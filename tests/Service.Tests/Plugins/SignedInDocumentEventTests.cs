@@ -91,10 +91,15 @@ public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture
         using var tray = service.Connect("MT_TRAY_PLUGIN");
         using var plugin = service.Connect("Pages");
         var document = DocumentEvents.Document(service);
+        // The document also uses DejaVu Sans Mono Bold, whose licence ended (the seed's expiryDate is past).
+        string[] fonts = ["DejaVuSerif", "DejaVuSerif-Bold", DocumentEvents.Unknown, "DejaVuSansMono-Bold"];
+        document["locations"] = new { missing = fonts, total = fonts };
         var final = DocumentEvents.Open(service, tray, plugin, document);
 
         Assert.Equal(["DejaVuSerif", "DejaVuSerif-Bold"], Names(final.GetProperty("AutoActivated")));
         Assert.Equal([DocumentEvents.Unknown], Names(final.GetProperty("UnAvailable")));
+        // The expired font is not activated but listed under DeRelease.
+        Assert.Equal(["DejaVuSansMono-Bold"], Names(final.GetProperty("DeRelease")));
         Assert.True(SyncChecks.Registered(service, DocumentEvents.SerifMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
 
         plugin.Send("DOCUMENT_CLOSED", document);
