@@ -6,7 +6,7 @@ public static class DeprecatingPolicyEvaluator
 {
     /// <summary>
     /// Determines deprecated/hard-deprecated policy from MAJOR version gap.
-    /// Examples: 9.0.0 vs 10.0.0 => neither. 9.0.0 vs 11.0.0 => IsDeprecated. 9.0.0 vs 12.0.0 => IsHardDeprecated.
+    /// Examples: 9.0.0 vs 10.0.0 => neither. 9.0.0 vs 11.0.0 => Deprecating. 9.0.0 vs 12.0.0 => Deprecated.
     /// </summary>
     public static DeprecatingPolicy Evaluate(string currentVersion, string serverVersion)
     {
@@ -30,8 +30,8 @@ public static class DeprecatingPolicyEvaluator
             return new DeprecatingPolicy(Deprecating: false, Deprecated: false, DeprecatedAndBlocked: false);
         }
 
-        // Gap 2 gives IsDeprecated; gap 3 or more gives IsHardDeprecated. For example, 9.x vs 13.x
-        // is hard-deprecated.
+        // Gap 2 gives Deprecating; gap 3 or more gives Deprecated. For example, 9.x vs 13.x is
+        // Deprecated.
         return gap == 2
             ? new DeprecatingPolicy(Deprecating: true, Deprecated: false, DeprecatedAndBlocked: false)
             : new DeprecatingPolicy(Deprecating: false, Deprecated: true, DeprecatedAndBlocked: false);

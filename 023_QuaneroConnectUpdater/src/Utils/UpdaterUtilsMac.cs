@@ -89,9 +89,14 @@ public class UpdaterUtilsMac : UpdaterUtilsBase
                 Icns = "/Applications/Vallania Connect +/Vallania Connect +.app/Contents/Resources/electron.icns"
             };
 
-            // Success is judged only by ExecAsync returning without throwing. Output on stderr is
-            // logged as a warning but does not make the install fail.
+            // Success is judged by the installer's exit code: a non-zero code takes the catch-all
+            // failure path below. Output on stderr alone is logged as a warning and does not make
+            // the install fail.
             var result = await SudoPromptExecutor.ExecAsync(command, options);
+            if (result.ExitCode != 0)
+            {
+                throw new InvalidOperationException($"Installer exited with code {result.ExitCode}. Stderr: {result.Stderr}");
+            }
 
             Logger.LogInformation("Installer completed successfully. Stdout: {Stdout}", result.Stdout);
             if (!string.IsNullOrEmpty(result.Stderr))

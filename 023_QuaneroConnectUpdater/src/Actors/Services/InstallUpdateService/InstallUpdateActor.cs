@@ -154,8 +154,7 @@ public class InstallUpdateActor : ReceiveActor, IWithUnboundedStash
                 return;
             }
 
-            // True only means the installer was started. Success is recorded at that point, not
-            // when the installer finishes.
+            // True means the installer ran and exited with code 0.
             bool installStarted = await _installUtils.RunInstallerAsync(installerPath);
             if (!installStarted)
             {

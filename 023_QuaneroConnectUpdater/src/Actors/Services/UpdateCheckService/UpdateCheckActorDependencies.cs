@@ -1,4 +1,5 @@
 using Quanero.ConnectUpdater.Services;
+using Quanero.ConnectUpdater.Utils;
 using Quanero.Shareable.Contracts.Interfaces;
 
 namespace Quanero.ConnectUpdater.Actors.Services.UpdateCheckService;
@@ -14,5 +15,6 @@ public sealed record UpdateCheckActorDependencies(
     IDeprecationBlocklistService DeprecationBlocklistService,
     IBuildInfo BuildInfo,
     IProxyCredentialsManager ProxyCredentialsManager,
-    IProxyCredentialRequester ProxyCredentialRequester
+    IProxyCredentialRequester ProxyCredentialRequester,
+    IUpdaterUtils UpdaterUtils
 );

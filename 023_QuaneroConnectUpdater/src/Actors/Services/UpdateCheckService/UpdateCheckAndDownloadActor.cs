@@ -32,6 +32,7 @@ namespace Quanero.ConnectUpdater.Actors.Services.UpdateCheckService
         private readonly UpdateServerConfigOptions _updateServer;
         private readonly IProxyCredentialsManager _proxyCredentialsManager;
         private readonly IProxyCredentialRequester _proxyCredentialRequester;
+        private readonly IUpdaterUtils _updaterUtils;
 
         public IStash Stash { get; set; }
 
@@ -58,6 +59,7 @@ namespace Quanero.ConnectUpdater.Actors.Services.UpdateCheckService
             _buildInfo = deps.BuildInfo;
             _proxyCredentialsManager = deps.ProxyCredentialsManager;
             _proxyCredentialRequester = deps.ProxyCredentialRequester;
+            _updaterUtils = deps.UpdaterUtils;
 
             ReceiveAsync<StartCheckUpdate>(HandleStartCheckUpdate);
             ReceiveAsync<StartDownload>(HandleStartDownload);
@@ -220,6 +222,10 @@ namespace Quanero.ConnectUpdater.Actors.Services.UpdateCheckService
                     // leaves a stale file at the target path.
                     _fileSystem.File.Delete(msg.TargetPath);
                 }
+
+                // The package unpacked from an earlier archive goes too: while one is present the
+                // install checks it instead of unpacking the new archive.
+                _fileSystem.File.Delete(_updaterUtils.GetPackagePath());
 
                 var downloadRequest = new DownloadRequest
                 {
