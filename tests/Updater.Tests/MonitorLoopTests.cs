@@ -162,8 +162,8 @@ public sealed class MonitorLoopTests : IDisposable
         var gaps = new List<double>();
         for (int restart = 1; restart <= 2; restart++)
         {
+            var killedAt = DateTime.UtcNow; // the wait starts when the service exits, before its tree is gone
             KillTree(current);
-            var killedAt = DateTime.UtcNow;
             int killedPid = current.Id;
             current.Dispose();
             current = WaitForServiceOtherThan(killedPid);

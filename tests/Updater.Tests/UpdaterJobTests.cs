@@ -96,7 +96,7 @@ public sealed class UpdaterJobTests : IDisposable
     }
 
     [Fact]
-    public void InstallUpdate_DownloadedZip_RunsInstallerAndReportsResult()
+    public void InstallUpdate_DownloadedZip_RunsInstallerAndReportsResult_ThenTheNextUpdate()
     {
         byte[] zip = _h.MakeUpdateZip(UpdaterHarness.Signer);
         _h.PublishUpdate(zip);
@@ -111,24 +111,41 @@ public sealed class UpdaterJobTests : IDisposable
         Assert.True(result.Json.GetProperty("Success").GetBoolean(), result.Data + "\n" + output);
         string receipt = File.ReadAllText(Path.Combine(_h.InstallRoot, "receipts", "MTCPInstaller.json"));
         Assert.Contains(UpdaterHarness.Signer, receipt);
-        Assert.Equal("99.0.0", File.ReadAllText(Path.Combine(_h.InstallRoot, "Applications", "Vallania Connect +", "version.txt")));
+        string installed = Path.Combine(_h.InstallRoot, "Applications", "Vallania Connect +", "version.txt");
+        Assert.Equal("99.0.0", File.ReadAllText(installed));
+
+        // The next update is checked and downloaded beside the first one's unpacked package, and installed.
+        _h.PublishUpdate(_h.MakeUpdateZip(UpdaterHarness.Signer, "99.1.0"));
+        _h.PublishVersion("99.1.0");
+        _h.PublishBlocklist();
+        Assert.Equal(0, _h.RunUpdater("--checkupdate").ExitCode);
+        (code, output) = _h.RunUpdater("--installupdate");
+        Assert.True(code == 0, output);
+        Assert.Equal("99.1.0", File.ReadAllText(installed));
     }
 
-    [Fact]
-    public void InstallUpdate_WrongSigner_IsRefused()
+    [Theory]
+    [InlineData("Developer ID Installer: Someone Else (OTHER001)", false)]
+    [InlineData(UpdaterHarness.Signer, true)]
+    public async Task InstallUpdate_WrongSignerOrFailingInstaller_ReportsFailure(string signer, bool installerFails)
     {
-        byte[] zip = _h.MakeUpdateZip("Developer ID Installer: Someone Else (OTHER001)");
+        byte[] zip = _h.MakeUpdateZip(signer);
         _h.PublishUpdate(zip);
         _h.PublishVersion("99.0.0");
         Directory.CreateDirectory(_h.DownloadDir);
         File.WriteAllBytes(ZipPath, zip);
+        if (installerFails) File.WriteAllText(_h.InstallRoot, "a file where the installer unpacks: it exits non-zero");
 
         var (code, output) = _h.RunUpdater("--installupdate");
 
         Assert.True(code == 0, output);
         var result = Assert.Single(WaitFor(_h.Bus.Tray, "INSTALL_RESULT"));
         Assert.False(result.Json.GetProperty("Success").GetBoolean());
-        Assert.False(Directory.Exists(Path.Combine(_h.InstallRoot, "receipts")), "the installer must not run");
-        Assert.False(Directory.Exists(_h.DownloadDir), "the refused download is removed");
+        Assert.False(Directory.Exists(Path.Combine(_h.InstallRoot, "receipts")), "nothing is installed");
+        Assert.Equal(installerFails, Directory.Exists(_h.DownloadDir)); // only a refused download is removed
+        using var http = new HttpClient();
+        string audit = await http.GetStringAsync($"{_h.Server.BaseUrl}/intake/audit");
+        Assert.Contains("app.update.failed", audit);
+        Assert.DoesNotContain("app.update.completed", audit);
     }
 }
