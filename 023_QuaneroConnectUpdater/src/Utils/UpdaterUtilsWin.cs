@@ -93,9 +93,13 @@ public class UpdaterUtilsWin : UpdaterUtilsBase
                 Name = "Vallania Connect +",
             };
 
-            // Reaching the next line means ExecAsync did not throw, and that alone counts as
-            // success. Stderr output is only logged.
+            // Success is judged by msiexec's exit code (3010 remapped to 0 above): a non-zero
+            // code takes the catch-all failure path below. Stderr output alone is only logged.
             var result = await SudoPromptExecutor.ExecAsync(command, options);
+            if (result.ExitCode != 0)
+            {
+                throw new InvalidOperationException($"Installer exited with code {result.ExitCode}. Stderr: {result.Stderr}");
+            }
 
             Logger.LogInformation("Installer completed successfully. Stdout: {Stdout}", result.Stdout);
             if (!string.IsNullOrEmpty(result.Stderr))
