@@ -777,7 +777,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
         var activated = FontActivationState.Activated.ToString();
         // Only unlocked records: the font flow's validation fails a change to any record whose
         // LockReason is not None ("No change allowed for locked font").
-        var thread = FontActivationLockReason.None.ToString();
+        var unlocked = FontActivationLockReason.None.ToString();
         // Source is sorted descending by its stored text, then the least recently used record
         // comes first.
         var sortClause = " SORT(Source DESC, LastUserActionTime ASC)";
@@ -793,7 +793,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
             var allArgs = new List<QueryArgument>(2 + excludedPsNamesWereMissing.args.Length)
             {
                 activated,
-                thread
+                unlocked
             };
             allArgs.AddRange(excludedPsNamesWereMissing.args.Select(arg => (QueryArgument)arg));
 
@@ -803,7 +803,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
         {
             // No exclusions: just filter then sort.
             query = realm.All<FontActivationRecordDto>()
-                .Filter($"State == $0 AND LockReason == $1{sortClause}", activated, thread);
+                .Filter($"State == $0 AND LockReason == $1{sortClause}", activated, unlocked);
         }
 
         // One record per lowercased path, taking the first in sort order. The limit is applied
@@ -881,7 +881,6 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
         return deleted.Count;
     }
 
-    /// <inheritdoc/>
     /// <summary>
     /// Remote records of the user whose state has not reached its target and whose registration is
     /// not running now; the retry sends each again towards its target state.
@@ -899,6 +898,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
             .ToList();
     }
 
+    /// <inheritdoc/>
     public int GetFailedActivatedFontsCountWhichAreNotInProgress(string userId)
     {
         using var realm = ConnectionFactory();

@@ -65,7 +65,7 @@ public class DeactivateUnusedFontsForBudgetHandler : BaseZeroMqHandler
             var zeroMqDeactivateFontsToImproveFontPerformanceRequest =
                 GetValidatedData<ZeroMqDeactivateUnusedFontsForBudgetRequest>(wrapper);
 
-            // Forward to FontBudgetManagementActor
+            // Ask FontBudgetManagementActor
             var deactivateFontsToImproveFontPerformance = 
                 new DeactivateFontsToImproveFontPerformance(zeroMqDeactivateFontsToImproveFontPerformanceRequest.Mode);
             // The management actor replies with the outcome. It comes back here as a budget query
@@ -80,7 +80,7 @@ public class DeactivateUnusedFontsForBudgetHandler : BaseZeroMqHandler
                     ValidationException = response.Exception
                 });
             
-            Logger.Info("Workflow {WorkflowName} message enqueued at {Timestamp}, CorrelationId: {CorrelationId}. Forwarded DeactivateFontsToImproveFontPerformance message to FontBudgetManagementActor with mode {requestMode}",
+            Logger.Info("Workflow {WorkflowName} message enqueued at {Timestamp}, CorrelationId: {CorrelationId}. Asked FontBudgetManagementActor to DeactivateFontsToImproveFontPerformance with mode {requestMode}; the budget reply follows its answer",
                 "Deactivate unused fonts for budget", DateTime.UtcNow,
                 wrapper.Context.CorrelationId ?? "N/A", zeroMqDeactivateFontsToImproveFontPerformanceRequest.Mode);
         }
