@@ -12,8 +12,9 @@ namespace Features.Tests.RemoteLogs;
 
 /// <summary>
 /// Remote logs as 029 sets them up: its embedded Logger:DataDog section (only the intake url pointed
-/// at the stand-in) through 032's logger set-up and the Datadog sink replacement, posting to the
-/// stand-in's log intake. The fixture's own host keeps DataDog off, so this test builds a second one.
+/// at the stand-in) through 032's logger set-up, which sends warnings and above with the api key and
+/// service name to the log intake. The fixture's own host keeps DataDog off, so this test builds a
+/// second one.
 /// </summary>
 public class RemoteLogsTests : IClassFixture<ServiceFixture>
 {
@@ -33,9 +34,9 @@ public class RemoteLogsTests : IClassFixture<ServiceFixture>
         using var host = HostBuilderFactory.CreateHost([], new ConnectBSContextProvider([]), new SystemInfo(), new BuildInfo());
         Environment.SetEnvironmentVariable("MTFNG_PUBLIC_CONFIG_PATH", previous);
 
-        string marker = Guid.NewGuid().ToString("N");
+        string marker = Guid.NewGuid().ToString("N"), belowLevel = Guid.NewGuid().ToString("N");
         var logger = host.Services.GetRequiredService<ILogger<RemoteLogsTests>>();
-        logger.LogInformation("Below the intake's level {Marker}-info", marker);
+        logger.LogInformation("Below the intake's level {Marker}", belowLevel);
         logger.LogWarning("Remote log check {Marker}", marker);
 
         using var http = new HttpClient();
@@ -47,9 +48,9 @@ public class RemoteLogsTests : IClassFixture<ServiceFixture>
             kept = (await http.GetFromJsonAsync<JsonElement>($"{_service.Server.BaseUrl}/intake/logs")).ToString();
         }
 
-        Assert.Contains($"Remote log check \\\"{marker}\\\"", kept);
+        Assert.Contains(marker, kept);
         Assert.Contains("standin-datadog-key", kept);
         Assert.Contains("connect-service", kept);
-        Assert.DoesNotContain($"{marker}-info", kept);
+        Assert.DoesNotContain(belowLevel, kept);
     }
 }

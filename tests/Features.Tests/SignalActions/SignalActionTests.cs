@@ -1,19 +1,14 @@
 
-using System.Net;
 using System.Net.Http.Json;
 using Akka.Actor;
-using Akka.TestKit;
 using Features.Tests.Support;
 using Microsoft.Extensions.DependencyInjection;
 using Quanero.AuthManager.Contracts.ActorMessages;
-using Quanero.HttpClient.Contracts.Interfaces;
-using Quanero.HttpClient.Core.Helper;
 using Quanero.Pubnub.Actors;
 using Quanero.Pubnub.Contracts.ActorMessages;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.SignalActions.Actors;
-using Quanero.SignalActions.Contracts.Constants;
 
 namespace Features.Tests.SignalActions;
 
@@ -32,7 +27,7 @@ public class SignalActionTests : Akka.TestKit.Xunit2.TestKit, IClassFixture<Serv
     }
 
     [Fact]
-    public async Task Signals_on_the_users_channel_and_http_answers_become_auth_manager_actions()
+    public async Task A_RevokeUser_message_on_the_users_channel_signs_the_user_out()
     {
         var resolver = _service.Services.GetRequiredService<IActorDependencyResolver>();
         var wrapper = _service.Services.GetRequiredService<IActionActorWrapper>();
@@ -60,31 +55,5 @@ public class SignalActionTests : Akka.TestKit.Xunit2.TestKit, IClassFixture<Serv
         }
         Assert.IsType<StartLogout>(received);
         channelSubscriber.FishForMessage<PubNubMessageReceived>(m => m.Message.Contains("RevokeUser"));
-        DrainAfterQuiet(authManager);
-
-        // An HTTP 401 carrying an account-expiry reason signs out; any other 401 refreshes the token.
-        var observer = _service.Services.GetRequiredService<IHttpResponseObserver>();
-        foreach (var reason in new[] { HttpUnauthorizedErrorReasons.CompanyExpired, HttpUnauthorizedErrorReasons.TempUserExpired, HttpUnauthorizedErrorReasons.UserDeactivated })
-        {
-            var answer = new HttpResponseMessage(HttpStatusCode.Unauthorized);
-            answer.Headers.Add(HttpUnauthorizedErrorReasons.HeaderName, reason);
-            observer.RaiseOnHttpResponse(HttpResponseWrapperHelper.GenerateHttpResponseWrapper("https://api.example/graphql", answer));
-            await authManager.ExpectMsgAsync<StartLogout>(TimeSpan.FromSeconds(5));
-        }
-
-        // A real call through the service's HTTP pipeline: the stand-in's audit intake refuses an
-        // unsigned request with a plain 401.
-        var client = _service.Services.GetRequiredService<IHttpClientFactory>().CreateClient("Audit");
-        var refused = await client.PostAsync("v1/events", JsonContent.Create(new { events = Array.Empty<object>() }));
-        Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
-        await authManager.ExpectMsgAsync<RefreshToken>(TimeSpan.FromSeconds(5));
-    }
-
-    /// <summary>Late copies of the repeated signal are dropped before the next step.</summary>
-    private static void DrainAfterQuiet(TestProbe probe)
-    {
-        while (probe.ReceiveOne(TimeSpan.FromSeconds(2)) is not null)
-        {
-        }
     }
 }

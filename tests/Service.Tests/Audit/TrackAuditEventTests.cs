@@ -2,7 +2,7 @@ using Service.Tests.Support;
 
 namespace Service.Tests.Audit;
 
-/// <summary>issue 14: an audit event sent with TRACK_AUDIT_EVENT reaches the audit intake.</summary>
+/// <summary>An audit event sent with TRACK_AUDIT_EVENT reaches the audit intake.</summary>
 public class TrackAuditEventTests(ServiceFixture service) : IClassFixture<ServiceFixture>
 {
     [Fact]

@@ -3,7 +3,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Auth;
 
 /// <summary>
-/// Issue 9 through the running service: a dealer (MT_TRAY_CLIENT) plays the front end; sign-in goes
+/// Sign-in, sign-out and tokens through the running service: a dealer (MT_TRAY_CLIENT) plays the front end; sign-in goes
 /// through the stand-in identity provider and the browser stand-in.
 /// </summary>
 public sealed class AuthTests(AuthFixture service) : IClassFixture<AuthFixture>

@@ -5,7 +5,7 @@ using Service.Tests.Sync;
 namespace Service.Tests.Fonts;
 
 /// <summary>
-/// issue 11, deactivate-unused for the budget: signed in with the seed user's synced fonts
+/// Deactivate-unused for the budget: signed in with the seed user's synced fonts
 /// registered, a budget target of 0 faces (DeactivateUnusedFontsForBudget:HardLimitFraction 0)
 /// selects every unlocked font no document uses; the request unregisters them and is answered with
 /// the budget.

@@ -27,7 +27,7 @@ public sealed class FontsFixture : ServiceFixture
     }
 }
 
-/// <summary>issue 11: installed-fonts status and the font budget through the running service.</summary>
+/// <summary>Installed-fonts status and the font budget through the running service.</summary>
 public class InstalledFontsTests(FontsFixture service) : IClassFixture<FontsFixture>
 {
     private static List<string> FontPaths(Reply reply) =>

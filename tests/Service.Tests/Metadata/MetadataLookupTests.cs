@@ -5,7 +5,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Metadata;
 
 /// <summary>
-/// Issue 11, the metadata look-ups of 054 through the running, signed-in service: font diff,
+/// The metadata look-ups of 054 through the running, signed-in service: font diff,
 /// similar fonts (SimilarFontsFetcherActor), request access and project font status each answer
 /// with the stand-in server's data (stubs/ServerStandIn/data/seed.json) for the fonts given, and an
 /// unknown font gets the handler's error reply.
@@ -125,7 +125,7 @@ public sealed class NoSystemFontsFixture : IDisposable
     public void Dispose() => Service.Dispose();
 }
 
-/// <summary>Issue 11, metadata by MD5 (FETCH_METADATA, 054's PluginRequestHandler): fonts neither in the database nor installed are looked up with GetVariationsMetaData.</summary>
+/// <summary>Metadata by MD5 (FETCH_METADATA, 054's PluginRequestHandler): fonts neither in the database nor installed are looked up with GetVariationsMetaData.</summary>
 public sealed class MetadataByMd5Tests(NoSystemFontsFixture fixture) : IClassFixture<NoSystemFontsFixture>
 {
     [Fact]

@@ -3,14 +3,18 @@ using Service.Tests.Support;
 
 namespace Service.Tests.Notifications;
 
+/// <summary>The service with the installed-fonts refresh debounce shortened to 1 s.</summary>
+public sealed class NotificationsFixture() : ServiceFixture("""{ "InstalledFonts": { "RefreshDebouncePeriodInSeconds": 1 } }""");
+
 /// <summary>
-/// Issue 14 (notifications) through the running service: the service runs the notification helper
+/// Notifications through the running service: the service runs the notification helper
 /// stand-in (NotificationService:NotificationServicePath, beside the service), which reports
 /// processes starting and ending as ForegroundApplicationLaunch / ApplicationTerminate lines; 087
 /// turns them into AppLaunched / AppTerminated and 056's CreativeAppMonitorActor sends
-/// CREATIVE_APP_STATE_CHANGED to ALL for a creative app (any name containing "photoshop").
+/// CREATIVE_APP_STATE_CHANGED to ALL for a creative app (any name containing "photoshop"); font
+/// folder changes refresh the installed fonts.
 /// </summary>
-public sealed class NotificationHelperTests(ServiceFixture service) : IClassFixture<ServiceFixture>
+public sealed class NotificationHelperTests(NotificationsFixture service) : IClassFixture<NotificationsFixture>
 {
     [Fact]
     public void A_creative_app_launch_and_termination_from_the_helper_become_the_broadcast_app_state()
@@ -40,20 +44,33 @@ public sealed class NotificationHelperTests(ServiceFixture service) : IClassFixt
     }
 
     [Fact]
-    public void A_font_folder_change_from_the_helper_reaches_the_installed_fonts_tracker()
+    public void A_font_added_to_the_fonts_folder_appears_in_the_installed_fonts_list_without_a_refresh_request()
     {
-        // The helper watches FONTIOCORE_FONTS_DIR (the fixture's FontsDir); 087 turns the line into
-        // FontChangeNotification, which 045's MacInstalledFontsChangeTrackerActor logs and turns
-        // into a debounced installed-fonts refresh (no ZeroMQ event of its own).
-        Thread.Sleep(1500);
-        File.WriteAllBytes(Path.Combine(service.FontsDir, $"changed-{Guid.NewGuid():N}.otf"), [0, 1, 0, 0]);
-
-        var deadline = DateTime.UtcNow.AddSeconds(10);
-        while (!service.Output.Contains("[NotificationService] Font change received") && DateTime.UtcNow < deadline)
+        // The helper watches ~/Library/Fonts; 087 turns its line into FontChangeNotification, which
+        // 045's MacInstalledFontsChangeTrackerActor turns into a refresh after the debounce (1 s here).
+        using var dealer = service.Connect();
+        var deadline = DateTime.UtcNow.AddSeconds(30);
+        while (!dealer.Request("GET_LOCAL_FONTS_SCAN_STATUS").Data.Contains("Completed") && DateTime.UtcNow < deadline)
         {
-            Thread.Sleep(100);
+            Thread.Sleep(200);
         }
 
-        Assert.Contains("[NotificationService] Font change received", service.Output);
+        Thread.Sleep(1500);
+        string font = Path.Combine(service.Home, "Library", "Fonts", "NotifiedFont.ttf");
+        string source = Directory.EnumerateFiles("/usr/share/fonts", "DejaVuSans.ttf", SearchOption.AllDirectories).First();
+        Directory.CreateDirectory(Path.GetDirectoryName(font)!);
+        File.WriteAllBytes(font, [.. File.ReadAllBytes(source), 0]);
+
+        deadline = DateTime.UtcNow.AddSeconds(30);
+        while (!InstalledFontPaths(dealer).Contains(font) && DateTime.UtcNow < deadline)
+        {
+            Thread.Sleep(500);
+        }
+
+        Assert.Contains(font, InstalledFontPaths(dealer));
     }
+
+    private static List<string> InstalledFontPaths(Dealer dealer) =>
+        dealer.Request("GET_INSTALLED_FONTS_METADATA").Json.GetProperty("Data").EnumerateArray()
+            .Select(f => f.GetProperty("FontPath").GetString()!).ToList();
 }

@@ -12,7 +12,7 @@ public sealed class OfflineFixture() : ServiceFixture("""
     """);
 
 /// <summary>
-/// issue 14: when the monitor URL stops answering, GET_OFFLINE_STATE says offline and audit and
+/// Offline hold: when the monitor URL stops answering, GET_OFFLINE_STATE says offline and audit and
 /// analytics hold their events; they reach the intakes once it answers again.
 /// </summary>
 public class OfflineHoldTests(OfflineFixture service) : IClassFixture<OfflineFixture>

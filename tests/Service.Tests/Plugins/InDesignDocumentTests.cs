@@ -5,7 +5,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-/// Issue 12, the InDesign path: the event names the document only; 056 has the helper read the
+/// A document opened in InDesign: the event names the document only; 056 has the helper read the
 /// document's font data (FontExtractor_FetchSlugData, then the fonts of its XMP packet through
 /// FontExtractor_ReadAdobeData). The document here holds an XMP packet listing DejaVu Serif (in the
 /// seed user's library) and a font nobody knows, and no slug yet.

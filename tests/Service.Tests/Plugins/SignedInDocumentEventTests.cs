@@ -6,7 +6,7 @@ using Service.Tests.Sync;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-/// Issue 12 (signed in) through the running service: a Pages dealer (056 reads the fonts of an iWork
+/// Plug-in document events signed in, through the running service: a Pages dealer (056 reads the fonts of an iWork
 /// event from the event itself; InDesign and the other plug-ins have the helper read them from the
 /// document, which the helper stand-in does not do) sends DOCUMENT_OPENED naming two fonts of the
 /// seed user's library that are not synced (DejaVu Serif Book and Bold) and one nobody knows. The
@@ -71,7 +71,7 @@ public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFix
 }
 
 /// <summary>
-/// The rest of issue 12's signed-in case: the library fonts the document names get activated through
+/// A document opened and closed while signed in: the library fonts the document names get activated through
 /// the helper (the final DOCUMENT_OPENED_RESPONSE lists them as auto-activated, the unknown one as
 /// unavailable) and DOCUMENT_CLOSED deactivates these temporary activations (the helper's fonts folder
 /// holds them, then no more). The seed fonts are this machine's own DejaVu files, so the service runs

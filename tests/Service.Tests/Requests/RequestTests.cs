@@ -4,7 +4,7 @@ using Service.Tests.Support;
 
 namespace Service.Tests.Requests;
 
-/// <summary>issue 7: the simple requests through the running service's coordinator, answered from real state.</summary>
+/// <summary>The simple requests through the running service's coordinator, answered from real state.</summary>
 public class RequestTests(ServiceFixture service) : IClassFixture<ServiceFixture>
 {
     private static string Str(JsonElement json, string name) => json.GetProperty(name).ToString();

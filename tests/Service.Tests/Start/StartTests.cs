@@ -3,7 +3,7 @@ using Service.Tests.Support;
 
 namespace Service.Tests.Start;
 
-/// <summary>issue 7: `--service` starts, binds the router at SocketPath, stays up, holds the single-instance lock.</summary>
+/// <summary>`--service` starts, binds the router at SocketPath, stays up, holds the single-instance lock.</summary>
 public class StartTests(ServiceFixture service) : IClassFixture<ServiceFixture>
 {
     [Fact]

@@ -5,7 +5,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Sync;
 
 /// <summary>
-/// Issue 10, the rest: remote activate and deactivate requests from a front end register and
+/// Activation through the running service: remote activate and deactivate requests from a front end register and
 /// unregister the font in the helper's fonts folder, and the sync status request reports the state;
 /// a PubNub message on the user's channel after a font was synced or unsynced on the server brings
 /// the change.

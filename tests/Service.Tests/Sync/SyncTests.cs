@@ -5,7 +5,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Sync;
 
 /// <summary>
-/// Issue 10 through the running service: after sign-in the service syncs the seed user's fonts
+/// Server sync through the running service: after sign-in the service syncs the seed user's fonts
 /// (DejaVu Sans Book and Bold are synced in the seed), downloads them from the stand-in and registers
 /// them through the helper stand-in (its fonts folder then holds them). What the service stored is
 /// read back from its unified database (the Realm stand-in's JSON file under HOME).

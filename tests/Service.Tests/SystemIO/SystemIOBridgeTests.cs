@@ -46,7 +46,7 @@ public sealed class SystemIOFixture : ServiceFixture
 }
 
 /// <summary>
-/// Issue 13 through the running service: SIO_COPY, SIO_DELETE, a path outside the allowed
+/// The system IO bridge through the running service: SIO_COPY, SIO_DELETE, a path outside the allowed
 /// prefixes, SIO_PLUGIN_INSTALL/UNINSTALL. Paths outside HOME go through the elevated route (068's
 /// admin-prompt applet stand-in).
 /// </summary>

@@ -97,7 +97,7 @@ public class UninstallerMachine : ServiceFixture
 /// <summary>The same machine with the helper (that removes the fonts) missing at its configured path.</summary>
 public sealed class UninstallerMachineWithoutHelper() : UninstallerMachine("""{ "HelperServiceConfiguration": { "ExecutablePath": "/nonexistent/HelperService" } }""");
 
-/// <summary>issue 15: `--uninstaller` on the Mac branch.</summary>
+/// <summary>The service's `--uninstaller` mode on the Mac branch.</summary>
 public class UninstallerTests(UninstallerMachine machine) : IClassFixture<UninstallerMachine>
 {
     [Fact]
