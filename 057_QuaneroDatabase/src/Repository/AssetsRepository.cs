@@ -159,7 +159,7 @@ namespace Quanero.Database.Repository
         {
             using var dbInstance = GetInstance();
             string predicate = $"{nameof(AssetDetails.RemoteState)} == $0";
-            var result = dbInstance.All<AssetDetailsRealm>().Filter(predicate, ASSET_REMOTE_STATE.SYNCED.ToString());
+            var result = dbInstance.All<AssetDetailsRealm>().Filter(predicate, ASSET_REMOTE_STATE.SYNC.ToString());
             var assets = result.Select(GetBinding);
             return assets.Select(asset => asset.Id).ToList();
         }

@@ -147,7 +147,9 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
 
     private IEnumerable<VariationRecord> Ordered => state.Variations.OrderBy(v => v.ChangeSequence).ThenBy(v => v.Id, StringComparer.Ordinal);
 
-    /// <summary>Synced variations (or, with since, every variation whose sync changed after it), after the cursor.</summary>
+    /// <summary>The requested variationIds (an empty list asks for all); otherwise synced variations, or after a cursor
+    /// (the change sequence) every variation whose sync changed since, as getSyncedVariations; with since, every
+    /// variation whose sync changed after it.</summary>
     /// <summary>styleFilter.matchVariation narrows each variation's family to the variation's own style.</summary>
     public object SyncedWithCursor(Node input, Node? styleFilter = null)
     {
@@ -156,7 +158,9 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
         Node? pageInfo = Obj(input, "pageInfo");
         int after = Int(pageInfo, "after") ?? Int(input, "after") ?? 0;
         int pageSize = Int(pageInfo, "pageSize") ?? Int(input, "pageSize") ?? 100;
-        var matching = Ordered.Where(v => since is null ? v.Synced : v.SyncedOn > since || v.UnsyncedOn > since)
+        List<string>? ids = Strs(input, "variationIds") is { Count: > 0 } requested ? requested : null;
+        var matching = Ordered.Where(v => ids is not null ? ids.Contains(v.Id)
+                : since is null ? v.Synced || after > 0 : v.SyncedOn > since || v.UnsyncedOn > since)
             .Where(v => isActive is null || v.Synced == isActive).ToList();
         var page = matching.Where(v => v.ChangeSequence > after).Take(pageSize).ToList();
         int next = page.Count > 0 ? (int)page[^1].ChangeSequence : after;
