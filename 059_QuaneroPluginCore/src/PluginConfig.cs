@@ -46,13 +46,13 @@ namespace Quanero.Plugin.Core
         private string GetPluginConfigPath()
         {
             // The configured value may contain [VALLANIAAPP], which is replaced with the
-            // application install folder.
+            // application install folder; a relative value is taken from the executable's folder.
             if (config["PluginConfigsPath"] is not string pluginConfigsPath || string.IsNullOrEmpty(pluginConfigsPath))
             {
                 throw new Exception("PluginConfigsPath is not defined in config file");
             }
 
-            string pluginConfigsDir = pluginConfigsPath.Replace("[VALLANIAAPP]", applicationComponentProvider.ApplicationInstallDir);
+            string pluginConfigsDir = Path.GetFullPath(pluginConfigsPath.Replace("[VALLANIAAPP]", applicationComponentProvider.ApplicationInstallDir), AppContext.BaseDirectory);
             return systemInfo.Platform switch
             {
                 PLATFORM.WIN => Path.Combine(pluginConfigsDir, "plugins-win.json"),
@@ -83,9 +83,10 @@ namespace Quanero.Plugin.Core
                 {
                     // SourcePath, TargetPath and PluginIcon must be present in JSON, because a
                     // null here throws and aborts the whole read, leaving the cache partly filled.
-                    plugin.SourcePath = plugin.SourcePath.Replace("[VALLANIAAPP]", applicationComponentProvider.ApplicationInstallDir)
+                    // A relative SourcePath is taken from the executable's folder, as the config path.
+                    plugin.SourcePath = Path.GetFullPath(plugin.SourcePath.Replace("[VALLANIAAPP]", applicationComponentProvider.ApplicationInstallDir)
                                                         .Replace("[HOME]", Constants.HomeDirectory)
-                                                        .Replace("[PROGRAMFILES]", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));
+                                                        .Replace("[PROGRAMFILES]", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)), AppContext.BaseDirectory);
                     plugin.TargetPath = plugin.TargetPath.Replace("[APPDATA]", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData))
                                                         .Replace("[HOME]", Constants.HomeDirectory)
                                                         .Replace("[PROGRAMFILES]", Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles));

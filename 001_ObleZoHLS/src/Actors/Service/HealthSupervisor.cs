@@ -6,13 +6,15 @@ using Quanero.Client.Messages.Request;
 using Quanero.Pubnub.Actor.Message.Request;
 using Quanero.Pubnub.Actor.Message.Response;
 using Quanero.Sharable.Common.ActorMessage.RequestMessage.IpcClient;
+using ObleZo.HLS.Actors.Messages.Service.Response;
 
 namespace ObleZo.HLS.Actors.Service
 {
     /// <summary>
     /// Answers the tray's RequestHealthStatus: asks the PubNub actor for its connection status and
     /// sends "ResponseHealthStatus" with {"Pubnub": {"IsHealthy", "StatusCode", "Error"}} through
-    /// the IPC client.
+    /// the IPC client; RequestNetworkStatus gets the same check as "ResponseNetworkStatus"
+    /// ({"IsPubnubReachable"}).
     /// </summary>
     public class HealthSupervisor : ReceiveActor
     {
@@ -27,29 +29,40 @@ namespace ObleZo.HLS.Actors.Service
             this.pubnubActor = pubnubActor;
             this.ipcClientActor = ipcClientActor;
             ReceiveAsync<RequestHealthStatus>(HandleRequestHealthStatus);
+            ReceiveAsync<RequestNetworkStatus>(HandleRequestNetworkStatus);
+        }
+
+        private async Task HandleRequestNetworkStatus(RequestNetworkStatus _)
+        {
+            var pubnubHealth = await CheckPubnubHealth();
+            ipcClientActor.Tell(new SendMessageToServer("ResponseNetworkStatus",
+                JsonConvert.SerializeObject(new ResponseNetworkStatus(pubnubHealth.IsHealthy))));
         }
 
         private async Task HandleRequestHealthStatus(RequestHealthStatus _)
         {
-            object pubnubHealth;
+            var pubnubHealth = await CheckPubnubHealth();
+            ipcClientActor.Tell(new SendMessageToServer("ResponseHealthStatus",
+                JsonConvert.SerializeObject(new { Pubnub = pubnubHealth })));
+        }
+
+        private async Task<PubnubHealth> CheckPubnubHealth()
+        {
             try
             {
                 var response = await pubnubActor.Ask<ResponsePubnubHealth>(new RequestPubnubHealth(), PubnubHealthTimeout);
-                pubnubHealth = new
-                {
-                    IsHealthy = response.Error == null && response.Status != null && !response.Status.Error,
-                    StatusCode = response.Status?.StatusCode,
-                    Error = response.Error?.Message ?? response.Status?.ErrorData?.Information
-                };
+                return new PubnubHealth(response.Error == null && response.Status != null && !response.Status.Error,
+                    response.Status?.StatusCode,
+                    response.Error?.Message ?? response.Status?.ErrorData?.Information);
             }
             catch (Exception ex)
             {
                 logger.Error(ex, "Error while checking Pubnub health");
-                pubnubHealth = new { IsHealthy = false, StatusCode = (int?)null, Error = ex.Message };
+                return new PubnubHealth(false, null, ex.Message);
             }
-            ipcClientActor.Tell(new SendMessageToServer("ResponseHealthStatus",
-                JsonConvert.SerializeObject(new { Pubnub = pubnubHealth })));
         }
+
+        private sealed record PubnubHealth(bool IsHealthy, int? StatusCode, string Error);
 
         public static Props GetProps(ActorSystem system, IActorRef pubnubActor, IActorRef ipcClientActor) =>
             DependencyResolver.For(system).Props<HealthSupervisor>(pubnubActor, ipcClientActor);

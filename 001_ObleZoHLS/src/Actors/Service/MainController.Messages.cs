@@ -44,6 +44,12 @@ namespace ObleZo.HLS.Actors.Service
             Receive<RequestMachineId>(HandleUserIdentityRequest);
             Receive<AssetsStatusRequest>(HandleAssetsStatusRequest);
             Receive<RequestHealthStatus>(message => healthSupervisor.Forward(message));
+            Receive<RequestNetworkStatus>(message => healthSupervisor.Forward(message));
+            Receive<RequestBuildVersion>(HandleBuildVersionRequest);
+            // The export is the local asset list, sent with the defaults the client module gives a
+            // local list request.
+            Receive<ExportLocalAssetsList>(_ => HandleRequestAssetLocalList(new RequestLocalAssetList(100, 1000)));
+            Receive<ForwardMessage<GrpcServices.FireAndForgetRequest>>(HandleThinClientCliResponse);
 
             // States of the login and logout actors.
             ReceiveAsync<KeyValuePair<string, IData>>(UpdateCurrentLoginStateAsync);

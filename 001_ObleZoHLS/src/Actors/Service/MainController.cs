@@ -7,6 +7,7 @@ using Quanero.Download.Actor.Messages.Response;
 using Quanero.FileDelete.Actor;
 using Quanero.InstalledFontsInfo;
 using Quanero.IpcClient.Interface;
+using quanero.IpcClientActor;
 using Quanero.LogIn;
 using Quanero.LogIn.Data;
 using Quanero.LogIn.Messages.Request;
@@ -112,6 +113,10 @@ namespace ObleZo.HLS.Actors.Service
         private readonly IActorRef uiStateSupervisor;
         
         private readonly IActorRef healthSupervisor;
+        
+        private readonly IActorRef thinClientCliActorRef;
+        
+        private readonly IBuildInfo buildInfo;
 
         private string currentLoginStatus = "INITILIAZING";
 
@@ -176,6 +181,8 @@ namespace ObleZo.HLS.Actors.Service
             IApplicationComponentProvider applicationComponentProvider,
             IQuaneroProcessHelper processHelper,
             IHLSPathHelper hlsPathHelper,
+            IBuildInfo buildInfo,
+            IIpcClientFactory ipcClientFactory,
             IActorRef ipcClientActor, 
             IActorRef dbActor,
             IActorRef pubnubActor,
@@ -205,6 +212,7 @@ namespace ObleZo.HLS.Actors.Service
             this.analyticsSupervisorActorRef = analyticsSupervisorActorRef;
             this.networkStatusSupervisorActorRef = networkStatusSupervisorActorRef;
             this.userInstallationIdProvider = userInstallationIdProvider;
+            this.buildInfo = buildInfo;
             this.performanceLogHelper = performanceLogHelper;
             uniqueId = userInstallationIdProvider.UserInstallationId;
             
@@ -255,6 +263,10 @@ namespace ObleZo.HLS.Actors.Service
             
             var healthSupervisorProps = HealthSupervisor.GetProps(Context.System, this.pubnubActor, this.ipcClientActor);
             this.healthSupervisor = actionActorWrapper.CreateActor(Context, healthSupervisorProps, "HealthSupervisor");
+            
+            // The thin client's command line listens on a socket of its own (ThinClientCli).
+            var thinClientCliProps = IpcClientSupervisor.GetProps(Context.System, ipcClientFactory.CreateThinClientCliClient());
+            this.thinClientCliActorRef = actionActorWrapper.CreateActor(Context, thinClientCliProps, "ThinClientCliIpcClientSupervisor");
             
             // The helper service is started after the receiver actor exists, so notifications it
             // forwards have a destination.
@@ -793,6 +805,28 @@ namespace ObleZo.HLS.Actors.Service
             var sendMessageToServer = new
                 Quanero.Sharable.Common.ActorMessage.RequestMessage.IpcClient.SendMessageToServer("ResponseMachineId", responseData);
             ipcClientActor.Tell(sendMessageToServer);
+        }
+
+        private void HandleBuildVersionRequest(RequestBuildVersion message)
+        {
+            var versionData = new Dictionary<string, string>
+            {
+                {"BuildVersion", buildInfo.Version}
+            };
+
+            var sendMessageToServer = new
+                Quanero.Sharable.Common.ActorMessage.RequestMessage.IpcClient.SendMessageToServer("ResponseBuildVersion", System.Text.Json.JsonSerializer.Serialize(versionData));
+            ipcClientActor.Tell(sendMessageToServer);
+        }
+
+        /// <summary>
+        /// The client module passes the tray's reply for the thin client's command line on whole;
+        /// it goes on, with its type and data, to the command line's socket.
+        /// </summary>
+        private void HandleThinClientCliResponse(ForwardMessage<GrpcServices.FireAndForgetRequest> message)
+        {
+            thinClientCliActorRef.Tell(new
+                Quanero.Sharable.Common.ActorMessage.RequestMessage.IpcClient.SendMessageToServer(message.Content.Type, message.Content.Data));
         }
 
         private void HandleResponseRefreshAssetLocalListSyncStart(ResponseLocalAssetSyncStart response)

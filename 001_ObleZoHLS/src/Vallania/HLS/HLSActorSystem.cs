@@ -11,8 +11,9 @@ namespace Vallania.HLS
 {
     /// <summary>
     /// Hosts the HLS actor system for the host's lifetime. It creates the entry actor of the mode
-    /// the process was started in (--service, --launcher, --uninstaller) under /user/InitActor and
-    /// sends it Init; the entry actor builds the rest and stops the host when it is done.
+    /// the process was started in (--service, --launcher, --uninstaller, --setup) under
+    /// /user/InitActor and sends it Init; the entry actor builds the rest and stops the host when it
+    /// is done.
     /// </summary>
     public class HLSActorSystem : BackgroundService
     {
@@ -45,6 +46,7 @@ namespace Vallania.HLS
                 ApplicationMode.SERVICE => ObleZo.HLS.Actors.Service.InitActor.GetProps(actorSystem),
                 ApplicationMode.LAUNCHER => ObleZo.HLS.Actors.Launcher.InitActor.GetProps(actorSystem),
                 ApplicationMode.UNINSTALLER => ObleZo.HLS.Actors.Uninstaller.InitActor.GetProps(actorSystem),
+                ApplicationMode.SETUP => ObleZo.HLS.Actors.Setup.InitActor.GetProps(actorSystem),
                 _ => null
             };
             if (initProps == null)
