@@ -19,8 +19,9 @@ namespace FontIO.Tests.OlderService;
 /// temp folder, the stand-in server on a free port (set through the public config file) and the
 /// font IO service (067) beside it: 001 launches it itself from its own folder, where a link to
 /// the built 067 is placed. The tests play the tray app: they host its endpoint (Tray.sock), where
-/// the service's messages arrive, and send requests to HLS.sock. The browser .NET opens for
-/// sign-in is stubs/ServerStandIn/browser.sh (called by a script named xdg-open first on PATH).
+/// the service's messages arrive (and the thin client's command line, ThinClientCli.sock), and send
+/// requests to HLS.sock. The browser .NET opens for sign-in is stubs/ServerStandIn/browser.sh
+/// (called by a script named xdg-open first on PATH).
 /// </summary>
 public sealed class OlderServiceFixture : IAsyncLifetime
 {
@@ -111,6 +112,13 @@ public sealed class OlderServiceFixture : IAsyncLifetime
         }
     }
 
+    /// <summary>Calls a test hook of the stand-in server.</summary>
+    public async Task StandInHook(string path)
+    {
+        using var http = new HttpClient();
+        (await http.PostAsync(StandInUrl + path, null)).EnsureSuccessStatusCode();
+    }
+
     public async Task<JsonElement> Request(string type, object? data, string replyType, Func<JsonElement, bool>? match = null)
     {
         await Send(type, data);
@@ -144,7 +152,10 @@ public sealed class OlderServiceFixture : IAsyncLifetime
         var builder = WebApplication.CreateSlimBuilder();
         builder.Logging.ClearProviders();
         builder.WebHost.ConfigureKestrel(kestrel =>
-            kestrel.ListenUnixSocket(Path.Combine(SocketDir, "Tray.sock"), listen => listen.Protocols = HttpProtocols.Http2));
+        {
+            kestrel.ListenUnixSocket(Path.Combine(SocketDir, "Tray.sock"), listen => listen.Protocols = HttpProtocols.Http2);
+            kestrel.ListenUnixSocket(Path.Combine(SocketDir, "ThinClientCli.sock"), listen => listen.Protocols = HttpProtocols.Http2);
+        });
         builder.Services.AddGrpc();
         builder.Services.AddSingleton(messages.Writer);
         trayEndpoint = builder.Build();

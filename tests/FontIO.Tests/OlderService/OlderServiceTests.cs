@@ -1,4 +1,5 @@
 using System.Text.Json;
+using System.Text.RegularExpressions;
 
 namespace FontIO.Tests.OlderService;
 
@@ -7,15 +8,35 @@ namespace FontIO.Tests.OlderService;
 /// </summary>
 public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<OlderServiceFixture>
 {
+    private const string SansBookMd5 = "4cc160d1da14d4598cef75f69c3c6385";
+
+    // The plug-in 001's plugins-mac.json lists: a panel unpacked into the user's CEP extensions.
+    private const string PanelId = "VallaniaFontsPanel";
+
+    private string PanelDir => Path.Combine(service.Home, "Library", "Application Support", "Adobe", "CEP", "extensions", PanelId);
+
     private static bool Status(JsonElement data, string status) => data.GetProperty("Status").GetString() == status;
 
     [Fact]
-    public async Task RequestMachineId_AnswersTheMachineAndInstallationIds()
+    public async Task TrayRequests_GetTheirReplies()
     {
         var reply = await service.Request("RequestMachineId", null, "ResponseMachineId");
-
         Assert.False(string.IsNullOrEmpty(reply.GetProperty("MachineId").GetString()));
         Assert.False(string.IsNullOrEmpty(reply.GetProperty("UniqueId").GetString()));
+
+        var version = await service.Request("RequestBuildVersion", null, "ResponseBuildVersion");
+        Assert.False(string.IsNullOrEmpty(version.GetProperty("BuildVersion").GetString()));
+
+        // The stand-in's PubNub answers, so it is reachable.
+        var network = await service.Request("RequestNetworkStatus", null, "ResponseNetworkStatus");
+        Assert.True(network.GetProperty("IsPubnubReachable").GetBoolean());
+
+        // The export is the local asset list.
+        await service.Request("ExportLocalAssetsList", null, "ResponseLocalAssetList");
+
+        // The tray's reply for the thin client's command line goes on to the command line's socket.
+        var cliReply = await service.Request("ThinClientCliResponse", new { Result = "done" }, "ThinClientCliResponse");
+        Assert.Equal("done", cliReply.GetProperty("Result").GetString());
     }
 
     /// <summary>Waits until the font's registration (a link in the FontIOCore fonts folder) is there, or gone.</summary>
@@ -39,12 +60,24 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         var ids = assets.GetProperty("Assets").GetProperty("Items").EnumerateArray().Select(a => a.GetProperty("Id").GetString());
         Assert.Equal(["var-dejavu-sans-bold", "var-dejavu-sans-book"], ids.Order());
 
-        // The tray deactivates one synced font and activates it again, through FontIO.
-        await service.Send("DeactivateFonts", new[] { "var-dejavu-sans-book" });
+        // The tray deactivates a synced font (not the first the server lists) and activates it
+        // again, then deactivates it and retries its sync, through FontIO; the metadata of that
+        // very font is looked up each time.
+        await service.Send("DeactivateFonts", new[] { "var-dejavu-sans-bold" });
+        Assert.False(await Registered("var-dejavu-sans-bold", expected: false), service.Output);
+        Assert.True(await Registered("var-dejavu-sans-book"), service.Output);
+        await service.Send("ActivateFonts", new[] { "var-dejavu-sans-bold" });
+        Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
+        await service.Send("DeactivateFonts", new[] { "var-dejavu-sans-bold" });
+        Assert.False(await Registered("var-dejavu-sans-bold", expected: false), service.Output);
+        await service.Send("RetrySync", new[] { "var-dejavu-sans-bold" });
+        Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
+
+        // A font unsynced on the server (no signal) is unregistered by the tray's full refresh.
+        await service.StandInHook($"/test/variations/{SansBookMd5}/synced?synced=false");
+        await service.Send("RefreshAssetList");
         Assert.False(await Registered("var-dejavu-sans-book", expected: false), service.Output);
         Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
-        await service.Send("ActivateFonts", new[] { "var-dejavu-sans-book" });
-        Assert.True(await Registered("var-dejavu-sans-book"), service.Output);
 
         // Signing out deactivates the synced fonts (under the ObleZo workspace) through FontIO.
         await service.Request("StartLogout", null, "LoginStatusResponse", data => Status(data, "UNAUTHENTICATED"));
@@ -52,13 +85,39 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
     }
 
     [Fact]
-    public async Task LauncherMode_RecordsTheInstalledComponentVersions()
+    public async Task LauncherMode_RecordsTheInstalledComponentVersions_AndSetsUpOnce()
     {
         Assert.Equal(0, await service.RunToExit("--launcher", TimeSpan.FromSeconds(60)));
 
-        var report = File.ReadAllText(Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Database", "Common", "version.realm"));
+        var common = Path.Combine(service.Home, "Library", "Application Support", "ObleZo", "Database", "Common");
+        var report = File.ReadAllText(Path.Combine(common, "version.realm"));
         Assert.Contains("\"AppName\":\"Quanero.FontIO\"", report);
         Assert.Contains("\"AppName\":\"ObleZo.HLS\"", report);
+
+        // The launcher started setup mode (a process of its own), which records the app version;
+        // the next launcher run then does not start setup again.
+        var setup = Path.Combine(common, "setup.realm");
+        for (var i = 0; i < 150 && !(File.Exists(setup) && File.ReadAllText(setup).Contains("\"AppVersion\":\"")); i++) await Task.Delay(200);
+        Assert.Equal(0, await service.RunToExit("--launcher", TimeSpan.FromSeconds(60)));
+        Assert.Single(Regex.Matches(service.Output, "HLS is successfully launched on Setup mode"));
+    }
+
+    [Fact]
+    public async Task PluginStatus_ListsTheConfiguredPlugin_AndInstallAndUninstallWorkOnIt()
+    {
+        var status = await service.Request("fetchPluginStatus", new { data = new[] { new { HostId = "ID", PluginId = PanelId } } }, "FetchPluginStatusResponse");
+        var plugin = Assert.Single(status.EnumerateArray());
+        Assert.Equal(PanelId, plugin.GetProperty("PluginId").GetString());
+        Assert.Equal("UNINSTALLED", plugin.GetProperty("Status").GetString());
+
+        object Update(string command) => new { data = new { HostId = "ID", PluginId = PanelId, HostVersion = "1.0", PluginType = "CEP", Command = command } };
+        var installed = await service.Request("updatePluginStatus", Update("INSTALL"), "UpdatePluginStatusResponse");
+        Assert.Equal("ENABLED", installed[0].GetProperty("Status").GetString());
+        Assert.True(File.Exists(Path.Combine(PanelDir, "version.json")));
+
+        var uninstalled = await service.Request("updatePluginStatus", Update("UNINSTALL"), "UpdatePluginStatusResponse");
+        Assert.Equal("UNINSTALLED", uninstalled[0].GetProperty("Status").GetString());
+        Assert.False(Directory.Exists(PanelDir));
     }
 
     [Fact]
@@ -67,11 +126,13 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         // The uninstaller goes through the home folders under /Users, as on a Mac.
         var user = Path.Combine("/Users", "hls-test-" + Guid.NewGuid().ToString("N")[..8]);
         var workspace = Directory.CreateDirectory(Path.Combine(user, "Library", "Application Support", "ObleZo", "Workspace")).FullName;
+        Directory.CreateDirectory(PanelDir);
         try
         {
             Assert.Equal(0, await service.RunToExit("--uninstaller", TimeSpan.FromSeconds(60)));
 
             Assert.False(Directory.Exists(workspace));
+            Assert.False(Directory.Exists(PanelDir));
             Assert.Contains("Deleted Workspace Directory", service.Output);
         }
         finally
