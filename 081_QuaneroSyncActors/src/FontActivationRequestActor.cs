@@ -182,6 +182,7 @@ public class FontActivationRequestActor : ReceiveActor, IWithUnboundedStash
                     FontMd5 = font.Md5,
                     CorrelationId = request.CorrelationId ?? wrapper.Context.CorrelationId,
                     Source = RequestSource.External,
+                    FontSource = FontSource.Remote,
                     ActivationType = activationType,
                     PsName = font.PsName ?? string.Empty,
                     StyleId = font.StyleId ?? string.Empty,
