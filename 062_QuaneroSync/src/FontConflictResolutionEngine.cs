@@ -126,9 +126,9 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
     /// Rules (in order):
     /// 1. The top ranked candidate wins; the decision type reflects whether provider priority or
     ///    recency decided the ranking.
-    /// 2. If any incoming record comes from AdminForceRequest or AdminRequest, the candidate of the
-    ///    first such record wins. An AdminRequest is recorded as a user decision made by userId,
-    ///    an AdminForceRequest as a system decision.
+    /// 2. If any incoming record comes from AdminForceRequest, AdminRequest or ConflictOverride, the
+    ///    candidate of the first such record wins. An AdminRequest or ConflictOverride is recorded as
+    ///    a user decision made by userId, an AdminForceRequest as a system decision.
     /// 3. If the winner is incoming and locked candidates exist in the group, the winner is
     ///    auto-locked by the system.
     /// </summary>
@@ -138,7 +138,7 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
     {
         // Only existing group records can count here, because converted incoming records always
         // carry LockReason NotApplicable.
-        var lockedCandidatesCount = rankedCandidates.Count(c => c.Record.LockReason != FontActivationLockReason.NotApplicable);
+        var lockedCandidatesCount = rankedCandidates.Count(c => c.Record.LockReason is not (FontActivationLockReason.NotApplicable or FontActivationLockReason.None));
         // Requires at least one candidate; ranking puts the highest provider priority first, then
         // the most recent action, then the name.
         var winner = rankedCandidates[0];
@@ -156,7 +156,7 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
             // lookup finds a match; the admin choice replaces the ranked winner whatever its
             // priority or recency.
             winner = rankedCandidates.First(c => string.Equals(c.Record.ActivationId, firstOverrideIncoming.ActivationId, StringComparison.OrdinalIgnoreCase));
-            if (firstOverrideIncoming.RawSource.RequestSource == RequestSource.AdminRequest)
+            if (firstOverrideIncoming.RawSource.RequestSource is RequestSource.AdminRequest or RequestSource.ConflictOverride)
             {
                 decisionType = ResolutionDecisionType.OverrideAdminRequest;
                 decisionSource = ResolutionDecisionSource.User;
@@ -352,8 +352,9 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
     /// </summary>
     private static bool IsOverrideIncomingRequest(ProcessingFontRecord incoming)
     {
-        // Only these two request sources can override the ranked winner.
-        return incoming.RawSource.RequestSource is RequestSource.AdminRequest or RequestSource.AdminForceRequest;
+        // Only these request sources can override the ranked winner (ConflictOverride: the user's
+        // choice in a conflict).
+        return incoming.RawSource.RequestSource is RequestSource.AdminRequest or RequestSource.AdminForceRequest or RequestSource.ConflictOverride;
     }
 
     private sealed record ResolutionPlanResult(
@@ -466,7 +467,7 @@ public class FontConflictResolutionEngine(IOptionsMonitor<SyncConfig> configMoni
                 loserDecision = ConflictResolutionItemDecision.KeepActive;
                 loserRequestStatus = ConflictResolutionItemRequestStatus.RequestFinished;
             }
-            else if (loser.Record.LockReason != FontActivationLockReason.NotApplicable)
+            else if (loser.Record.LockReason is not (FontActivationLockReason.NotApplicable or FontActivationLockReason.None))
             {
                 loserDecision = ConflictResolutionItemDecision.KeepLocked;
                 loserRequestStatus = ConflictResolutionItemRequestStatus.RequestFinished;

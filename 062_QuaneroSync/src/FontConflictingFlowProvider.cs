@@ -161,7 +161,7 @@ namespace Quanero.Sync
 
                 // Create deactivation records for items that should be deactivated
                 var recordsToDeactivate = attempt.Items
-                    .Where(item => item.Decision == ConflictResolutionItemDecision.Deactivate)
+                    .Where(item => item.Decision == ConflictResolutionItemDecision.Lost)
                     .Select(item => conflictingActivationRecords[item.ActivationId!])
                     .ToList();
 

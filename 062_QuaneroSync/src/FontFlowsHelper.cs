@@ -202,10 +202,11 @@ public class FontFlowsHelper : IFontFlowsHelper
     public bool IsEligibleForConflictProcessing(ProcessingFontRecord record)
     {
         // An empty PsName excludes the record. A record already in its target state needs no
-        // conflict resolution.
+        // conflict resolution, unless it is the copy the user chose in a conflict (override).
         return !string.IsNullOrEmpty(record.FontPsName)
             && IsActivationRequired(record)
-            && record.InitialActivationState != record.TargetActivationState;
+            && (record.InitialActivationState != record.TargetActivationState
+                || record.RawSource.RequestSource == RequestSource.ConflictOverride);
     }
 
     /// <summary>

@@ -146,7 +146,7 @@ public class ConflictQueryActor : ReceiveActor
         {
             FontMd5 = activationRecord.FontMd5,
             CorrelationId = Guid.NewGuid().ToString(),
-            Source = Database.Contracts.Enums.RequestSource.ConflictResolution,
+            Source = Database.Contracts.Enums.RequestSource.ConflictOverride,
             PsName = message.PsName,
             StyleId = message.StyleId,
             UserId = message.UserId,

@@ -17,7 +17,11 @@ public static class ActivationChecks
 
     public static void SignedInAndSynced(AuthFixture service, Dealer dealer)
     {
-        Assert.True(AuthFixture.SignIn(dealer).Json.GetProperty("Success").GetBoolean());
+        if (AuthFixture.State(dealer) != "LoggedIn")
+        {
+            Assert.True(AuthFixture.SignIn(dealer).Json.GetProperty("Success").GetBoolean());
+        }
+
         SyncChecks.WaitUntil(() => SyncChecks.Registered(service, SyncChecks.SansMd5), "the first sync registered DejaVu Sans");
     }
 
@@ -53,6 +57,28 @@ public sealed class RemoteActivationTests(AuthFixture service) : IClassFixture<A
 
         string State() => dealer.Request("GET_FONTS_SYNC_STATUS_BY_MD_FIVES", new { MdFives = new[] { ActivationChecks.SerifMd5 } })
             .Json.GetProperty("Fonts").EnumerateArray().Select(f => f.GetProperty("State").GetString()).LastOrDefault() ?? "none";
+    }
+
+    [Fact]
+    public void ACloudFont_ActivatedDirectly_IsDownloadedAndRegistered_AndChoosingTheLocalCopyInTheConflict_UnregistersIt()
+    {
+        using var dealer = service.Connect("MT_TRAY_DIRECT_ACTIVATION");
+        ActivationChecks.SignedInAndSynced(service, dealer);
+
+        // DejaVu Sans Mono is not synced: the front end activates it from the cloud.
+        var activate = dealer.Request("ACTIVATE_FONTS_REQUEST", new { activationType = "Permanent", fonts = new[] { new { md5 = ActivationChecks.MonoMd5, psName = "DejaVuSansMono" } } },
+            timeout: TimeSpan.FromSeconds(70));
+        Assert.True(activate.Json.GetProperty("data").GetProperty("Success").GetBoolean(), activate.Data);
+        Assert.True(SyncChecks.Registered(service, ActivationChecks.MonoMd5));
+
+        // The machine's own DejaVu Sans Mono (the helper lists /usr/share/fonts) is active too; the
+        // user chooses it, so the cloud copy is unregistered.
+        var local = SyncChecks.Table(service, "FontActivationRecords")
+            .Single(r => SyncChecks.Text(r, "Md5") == ActivationChecks.MonoMd5 && SyncChecks.Text(r, "Source") == "Local");
+        var choice = dealer.Request("OVERRIDE_CONFLICT_DECISION",
+            new { userId = AuthFixture.SeedUserId, psName = "DejaVuSansMono", activationId = SyncChecks.Text(local, "ActivationId") });
+        Assert.True(choice.Json.GetProperty("Success").GetBoolean(), choice.Data);
+        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, ActivationChecks.MonoMd5), "the cloud copy unregistered after the local one was chosen", 30);
     }
 }
 
