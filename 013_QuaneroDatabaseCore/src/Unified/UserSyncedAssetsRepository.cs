@@ -77,6 +77,27 @@ public class UserSyncedAssetsRepository : RealmBaseEntityRepository<UserSyncedAs
         return latestUserSyncedAssetDto?.CursorId;
     }
 
+    /// <summary>
+    /// Stores the processed flag of assets read earlier (the activation pass marks what it handled).
+    /// The other fields stay as stored: a sync that wrote the row since keeps its values, and a row
+    /// whose IsSynced changed since stays unprocessed for the next pass.
+    /// </summary>
+    public override void BulkUpdate(IEnumerable<UserSyncedAsset> entities)
+    {
+        using Realms.Realm realm = ConnectionFactory();
+        realm.Write(() =>
+        {
+            foreach (var item in entities)
+            {
+                var existing = realm.Find<UserSyncedAssetDto>(item.Id);
+                if (existing is not null && existing.IsSynced == item.IsSynced)
+                {
+                    existing.IsProcessed = item.IsProcessed;
+                }
+            }
+        });
+    }
+
     public void AddSyncedAssets(IEnumerable<UserSyncedAsset> assets)
     {
         using Realms.Realm realm = ConnectionFactory();

@@ -69,6 +69,18 @@ public sealed class SyncTests(AuthFixture service) : IClassFixture<AuthFixture>
         // The unsynced seed fonts (DejaVu Serif, Mono, Inter) are not registered.
         Assert.DoesNotContain(synced, r => SyncChecks.Text(r, "FontMd5") != SyncChecks.SansMd5 && SyncChecks.Text(r, "FontMd5") != SyncChecks.SansBoldMd5
                                               && r.TryGetProperty("IsSynced", out var s) && s.GetBoolean());
+
+        // After a restart the full sync keeps what the server still lists as synced (restarted a few
+        // times: the activation pass that runs at startup only sometimes overlaps the sync's writes).
+        for (int restart = 0; restart < 3; restart++)
+        {
+            service.Stop();
+            service.Start();
+            SyncChecks.WaitUntil(() => service.Output.Contains("Delta sync completed"), "the full sync after restart " + restart, 90);
+            Assert.Equal(2, SyncChecks.Table(service, "UserSyncedAssets").Count(r => r.GetProperty("IsSynced").GetBoolean()));
+        }
+
+        Assert.True(SyncChecks.Registered(service, SyncChecks.SansMd5) && SyncChecks.Registered(service, SyncChecks.SansBoldMd5));
     }
 }
 
