@@ -70,12 +70,6 @@ public abstract class OperationResultBuilder<TResultData> : IOperationResultBuil
             {
                 var root = body.RootElement;
 
-                if (root.TryGetProperty("data", out var dataProp) && dataProp.ValueKind == JsonValueKind.Object)
-                {
-                    dataInfo = BuildData(dataProp);
-                    data = ResultDataFactory.Create(dataInfo);
-                }
-
                 if (root.TryGetProperty("errors", out var errorsProp) && errorsProp.ValueKind == JsonValueKind.Array)
                 {
                     foreach (var error in errorsProp.EnumerateArray())
@@ -84,15 +78,26 @@ public abstract class OperationResultBuilder<TResultData> : IOperationResultBuil
                     }
                 }
 
+                if (root.TryGetProperty("data", out var dataProp) && dataProp.ValueKind == JsonValueKind.Object)
+                {
+                    dataInfo = BuildData(dataProp);
+                    data = ResultDataFactory.Create(dataInfo);
+                }
+
                 if (root.TryGetProperty("extensions", out var extProp) && extProp.ValueKind == JsonValueKind.Object)
                 {
                     extensions = JsonValueReader.ReadObject(extProp);
                 }
             }
         }
-        catch (Exception ex)
+        catch (Exception ex) when (errors.Count == 0)
         {
             errors.Add(new ClientError(ex.Message, exception: ex));
+        }
+        catch (Exception)
+        {
+            // Data that cannot be read next to the server's errors (a null for a field it failed
+            // to resolve): the server's errors are the result's errors.
         }
 
         if (response.Exception is { } exception && errors.Count == 0)

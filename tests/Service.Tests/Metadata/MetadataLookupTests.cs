@@ -62,7 +62,8 @@ public sealed class MetadataLookupTests(AuthFixture service) : IClassFixture<Aut
         Assert.True(similar.Contains("DejaVuSerif") && similar.Contains("DejaVuSansMono"), reply.Data);
         Assert.DoesNotContain("DejaVuSans-Bold", similar);
         var unknown = results.Single(r => Prop(r, "InputMd5").GetString() == UnknownMd5);
-        Assert.False(string.IsNullOrEmpty(Prop(unknown, "Error").GetString()), reply.Data);
+        // The server's error reaches the front end.
+        Assert.Equal("Variation was not found", Prop(unknown, "Error").GetString());
     }
 
     [Fact]
