@@ -29,7 +29,7 @@ public class FontActivationClient : IFontActivationClient
     }
 
     /// <summary>
-    /// Filters fonts dictionary to only include fonts that exist in a database with Installed state
+    /// Filters fonts dictionary to only include fonts that exist in a database with Activated state
     /// </summary>
     /// <param name="fontsByPostScriptName">
     /// Dictionary of fonts indexed by PostScriptName to filter (kept font entries are updated in-place)
@@ -114,7 +114,7 @@ public class FontActivationClient : IFontActivationClient
         
         _logger.Info("Database returned {0} activation record entries", activationRecords.Count);
 
-        // Filter: Keep ONLY fonts that have state = Installed (to be activated)
+        // Filter: Keep ONLY fonts that have state = Activated
         var filteredDict = new Dictionary<string, InternalFontData>();
         foreach (var kvp in fontsByPostScriptName)
         {
@@ -137,13 +137,13 @@ public class FontActivationClient : IFontActivationClient
                 matchedBy = $"PsName: {font.PostScriptName}";
             }
 
-            // Only keep if AT LEAST ONE record exists with Installed state (pending activation)
+            // Only keep if AT LEAST ONE record exists with Activated state
             if (records != null && records.Count > 0 && 
-                records.Any(r => r.State == FontActivationState.Installed))
+                records.Any(r => r.State == FontActivationState.Activated))
             {
-                // When several records are Installed, only the first in list order supplies the
+                // When several records are Activated, only the first in list order supplies the
                 // details.
-                var installedRecord = records.First(r => r.State == FontActivationState.Installed);
+                var installedRecord = records.First(r => r.State == FontActivationState.Activated);
                 
                 // The font objects are changed in place, so the caller's input dictionary sees
                 // these updates too. An existing Md5 and ActivationId are kept, while Source,
@@ -161,7 +161,7 @@ public class FontActivationClient : IFontActivationClient
             }
             else
             {
-                // Font has no records or none in Installed state
+                // Font has no records or none in Activated state
                 _logger.Debug("Removing non-activated font: {0} (matched by {1})", 
                     font.PostScriptName ?? Unknown,
                     matchedBy);

@@ -32,13 +32,13 @@ public sealed class PluginDocEventMessage : PluginEventMessage
 }
 
 /// <summary>
-/// Font names a plug-in reports for a document (the fontData of its event, camelCase keys): the
-/// missing ones, all of them, and what it knows about variable fonts.
+/// Font names a plug-in reports for a document (the locations of its event): the missing ones
+/// (noFontLocation), all of them (macOS), and what it knows about variable fonts.
 /// </summary>
 public sealed class PluginFontData
 {
-    [JsonPropertyName("missing")] public List<string> Missing { get; set; } = [];
-    [JsonPropertyName("total")] public List<string> Total { get; set; } = [];
+    [JsonPropertyName("noFontLocation")] public List<string> Missing { get; set; } = [];
+    [JsonPropertyName("macOS")] public List<string> Total { get; set; } = [];
     [JsonPropertyName("variableFontInfo")] public List<PluginVariableFontInfo>? VariableFontInfo { get; set; }
 }
 

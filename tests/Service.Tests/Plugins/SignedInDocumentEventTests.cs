@@ -1,4 +1,5 @@
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using Service.Tests.Auth;
 using Service.Tests.Support;
 using Service.Tests.Sync;
@@ -6,11 +7,10 @@ using Service.Tests.Sync;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-/// Issue 12 (signed in) through the running service: a Pages dealer (056 reads the fonts of an iWork
-/// event from the event itself; InDesign and the other plug-ins have the helper read them from the
-/// document, which the helper stand-in does not do) sends DOCUMENT_OPENED naming two fonts of the
-/// seed user's library that are not synced (DejaVu Serif Book and Bold) and one nobody knows. The
-/// event keys are the ones 056's FontEventPayload reads: filePath, documentName, locations {missing, total}.
+/// Signed-in document events through the running service. The documents name two fonts of the seed
+/// user's library that are not synced (DejaVu Serif Book and Bold) and one nobody knows. The seed
+/// fonts are this machine's own DejaVu files, so the service runs with a helper that lists no system
+/// font folder (otherwise they count as installed and active) and with its own Spotlight stand-in index.
 /// </summary>
 public static class DocumentEvents
 {
@@ -18,87 +18,77 @@ public static class DocumentEvents
     public const string SerifBoldMd5 = "5ffa57f6833dbddfac376e25024fb012";
     public const string Unknown = "Unknown-Regular";
 
-    public static Dictionary<string, object> Document(ServiceFixture service)
+    /// <summary>Restarts the service without system font folders and with a Spotlight index of its own.</summary>
+    public static void WithoutSystemFonts(ServiceFixture service)
     {
-        string documentPath = Path.Combine(service.Home, "Documents", "Brochure.pages");
-        Directory.CreateDirectory(Path.GetDirectoryName(documentPath)!);
-        File.WriteAllText(documentPath, "");
-        var fonts = new[] { "DejaVuSerif", "DejaVuSerif-Bold", Unknown };
-        return new Dictionary<string, object>
-        {
-            ["appId"] = "pages",
-            ["appName"] = "Pages",
-            ["appVersion"] = "14.0",
-            ["pluginVersion"] = "1.0.0",
-            ["filePath"] = documentPath,
-            ["documentName"] = "Brochure.pages",
-            ["locations"] = new { missing = fonts, total = fonts },
-        };
+        service.Stop();
+        service.Environment["FONTIOCORE_SYSTEM_FONTS_DIRS"] = "";
+        service.Environment["SPOTLIGHT_STANDIN_INDEX"] = Path.Combine(service.Root, "spotlight.json");
+        service.Start();
     }
 
-    /// <summary>Signs in, sends DOCUMENT_OPENED and returns the FontData of the last DOCUMENT_OPENED_RESPONSE (after the early and intermediate ones).</summary>
-    public static JsonElement Open(AuthFixture service, Dealer tray, Dealer plugin, Dictionary<string, object> document)
+    /// <summary>A Pages document whose fonts the Spotlight stand-in's index lists (kMDItemFonts), as the iWork monitor reads them.</summary>
+    public static string PagesDocument(ServiceFixture service)
     {
-        Assert.True(AuthFixture.SignIn(tray).Json.GetProperty("Success").GetBoolean());
-        var opened = plugin.Request("DOCUMENT_OPENED", document, timeout: TimeSpan.FromSeconds(60));
-        Assert.Equal("DOCUMENT_OPENED_RESPONSE", opened.EventType);
+        string path = Path.Combine(service.Home, "Documents", "Brochure.pages");
+        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+        File.WriteAllText(path, "");
+        var index = new JsonObject { [path] = new JsonObject { ["kMDItemFonts"] = new JsonArray("DejaVuSerif", "DejaVuSerif-Bold", Unknown) } };
+        File.WriteAllText(service.Environment["SPOTLIGHT_STANDIN_INDEX"]!, index.ToJsonString());
+        return path;
+    }
+
+    /// <summary>
+    /// Sends DOCUMENT_OPENED and returns the Data of the last DOCUMENT_OPENED_RESPONSE (after the
+    /// early and intermediate ones).
+    /// </summary>
+    public static JsonElement Open(Dealer dealer, object document)
+    {
+        string correlationId = dealer.Send("DOCUMENT_OPENED", document);
         // The last response is the one whose unavailable-fonts section is complete.
-        var final = plugin.WaitFor(r => r.CorrelationId == opened.CorrelationId
+        var final = dealer.WaitFor(r => r.CorrelationId == correlationId
                                         && r.Json.GetProperty("response").TryGetProperty("Data", out var data)
                                         && data.ValueKind == JsonValueKind.Object
                                         && data.GetProperty("FontData").GetProperty("UnAvailable").GetProperty("Status").GetString() == "Completed",
             TimeSpan.FromSeconds(60));
-        return final.Json.GetProperty("response").GetProperty("Data").GetProperty("FontData");
+        Assert.Equal("DOCUMENT_OPENED_RESPONSE", final.EventType);
+        return final.Json.GetProperty("response").GetProperty("Data");
     }
-}
 
-public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFixture<AuthFixture>
-{
-    [Fact]
-    public void Document_opened_resolves_the_library_fonts_and_lists_the_unknown_one_as_unavailable()
-    {
-        using var tray = service.Connect("MT_TRAY_PLUGIN");
-        using var plugin = service.Connect("Pages");
-        var fontData = DocumentEvents.Open(service, tray, plugin, DocumentEvents.Document(service));
-
-        var unavailable = fontData.GetProperty("UnAvailable");
-        Assert.Equal("Completed", unavailable.GetProperty("Status").GetString());
-        Assert.Equal([DocumentEvents.Unknown], unavailable.GetProperty("Data").EnumerateArray().Select(f => f.GetProperty("PostScriptName").GetString()));
-        var documentFonts = fontData.GetProperty("DocumentsFonts").GetProperty("Data").EnumerateArray().ToList();
-        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifMd5);
-        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
-    }
+    public static List<string> Names(JsonElement category) =>
+        category.GetProperty("Data").EnumerateArray().Select(f => f.GetProperty("PostScriptName").GetString()!).Order().ToList();
 }
 
 /// <summary>
-/// The rest of issue 12's signed-in case: the library fonts the document names get activated through
-/// the helper (the final DOCUMENT_OPENED_RESPONSE lists them as auto-activated, the unknown one as
-/// unavailable) and DOCUMENT_CLOSED deactivates these temporary activations (the helper's fonts folder
-/// holds them, then no more). The seed fonts are this machine's own DejaVu files, so the service runs
-/// with a helper that lists no system font folder: otherwise they count as installed and active.
+/// The iWork monitor: the panel asks for a scan of a Pages document (DOCUMENT_OPENED from
+/// PANEL_ELECT_SBWIND with host PAGES), the monitor reads the document's fonts through Spotlight and
+/// hands them on as FONTS_MISSING from PAGES; the answers go to the panel. The document's library fonts
+/// are resolved and activated through the helper (its fonts folder holds them), the unknown one is
+/// unavailable; DOCUMENT_CLOSE (as the monitor sends it) deactivates these temporary activations.
 /// </summary>
 public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture<AuthFixture>
 {
-    private static List<string> Names(JsonElement category) =>
-        category.GetProperty("Data").EnumerateArray().Select(f => f.GetProperty("PostScriptName").GetString()!).Order().ToList();
-
     [Fact]
-    public void Document_opened_activates_the_library_fonts_and_document_closed_deactivates_them()
+    public void IWork_document_opened_reports_and_activates_its_library_fonts_and_document_closed_deactivates_them()
     {
-        service.Stop();
-        service.Environment["FONTIOCORE_SYSTEM_FONTS_DIRS"] = "";
-        service.Start();
+        DocumentEvents.WithoutSystemFonts(service);
         using var tray = service.Connect("MT_TRAY_PLUGIN");
-        using var plugin = service.Connect("Pages");
-        var document = DocumentEvents.Document(service);
-        var final = DocumentEvents.Open(service, tray, plugin, document);
+        using var panel = service.Connect("PANEL_ELECT_SBWIND");
+        using var pages = service.Connect("PAGES");
+        string path = DocumentEvents.PagesDocument(service);
+        Assert.True(AuthFixture.SignIn(tray).Json.GetProperty("Success").GetBoolean());
 
-        Assert.Equal(["DejaVuSerif", "DejaVuSerif-Bold"], Names(final.GetProperty("AutoActivated")));
-        Assert.Equal([DocumentEvents.Unknown], Names(final.GetProperty("UnAvailable")));
+        var fontData = DocumentEvents.Open(panel, new { host = "PAGES", path }).GetProperty("FontData");
+
+        var documentFonts = fontData.GetProperty("DocumentsFonts").GetProperty("Data").EnumerateArray().ToList();
+        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifMd5);
+        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
+        Assert.Equal(["DejaVuSerif", "DejaVuSerif-Bold"], DocumentEvents.Names(fontData.GetProperty("AutoActivated")));
+        Assert.Equal([DocumentEvents.Unknown], DocumentEvents.Names(fontData.GetProperty("UnAvailable")));
         Assert.True(SyncChecks.Registered(service, DocumentEvents.SerifMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
 
-        plugin.Send("DOCUMENT_CLOSED", document);
+        pages.Send("DOCUMENT_CLOSE", new { documentFileName = path, documentName = "Brochure.pages", host = "Pages", senderId = "PAGES" });
         SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, DocumentEvents.SerifMd5) && !SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5),
-            "the document's temporary fonts deactivated after DOCUMENT_CLOSED");
+            "the document's temporary fonts deactivated after DOCUMENT_CLOSE");
     }
 }

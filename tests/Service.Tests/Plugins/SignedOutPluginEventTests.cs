@@ -3,7 +3,7 @@ using Service.Tests.Support;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-/// Issue 12 (the signed-out case) through the running service: a plug-in dealer registers and sends
+/// Plug-in events while nobody is signed in, through the running service: a plug-in dealer registers and sends
 /// the document and app events 056's PluginManagementSupervisorActor subscribes to; with nobody
 /// signed in each is refused with the supervisor's not-authenticated reply on the event's
 /// *_RESPONSE name: {eventType, correlationId, response: {Success false, the code's message,
