@@ -31,7 +31,6 @@ using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Helpers;
 using Quanero.PluginManagement.PluginProcessors;
 using Quanero.PluginManagement.Services;
-// using Quanero.Shareable.Contracts.ActorMessages.ActorLookupMessages;  // no such namespace in this code
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;

@@ -1,19 +1,12 @@
 using Akka.Actor;
 using Akka.Dispatch;
 using Akka.Event;
-// using Quanero.AuthManager.Contracts.Actors;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.SystemMessages;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.Messages;  // no such namespace in this code
 using Quanero.Database.Contracts.Enums;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.GraphQlClient.Interfaces;
-// using Quanero.HelperServiceBridge.Contracts.Interfaces;  // no such namespace in this code
 using Quanero.IWorkIntegration.Services.Interfaces;
-// using Quanero.PluginManagement.Configuration;  // no such namespace in this code
-// using Quanero.PluginManagement.Constants;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Interfaces;
-// using Quanero.PluginManagement.Contracts.Messages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Helpers;
 using Quanero.PluginManagement.Interfaces;

@@ -5,33 +5,15 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Quanero.PluginManagement.Contracts;
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.Models.Internal;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Constants;
 using Quanero.PluginManagement.Helpers;
-// using Quanero.PluginManagement.Logging;  // no such namespace in this code
-// using Quanero.PluginManagement.Configuration;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Services;
-// using Quanero.PluginManagement.Utils;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Extensions;  // no such namespace in this code
 using Quanero.Shareable.Contracts;
 using Quanero.Shareable.Actors;
-// using Quanero.Audit.Core;  // no such namespace in this code
-// using Quanero.Audit.Contracts.Constants;  // no such namespace in this code
 using Quanero.Audit.Contracts.Models;
-// using Quanero.AuthManager.Contracts.Services.Interfaces;  // no such namespace in this code
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.FontStorage.Contracts.Services.Interfaces;  // no such namespace in this code
 using Quanero.GraphQLClient.Contracts.Models;
-// using Quanero.GraphQLClient.Contracts.Services;  // no such namespace in this code
-// using Quanero.HelperServiceBridge.Contracts.Services;  // no such namespace in this code
-// using Quanero.Logger.Contracts.Services;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.Services;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Models.Options;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Services;  // no such namespace in this code
-// using Quanero.Sync.Contracts.Services;  // no such namespace in this code
-// using Quanero.ZeroMqDealer.Contracts.Services;  // no such namespace in this code
-// using QuaneroFontActorMessages = Quanero.Shareable.Core.Models.Internal.FontActorMessages;  // no such namespace in this code
 using System.Collections.Concurrent;
 using System.Text.Json;
 

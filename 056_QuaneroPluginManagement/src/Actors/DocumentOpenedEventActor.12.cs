@@ -2,20 +2,13 @@ using Akka.Actor;
 using Akka.Dispatch;
 using Akka.Event;
 using Quanero.AuthManager.Contracts.ActorMessages;
-// using Quanero.AuthManager.Contracts.Models.Unified;  // no such namespace in this code
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.FontStorage.Contracts.Mappers;
 using Quanero.HelperServiceBridge.Contracts;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
 using Quanero.PluginManagement.Contracts;
-// using Quanero.PluginManagement.Contracts.ActorMessages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.Models.Api;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Models.Enums;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Models.Graph;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Serialization;  // no such namespace in this code
 using Quanero.PluginManagement.Interfaces;
-// using Quanero.PluginManagement.Models;  // no such namespace in this code
 using Quanero.PluginManagement.Services;
 using Quanero.ZeroMqDealer.Contracts.ActorMessages;
 using System.Collections.Immutable;

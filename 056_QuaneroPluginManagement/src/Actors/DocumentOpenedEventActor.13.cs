@@ -7,20 +7,17 @@ using System.Text.Json.Serialization;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Akka.Event;
-// using Quanero.AuthManager.Contracts.Security;  // no such namespace in this code
 using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Services;
 using Quanero.Shareable.Actors;
-// using PluginMessages = Quanero.PluginManagement.Contracts.ActorMessages;  // no such namespace in this code
 using Quanero.Shareable.Core;
 using Quanero.Database.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.NotificationService.Contracts.ActorMessages;
 using Quanero.NotificationService.Contracts.Models;
 using Quanero.Shareable.Contracts.Interfaces;
-// using Quanero.Shareable.Core.Interfaces;  // no such namespace in this code
 using Quanero.Sync.Contracts.ActorMessages;
 using ZeroMqMessages = Quanero.ZeroMqDealer.Contracts.ActorMessages;
 

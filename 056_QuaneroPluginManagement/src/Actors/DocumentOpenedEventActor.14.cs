@@ -2,44 +2,20 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Event;
-// using Quanero.Audit.Contracts.ActorMessages.AuditMessages;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.ActorMessages.Authmanager;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.ActorMessages.TokenRefresh;  // no such namespace in this code
 using Quanero.AuthManager.Contracts.Models;
-// using Quanero.Database.Contracts.ActorMessages.ProjectFonts;  // no such namespace in this code
 using Quanero.Database.Contracts.Models;
 using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.FontStorage.Contracts.Models;
-// using Quanero.GraphQLClient.Contracts.ActorMessages.Assets;  // no such namespace in this code
-// using Quanero.GraphQLClient.Contracts.ActorMessages.Licensing;  // no such namespace in this code
-// using Quanero.GraphQLClient.Contracts.ActorMessages.UserAssets;  // no such namespace in this code
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-// using Quanero.HelperServiceBridge.Contracts.ActorMessages.Resolve;  // no such namespace in this code
-// using Quanero.HelperServiceBridge.Contracts.Models;  // no such namespace in this code
 using Quanero.IWorkIntegration.Contracts;
-// using Quanero.Logger.Contracts.ActorMessages;  // no such namespace in this code
-// using Quanero.Logger.Contracts.Models.QueryParams;  // no such namespace in this code
 using Quanero.NotificationService.Contracts.ActorMessages;
-// using Quanero.PluginManagement.Actors.ReportingWhitelist;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.ConflictChecker;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.MissingFonts;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.Plugin;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.Processors;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.PluginDocEvents;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.Utils;  // no such namespace in this code
-// using Quanero.Shareable.Contracts.ActorMessages;  // no such namespace in this code
-// using Quanero.Shareable.Contracts.ActorMessages.TempEvent;  // no such namespace in this code
-// using Quanero.Shareable.Contracts.Utils;  // no such namespace in this code
-// using Quanero.Sync.Contracts.ActorMessages.SyncDevice;  // no such namespace in this code
-// using Quanero.Sync.Contracts.Models.SyncDevice;  // no such namespace in this code
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.Shareable.Core.Extensions;
 using System.Collections.Immutable;
 using Akka.Dispatch;
-// using AccessRatio = Quanero.PluginManagement.Contracts.Models.PluginFontAccessRatio;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Actors;
 

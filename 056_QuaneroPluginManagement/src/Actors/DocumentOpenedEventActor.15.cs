@@ -4,20 +4,12 @@ using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Constants;
 using Quanero.GraphQLClient;
-// using Quanero.PluginManagement.Handlers;  // no such namespace in this code
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.Database.Contracts.Constants;  // no such namespace in this code
 using Quanero.PluginManagement.Services;
-// using Quanero.ZeroMqDealer.Contracts.Models;  // no such namespace in this code
-// using Quanero.ZeroMqDealer.Contracts.Models.Requests;  // no such namespace in this code
 using Quanero.FontStorage.Contracts.Interfaces;
 using Quanero.PluginManagement.Helpers;
-// using Quanero.PluginManagement.Contracts.Constants.DocumentData;  // no such namespace in this code
-// using Quanero.Shareable.Core.Models.Enums;  // no such namespace in this code
-// using static Quanero.Database.Contracts.Constants.UnifiedDatabaseConstants;  // no such namespace in this code
 using Quanero.AuthManager.Contracts.Interfaces;
 using Quanero.AuthManager.Contracts.Models;
-// using ZmqActor = Quanero.PluginManagement.Contracts.Constants.ZeroMq.ActorType;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Actors;
 

@@ -5,14 +5,11 @@ using Quanero.AuthManager.Contracts.ActorMessages;
 using Quanero.Database.Contracts;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.Logger.Contracts.Models.Data;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
-// using Quanero.PluginManagement.Contracts.Exceptions;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Helpers;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Services;
 using Quanero.Shareable.Contracts;
-// using Quanero.Shareable.Contracts.Extensions;  // no such namespace in this code
 using Quanero.Sync.Contracts.ActorMessages;
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 

@@ -12,19 +12,14 @@ using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.FontStorage.Contracts.Models;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.HelperServiceBridge.Contracts.ActorMessages;
-// using Quanero.PluginManagement.Contracts.ActorMessages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Helpers;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.Models.FontAction;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Services;  // no such namespace in this code
 using Quanero.PluginManagement.Interfaces;
 using Quanero.PluginManagement.Services;
-// using Quanero.PluginManagement.Shared.Interfaces;  // no such namespace in this code
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Sync.Contracts.Models;
 using FontItem = Quanero.PluginManagement.Contracts.Models.FontItem;
-// using OperationResultModel = Quanero.PluginManagement.Contracts.Models.OperationResult;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Actors;
 

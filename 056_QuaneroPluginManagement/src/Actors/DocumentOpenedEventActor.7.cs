@@ -1,32 +1,16 @@
 using System.Linq;
 using Akka.Actor;
 using Akka.Event;
-// using Quanero.Audit.Contracts.Constants;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.Actors;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.Messages;  // no such namespace in this code
-// using Quanero.Database.Contracts.Actors;  // no such namespace in this code
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.FontStorage.Contracts.Actors;  // no such namespace in this code
 using Quanero.FontStorage.Contracts.Models;
-// using Quanero.FontStorage.Contracts.Models.APICommunication;  // no such namespace in this code
-// using Quanero.FontStorage.Contracts.Models.APICommunication.Responses;  // no such namespace in this code
-// using Quanero.FontStorage.Contracts.Models.Enums;  // no such namespace in this code
-// using Quanero.GraphQLClient.Contracts.Actors;  // no such namespace in this code
-// using Quanero.GraphQLClient.Contracts.Messages;  // no such namespace in this code
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.Logger.Contracts;
-// using Quanero.Logger.Contracts.Messages;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.Actors;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.Enums;  // no such namespace in this code
 using Quanero.NotificationService.Contracts.Models;
 using Quanero.PluginManagement.Contracts;
-// using Quanero.PluginManagement.Contracts.Actors;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.Models.IncomingDataModels;  // no such namespace in this code
 using Quanero.Shareable.Actors;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Models;
-// using Quanero.Sync.Contracts.Messages;  // no such namespace in this code
 using Quanero.PluginManagement.Services;
 using Quanero.PluginManagement.Helpers;
 

@@ -1,26 +1,14 @@
 using Akka.Actor;
 using Akka.Event;
 using Microsoft.Extensions.Logging.Abstractions;
-// using Quanero.AuthManager.Contracts.Actors.Messages.AuthMessages;  // no such namespace in this code
-// using Quanero.AuthManager.Contracts.Services;  // no such namespace in this code
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.FontStorage.Contracts.ActorMessages;
-// using Quanero.GraphQLClient.Contracts.Components.SaveFonts.Models;  // no such namespace in this code
 using Quanero.Logger.Contracts;
-// using Quanero.Logger.Contracts.Models;  // no such namespace in this code
-// using Quanero.Logger.Shared.Contracts;  // no such namespace in this code
-// using Quanero.PluginManagement.Actors.Messages.Internal;  // no such namespace in this code
-// using Quanero.PluginManagement.Config;  // no such namespace in this code
-// using Quanero.PluginManagement.Cache;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts;
-// using Quanero.PluginManagement.Contracts.Actors;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Exceptions;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Helpers;
-// using Quanero.PluginManagement.Contracts.Messages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Helpers;
-// using Quanero.PluginManagement.Helpers.EventProcessing;  // no such namespace in this code
 using Quanero.PluginManagement.Interfaces;
 using Quanero.Shareable.Contracts.Models;
 using System;

@@ -2,33 +2,15 @@ using Akka.Actor;
 using Akka.Dispatch;
 using Akka.Event;
 using System.Collections.Concurrent;
-// using Quanero.Audit.Definitions;  // no such namespace in this code
-// using Quanero.Audit.Models;  // no such namespace in this code
 using Quanero.Audit.Services;
-// using Quanero.IWorkIntegration.Interfaces;  // no such namespace in this code
-// using Quanero.IWorkIntegration.Models;  // no such namespace in this code
-// using Quanero.Logger.Contracts.ActorMessages;  // no such namespace in this code
-// using Quanero.Logger.Contracts.Models;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.PluginManagement.Contracts.Interfaces;
-// using Quanero.PluginManagement.Contracts.ActorMessages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
-// using Quanero.PluginManagement.Ipc.Models;  // no such namespace in this code
-// using Quanero.PluginManagement.Ipc;  // no such namespace in this code
 using Quanero.PluginManagement.Services;
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.FontStorage.Contracts.ActorMessages;
-// using Quanero.PluginManagement.ActorSystem.ActorMessages;  // no such namespace in this code
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.PluginManagement.Ipc.Services;  // no such namespace in this code
-// using Quanero.PluginManagement.Ipc.Models;  // no such namespace in this code
-// using Quanero.GraphQLClient.Contracts.ActorMessages;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.ActorMessages.NotificationMessages;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.ActorMessages.WorkspaceMessages;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.Models.Notifications;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.Models.Workspace;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.ActorMessages.ProjectMessages;  // no such namespace in this code
 using Quanero.FontStorage.Contracts.ActorMessages;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Models.Unified;
@@ -38,15 +20,9 @@ using System.Text.Json;
 using JsonNode = System.Text.Json.Nodes.JsonNode;
 using JsonValueKind = System.Text.Json.JsonValueKind;
 using System.Linq;
-// using Quanero.PluginManagement.Services.Policies;  // no such namespace in this code
 
 using Quanero.AuthManager.Contracts.Models;
 using Quanero.AuthManager.Contracts.ActorMessages;
-// using Quanero.PluginManagement.Ipc.ActorMessages;  // no such namespace in this code
-// using Quanero.PluginManagement.Contracts.Models.SettingsOutbox;  // no such namespace in this code
-// using Quanero.PluginManagement.Models;  // no such namespace in this code
-// using Quanero.PluginManagement.PluginModels;  // no such namespace in this code
-// using Quanero.PluginManagement.Services.AppInfoMessage.Models;  // no such namespace in this code
 using Quanero.Shareable.Actors;
 using Quanero.PluginManagement.Contracts.Constants;
 using SystemIo = System.IO;
@@ -55,15 +31,9 @@ using System.Net.Http.Json;
 using System.Net.Http.Headers;
 using Quanero.AuthManager.Contracts.ActorMessages;
 using Quanero.AuthManager.Contracts.Models;
-// using Quanero.PluginManagement.Configuration;  // no such namespace in this code
-// using Quanero.Shareable.Core.Models;  // no such namespace in this code
 using Quanero.Shareable.Core.Constants;
-// using Quanero.PluginManagement.Models;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.IWorkIntegration.Models;  // no such namespace in this code
-// using Quanero.NotificationService.Contracts.ActorMessages.NotificationMessages;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
-// using Quanero.PluginManagement.Services.FontSetAlert;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Actors;
 

@@ -3,7 +3,6 @@ using Akka.Event;
 using Microsoft.Extensions.Logging;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
-// using Quanero.PluginManagement.Extensions;  // no such namespace in this code
 using Quanero.AuthManager.Contracts.Interfaces;
 // ReSharper disable ClassNeverInstantiated.Global
 

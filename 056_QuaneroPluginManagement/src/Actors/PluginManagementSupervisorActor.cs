@@ -11,7 +11,6 @@ using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessag
 using static Quanero.HelperServiceBridge.Contracts.ActorMessages.EventMessages;
 using Quanero.PluginManagement.Helpers;
 using Quanero.IWorkIntegration.Actors;
-// using Quanero.PluginManagement.Actors.EventActors;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Models;
 using Quanero.Shareable.Actors.Abstract;

@@ -3,9 +3,7 @@ using System.Threading.Tasks;
 using Akka.Actor;
 using Akka.Event;
 using Microsoft.Extensions.Options;
-// using Quanero.HelperServiceBridge.Contracts.ActorMessages.CommandMessages;  // no such namespace in this code
 using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessages;
-// using Quanero.HelperServiceBridge.Contracts.Constants;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Services;
 

@@ -6,7 +6,6 @@ using Quanero.Database.Contracts.Models.Unified;
 using Quanero.PluginManagement.Contracts.Enums;
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.PluginEvents;  // no such namespace in this code
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.PluginManagement.Services;

@@ -2,15 +2,11 @@ using System.Text.Json;
 using Akka.Event;
 using Quanero.Database.Contracts.Interfaces;
 using Quanero.Database.Contracts.Models.Unified;
-// using Quanero.GraphQLClient.Contracts.Interfaces;  // no such namespace in this code
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.PluginManagement.Contracts.Enums;
-// using Quanero.PluginManagement.Contracts.Extensions;  // no such namespace in this code
 using Quanero.PluginManagement.Contracts.Interfaces;
 using Quanero.PluginManagement.Contracts.Models;
-// using Quanero.PluginManagement.Contracts.PluginEvents;  // no such namespace in this code
 using Quanero.PluginManagement.Mappers;
-// using Quanero.Shareable.Actors.FontManagement.Contracts;  // no such namespace in this code
 
 namespace Quanero.PluginManagement.Services;
 
