@@ -5,12 +5,6 @@ using Service.Tests.Sync;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-<<<<<<< HEAD
-/// A document opened in InDesign: the event names the document only; 056 has the helper read the
-/// document's font data (FontExtractor_FetchSlugData, then the fonts of its XMP packet through
-/// FontExtractor_ReadAdobeData). The document here holds an XMP packet listing DejaVu Serif (in the
-/// seed user's library) and a font nobody knows, and no slug yet.
-=======
 /// The InDesign path: the event names the document only; 056 has the helper read the document's
 /// font data (FontExtractor_FetchSlugData, then the fonts of its XMP packet through
 /// FontExtractor_ReadAdobeData) and its id (FontExtractor_FetchDocumentId, the packet's
@@ -18,7 +12,6 @@ namespace Service.Tests.Plugins;
 /// library) and a font nobody knows, and no slug yet. On DOCUMENT_CLOSED the service has the helper
 /// write the activated fonts' data back into the document (FontExtractor_WriteSlugData; the helper
 /// stand-in keeps it between %%FontSlugBegin and %%FontSlugEnd).
->>>>>>> i28
 /// </summary>
 public sealed class InDesignDocumentTests(AuthFixture service) : IClassFixture<AuthFixture>
 {
