@@ -17,5 +17,14 @@ link "$stubs/mdls/mdls" /usr/bin/mdls
 link "$stubs/mdimport/mdimport" /usr/bin/mdimport
 link "$stubs/mdfind/mdfind" /usr/bin/mdfind
 link "$stubs/launchctl/launchctl" /bin/launchctl
+link "$stubs/dscl/dscl" /usr/bin/dscl
+link "$stubs/ditto/ditto" /usr/bin/ditto
+# sudo is Debian's (.ci/run installs it). The programs run `sudo -iu <user> ...`, which starts a
+# login environment: it keeps the variables that name the helper stand-in's fonts folders, so the
+# helper run that way works on the fonts the service registered.
+if [ -d /etc/sudoers.d ] && [ ! -e /etc/sudoers.d/macos-standins ]; then
+  echo 'Defaults env_keep += "FONTIOCORE_FONTS_DIR FONTIOCORE_SYSTEM_FONTS_DIRS"' > /etc/sudoers.d/macos-standins
+  chmod 0440 /etc/sudoers.d/macos-standins
+fi
 bash "$stubs/open/setup.sh"
 sh "$stubs/libFontIOCore/build.sh"

@@ -155,8 +155,7 @@ public sealed class AuthFixture : ServiceFixture
             },
             ["Analytics"] = new { Adobe = new { RequestUrl = url + "/intake/analytics/adobe/collection/batch" } },
             ["Audit"] = new { BaseUrl = url + "/intake/audit" },
-            ["OfflineMode"] = new { NetworkMonitorUrl = url + "/network/ping" },
-            ["Sync"] = new { RegistrationMethod = "Os" }
+            ["OfflineMode"] = new { NetworkMonitorUrl = url + "/network/ping" }
         });
     }
 

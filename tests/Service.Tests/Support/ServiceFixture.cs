@@ -21,14 +21,15 @@ namespace Service.Tests.Support;
 /// given to the service as ZeroMqConfiguration:SocketPath and to the helper stand-in as
 /// HELPER_SERVICE_SOCKET_PATH.</item>
 /// <item><see cref="FontsDir"/>: the helper's fonts folder (FONTIOCORE_FONTS_DIR).</item>
-/// <item>PATH starts with Root/bin: launchctl (stubs/launchctl; calls in <see cref="LaunchctlCalls"/>),
-/// and the test stand-ins dscl and sudo of Support/tools.</item>
+/// <item>PATH starts with Root/bin: launchctl (stubs/launchctl; calls in <see cref="LaunchctlCalls"/>).
+/// dscl, ditto and sudo are the machine's (stubs/setup-host.sh, Debian's sudo); dscl lists
+/// <see cref="UserName"/> with <see cref="Home"/> beside the machine's accounts.</item>
 /// <item><see cref="ConfigDir"/>: holds appsettings.custom.json (MTFNG_PUBLIC_CONFIG_PATH; read by
 /// Debug builds), made from the stand-in's URLs plus the extra settings JSON given to the
 /// constructor (deep-merged over them).</item>
 /// </list>
 /// Use: `IClassFixture&lt;ServiceFixture&gt;`, or derive with your own settings:
-/// `public sealed class MyFixture() : ServiceFixture("""{ "Sync": { "RegistrationMethod": "Os" } }""");`
+/// `public sealed class MyFixture() : ServiceFixture("""{ "Audit": { "DebounceDelayMs": 50 } }""");`
 /// (xunit wants one public constructor, so the one taking settings is protected).
 /// The constructor starts the service and returns once it logged its last startup step, a dealer
 /// got ROUTER_ACK and GET_BACKGROUND_SERVICE_STATE answers Initialized. <see cref="Connect"/>
@@ -95,15 +96,10 @@ public class ServiceFixture : IDisposable
             ["HELPER_SERVICE_SOCKET_PATH"] = Endpoint,
             ["FONTIOCORE_FONTS_DIR"] = FontsDir,
         };
-        // The macOS tools the service runs, first on PATH: stubs/launchctl and the test stand-ins in
-        // Support/tools (dscl lists this machine's accounts plus the test user whose home is Home).
+        // launchctl first on PATH (stubs/launchctl); the dscl stand-in lists the test user whose home is Home.
         string bin = Path.Combine(Root, "bin");
         Directory.CreateDirectory(bin);
         File.CreateSymbolicLink(Path.Combine(bin, "launchctl"), Path.Combine(RepoRoot, "stubs", "launchctl", "launchctl"));
-        foreach (string tool in new[] { "dscl", "sudo" })
-        {
-            File.CreateSymbolicLink(Path.Combine(bin, tool), Path.Combine(RepoRoot, "tests", "Service.Tests", "Support", "tools", tool));
-        }
 
         Environment["PATH"] = bin + ":" + System.Environment.GetEnvironmentVariable("PATH");
         Environment["LAUNCHCTL_STANDIN_DIR"] = Path.Combine(Root, "launchctl");
