@@ -22,7 +22,7 @@ namespace Service.Tests.Support;
 /// HELPER_SERVICE_SOCKET_PATH.</item>
 /// <item><see cref="FontsDir"/>: the helper's fonts folder (FONTIOCORE_FONTS_DIR).</item>
 /// <item>PATH starts with Root/bin: launchctl (stubs/launchctl; calls in <see cref="LaunchctlCalls"/>).
-/// dscl, ditto and sudo are the machine's (stubs/setup-host.sh, Debian's sudo); dscl lists
+/// dscl and sudo are the machine's (stubs/setup-host.sh, Debian's sudo); dscl lists
 /// <see cref="UserName"/> with <see cref="Home"/> beside the machine's accounts.</item>
 /// <item><see cref="ConfigDir"/>: holds appsettings.custom.json (MTFNG_PUBLIC_CONFIG_PATH; read by
 /// Debug builds), made from the stand-in's URLs plus the extra settings JSON given to the
