@@ -5,7 +5,7 @@ namespace Quanero.Strawberry.GraphClient;
 /// stream, with the variations input as its only variable.
 /// </summary>
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-public class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery
+public partial class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery
     , global::StrawberryShake.IOperationRequestFactory
 {
     private readonly global::StrawberryShake.IOperationExecutor<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> _operationExecutor;
@@ -20,24 +20,25 @@ public class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDo
         // "SyncedVariationsInput" serializer shows up here and not on the first request. Unlike
         // the executor, serializerResolver is not null-checked and would fail on this line.
         _syncedVariationsInputFormatter = serializerResolver.GetInputValueFormatter("SyncedVariationsInput");
+        _getDownloadUrlInputFormatter = serializerResolver.GetInputValueFormatter("GetDownloadUrlInput");
     }
 
     /// <inheritdoc />
     global::System.Type global::StrawberryShake.IOperationRequestFactory.ResultType { get; } =
         typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);
 
-    /// <inheritdoc cref="global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery.ExecuteAsync(Quanero.Sharable.Graph.SyncedVariationsInput, System.Threading.CancellationToken)" />
+    /// <inheritdoc cref="global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery.ExecuteAsync(Quanero.Strawberry.GraphClient.SyncedVariationsInput, System.Threading.CancellationToken)" />
     public async global::System.Threading.Tasks.Task<global::StrawberryShake.IOperationResult<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>> ExecuteAsync(
-        global::Quanero.Sharable.Graph.SyncedVariationsInput input,
+        global::Quanero.Strawberry.GraphClient.SyncedVariationsInput input,
         global::System.Threading.CancellationToken cancellationToken = default)
     {
         var request = CreateRequest(input);
         return await _operationExecutor.ExecuteAsync(request, cancellationToken).ConfigureAwait(false);
     }
 
-    /// <inheritdoc cref="global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery.Watch(Quanero.Sharable.Graph.SyncedVariationsInput, global::StrawberryShake.ExecutionStrategy?)" />
+    /// <inheritdoc cref="global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery.Watch(Quanero.Strawberry.GraphClient.SyncedVariationsInput, global::StrawberryShake.ExecutionStrategy?)" />
     public global::System.IObservable<global::StrawberryShake.IOperationResult<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>> Watch(
-        global::Quanero.Sharable.Graph.SyncedVariationsInput input,
+        global::Quanero.Strawberry.GraphClient.SyncedVariationsInput input,
         global::StrawberryShake.ExecutionStrategy? strategy = default)
     {
         var request = CreateRequest(input);
@@ -48,7 +49,7 @@ public class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDo
     /// Every request carries exactly one variable, "input", so ExecuteAsync and Watch send the same
     /// request shape.
     /// </summary>
-    private global::StrawberryShake.OperationRequest CreateRequest(global::Quanero.Sharable.Graph.SyncedVariationsInput input)
+    private global::StrawberryShake.OperationRequest CreateRequest(global::Quanero.Strawberry.GraphClient.SyncedVariationsInput input)
     {
         var variables = new global::System.Collections.Generic.Dictionary<string, object?>();
         variables.Add("input", FormatInput(input));
@@ -78,7 +79,7 @@ public class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDo
     /// <exception cref="global::System.ArgumentException">
     /// The specified value has an invalid runtime representation.
     /// </exception>
-    private object? FormatInput(global::Quanero.Sharable.Graph.SyncedVariationsInput? value)
+    private object? FormatInput(global::Quanero.Strawberry.GraphClient.SyncedVariationsInput? value)
     {
         // A null input is passed through as a null variable without calling the formatter, so the
         // server sees an explicit null for "input".

@@ -1,11 +1,11 @@
 namespace Quanero.Strawberry.GraphClient {
     [System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlSyncedVariationsQueryDocument : global::StrawberryShake.IDocument
+    public class GetDownloadUrlQueryDocument : global::StrawberryShake.IDocument
     {
         public global::StrawberryShake.DocumentHash Hash { get; } =
             new global::StrawberryShake.DocumentHash("md5Hash", "79ede55a690ff279a593f0400667dce4");
 
-        private GetDownloadUrlSyncedVariationsQueryDocument()
+        private GetDownloadUrlQueryDocument()
         {
         }
 
@@ -28,6 +28,6 @@ namespace Quanero.Strawberry.GraphClient {
         /// <summary>
         /// An instance of this document.
         /// </summary>
-        public static GetDownloadUrlSyncedVariationsQueryDocument Instance { get; } = new GetDownloadUrlSyncedVariationsQueryDocument();
+        public static GetDownloadUrlQueryDocument Instance { get; } = new GetDownloadUrlQueryDocument();
     }
 }

@@ -753,26 +753,13 @@ namespace Quanero.Strawberry.GraphClient
     }
 
     /// <summary>
-    /// Runs the GetDownloadUrl query: formats the variables, sends the document and returns the typed result.
+    /// The newer form of GetDownloadUrl (getDownloadUrl for a GetDownloadUrlInput), beside the older form in GetDownloadUrlQuery.cs.
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
     public partial class GetDownloadUrlQuery : global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery
     {
-        private readonly global::StrawberryShake.IOperationExecutor<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> _operationExecutor;
         private readonly global::StrawberryShake.Serialization.IInputValueFormatter _getDownloadUrlInputFormatter;
         private global::System.Collections.Immutable.ImmutableArray<global::System.Action<global::StrawberryShake.OperationRequest>> _configure =
             global::System.Collections.Immutable.ImmutableArray<global::System.Action<global::StrawberryShake.OperationRequest>>.Empty;
-
-        public GetDownloadUrlQuery(
-            global::StrawberryShake.IOperationExecutor<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> operationExecutor,
-            global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
-        {
-            _operationExecutor = operationExecutor ?? throw new global::System.ArgumentNullException(nameof(operationExecutor));
-            _getDownloadUrlInputFormatter = serializerResolver.GetInputValueFormatter("GetDownloadUrlInput");
-            _syncedVariationsInputFormatter = serializerResolver.GetInputValueFormatter("SyncedVariationsInput");
-        }
-
-        global::System.Type global::StrawberryShake.IOperationRequestFactory.ResultType => typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);
 
         public global::Quanero.Strawberry.GraphClient.IGetDownloadUrlQuery With(global::System.Action<global::StrawberryShake.OperationRequest> configure)
         {
@@ -813,15 +800,10 @@ namespace Quanero.Strawberry.GraphClient
         {
             var variables = new global::System.Collections.Generic.Dictionary<string, object?>();
             variables.Add("input", FormatInput(input));
-            return CreateRequest(variables);
-        }
-
-        private global::StrawberryShake.OperationRequest CreateRequest(global::System.Collections.Generic.IReadOnlyDictionary<string, object?>? variables)
-        {
             return new global::StrawberryShake.OperationRequest(
-                id: GetDownloadUrlQueryDocument.Instance.Hash.Value,
+                id: GetDownloadUrlDownloadUrlsQueryDocument.Instance.Hash.Value,
                 name: "GetDownloadUrl",
-                document: GetDownloadUrlQueryDocument.Instance,
+                document: GetDownloadUrlDownloadUrlsQueryDocument.Instance,
                 variables: variables);
         }
 
@@ -834,22 +816,19 @@ namespace Quanero.Strawberry.GraphClient
 
             return _getDownloadUrlInputFormatter.Format(value);
         }
-
-        global::StrawberryShake.OperationRequest global::StrawberryShake.IOperationRequestFactory.Create(global::System.Collections.Generic.IReadOnlyDictionary<string, object?> variables)
-            => CreateRequest(variables);
     }
 
     /// <summary>
     /// The GetDownloadUrl document: <c>query GetDownloadUrl($input: GetDownloadUrlInput!) { getDownloadUrl(input: $input) { __typename success errors { __typename code message } downloadUrls { __typename md5 url } } }</c>
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlQueryDocument : global::StrawberryShake.IDocument
+    public class GetDownloadUrlDownloadUrlsQueryDocument : global::StrawberryShake.IDocument
     {
-        private GetDownloadUrlQueryDocument()
+        private GetDownloadUrlDownloadUrlsQueryDocument()
         {
         }
 
-        public static GetDownloadUrlQueryDocument Instance { get; } = new GetDownloadUrlQueryDocument();
+        public static GetDownloadUrlDownloadUrlsQueryDocument Instance { get; } = new GetDownloadUrlDownloadUrlsQueryDocument();
 
         public global::StrawberryShake.OperationKind Kind => global::StrawberryShake.OperationKind.Query;
 
@@ -1473,9 +1452,9 @@ namespace Quanero.Strawberry.GraphClient
 
         public global::StrawberryShake.OperationKind Kind => global::StrawberryShake.OperationKind.Query;
 
-        public global::System.ReadOnlySpan<byte> Body => "query GetFontProjectAllStyles($input: GetAssetInput!) { getAsset(input: $input) { __typename ... on FontProject { id name families { __typename totalCount pageInfo { __typename pageNum pageSize hasNextPage } nodes { __typename ... on ImportedFamily { id name foundry { __typename name } styles { __typename totalCount nodes { __typename ... on ImportedStyle { id name accessRequestStatus { __typename accesses isAccessRequested } classification { __typename weight stretch style } variations { __typename nodes { __typename ... on ImportedDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId channel expiryDate activatedStatus { __typename activationState } isUnavailable importScope } ... on InventoryDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId typographicSubFamilyName typographyFamilyName channel expiryDate variationIdentifier versionSequence activatedStatus { __typename activationState } isUnavailable } } } } ... on InventoryStyle { id name classification { __typename weight stretch style } variations { __typename nodes { __typename } } } } } } ... on InventoryFamily { id name foundry { __typename name } styles { __typename totalCount nodes { __typename } } } } } } } }"u8;
+        public global::System.ReadOnlySpan<byte> Body => "query GetFontProjectAllStyles($input: GetAssetInput!) { getAsset(input: $input) { __typename ... on FontProject { id name families { __typename totalCount pageInfo { __typename pageNum pageSize hasNextPage } nodes { __typename ... on ImportedFamily { id name foundry { __typename name } styles { __typename totalCount nodes { __typename ... on ImportedStyle { id name accessRequestStatus { __typename accesses isAccessRequested } classification { __typename weight stretch style } variations { __typename nodes { __typename ... on ImportedDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId channel expiryDate activatedStatus { __typename activationState } isUnavailable importScope } ... on InventoryDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId typographicSubFamilyName typographyFamilyName channel expiryDate variationIdentifier versionSequence activatedStatus { __typename activationState } isUnavailable } } } } ... on InventoryStyle { id name classification { __typename weight stretch style } variations { __typename nodes { __typename ... on ImportedDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId channel expiryDate activatedStatus { __typename activationState } isUnavailable importScope } ... on InventoryDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId typographicSubFamilyName typographyFamilyName channel expiryDate variationIdentifier versionSequence activatedStatus { __typename activationState } isUnavailable } } } } } } } ... on InventoryFamily { id name foundry { __typename name } styles { __typename totalCount nodes { __typename ... on ImportedStyle { id name accessRequestStatus { __typename accesses isAccessRequested } classification { __typename weight stretch style } variations { __typename nodes { __typename ... on ImportedDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId channel expiryDate activatedStatus { __typename activationState } isUnavailable importScope } ... on InventoryDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId typographicSubFamilyName typographyFamilyName channel expiryDate variationIdentifier versionSequence activatedStatus { __typename activationState } isUnavailable } } } } ... on InventoryStyle { id name classification { __typename weight stretch style } variations { __typename nodes { __typename ... on ImportedDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId channel expiryDate activatedStatus { __typename activationState } isUnavailable importScope } ... on InventoryDesktopVariation { id pimId name md5 psName fontSenseId format version glyphCount variety upgradeNote materialNumber isCustom globalCustomerId typographicSubFamilyName typographyFamilyName channel expiryDate variationIdentifier versionSequence activatedStatus { __typename activationState } isUnavailable } } } } } } } } } } } }"u8;
 
-        public global::StrawberryShake.DocumentHash Hash { get; } = new global::StrawberryShake.DocumentHash("md5Hash", "efc77a9106691e31a2a8811cf9cfe7a7");
+        public global::StrawberryShake.DocumentHash Hash { get; } = new global::StrawberryShake.DocumentHash("md5Hash", "487de99ee7947f6c41382b053c5e1c42");
 
         public override string ToString() => global::System.Text.Encoding.UTF8.GetString(Body);
     }

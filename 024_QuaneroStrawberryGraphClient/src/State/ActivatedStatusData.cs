@@ -9,7 +9,7 @@ namespace Quanero.Strawberry.GraphClient.State
     /// Immutable activation snapshot; only __typename is required.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "16.0.0.0")]
-    public class ActivatedStatusData
+    public partial class ActivatedStatusData
     {
         public ActivatedStatusData(string __typename, string? activationState = null, global::System.DateTimeOffset? activatedOn = null, global::System.DateTimeOffset? deactivatedOn = null)
         {

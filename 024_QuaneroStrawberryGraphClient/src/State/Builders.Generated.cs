@@ -129,28 +129,61 @@ namespace Quanero.Strawberry.GraphClient.State
     }
 
     /// <summary>
-    /// Reads the getDownloadUrl field (or, for the older form, getSyncedVariations) of a GetDownloadUrl response into its entity data.
+    /// The getDownloadUrl field of the newer form of GetDownloadUrl, read beside the older form's getSyncedVariations
+    /// (State/GetDownloadUrlBuilder.cs).
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlBuilder : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>
+    public partial class GetDownloadUrlBuilder
     {
-        private readonly JsonEntityReader _reader;
-
-        public GetDownloadUrlBuilder(
-            global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> resultDataFactory,
-            global::StrawberryShake.Serialization.ISerializerResolver serializerResolver)
+        private global::Quanero.Strawberry.GraphClient.State.DownloadUrlResponseData? Deserialize_IGetDownloadUrl_GetDownloadUrl(global::System.Text.Json.JsonElement? obj)
         {
-            ResultDataFactory = resultDataFactory ?? throw new global::System.ArgumentNullException(nameof(resultDataFactory));
-            _reader = new JsonEntityReader(serializerResolver);
+            if (obj is null || obj.Value.ValueKind == global::System.Text.Json.JsonValueKind.Null)
+            {
+                return null;
+            }
+
+            return new global::Quanero.Strawberry.GraphClient.State.DownloadUrlResponseData(
+                __typename: obj.Value.GetProperty("__typename").GetString()!,
+                success: _booleanParser.Parse(obj.Value.GetProperty("success").GetBoolean()),
+                errors: Deserialize_ErrorDetailDataArray(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "errors")),
+                downloadUrls: Deserialize_DownloadUrlDataArray(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "downloadUrls")));
         }
 
-        protected override global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult> ResultDataFactory { get; }
-
-        protected override global::StrawberryShake.IOperationResultDataInfo BuildData(global::System.Text.Json.JsonElement obj)
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData>? Deserialize_ErrorDetailDataArray(global::System.Text.Json.JsonElement? obj)
         {
-            return new GetDownloadUrlResultInfo(
-                _reader.Read<DownloadUrlResponseData>(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "getDownloadUrl")),
-                _reader.Read<VariationConnectionData>(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(obj, "getSyncedVariations")));
+            if (obj is null || obj.Value.ValueKind == global::System.Text.Json.JsonValueKind.Null)
+            {
+                return null;
+            }
+
+            var list = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.ErrorDetailData>();
+            foreach (var element in obj.Value.EnumerateArray())
+            {
+                list.Add(new global::Quanero.Strawberry.GraphClient.State.ErrorDetailData(
+                    __typename: element.GetProperty("__typename").GetString()!,
+                    code: Deserialize_String(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(element, "code")),
+                    message: Deserialize_String(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(element, "message"))));
+            }
+
+            return list;
+        }
+
+        private global::System.Collections.Generic.IReadOnlyList<global::Quanero.Strawberry.GraphClient.State.DownloadUrlData>? Deserialize_DownloadUrlDataArray(global::System.Text.Json.JsonElement? obj)
+        {
+            if (obj is null || obj.Value.ValueKind == global::System.Text.Json.JsonValueKind.Null)
+            {
+                return null;
+            }
+
+            var list = new global::System.Collections.Generic.List<global::Quanero.Strawberry.GraphClient.State.DownloadUrlData>();
+            foreach (var element in obj.Value.EnumerateArray())
+            {
+                list.Add(new global::Quanero.Strawberry.GraphClient.State.DownloadUrlData(
+                    __typename: element.GetProperty("__typename").GetString()!,
+                    md5: Deserialize_NonNullableString(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(element, "md5")),
+                    url: Deserialize_NonNullableString(global::StrawberryShake.Json.JsonElementExtensions.GetPropertyOrNull(element, "url"))));
+            }
+
+            return list;
         }
     }
 

@@ -6,7 +6,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class FamilyConnectionData
+    public partial class FamilyConnectionData
         : IPaginationData
     {
         public FamilyConnectionData(

@@ -8,7 +8,7 @@ using StrawberryShake.Serialization;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlBuilder
+    public partial class GetDownloadUrlBuilder
         : global::StrawberryShake.OperationResultBuilder<global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult>
     {
         private readonly global::StrawberryShake.Serialization.ILeafValueParser<string, string> _iDParser;
@@ -53,7 +53,9 @@ namespace Quanero.Strawberry.GraphClient.State
         {
             return new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResultInfo(
                 Deserialize_IGetDownloadUrl_GetSyncedVariations(
-                    obj.GetPropertyOrNull("getSyncedVariations")));
+                    obj.GetPropertyOrNull("getSyncedVariations")),
+                Deserialize_IGetDownloadUrl_GetDownloadUrl(
+                    obj.GetPropertyOrNull("getDownloadUrl")));
         }
 
         /// <summary>

@@ -236,13 +236,10 @@ namespace Quanero.Strawberry.GraphClient.State
     }
 }
 
-// The getSyncedVariations-based GetDownloadUrl (older schema) is superseded by
-// GetDownloadUrlOperation.cs; kept out of the build.
-#if STRAWBERRY_LEGACY_GETDOWNLOADURL
 namespace Quanero.Strawberry.GraphClient.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult>, global::StrawberryShake.IOperationResultDataFactory
+    public partial class GetDownloadUrlResultFactory : global::StrawberryShake.IOperationResultDataFactory<global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult>, global::StrawberryShake.IOperationResultDataFactory
     {
         System.Type global::StrawberryShake.IOperationResultDataFactory.ResultType =>
             typeof(global::Quanero.Strawberry.GraphClient.IGetDownloadUrlResult);
@@ -254,6 +251,7 @@ namespace Quanero.Strawberry.GraphClient.State
             if (dataInfo is global::Quanero.Strawberry.GraphClient.State.GetDownloadUrlResultInfo info)
             {
                 return new global::Quanero.Strawberry.GraphClient.GetDownloadUrlResult(
+                    MapIGetDownloadUrl_GetDownloadUrl(info.GetDownloadUrl),
                     MapIGetDownloadUrl_GetSyncedVariations(info.GetSyncedVariations));
             }
             else
@@ -274,7 +272,7 @@ namespace Quanero.Strawberry.GraphClient.State
                     "VariationConnection",
                     System.StringComparison.Ordinal)) ?? false)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_VariationConnection(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_VariationConnection(
                     MapIGetDownloadUrl_GetSyncedVariations_NodesNonNullableArray(data.Nodes));
             }
             else
@@ -306,7 +304,7 @@ namespace Quanero.Strawberry.GraphClient.State
             global::Quanero.Strawberry.GraphClient.IGetDownloadUrl_GetSyncedVariations_Nodes? returnValue = default!;
             if (data is global::Quanero.Strawberry.GraphClient.State.InventoryDesktopVariationData inventoryDesktop)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryDesktopVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryDesktopVariation(
                     inventoryDesktop.__typename ?? throw new System.ArgumentNullException(),
                     inventoryDesktop.Md5,
                     inventoryDesktop.SignedUrl);
@@ -314,7 +312,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.InventoryWebVariationData
                 inventoryWeb)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryWebVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_InventoryWebVariation(
                     inventoryWeb.__typename ?? throw new System.ArgumentNullException(),
                     inventoryWeb.Md5,
                     inventoryWeb.SignedUrl);
@@ -322,7 +320,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedDesktopVariationData
                 importedDesktop)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_ImportedDesktopVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_ImportedDesktopVariation(
                     importedDesktop.__typename ?? throw new System.ArgumentNullException(),
                     importedDesktop.Md5,
                     importedDesktop.SignedUrl);
@@ -330,7 +328,7 @@ namespace Quanero.Strawberry.GraphClient.State
             else if (data is global::Quanero.Strawberry.GraphClient.State.ImportedWebVariationData
                 importedWeb)
             {
-                returnValue = new global::Quanero.Strawberry.GraphClient.State.GetDownloadUrl_GetSyncedVariations_Nodes_ImportedWebVariation(
+                returnValue = new global::Quanero.Strawberry.GraphClient.GetDownloadUrl_GetSyncedVariations_Nodes_ImportedWebVariation(
                     importedWeb.__typename ?? throw new System.ArgumentNullException(),
                     importedWeb.Md5,
                     importedWeb.SignedUrl);
@@ -352,7 +350,7 @@ namespace Quanero.Strawberry.GraphClient.State
 namespace Quanero.Strawberry.GraphClient.State
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("StrawberryShake", "13.9.12.0")]
-    public class GetDownloadUrlResultInfo : global::StrawberryShake.IOperationResultDataInfo
+    public partial class GetDownloadUrlResultInfo : global::StrawberryShake.IOperationResultDataInfo
     {
         public GetDownloadUrlResultInfo(
             global::Quanero.Strawberry.GraphClient.State.VariationConnectionData? getSyncedVariations)
@@ -374,4 +372,3 @@ namespace Quanero.Strawberry.GraphClient.State
         }
     }
 }
-#endif

@@ -5,7 +5,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class ImportedWebVariationData
+    public partial class ImportedWebVariationData
         : ITypeSystemData,
           IVariationData
     {

@@ -5,7 +5,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class InventoryDesktopVariationData
+    public partial class InventoryDesktopVariationData
         : ITypeSystemData,
           IVariationData
     {
@@ -16,7 +16,7 @@ namespace Quanero.Strawberry.GraphClient.State
             string psName = default,
             string fileName = default,
             string format = default,
-            string globalCustomerId = default,
+            global::System.Guid? globalCustomerId = default,
             bool? isDeleted = default,
             string id = default,
             bool? isCustom = default,
@@ -51,7 +51,7 @@ namespace Quanero.Strawberry.GraphClient.State
 
         public string Format { get; }
 
-        public string GlobalCustomerId { get; }
+        public global::System.Guid? GlobalCustomerId { get; }
 
         public bool? IsDeleted { get; }
 

@@ -5,7 +5,7 @@ using StrawberryShake;
 namespace Quanero.Strawberry.GraphClient.State
 {
     [GeneratedCode("StrawberryShake", "13.9.12.0")]
-    public class InventoryFamilyData
+    public partial class InventoryFamilyData
         : ITypeSystemData,
           IFamilyData
     {
