@@ -25,6 +25,15 @@ public partial class RunningAppsCheckView : UserControl, IDisposable
     private bool _disposed;
 
     /// <summary>
+    /// Creates the view with its own view model (default dependencies) and a panel of its own, as the other views
+    /// are created without arguments.
+    /// </summary>
+    public RunningAppsCheckView()
+        : this(new Panel(), RunningAppsViewModel.Create())
+    {
+    }
+
+    /// <summary>
     /// Creates a new instance of RunningAppsCheckView.
     /// </summary>
     /// <param name="parentPanel">The panel whose content is replaced when navigating on.</param>
