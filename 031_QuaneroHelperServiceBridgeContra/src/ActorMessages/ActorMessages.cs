@@ -298,9 +298,7 @@ public class InstalledFontRawItem
 /// </summary>
 public static class EventMessages
 {
-    // Left out of the build: repeats of the pub/sub messages in Quanero.Shareable.Contracts.Messages
-    // (092), which the ZeroMQ supervisor sends and the callers of this class use.
-    // public sealed record SubscribeMessage(string EventType, IActorRef Subscriber);
-    // public sealed record UnSubscribeMessage(string EventType, IActorRef Subscriber);
-    // public sealed record ForwardMessage<T>(string MessageType, T Content);
+    public sealed record SubscribeMessage(string EventType, IActorRef Subscriber);
+    public sealed record UnSubscribeMessage(string EventType, IActorRef Subscriber);
+    public sealed record ForwardMessage<T>(string MessageType, T Content);
 }

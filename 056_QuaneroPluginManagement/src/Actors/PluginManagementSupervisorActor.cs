@@ -20,6 +20,7 @@ using Quanero.Shareable.Contracts.Configurations;
 using Quanero.Shareable.Contracts.Enums;
 using Quanero.Shareable.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Messages;
+using UnSubscribeMessage = Quanero.Shareable.Contracts.Messages.UnSubscribeMessage;
 using Quanero.ZeroMqDealer.Contracts;
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 using Quanero.ZeroMqDealer.Contracts.Interfaces;
@@ -103,7 +104,7 @@ public class PluginManagementSupervisorActor : QuaneroSupervisorReceiveActor
         
         // Message handlers - generic forwarded message router
         // ZeroMqMessageReceivedForwarded base handler: routes events to specialized actors AFTER auth check
-        ReceiveAsync<ForwardMessage<ZeroMqMessageReceived>>(async msg => 
+        ReceiveAsync<Quanero.Shareable.Contracts.Messages.ForwardMessage<ZeroMqMessageReceived>>(async msg => 
         {
             // Logs the full message payload at debug level.
             Logger.Debug("[SUPERVISOR] FORWARDED MESSAGE RECEIVED: Type='{0}' from '{1}', Data='{2}' - routing to specialized actor",

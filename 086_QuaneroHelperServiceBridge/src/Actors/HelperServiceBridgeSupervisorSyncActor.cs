@@ -10,6 +10,7 @@ using static Quanero.HelperServiceBridge.Contracts.ActorMessages.TransportMessag
 using Quanero.HelperServiceBridge.Contracts.Enums;
 using Quanero.Shareable.Actors.Factories;
 using Quanero.Shareable.Contracts.Messages;
+using UnSubscribeMessage = Quanero.Shareable.Contracts.Messages.UnSubscribeMessage;
 using static Quanero.ZeroMqDealer.Contracts.ActorMessages.ZeroMqMessages;
 
 namespace Quanero.HelperServiceBridge.Actors;
@@ -105,7 +106,7 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
     private void Busy()
     {
         // Handle response from Helper Service
-        Receive<ForwardMessage<ZeroMqMessageReceived>>(HandleHelperServiceResponse);
+        Receive<Quanero.Shareable.Contracts.Messages.ForwardMessage<ZeroMqMessageReceived>>(HandleHelperServiceResponse);
        
         // Stash all other messages
         ReceiveAny(msg =>
@@ -403,7 +404,7 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
     /// <summary>
     /// Handles response from Helper Service, forwards to saved sender.
     /// </summary>
-    private void HandleHelperServiceResponse(ForwardMessage<ZeroMqMessageReceived> msg)
+    private void HandleHelperServiceResponse(Quanero.Shareable.Contracts.Messages.ForwardMessage<ZeroMqMessageReceived> msg)
     {
         try
         {
