@@ -3,8 +3,8 @@
 namespace Quanero.Strawberry.GraphClient
 {
     /// <summary>
-    /// Signed download links for a set of MD5s (getDownloadUrl). Replaces the older
-    /// getSyncedVariations-based GetDownloadUrl query, which only the older client used.
+    /// Signed download links for a set of MD5s (getDownloadUrl), beside the older
+    /// getSyncedVariations-based form (IGetDownloadUrlQuery.cs), which the older client uses.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("StrawberryShake", "16.0.0.0")]
     public partial interface IGetDownloadUrlQuery : global::StrawberryShake.IOperationRequestFactory

@@ -18,11 +18,27 @@ public static class DocumentEvents
     public const string SerifBoldMd5 = "5ffa57f6833dbddfac376e25024fb012";
     public const string Unknown = "Unknown-Regular";
 
-    public static Dictionary<string, object> Document(ServiceFixture service)
+    /// <summary>The seed project's document (stubs/ServerStandIn/data/seed.json, project "Brand refresh").</summary>
+    public const string ProjectDocumentId = "doc-brand-refresh-0001";
+
+    /// <summary>
+    /// The Pages document; with a document identifier it is a package folder whose Metadata/DocumentIdentifier
+    /// holds it, which 017's MacDocumentIdentifierExtractor reads.
+    /// </summary>
+    public static Dictionary<string, object> Document(ServiceFixture service, string? documentIdentifier = null)
     {
         string documentPath = Path.Combine(service.Home, "Documents", "Brochure.pages");
         Directory.CreateDirectory(Path.GetDirectoryName(documentPath)!);
-        File.WriteAllText(documentPath, "");
+        if (documentIdentifier is null)
+        {
+            File.WriteAllText(documentPath, "");
+        }
+        else
+        {
+            Directory.CreateDirectory(Path.Combine(documentPath, "Metadata"));
+            File.WriteAllText(Path.Combine(documentPath, "Metadata", "DocumentIdentifier"), documentIdentifier);
+        }
+
         var fonts = new[] { "DejaVuSerif", "DejaVuSerif-Bold", Unknown };
         return new Dictionary<string, object>
         {
@@ -54,12 +70,16 @@ public static class DocumentEvents
 
 public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFixture<AuthFixture>
 {
+    /// <summary>
+    /// The document belongs to the seed project: the incorrect-project-fonts check reads the project's font list
+    /// (GetFontProjectAllStyles) and completes; its fonts are this machine's (source Local), which the check leaves out.
+    /// </summary>
     [Fact]
     public void Document_opened_resolves_the_library_fonts_and_lists_the_unknown_one_as_unavailable()
     {
         using var tray = service.Connect("MT_TRAY_PLUGIN");
         using var plugin = service.Connect("Pages");
-        var fontData = DocumentEvents.Open(service, tray, plugin, DocumentEvents.Document(service));
+        var fontData = DocumentEvents.Open(service, tray, plugin, DocumentEvents.Document(service, DocumentEvents.ProjectDocumentId));
 
         var unavailable = fontData.GetProperty("UnAvailable");
         Assert.Equal("Completed", unavailable.GetProperty("Status").GetString());
@@ -67,6 +87,8 @@ public sealed class SignedInDocumentOpenedTests(AuthFixture service) : IClassFix
         var documentFonts = fontData.GetProperty("DocumentsFonts").GetProperty("Data").EnumerateArray().ToList();
         Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifMd5);
         Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
+        var incorrect = fontData.GetProperty("IncorrectProjectFonts");
+        Assert.Equal(("Completed", 0), (incorrect.GetProperty("Status").GetString(), incorrect.GetProperty("Count").GetInt32()));
     }
 }
 
