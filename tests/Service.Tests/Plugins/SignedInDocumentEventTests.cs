@@ -29,12 +29,19 @@ public static class DocumentEvents
         service.Start();
     }
 
-    /// <summary>A Pages document whose fonts the Spotlight stand-in's index lists (kMDItemFonts), as the iWork monitor reads them.</summary>
+    /// <summary>The seed project's document (stubs/ServerStandIn/data/seed.json, project "Brand refresh").</summary>
+    public const string ProjectDocumentId = "doc-brand-refresh-0001";
+
+    /// <summary>
+    /// A Pages document of the seed project whose fonts the Spotlight stand-in's index lists (kMDItemFonts), as the
+    /// iWork monitor reads them: a package folder whose Metadata/DocumentIdentifier (read by 017's
+    /// MacDocumentIdentifierExtractor) holds the project's document id.
+    /// </summary>
     public static string PagesDocument(ServiceFixture service)
     {
         string path = Path.Combine(service.Home, "Documents", "Brochure.pages");
-        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
-        File.WriteAllText(path, "");
+        Directory.CreateDirectory(Path.Combine(path, "Metadata"));
+        File.WriteAllText(Path.Combine(path, "Metadata", "DocumentIdentifier"), ProjectDocumentId);
         var index = new JsonObject { [path] = new JsonObject { ["kMDItemFonts"] = new JsonArray("DejaVuSerif", "DejaVuSerif-Bold", Unknown, Expired) } };
         File.WriteAllText(service.Environment["SPOTLIGHT_STANDIN_INDEX"]!, index.ToJsonString());
         return path;
@@ -89,6 +96,10 @@ public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture
         Assert.Equal([DocumentEvents.Unknown], DocumentEvents.Names(fontData.GetProperty("UnAvailable")));
         // The expired font is not activated but listed under DeRelease.
         Assert.Equal([DocumentEvents.Expired], DocumentEvents.Names(fontData.GetProperty("DeRelease")));
+        // The project's font list (GetFontProjectAllStyles) is read and the check completes; the document's
+        // fonts are activated on open (not Remote), which the check leaves out.
+        var incorrect = fontData.GetProperty("IncorrectProjectFonts");
+        Assert.Equal(("Completed", 0), (incorrect.GetProperty("Status").GetString(), incorrect.GetProperty("Count").GetInt32()));
         Assert.True(SyncChecks.Registered(service, DocumentEvents.SerifMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
 
         pages.Send("DOCUMENT_CLOSE", new { documentFileName = path, documentName = "Brochure.pages", host = "Pages", senderId = "PAGES" });
