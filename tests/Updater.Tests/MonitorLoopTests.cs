@@ -51,6 +51,11 @@ public sealed class MonitorLoopTests : IDisposable
         string url = _server.BaseUrl, config = Path.Combine(_root, "config");
         foreach (string dir in new[] { Path.Combine(Home, "Library", "Preferences"), config, Path.Combine(_root, "fonts"), Path.Combine(_root, "feed") })
             Directory.CreateDirectory(dir);
+        // The service ends every running process named as its helper and notification helper when it
+        // starts them: links with names of their own keep other tests' services out of reach.
+        string helper = Path.Combine(_root, "mthelper" + _serviceName), notifier = Path.Combine(_root, "mtnotify" + _serviceName);
+        File.CreateSymbolicLink(helper, Path.Combine(Path.GetDirectoryName(Apphost("ServiceDll"))!, "PelleMexPlusHelperService"));
+        File.CreateSymbolicLink(notifier, Path.Combine(Path.GetDirectoryName(Apphost("ServiceDll"))!, "PelleMexPlusNotificationService"));
         File.WriteAllText(Path.Combine(config, "appsettings.custom.json"), $$"""
         {
           "Logger": { "DataDog": { "IsEnabled": false } },
@@ -66,7 +71,9 @@ public sealed class MonitorLoopTests : IDisposable
           "Audit": { "BaseUrl": "{{url}}/intake/audit", "DebounceDelayMs": 200 },
           "OfflineMode": { "NetworkMonitorUrl": "{{url}}/network/ping" },
           "UpdateServer": { "VersionUrl": "{{url}}/update/version.xml", "DeprecationBlocklistUrl": "{{url}}/update/blocklist.json" },
-          "Download": { "DownloadDirectoryMac": "{{_root}}/download" }
+          "Download": { "DownloadDirectoryMac": "{{_root}}/download" },
+          "HelperServiceConfiguration": { "ExecutablePath": "{{helper}}" },
+          "NotificationService": { "NotificationServicePath": "{{notifier}}" }
         }
         """);
 
