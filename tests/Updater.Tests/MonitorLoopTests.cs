@@ -16,7 +16,7 @@ using Quanero.Shareable.Wrappers;
 namespace Updater.Tests;
 
 /// <summary>
-/// Job 19 of 089_QuaneroconnectMonitor: its host (ProcessMonitorService) needs the Windows task
+/// 089_QuaneroconnectMonitor keeping the service running and launching the updater: its host (ProcessMonitorService) needs the Windows task
 /// scheduler and path helper, which its registrations only add on Windows, so the monitor loop is
 /// built the way the program builds it (AddCommonInfrastructure + AddConnectMonitorServices) and run
 /// directly. The service is the built 029 (its apphost, under a link with a name no other process
