@@ -19,7 +19,6 @@ using Quanero.InstalledFonts.Contracts.Interfaces;
 using Quanero.InstalledFonts.Contracts.Models;
 using Quanero.InstalledFonts.Extensions;
 using Quanero.Shareable.Core.Extensions;
-// using Quanero.Shareable.Core.Utils;
 using DatabaseFontProvider = Quanero.Database.Contracts.Enums.FontProvider;
 using DatabaseFontSource = Quanero.Database.Contracts.Enums.FontSource;
 using ActorMessages = Quanero.Database.Contracts.ActorMessages;

@@ -64,11 +64,18 @@ public enum FontActivationLockReason
     /// Indicates that the font registration is not managed by Vallania software.
     /// </summary>
     ThirdPartyManaged,
+    /// <summary>Registered under the machine-wide (HKLM) registry key, so removing it needs admin rights.</summary>
     AdminRequired,
+    /// <summary>An Adobe-provided font, locked while Adobe fonts are treated as locked.</summary>
     AdobeFont,
+    /// <summary>No lock applies: set on records the sync creates, counted as unlocked by conflict resolution.</summary>
     NotApplicable,
+    /// <summary>The lock could not be determined because the look-up failed.</summary>
     Other,
+    /// <summary>A font provided by the operating system.</summary>
     SystemFont,
+    /// <summary>A team font: its family id comes from its family name alone, bypassing the id cache.</summary>
     Team,
+    /// <summary>A local font with no registration handle.</summary>
     UnregisteredFont,
 }

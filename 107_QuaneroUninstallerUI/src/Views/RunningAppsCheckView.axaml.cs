@@ -150,8 +150,7 @@ public partial class RunningAppsCheckView : UserControl, IDisposable
 
         // Clear parent panel and add UninstallConfirmationView directly
         _parentPanel.Children.Clear();
-        // Passes true because the check just found nothing running, so the confirmation view does
-        // not need to check again.
+        // The check just found nothing running, so the confirmation view is shown directly.
         _parentPanel.Children.Add(new UninstallConfirmationView());
     }
 

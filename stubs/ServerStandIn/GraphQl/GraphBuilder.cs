@@ -149,8 +149,8 @@ public sealed class GraphBuilder(StandInState state, string baseUrl, string oper
 
     /// <summary>The requested variationIds (an empty list asks for all); otherwise synced variations, or after a cursor
     /// (the change sequence) every variation whose sync changed since, as getSyncedVariations; with since, every
-    /// variation whose sync changed after it.</summary>
-    /// <summary>styleFilter.matchVariation narrows each variation's family to the variation's own style.</summary>
+    /// variation whose sync changed after it. styleFilter.matchVariation narrows each variation's family to the
+    /// variation's own style.</summary>
     public object SyncedWithCursor(Node input, Node? styleFilter = null)
     {
         DateTimeOffset? since = DateTimeOffset.TryParse(Str(input, "since"), out DateTimeOffset s) ? s : null;
