@@ -19,6 +19,8 @@ link "$stubs/mdfind/mdfind" /usr/bin/mdfind
 link "$stubs/launchctl/launchctl" /bin/launchctl
 link "$stubs/dscl/dscl" /usr/bin/dscl
 link "$stubs/ditto/ditto" /usr/bin/ditto
+# Debian has its own /usr/bin/stat: the BSD stat's stand-in goes before it on the PATH.
+link "$stubs/stat/stat" /usr/local/bin/stat
 # sudo is Debian's (.ci/run installs it). The programs run `sudo -iu <user> ...`, which starts a
 # login environment: it keeps the variables that name the helper stand-in's fonts folders, so the
 # helper run that way works on the fonts the service registered.

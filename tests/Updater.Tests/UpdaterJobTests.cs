@@ -103,12 +103,16 @@ public sealed class UpdaterJobTests : IDisposable
         _h.PublishVersion("99.0.0");
         Directory.CreateDirectory(_h.DownloadDir);
         File.WriteAllBytes(ZipPath, zip);
+        string managerArgs = _h.PlaceManagerApp();
 
         var (code, output) = _h.RunUpdater("--installupdate");
 
         Assert.True(code == 0, output);
         var result = Assert.Single(WaitFor(_h.Bus.Tray, "INSTALL_RESULT"));
         Assert.True(result.Json.GetProperty("Success").GetBoolean(), result.Data + "\n" + output);
+        // The Manager is started with the updater flag.
+        Assert.True(File.Exists(managerArgs), "the Manager was not started\n" + output);
+        Assert.Equal("--updater", File.ReadAllText(managerArgs).Trim());
         string receipt = File.ReadAllText(Path.Combine(_h.InstallRoot, "receipts", "MTCPInstaller.json"));
         Assert.Contains(UpdaterHarness.Signer, receipt);
         string installed = Path.Combine(_h.InstallRoot, "Applications", "Vallania Connect +", "version.txt");
