@@ -111,7 +111,7 @@ public sealed class UpdaterJobTests : IDisposable
         var result = Assert.Single(WaitFor(_h.Bus.Tray, "INSTALL_RESULT"));
         Assert.True(result.Json.GetProperty("Success").GetBoolean(), result.Data + "\n" + output);
         // The Manager is started with the updater flag.
-        Assert.True(File.Exists(managerArgs), "the Manager was not started\n" + output);
+        Assert.True(SpinWait.SpinUntil(() => File.Exists(managerArgs), TimeSpan.FromSeconds(10)), "the Manager was not started\n" + output);
         Assert.Equal("--updater", File.ReadAllText(managerArgs).Trim());
         string receipt = File.ReadAllText(Path.Combine(_h.InstallRoot, "receipts", "MTCPInstaller.json"));
         Assert.Contains(UpdaterHarness.Signer, receipt);
