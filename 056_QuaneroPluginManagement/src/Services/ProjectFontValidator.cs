@@ -1,4 +1,5 @@
 using Microsoft.Extensions.Logging;
+using Quanero.Database.Contracts.Enums;
 using Quanero.GraphQLClient.Contracts.Models;
 using Quanero.GraphQlClient.Interfaces;
 using Quanero.PluginManagement.Contracts.Interfaces;
@@ -238,8 +239,9 @@ public class ProjectFontValidator : IProjectFontValidator
     }
 
     /// <summary>
-    /// A missing source is treated like "remote". Fonts with any other source are skipped and never
-    /// counted.
+    /// A missing source is treated like "remote", and so are catalog fonts, whose source is the one
+    /// their catalog metadata was mapped with (Api, Activated). Fonts with any other source are
+    /// skipped and never counted.
     /// </summary>
     private static bool IsEligibleForProjectValidation(FontItem font)
     {
@@ -248,7 +250,8 @@ public class ProjectFontValidator : IProjectFontValidator
             return true;
         }
 
-        return string.Equals(font.Source, "remote", StringComparison.OrdinalIgnoreCase);
+        return string.Equals(font.Source, "remote", StringComparison.OrdinalIgnoreCase)
+            || font.Source is nameof(FontSource.Api) or nameof(FontSource.Activated);
     }
 
     private static bool IsExcluded(FontItem font, IReadOnlySet<string> excludedPostScriptNames)

@@ -7,8 +7,8 @@ using Service.Tests.Sync;
 namespace Service.Tests.Plugins;
 
 /// <summary>
-/// Signed-in document events through the running service. The documents name two fonts of the seed
-/// user's library that are not synced (DejaVu Serif Book and Bold), one nobody knows and an expired one. The seed
+/// Signed-in document events through the running service. The documents name fonts of the seed
+/// user's library that are not synced (DejaVu Serif Book and Bold, Inter Regular), one nobody knows and an expired one. The seed
 /// fonts are this machine's own DejaVu files, so the service runs with a helper that lists no system
 /// font folder (otherwise they count as installed and active) and with its own Spotlight stand-in index.
 /// </summary>
@@ -16,6 +16,8 @@ public static class DocumentEvents
 {
     public const string SerifMd5 = "c1ae83f7906cccd91659f2e61f93a2ba";
     public const string SerifBoldMd5 = "5ffa57f6833dbddfac376e25024fb012";
+    /// <summary>Inter Regular, a font of the seed project (and of the library, not synced).</summary>
+    public const string InterMd5 = "a18689103f633218f945c85d02256ea1";
     public const string Unknown = "Unknown-Regular";
     /// <summary>A seed font whose licence ended (the seed's expiryDate is past).</summary>
     public const string Expired = "DejaVuSansMono-Bold";
@@ -34,7 +36,8 @@ public static class DocumentEvents
 
     /// <summary>
     /// A Pages document of the seed project whose fonts the Spotlight stand-in's index lists (kMDItemFonts), as the
-    /// iWork monitor reads them: a package folder whose Metadata/DocumentIdentifier (read by 017's
+    /// iWork monitor reads them (Inter Regular of the project, DejaVu Serif Bold of the library only, the unknown and
+    /// the expired font): a package folder whose Metadata/DocumentIdentifier (read by 017's
     /// MacDocumentIdentifierExtractor) holds the project's document id.
     /// </summary>
     public static string PagesDocument(ServiceFixture service)
@@ -42,7 +45,7 @@ public static class DocumentEvents
         string path = Path.Combine(service.Home, "Documents", "Brochure.pages");
         Directory.CreateDirectory(Path.Combine(path, "Metadata"));
         File.WriteAllText(Path.Combine(path, "Metadata", "DocumentIdentifier"), ProjectDocumentId);
-        var index = new JsonObject { [path] = new JsonObject { ["kMDItemFonts"] = new JsonArray("DejaVuSerif", "DejaVuSerif-Bold", Unknown, Expired) } };
+        var index = new JsonObject { [path] = new JsonObject { ["kMDItemFonts"] = new JsonArray("Inter-Regular", "DejaVuSerif-Bold", Unknown, Expired) } };
         File.WriteAllText(service.Environment["SPOTLIGHT_STANDIN_INDEX"]!, index.ToJsonString());
         return path;
     }
@@ -90,20 +93,21 @@ public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture
         var fontData = DocumentEvents.Open(panel, new { host = "PAGES", path }).GetProperty("FontData");
 
         var documentFonts = fontData.GetProperty("DocumentsFonts").GetProperty("Data").EnumerateArray().ToList();
-        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifMd5);
+        Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "Inter-Regular" && f.GetProperty("Md5").GetString() == DocumentEvents.InterMd5);
         Assert.Contains(documentFonts, f => f.GetProperty("PostScriptName").GetString() == "DejaVuSerif-Bold" && f.GetProperty("Md5").GetString() == DocumentEvents.SerifBoldMd5);
-        Assert.Equal(["DejaVuSerif", "DejaVuSerif-Bold"], DocumentEvents.Names(fontData.GetProperty("AutoActivated")));
+        Assert.Equal(["DejaVuSerif-Bold", "Inter-Regular"], DocumentEvents.Names(fontData.GetProperty("AutoActivated")));
         Assert.Equal([DocumentEvents.Unknown], DocumentEvents.Names(fontData.GetProperty("UnAvailable")));
         // The expired font is not activated but listed under DeRelease.
         Assert.Equal([DocumentEvents.Expired], DocumentEvents.Names(fontData.GetProperty("DeRelease")));
-        // The project's font list (GetFontProjectAllStyles) is read and the check completes; the document's
-        // fonts are activated on open (not Remote), which the check leaves out.
+        // The project's font list (GetFontProjectAllStyles) is read: the library font that is not in the project
+        // is counted, the project's own font not.
         var incorrect = fontData.GetProperty("IncorrectProjectFonts");
-        Assert.Equal(("Completed", 0), (incorrect.GetProperty("Status").GetString(), incorrect.GetProperty("Count").GetInt32()));
-        Assert.True(SyncChecks.Registered(service, DocumentEvents.SerifMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
+        Assert.Equal(("Completed", 1), (incorrect.GetProperty("Status").GetString(), incorrect.GetProperty("Count").GetInt32()));
+        Assert.Equal(["DejaVuSerif-Bold"], DocumentEvents.Names(incorrect));
+        Assert.True(SyncChecks.Registered(service, DocumentEvents.InterMd5) && SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5));
 
         pages.Send("DOCUMENT_CLOSE", new { documentFileName = path, documentName = "Brochure.pages", host = "Pages", senderId = "PAGES" });
-        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, DocumentEvents.SerifMd5) && !SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5),
+        SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, DocumentEvents.InterMd5) && !SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5),
             "the document's temporary fonts deactivated after DOCUMENT_CLOSE");
     }
 }
