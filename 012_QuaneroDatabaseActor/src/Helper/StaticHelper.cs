@@ -45,16 +45,17 @@ namespace Quanero.Database.Actor.Helper
         }
 
         /// <summary>
-        /// True for this user's assets that are not READY and are either IDLE or in a finish state
-        /// for their remote state.
+        /// True for this user's assets that are not PROCESSING and are either IDLE or in a finish
+        /// state for their remote state.
         /// </summary>
         public static bool ProcessingRecordFilter(AssetDetailsRealm asset, string globalUserId)
         {
             var belongToUser = asset.UserId == globalUserId;
             var isUnsync = asset.RemoteState == ASSET_REMOTE_STATE.UNSYNCED.ToString();
-            var isStillProcessing = asset.JobState == ASSET_JOB_STATE.READY.ToString();
+            var isStillProcessing = asset.JobState == ASSET_JOB_STATE.PROCESSING.ToString();
             var isInIdle = asset.JobState == ASSET_JOB_STATE.IDLE.ToString();
-            // READY is excluded before IDLE is tested, so a READY asset never passes.
+            // PROCESSING (the mark of a pick) is excluded before IDLE is tested, so a picked asset
+            // never passes.
             if (!belongToUser || isStillProcessing) { return false; }
             // Here UNSYNCED maps to UnsyncFinishStates, the opposite pairing from the error filter
             // above.

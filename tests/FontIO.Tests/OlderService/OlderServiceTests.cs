@@ -46,6 +46,20 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         return Directory.EnumerateFiles(service.RegisteredFontsDir).Any(f => f.Contains(fontId));
     }
 
+    /// <summary>Waits until the font's row in the asset list is in one of the given local states, and returns its state.</summary>
+    private async Task<string?> LocalState(string fontId, params string[] states)
+    {
+        string? state = null;
+        for (var i = 0; i < 150 && !states.Contains(state); i++)
+        {
+            var assets = await service.Request("RequestAssetList", new { Size = 100 }, "ResponseAssetList");
+            state = assets.GetProperty("Assets").GetProperty("Items").EnumerateArray()
+                .Single(a => a.GetProperty("Id").GetString() == fontId).GetProperty("LocalState").GetString();
+            if (!states.Contains(state)) await Task.Delay(200);
+        }
+        return state;
+    }
+
     [Fact]
     public async Task SignInSyncAssetListAndSignOut()
     {
@@ -78,6 +92,8 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         await service.Send("RefreshAssetList");
         Assert.False(await Registered("var-dejavu-sans-book", expected: false), service.Output);
         Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
+        // It is picked once, so its row ends in the unsync's finish state, not UNSYNC_FAILED.
+        Assert.Equal("UNSYNCED", await LocalState("var-dejavu-sans-book", "UNSYNCED", "UNSYNC_FAILED"));
 
         // Signing out deactivates the synced fonts (under the ObleZo workspace) through FontIO.
         await service.Request("StartLogout", null, "LoginStatusResponse", data => Status(data, "UNAUTHENTICATED"));
