@@ -10,6 +10,9 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
 {
     private const string SansBookMd5 = "4cc160d1da14d4598cef75f69c3c6385";
 
+    // The seed's imported font (DejaVu Sans Condensed).
+    private const string ImportedMd5 = "40ab3f96a88951c641cde713e8eb5df2";
+
     // The plug-in 001's plugins-mac.json lists: a panel unpacked into the user's CEP extensions.
     private const string PanelId = "VallaniaFontsPanel";
 
@@ -87,13 +90,25 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
         await service.Send("RetrySync", new[] { "var-dejavu-sans-bold" });
         Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
 
-        // A font unsynced on the server (no signal) is unregistered by the tray's full refresh.
+        // An imported font synced on the server is downloaded and registered by the full refresh.
+        await service.StandInHook($"/test/variations/{ImportedMd5}/synced?synced=true");
+        await service.Send("RefreshAssetList");
+        Assert.True(await Registered("var-dejavu-sans-condensed"), service.Output);
+        var downloads = Path.Combine(service.Home, "Library", "Application Support", "ObleZo", ".Fonts");
+        Assert.Single(Directory.EnumerateFiles(downloads, "*var-dejavu-sans-condensed*"));
+
+        // Fonts unsynced on the server (no signal) are unregistered by the tray's full refresh.
         await service.StandInHook($"/test/variations/{SansBookMd5}/synced?synced=false");
+        await service.StandInHook($"/test/variations/{ImportedMd5}/synced?synced=false");
         await service.Send("RefreshAssetList");
         Assert.False(await Registered("var-dejavu-sans-book", expected: false), service.Output);
+        Assert.False(await Registered("var-dejavu-sans-condensed", expected: false), service.Output);
         Assert.True(await Registered("var-dejavu-sans-bold"), service.Output);
-        // It is picked once, so its row ends in the unsync's finish state, not UNSYNC_FAILED.
+        // Each is picked once, so its row ends in the unsync's finish state, not UNSYNC_FAILED;
+        // the imported font's downloaded file is deleted.
         Assert.Equal("UNSYNCED", await LocalState("var-dejavu-sans-book", "UNSYNCED", "UNSYNC_FAILED"));
+        Assert.Equal("UNSYNCED", await LocalState("var-dejavu-sans-condensed", "UNSYNCED", "UNSYNC_FAILED"));
+        Assert.Empty(Directory.EnumerateFiles(downloads, "*var-dejavu-sans-condensed*"));
 
         // Signing out deactivates the synced fonts (under the ObleZo workspace) through FontIO.
         await service.Request("StartLogout", null, "LoginStatusResponse", data => Status(data, "UNAUTHENTICATED"));
