@@ -619,16 +619,16 @@ namespace ObleZo.HLS.Actors.Service
 
         private void HandleLoginRequest(LoginRequest request)
         {
-            // The request passes when the status is UNAUTHENTICATED or a login actor exists; in
-            // any other case it is dropped with no reply.
-            if (currentLoginStatus != "UNAUTHENTICATED" && loginActor == null)
+            // The request passes only when the status is UNAUTHENTICATED and a login actor exists;
+            // in any other case it is dropped with no reply.
+            if (currentLoginStatus != "UNAUTHENTICATED" || loginActor == null)
             {
                 logger.Error("Login request received when user current auth status is " + currentLoginStatus);
                 return;
             }
 
             logger.Info("Asking Login Module to Start Login");
-            // If the status is UNAUTHENTICATED but no login actor exists, this dereference throws.
+            // The guard above ensures a login actor exists here.
             loginActor.Tell(new StartLogin(request.Locale));
         }
 
