@@ -73,6 +73,7 @@ public class ZeroMqDealerActor : PubSubActor
     /// </summary>
     private async Task HandleStartClient(StartClient msg)
     {
+        var failureReported = false;
         try
         {
             _routerSocketPath = msg.SocketPath;
@@ -100,6 +101,7 @@ public class ZeroMqDealerActor : PubSubActor
 
                 Sender
                     .Tell(_messageFactory.CreateClientFailed(errorMessage, innerEx));
+                failureReported = true;
 
                 throw innerEx;
             }
@@ -108,8 +110,9 @@ public class ZeroMqDealerActor : PubSubActor
         {
             Logger.Error(ex, "Exception in HandleStartClient");
 
-            Sender
-                .Tell(_messageFactory.CreateClientFailed(ex.Message, ex));
+            if (!failureReported)
+                Sender
+                    .Tell(_messageFactory.CreateClientFailed(ex.Message, ex));
             // Rethrowing passes the failure to the parent's supervision strategy after the
             // requester has been told.
             throw;
