@@ -308,17 +308,34 @@ public class ZeroMqClient : IDisposable
 			correlationId
 		);
 
+		// The waiter is installed before sending so that an early ROUTER_ACK finds it
+		var ackTcs = new TaskCompletionSource<bool>();
+		Interlocked.Exchange(ref _ackTaskSource, ackTcs)?.TrySetCanceled();
+
 		// Send registration message to router using event-based protocol
 		var sent = SendEvent("ROUTER", registerMessage);
 
 		if (!sent)
 		{
+			Interlocked.CompareExchange(ref _ackTaskSource, null, ackTcs);
 			_lastError = "Failed to send registration";
 			return false;
 		}
 
 		// Wait for acknowledgment
-		var ackReceived = WaitForAcknowledgment(250);
+		bool ackReceived;
+		try
+		{
+			ackReceived = ackTcs.Task.Wait(250) && ackTcs.Task.Result;
+		}
+		catch (AggregateException)
+		{
+			ackReceived = false;
+		}
+		finally
+		{
+			Interlocked.CompareExchange(ref _ackTaskSource, null, ackTcs);
+		}
 		if (!ackReceived)
 		{
 			_lastError = "Router not responding";
