@@ -106,6 +106,10 @@ public sealed class JwtTokenParser : IJwtTokenParser
             // validates signatures.
             validationParameters.IssuerSigningKeys = await GetSigningKeyAsync(parseOptions.JwksUri!, cancellationToken);
         }
+        else
+        {
+            validationParameters.SignatureValidator = (token, _) => new JwtSecurityToken(token);
+        }
 
         return validationParameters;
     }
