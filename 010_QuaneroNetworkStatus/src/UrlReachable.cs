@@ -10,6 +10,7 @@ namespace Quanero.NetworkStatus
         private readonly ConcurrentQueue<bool> availabilityQueue = new();
         private readonly ILogger<UrlReachable> logger;
         private bool inProgress = false;
+        private readonly object syncRoot = new();
         private const int TimeIntervalToCallHeadRequestInMinute = 1;
         private Timer? timer;
         private HttpClient HttpClientForNetworkCheck { get; }
@@ -32,18 +33,21 @@ namespace Quanero.NetworkStatus
 
             // At most one pending signal is kept; signals arriving while one waits are merged into
             // it.
-            if (availabilityQueue.IsEmpty)
+            lock (syncRoot)
             {
-                logger.LogInformation("[AddItemToProcess] Queue is empty");
-                availabilityQueue.Enqueue(true);
-
-                if(!inProgress)
+                if (availabilityQueue.IsEmpty)
                 {
-                    // A live timer means a follow-up check is already scheduled and will drain the
-                    // queue, so no immediate check starts here.
-                    if(timer == null)
+                    logger.LogInformation("[AddItemToProcess] Queue is empty");
+                    availabilityQueue.Enqueue(true);
+
+                    if(!inProgress)
                     {
-                        ProcessQueue(null);
+                        // A live timer means a follow-up check is already scheduled and will drain the
+                        // queue, so no immediate check starts here.
+                        if(timer == null)
+                        {
+                            ProcessQueue(null);
+                        }
                     }
                 }
             }
@@ -67,9 +71,18 @@ namespace Quanero.NetworkStatus
             }
             else
             {
-                timer?.Dispose();
-                timer = null;
-                inProgress = false;
+                lock (syncRoot)
+                {
+                    timer?.Dispose();
+                    timer = null;
+                    inProgress = false;
+
+                    // A signal queued after the empty check starts a new check here.
+                    if (!availabilityQueue.IsEmpty)
+                    {
+                        ProcessQueue(null);
+                    }
+                }
             }
         }
 
@@ -82,8 +95,7 @@ namespace Quanero.NetworkStatus
         }
 
         /// <summary>
-        /// Only HttpRequestException maps to false; a timeout or other exception escapes into the
-        /// unobserved task.
+        /// Any failure of the request, including a timeout, maps to false.
         /// </summary>
         private async Task<bool> IsNetworkReachableAsync()
         {
@@ -92,7 +104,7 @@ namespace Quanero.NetworkStatus
                 var response = await HttpClientForNetworkCheck.SendAsync(new HttpRequestMessage(HttpMethod.Head, HttpClientForNetworkCheck.BaseAddress));
                 return response.IsSuccessStatusCode;
             }
-            catch (HttpRequestException)
+            catch (Exception)
             {
                 return false;
             }
