@@ -36,8 +36,15 @@ public class SqliteDbSetup : ISqliteDbSetup
         // Must run before EnsureDbExists, because it stores the params and connection string that
         // every later call reads.
         var connectionString = InitializeConnection(initializationParams);
+        var dbExists = _fileSystem.File.Exists(initializationParams.DbPath);
             
         EnsureDbExists(initializationParams, connectionString);
+
+        if (dbExists)
+        {
+            using var conn = new SQLiteConnection(connectionString);
+            _dbVersion = GetSchemaVersion(conn);
+        }
             
         return Task.CompletedTask;
     }
@@ -214,6 +221,7 @@ public class SqliteDbSetup : ISqliteDbSetup
                 
             UpdateSchemaVersion(connection, _initializationParams.DbVersion);
             connection.Commit();
+            _dbVersion = _initializationParams.DbVersion;
             connection.Close();
                 
             return result;
