@@ -144,10 +144,10 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
                 oldRecord.RegistrationHandle = incoming.RegistrationHandle;
                 oldRecord.Scope = incoming.Scope.ToString();
                 oldRecord.UserId = incoming.UserId;
-                // Incoming times are stored with a zero offset, so they are treated as UTC
-                // whatever their Kind.
-                oldRecord.VerifiedStateTime = new DateTimeOffset(incoming.VerifiedStateTime, TimeSpan.Zero);
-                oldRecord.LastUserActionTime = new DateTimeOffset(incoming.LastUserActionTime, TimeSpan.Zero);
+                // Incoming times are stored with a zero offset: a Local time is converted to UTC
+                // first, any other Kind is treated as UTC.
+                oldRecord.VerifiedStateTime = new DateTimeOffset(incoming.VerifiedStateTime.Kind == DateTimeKind.Local ? incoming.VerifiedStateTime.ToUniversalTime() : incoming.VerifiedStateTime, TimeSpan.Zero);
+                oldRecord.LastUserActionTime = new DateTimeOffset(incoming.LastUserActionTime.Kind == DateTimeKind.Local ? incoming.LastUserActionTime.ToUniversalTime() : incoming.LastUserActionTime, TimeSpan.Zero);
                 modified.Add(ToDomain(oldRecord));
             }
         }
@@ -611,7 +611,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
     private static void ApplyVerifiedStateIfNewerForInstalledFont(FontActivationRecordDto existing, FontActivationRecord incoming, DateTime verifiedAt)
     {
         // An observation older than the stored one is ignored, while an equal time is applied.
-        if (verifiedAt < existing.VerifiedStateTime.UtcDateTime)
+        if ((DateTimeOffset)verifiedAt < existing.VerifiedStateTime)
             return;
 
         existing.State = incoming.State.ToString();
