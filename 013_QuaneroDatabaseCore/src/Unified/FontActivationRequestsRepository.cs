@@ -198,6 +198,7 @@ public class FontActivationRequestsRepository : RealmBaseEntityRepository<FontAc
             if (skipped < skipCount)
             {
                 skipped++;
+                seenActivationIds.Add(request.ActivationId);
                 continue;
             }
 
