@@ -53,7 +53,8 @@ public class FontCacheRecordRepository(IUnifiedDbSetup unifiedDbSetup)
             }
 
             // Add new records for previously unknown font md5s
-            foreach (var newRecord in usageTrackingRecords.Where(r => !existingMd5Set.Contains(r.FontMd5)))
+            foreach (var newRecord in usageTrackingRecords.Where(r => !existingMd5Set.Contains(r.FontMd5))
+                                                          .DistinctBy(r => r.FontMd5))
             {
                 // Both timestamps share one value, so a new record starts with CreatedAt equal to
                 // ModifiedAt.
