@@ -27,6 +27,7 @@ public class FontSyncUnsyncRequestsRepository :
 
         using var realm = ConnectionFactory();
         var md5s = requests.Select(r => r.FontMd5).ToList();
+        var userMd5Pairs = requests.Select(r => (r.UserId, r.FontMd5)).ToHashSet();
 
         // paramIndex 1 keeps $0 free for the Processing status, which is passed first in the
         // argument list.
@@ -39,6 +40,7 @@ public class FontSyncUnsyncRequestsRepository :
             // Mark older duplicate non-processing requests as superseded
             foreach (var old in existingNonProcessing)
             {
+                if (!userMd5Pairs.Contains((old.UserId, old.FontMd5))) continue;
                 old.Status = RequestStatus.Completed.ToString();
                 old.ErrCode = FontSyncUnsyncErrorCode.Superseded.ToString();
                 old.ErrMessage = "Superseded by newer request";
