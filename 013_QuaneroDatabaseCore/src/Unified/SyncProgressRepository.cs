@@ -30,10 +30,10 @@ namespace Quanero.Database.Core.Unified
         /// </summary>
         public SyncProgressContext CalculateSyncProgressContext(string userId)
         {
-            // The value passed as the total is the count of processed assets (true), and the
-            // remaining count is the count of unprocessed assets (false).
-            var totalNumberOfAssetsToSync = _userSyncedAssetsRepository.GetCountByProcessedStateForUser(userId, true);
+            // The value passed as the total is the count of processed assets (true) plus unprocessed
+            // assets, and the remaining count is the count of unprocessed assets (false).
             var remainingNumberOfAssetsToSync = _userSyncedAssetsRepository.GetCountByProcessedStateForUser(userId, false);
+            var totalNumberOfAssetsToSync = _userSyncedAssetsRepository.GetCountByProcessedStateForUser(userId, true) + remainingNumberOfAssetsToSync;
             var syncedAssetsCount = _userSyncedAssetsRepository.GetSyncedAssetsCountForUser(userId);
             var activationRequestsCount = _fontActivationRequestsRepository.GetPendingSyncRequestsCount(userId);
             var failedActivatedFontsCount = _activatedFontRepository.GetFailedActivatedFontsCountWhichAreNotInProgress(
