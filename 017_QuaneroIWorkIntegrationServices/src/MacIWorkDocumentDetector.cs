@@ -55,8 +55,9 @@ public class MacIWorkDocumentDetector : IWorkDocumentDetector
                     set end of docList to POSIX path of (get file of d)
                   end try
                 end repeat
-                return docList
               end tell
+              set AppleScript's text item delimiters to linefeed
+              return docList as text
             end if
             """;
 
@@ -74,8 +75,8 @@ public class MacIWorkDocumentDetector : IWorkDocumentDetector
             return [];
         }
 
-        // osascript returns comma+space separated paths for lists
-        var paths = output.Split(',', StringSplitOptions.RemoveEmptyEntries)
+        // The script returns the paths one per line
+        var paths = output.Split('\n', StringSplitOptions.RemoveEmptyEntries)
             .Select(p => p.Trim())
             .Where(p => !string.IsNullOrEmpty(p) && File.Exists(p))
             .ToList();
