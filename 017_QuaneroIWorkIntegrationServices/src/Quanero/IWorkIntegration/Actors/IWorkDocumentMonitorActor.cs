@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using Akka.Actor;
+using Akka.Dispatch;
 using Akka.Event;
 using Microsoft.Extensions.Options;
 using Quanero.GraphQLClient.Contracts.Inputs;
@@ -413,10 +414,11 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
         if (Interlocked.CompareExchange(ref _foregroundPollGate, 1, 0) != 0)
             return;
 
-        PollDocumentPathAsync(_activeAppBundleId);
+        var bundleId = _activeAppBundleId;
+        ActorTaskScheduler.RunTask(() => PollDocumentPathAsync(bundleId));
     }
 
-    // Fire-and-forget from HandlePollTick (sync message handler).
+    // Run from HandlePollTick (sync message handler) on the actor's task scheduler.
     // PollDocumentPathAsync has a top-level try/catch and finally that releases _foregroundPollGate — safe.
 
     private void HandleBackgroundPollTick()
@@ -432,17 +434,22 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
         if (Interlocked.CompareExchange(ref _backgroundPollGate, 1, 0) != 0)
             return;
 
-        RunBackgroundCloseDetectionAsync();
+        ActorTaskScheduler.RunTask(RunBackgroundCloseDetectionAsync);
     }
 
     /// <summary>
-    /// Wrapper that guarantees _backgroundPollGate is always released via finally.
+    /// Wrapper that guarantees _backgroundPollGate is always released via finally. It runs on the
+    /// actor's task scheduler, so an error is logged here rather than failing the actor.
     /// </summary>
     private async Task RunBackgroundCloseDetectionAsync()
     {
         try
         {
             await DetectClosedDocumentsForAllTrackedAppsAsync();
+        }
+        catch (Exception ex)
+        {
+            _logger.Warning("Error in background iWork close detection: {Error}", ex.Message);
         }
         finally
         {
@@ -816,9 +823,9 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
 
         _metadataCache.Clear(documentPath);
 
-        // When the closed document is the current front one, the metadata marker is cleared so a
-        // reopen fetches metadata again.
-        if (string.Equals(_lastDocumentPath, documentPath, StringComparison.OrdinalIgnoreCase))
+        // When the closed document is the one whose metadata was last fetched, the metadata marker
+        // is cleared so a reopen fetches metadata again.
+        if (string.Equals(_lastMetadataFetchedPath, documentPath, StringComparison.OrdinalIgnoreCase))
             _lastMetadataFetchedPath = null;
 
         var senderId = _bundleIdToSenderId.GetValueOrDefault(bundleId, PagesSenderId);
