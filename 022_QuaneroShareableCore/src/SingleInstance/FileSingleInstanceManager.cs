@@ -90,7 +90,16 @@ public sealed class FileSingleInstanceManager : ISingleInstanceManager
             // IsLockHeld is set last, so a failure while writing or watching leaves it false and
             // Release will not delete the file.
             _lockFilePath = GetLockFilePath(options);
-            WriteLockFile(_lockFilePath);
+            if (!TryWriteLockFile(_lockFilePath))
+            {
+                _lockFilePath = null;
+                return new SingleInstanceResult
+                {
+                    IsOtherInstanceRunning = true,
+                    IsLockAcquired = false,
+                    Error = new InvalidOperationException("Another instance is already running.")
+                };
+            }
             StartWatching(_lockFilePath);
             IsLockHeld = true;
 
@@ -193,6 +202,38 @@ public sealed class FileSingleInstanceManager : ISingleInstanceManager
         _fileSystem.File.WriteAllText(filePath, processId.ToString(CultureInfo.InvariantCulture), Encoding.UTF8);
     }
 
+    /// <summary>
+    /// Reads and writes the lock file under one handle opened with FileShare.None, so no other
+    /// process can read or write between the read and the write. Returns false if the file holds
+    /// the id of another live process.
+    /// </summary>
+    private bool TryWriteLockFile(string filePath)
+    {
+        var directory = Path.GetDirectoryName(filePath);
+        if (directory is not null && !_fileSystem.Directory.Exists(directory))
+        {
+            _fileSystem.Directory.CreateDirectory(directory);
+        }
+
+        using var stream = _fileSystem.FileStream.New(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+        string content;
+        using (var reader = new StreamReader(stream, Encoding.UTF8, detectEncodingFromByteOrderMarks: true, bufferSize: -1, leaveOpen: true))
+        {
+            content = reader.ReadToEnd();
+        }
+
+        var processId = Environment.ProcessId;
+        if (int.TryParse(content, NumberStyles.Integer, CultureInfo.InvariantCulture, out var existingPid) &&
+            existingPid != processId && IsProcessRunning(existingPid))
+            return false;
+
+        stream.SetLength(0);
+        stream.Position = 0;
+        using var writer = new StreamWriter(stream, Encoding.UTF8);
+        writer.Write(processId.ToString(CultureInfo.InvariantCulture));
+        return true;
+    }
+
     private void StartWatching(string filePath)
     {
         var directory = Path.GetDirectoryName(filePath);
@@ -209,8 +250,8 @@ public sealed class FileSingleInstanceManager : ISingleInstanceManager
 
     /// <summary>
     /// Runs on a watcher thread without taking _lock. A changed, renamed or deleted file is
-    /// rewritten with this process id. The rewrite raises Changed again, but the file then holds
-    /// our id, so the cycle stops.
+    /// rewritten with this process id unless it holds the id of another live process. The rewrite
+    /// raises Changed again, but the file then holds our id, so the cycle stops.
     /// </summary>
     private void OnLockFileChanged()
     {
@@ -220,10 +261,17 @@ public sealed class FileSingleInstanceManager : ISingleInstanceManager
         var filePid = ReadProcessId(_lockFilePath);
         var currentPid = Environment.ProcessId;
 
-        if (filePid != currentPid)
+        if (filePid != currentPid && (filePid is null || !IsProcessRunning(filePid.Value)))
         {
-            // Lock was taken by another process, re-write to reclaim
-            WriteLockFile(_lockFilePath);
+            // Lock file was removed or left by an exited process, re-write to reclaim
+            try
+            {
+                WriteLockFile(_lockFilePath);
+            }
+            catch
+            {
+                // Ignore file writing errors
+            }
         }
     }
 
