@@ -104,9 +104,9 @@ namespace Quanero.Shareable.Core.Wrappers
         public IProcess? StartProcess(string filePath, IList<string> arguments, string? workingDirectory = null)
         {
             var processStartInfo = CreateStartInfo(filePath, workingDirectory);
-            // Arguments are joined with single spaces as they are. For example, ["-a", "x y"]
-            // becomes -a x y.
-            processStartInfo.Arguments = string.Join(" ", arguments);
+            // Each argument is passed separately through ArgumentList, so one containing spaces
+            // stays a single argument.
+            foreach (var arg in arguments) processStartInfo.ArgumentList.Add(arg);
 
             try
             {
