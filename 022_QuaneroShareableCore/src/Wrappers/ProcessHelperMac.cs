@@ -62,10 +62,11 @@ namespace Quanero.Shareable.Core.Wrappers
 
             using var process = new Process { StartInfo = startInfo };
             process.Start();
-            process.WaitForExit();
-
+            var errTask = process.StandardError.ReadToEndAsync();
             var std = process.StandardOutput.ReadToEnd();
-            var err = process.StandardError.ReadToEnd();
+            var err = errTask.Result;
+
+            process.WaitForExit();
 
             return (process.ExitCode, std, err);
         }
@@ -174,7 +175,7 @@ namespace Quanero.Shareable.Core.Wrappers
             // The pattern needs a slash before the name and allows one letters-only extension at
             // the end, case-insensitively. For Foo it matches .../Foo and .../Foo.app but not
             // .../FooBar.
-            var (exitCode, output, error) = ExecCommand("ps -axo pid,comm | grep -iE '/" + escapedName + @"(\.[a-zA-Z]+)?$' | awk '{print $1}'");
+            var (exitCode, output, error) = ExecCommand("ps -axwwo pid,comm | grep -iE '/" + escapedName + @"(\.[a-zA-Z]+)?$' | awk '{print $1}'");
             // Any failure or stderr output gives an empty result instead of an exception.
             if (exitCode != 0 || !string.IsNullOrEmpty(error))
             {
