@@ -51,8 +51,9 @@ public class InstallerSignatureVerifierMac : IInstallerSignatureVerifier
                 return false;
             }
 
-            // The match is case-insensitive and may hit anywhere in the stdout text.
-            if (!SignerNameMatcher.ContainsRequiredName(stdout, _requiredSignerName))
+            // The match is case-insensitive and is made against the leaf certificate line only.
+            var signerLine = GetLeafCertificateLine(stdout);
+            if (signerLine == null || !SignerNameMatcher.ContainsRequiredName(signerLine, _requiredSignerName))
             {
                 _logger.LogError("PKG signer does not contain required name '{RequiredName}'. Output: {Output}", _requiredSignerName, stdout);
                 return false;
@@ -70,5 +71,25 @@ public class InstallerSignatureVerifierMac : IInstallerSignatureVerifier
             _logger.LogError(ex, "Exception verifying PKG signature for {InstallerPath}", installerPath);
             return false;
         }
+    }
+
+    private static string? GetLeafCertificateLine(string output)
+    {
+        string? leaf = null;
+        var inChain = false;
+        foreach (var rawLine in (output ?? string.Empty).Split('\n'))
+        {
+            var line = rawLine.Trim();
+            if (line.StartsWith("Certificate Chain:", StringComparison.Ordinal))
+            {
+                inChain = true;
+                leaf = null;
+            }
+            else if (inChain && leaf == null && line.StartsWith("1. ", StringComparison.Ordinal))
+            {
+                leaf = line.Substring(3);
+            }
+        }
+        return leaf;
     }
 }
