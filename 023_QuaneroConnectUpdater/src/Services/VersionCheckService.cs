@@ -80,7 +80,7 @@ public class VersionCheckService : IVersionCheckService
                         var individualXml = await FetchXmlAsync(individualUrl).ConfigureAwait(false);
                         var individualInfo = ParseVersionXml(individualXml, currentVersion, evaluateDeprecation: false);
                         if (string.IsNullOrEmpty(individualInfo.ErrorMessage))
-                            return individualInfo;
+                            return individualInfo with { DeprecatingPolicy = globalInfo.DeprecatingPolicy };
 
                         logger.LogWarning(
                             "Individual update XML parse failed; falling back to global XML. Error: {Error}",
