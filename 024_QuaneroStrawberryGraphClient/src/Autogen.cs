@@ -330,7 +330,7 @@ namespace Quanero.Strawberry.GraphClient
                     // the list cancel each other, since x ^ x is 0.
                     foreach (var item in Nodes)
                     {
-                        hashCode ^= (397 * item.GetHashCode());
+                        hashCode ^= (397 * (item?.GetHashCode() ?? 0));
                     }
                 }
                 // PageInfo is dereferenced without a null check, so it must be non-null for
@@ -513,7 +513,7 @@ namespace Quanero.Strawberry.GraphClient
                     // item order, and a pair of equal items contributes nothing.
                     foreach (var item in Nodes)
                     {
-                        hashCode ^= (397 * item.GetHashCode());
+                        hashCode ^= (397 * (item?.GetHashCode() ?? 0));
                     }
                 }
                 hashCode ^= (397 * PageInfo.GetHashCode());
