@@ -111,8 +111,8 @@ public class DeactivateFamiliesInputInputValueFormatter
     }
 
     /// <summary>
-    /// A null list is sent as null, but each element must be non-null despite the nullable element
-    /// type.
+    /// A null list is sent as null, and a null element is sent as null, as the nullable element
+    /// type allows.
     /// </summary>
     private object? FormatListIds(global::System.Collections.Generic.IReadOnlyList<global::System.String?>? input)
     {
@@ -126,7 +126,8 @@ public class DeactivateFamiliesInputInputValueFormatter
         {
             if (input_elm is null)
             {
-                throw new global::System.ArgumentNullException(nameof(input_elm));
+                listOfUntypedElements.Add(input_elm);
+                continue;
             }
 
             listOfUntypedElements.Add(_iDFormatter.Format(input_elm));
