@@ -56,7 +56,7 @@ public class GqlClient(IGraphStrawberryClient graphClient, IStrawberryShakeToQua
         var response = helper.MapToGetSyncedVariationsResponse(responseData?.Data?.GetSyncedVariationsWithCursor);
         // ToDictionary throws if two assets share an Id. A null asset list yields an empty
         // dictionary.
-        return response.assetDetails?.ToDictionary(x => x.Id) ?? [];
+        return response?.assetDetails?.ToDictionary(x => x.Id) ?? [];
     }
 
     public override async Task<SyncedVariationsResponse> GetSyncedVariationsAsync(GetSyncedVariationsRequest request, CancellationToken token = default)
