@@ -32,12 +32,12 @@ namespace Quanero.Strawberry.GraphClient.State
         public global::System.Collections.Generic.IReadOnlyCollection<global::StrawberryShake.EntityId> EntityIds { get; } = 
             global::System.Array.Empty<global::StrawberryShake.EntityId>();
 
-        public ulong Version { get; } = 0;
+        public ulong Version { get; private set; } = 0;
 
         public global::StrawberryShake.IOperationResultDataInfo WithVersion(ulong version)
         {
             return new global::Quanero.Strawberry.GraphClient.State.GetFamilyFontVariationsResultInfo(
-                GetFamilies);
+                GetFamilies) { Version = version };
         }
     }
 }
