@@ -60,13 +60,15 @@ public class RequestsHeadersProvider : IRequestsHeadersProvider
         HeaderMergeStrategy mergeStrategy)
     {
         var allHeaders = new Dictionary<string, string>();
+        var directKeys = new HashSet<string>();
 
         // STEP 1: Add direct headers (HIGHEST PRIORITY)
         foreach (var header in _directHeaders)
         {
-            // Direct headers go in first. Under Overwrite, a provider header with the same name
-            // replaces them; only KeepFirst leaves them as set.
+            // Direct headers go in first. A provider header with the same name never replaces
+            // them, whatever the strategy.
             allHeaders[header.Key] = header.Value;
+            directKeys.Add(header.Key);
         }
 
         // STEP 2: Add dynamic providers in order (already sorted by priority)
@@ -85,6 +87,11 @@ public class RequestsHeadersProvider : IRequestsHeadersProvider
                 // Merge headers according to strategy
                 foreach (var (key, value) in providerHeaders)
                 {
+                    if (directKeys.Contains(key))
+                    {
+                        continue;
+                    }
+
                     // MergeHeader runs inside this try, so an unknown strategy is logged as a
                     // provider failure instead of reaching the caller.
                     MergeHeader(allHeaders, key, value, mergeStrategy);
