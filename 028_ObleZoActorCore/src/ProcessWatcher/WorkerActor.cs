@@ -22,6 +22,7 @@ public class WorkerActor : ReceiveActor
     
     private readonly TimeSpan DelayTime = TimeSpan.FromSeconds(15);
     private int FailureCounter = 0;
+    private readonly IDictionary<string, int> failureCounters = new Dictionary<string, int>();
 
     private readonly IDictionary<string, ICancelable> cancelables = new Dictionary<string, ICancelable>();
 
@@ -57,8 +58,8 @@ public class WorkerActor : ReceiveActor
         }
         else
         {
-            // Any check that finds the process resets the miss count.
-            FailureCounter = 0;
+            // Any check that finds the process resets the miss count for that path.
+            failureCounters[message.ProcessPath] = 0;
         }
         
         StartScheduler(message.ProcessPath);
@@ -66,7 +67,9 @@ public class WorkerActor : ReceiveActor
 
     private void HandleFailure(string processPath)
     {
-        FailureCounter += 1;
+        failureCounters.TryGetValue(processPath, out var count);
+        FailureCounter = count + 1;
+        failureCounters[processPath] = FailureCounter;
 
         // With MAX_DOWN_COUNT 3, the fourth consecutive miss, about 60 seconds in, starts the
         // process. Each later miss starts it again until a check finds it running.
