@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO.Abstractions;
 using System.Text;
@@ -197,9 +198,10 @@ public class Worker : ReceiveActor, IWithUnboundedStash
                 return true;
             }
         }
-        catch (ArgumentException)
+        catch (Exception ex) when (ex is ArgumentException || ex is InvalidOperationException || ex is Win32Exception)
         {
-            // GetProcessById throws ArgumentException when no process has that id.
+            // GetProcessById throws ArgumentException when no process has that id. A process that
+            // exits or cannot be inspected is treated the same way.
             _logger.Debug("No process is running with the given id {0}", processId);
             return false;
         }
