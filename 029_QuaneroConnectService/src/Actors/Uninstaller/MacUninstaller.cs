@@ -163,6 +163,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
             if (!DeleteFileOrFolder(appDirectory))
             {
                 Logger.Warning("Failed to delete application directory: {0}", appDirectory);
+                return false;
             }
             Logger.Info("Application directory deleted successfully");
             return true;
