@@ -42,8 +42,7 @@ public sealed class FontBudgetDeactivationService : IFontBudgetDeactivationServi
         {
             var crudDbActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.CrudDb);
             var fontSyncSupervisor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.FontSyncSupervisor);
-            // A failed count arrives here as 0, so the check below normally ends the call with
-            // nothing deactivated.
+            // A failed count throws, so the catch below reports the call as unsuccessful.
             var activatedFontFycesCount = await GetActivatedFontsCountAsync(cancellationToken);
 
             var performanceResponse = _fontPerformanceService.Evaluate(activatedFontFycesCount);
@@ -102,7 +101,7 @@ public sealed class FontBudgetDeactivationService : IFontBudgetDeactivationServi
     }
 
     /// <summary>
-    /// Returns 0 both on an error reply and on an exception, so callers cannot tell a failure from
+    /// Throws both on an error reply and on an exception, so callers can tell a failure from
     /// having no activated fonts.
     /// </summary>
     public async Task<int> GetActivatedFontsCountAsync(CancellationToken cancellationToken = default)
@@ -111,14 +110,14 @@ public sealed class FontBudgetDeactivationService : IFontBudgetDeactivationServi
         {
             var crudDbActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.CrudDb);
             var response = await crudDbActor.Ask<GetActivatedFontsCountResponse>(new GetActivatedFontsCountMessage(), cancellationToken);
-            if (response.Exception != null) return 0;
+            if (response.Exception != null) throw response.Exception;
 
             return response.Count;
         }
         catch (Exception exception)
         {
             _logger.LogError(exception, "Error getting activated fonts count");
-            return 0;
+            throw;
         }
     }
     
