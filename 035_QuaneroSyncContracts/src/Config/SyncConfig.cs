@@ -36,7 +36,7 @@ public class SyncConfig
     public int WaitTimeOutAfterBlankMsgMilliSeconds { get; init; } = 1000;
 
     public FontRegistrationMethod RegistrationMethod { get; set; } =
-        OperatingSystem.IsMacOS() ? FontRegistrationMethod.WindowsFontManager : FontRegistrationMethod.Manual;
+        OperatingSystem.IsWindows() ? FontRegistrationMethod.WindowsFontManager : FontRegistrationMethod.Manual;
 
 
     /// <summary>
