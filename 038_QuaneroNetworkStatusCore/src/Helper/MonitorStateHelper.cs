@@ -91,12 +91,14 @@ namespace Quanero.NetworkStatus.Core.Helper
             Timer? timer = null;
             // This is a one-shot timer, because an InfiniteTimeSpan period disables repeats. The
             // lambda reads the timer variable when it fires, not when it is created.
-            timer = new Timer(_ => InvokeTimerCallbackIfCurrent(state, timer, checkUrlAction), null, delay, Timeout.InfiniteTimeSpan);
+            // It is created stopped and only started once it has been recorded as the active timer.
+            timer = new Timer(_ => InvokeTimerCallbackIfCurrent(state, timer, checkUrlAction), null, Timeout.InfiniteTimeSpan, Timeout.InfiniteTimeSpan);
             lock (state.LockObject)
             {
                 // Recording the timer under the lock makes it the one InvokeTimerCallbackIfCurrent
                 // compares against. A callback from any earlier timer then returns without acting.
                 state.SetTimer(timer);
+                timer.Change(delay, Timeout.InfiniteTimeSpan);
             }
         }
 
