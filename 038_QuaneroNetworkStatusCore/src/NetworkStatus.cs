@@ -355,7 +355,7 @@ namespace Quanero.NetworkStatus.Core
                         // StopMonitoring may have run during the request. In that case the result
                         // is dropped and no new timer is set, but the finally block still clears
                         // the processing flag.
-                        if (!_urlStates.ContainsKey(urlState.Url))
+                        if (!_urlStates.TryGetValue(urlState.Url, out MonitorUrlState? currentState) || !ReferenceEquals(currentState, urlState))
                         {
                             continue;
                         }
@@ -386,6 +386,12 @@ namespace Quanero.NetworkStatus.Core
                         // Clearing the flag lets later Enqueue calls through. Without it the URL
                         // would never be queued again.
                         _urlProcessingStates.TryRemove(urlState.Url, out _);
+                        // A URL restarted during the request could not be queued then, so its new
+                        // state is queued now.
+                        if (_urlStates.TryGetValue(urlState.Url, out MonitorUrlState? latestState) && !ReferenceEquals(latestState, urlState))
+                        {
+                            Enqueue(latestState);
+                        }
                     }
                 }
             }
