@@ -471,7 +471,7 @@ namespace Quanero.AuthManager.Services
                     UserId         = session.UserId,
                     UserInfo       = session.UserInfo,
                     LastAccessedAt = new DateTimeOffset(dateTime: session.LastAccessedAt, offset: TimeSpan.Zero),
-                    LastLoginAt    = session.LastLoginAt,
+                    LastLoginAt    = new DateTimeOffset(dateTime: session.LastLoginAt, offset: TimeSpan.Zero),
                     IsActive       = session.IsActive,
                     LoginSessionId = session.LoginSessionId,
                     WorkspaceVisitId = session.WorkspaceVisitId
