@@ -48,6 +48,13 @@ public class FetchFontMetadataActor : ReceiveActor
             .Ask<GetAllFontMetaDataByMd5sResponse>(new GetAllFontMetaDataByMd5sMessage(message.Md5s),
                 FontStorageConstants.DefaultAskTimeout, cancellationToken);
 
+        if (dbByMdFivesResponse.Exception != null)
+        {
+            _logger.Error(dbByMdFivesResponse.Exception, "[METADATA-BY-MD5] DB query failed");
+            Sender.Tell(new FetchFontMetaDataByMdFivesResponse([], dbByMdFivesResponse.Exception));
+            return;
+        }
+
         var reconciliation = await _reconciliationService.ReconcileByMdFivesAsync(
             message.Md5s, dbByMdFivesResponse.AllVariations, _crudDbActorRef, cancellationToken);
 
