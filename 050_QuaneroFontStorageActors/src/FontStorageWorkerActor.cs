@@ -226,8 +226,13 @@ public class FontStorageWorkerActor : ReceiveActor
         // Delete DB records only for successfully deleted files
         if (successfullyDeletedMd5s.Count > 0)
         {
-            await _crudDbActorRef.Ask<DeleteFontCacheRecordResponse>(
+            var deleteResponse = await _crudDbActorRef.Ask<DeleteFontCacheRecordResponse>(
                 new DeleteFontCacheRecordMessage(successfullyDeletedMd5s));
+            if (deleteResponse.Exception != null)
+            {
+                _log.Warning(deleteResponse.Exception, "Failed to delete {Count} font cache records", successfullyDeletedMd5s.Count);
+                successfullyDeletedMd5s.Clear();
+            }
         }
 
         var deleted = successfullyDeletedMd5s.Count;
