@@ -37,9 +37,9 @@ namespace Quanero.Logout
         {
             logger.Info($"[HandleCleanupFontsRequest] HandleCleanupFontsRequest received");
             
-            // Stays false when there are no imported fonts, so an empty list reports Success
-            // false.
-            var deleteFilesSuccess = false;
+            // Stays true when there are no imported fonts, so an empty list reports Success
+            // true.
+            var deleteFilesSuccess = true;
             
             // Ask has no timeout here. A database actor that never replies leaves this actor
             // blocked on the request.
@@ -47,7 +47,7 @@ namespace Quanero.Logout
             if (privateFontsResponse.Error != null)
             {
                 logger.Error($"[HandleCleanupFontsRequest] Error occurred while getting private fonts: {privateFontsResponse.Error}");
-                Sender.Tell(new CleanupFontsResponse(deleteFilesSuccess));
+                Sender.Tell(new CleanupFontsResponse(false));
                 return;
             }
             
