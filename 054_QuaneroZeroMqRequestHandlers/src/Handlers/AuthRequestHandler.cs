@@ -70,9 +70,8 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
 
             // Register failure handlers
             Receive<RequestFailure>(HandleRequestFailure);
-            // Status.Failure arrives when a piped ContinueWith task faults, for example when Ask
-            // times out and task.Result throws. It carries no request context, so it can only be
-            // logged.
+            // Status.Failure arrives when a piped task faults without a failure mapping. It carries
+            // no request context, so it can only be logged.
             Receive<Status.Failure>(HandleFailure);
         }
 
@@ -121,17 +120,23 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 var data = GetValidatedData(wrapper);
                 Logger.Debug("Processing GetAuthStatus request from {SenderId}", wrapper.Context.SenderId);
 
-                // If the Ask faults or times out, task.Result throws inside the continuation, and
-                // PipeTo delivers Status.Failure instead of a ResponseContext; HandleFailure only
-                // logs that. The lambda reads only captured values, never actor state, because it
-                // runs outside the actor's message loop.
+                // If the Ask faults or times out, PipeTo delivers a RequestFailure carrying the
+                // request context, and HandleRequestFailure replies with an error. The lambdas read
+                // only captured values, never actor state, because they run outside the actor's
+                // message loop.
                 _authManagerSupervisor.Ask<GetAuthStatusResponse>(new GetAuthStatus())
-                    .ContinueWith(task => new ResponseContext<GetAuthStatusResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.GetAuthStatusResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<GetAuthStatusResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.GetAuthStatusResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.GetAuthStatusResponse,
+                            ex));
 
                 // Logged as soon as the request is forwarded, before the supervisor answers, so it
                 // does not mean the operation succeeded.
@@ -175,12 +180,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                         data.XTrayVersion ?? string.Empty,
                         data.Lang,
                         data.OrgId))
-                    .ContinueWith(task => new ResponseContext<StartLoginResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.StartLoginResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<StartLoginResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.StartLoginResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.StartLoginResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Start login", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
@@ -216,12 +227,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                         data.State,
                         data.ErrorCode,
                         data.ErrorDescription))
-                    .ContinueWith(task => new ResponseContext<CompleteLoginResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.CompleteLoginResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<CompleteLoginResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.CompleteLoginResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.CompleteLoginResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Complete login", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
@@ -250,12 +267,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 Logger.Debug("Processing CancelLogin request from {SenderId}", wrapper.Context.SenderId);
 
                 _authManagerSupervisor.Ask<CancelLoginResponse>(new CancelLogin())
-                    .ContinueWith(task => new ResponseContext<CancelLoginResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.CancelLoginResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<CancelLoginResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.CancelLoginResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.CancelLoginResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Cancel login", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
@@ -284,12 +307,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 Logger.Debug("Processing RefreshToken request from {SenderId}", wrapper.Context.SenderId);
 
                 _authManagerSupervisor.Ask<RefreshTokenResponse>(new RefreshToken())
-                    .ContinueWith(task => new ResponseContext<RefreshTokenResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.RefreshTokenResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<RefreshTokenResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.RefreshTokenResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.RefreshTokenResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Refresh token", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
@@ -307,7 +336,7 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
         }
 
         /// <summary>
-        /// Unlike the other forwarders, this one pipes with separate success and failure mappings.
+        /// Like the other forwarders, this one pipes with separate success and failure mappings.
         /// A faulted or timed-out Ask becomes a RequestFailure that carries the request context and
         /// original sender, so the caller gets an error reply from HandleRequestFailure.
         /// </summary>
@@ -364,12 +393,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 Logger.Debug("Processing StartLogout request from {SenderId}", wrapper.Context.SenderId);
 
                 _authManagerSupervisor.Ask<StartLogoutResponse>(new StartLogout())
-                    .ContinueWith(task => new ResponseContext<StartLogoutResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.StartLogoutResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<StartLogoutResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.StartLogoutResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.StartLogoutResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Start logout", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
@@ -400,12 +435,18 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
 
                 // UserId is passed as received. This is the only request whose payload is logged.
                 _authManagerSupervisor.Ask<SwitchWorkspaceResponse>(new SwitchWorkspace(data.UserId))
-                    .ContinueWith(task => new ResponseContext<SwitchWorkspaceResponse>(
-                        task.Result,
-                        wrapper.Context,
-                        originalSender,
-                        ZeroMqResponseEvent.SwitchWorkspaceResponse))
-                    .PipeTo(Self);
+                    .PipeTo(
+                        Self,
+                        success: response => new ResponseContext<SwitchWorkspaceResponse>(
+                            response,
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.SwitchWorkspaceResponse),
+                        failure: ex => new RequestFailure(
+                            wrapper.Context,
+                            originalSender,
+                            ZeroMqResponseEvent.SwitchWorkspaceResponse,
+                            ex));
 
                 Logger.Info(WorkflowProcessedLogTemplate, "Switch workspace", DateTime.UtcNow,
                     wrapper.Context.CorrelationId ?? "N/A");
