@@ -42,6 +42,7 @@ public class ConflictResolutionZeroMqHandler : BaseZeroMqHandler
         Receive<GetActiveConflictsResponseContext>(HandleGetActiveConflictsResponse, null);
         Receive<GetResolutionHistoryResponseContext>(HandleGetResolutionHistoryResponse, null);
         Receive<OverrideConflictDecisionResponseContext>(HandleOverrideConflictDecisionResponse, null);
+        Receive<RequestFailedContext>(HandleRequestFailed, null);
 
         // Handle actor messages from FontSyncSupervisor
         Receive<ActiveConflictsChanged>(HandleActiveConflictsChanged, null);
@@ -77,7 +78,9 @@ public class ConflictResolutionZeroMqHandler : BaseZeroMqHandler
             _fontSyncSupervisor.Ask<GetActiveConflictsResponse>(
                     new GetActiveConflicts(page, pageSize))
                 .PipeTo(Self, success: response =>
-                    new GetActiveConflictsResponseContext(response, wrapper.Context, page, pageSize));
+                    new GetActiveConflictsResponseContext(response, wrapper.Context, page, pageSize),
+                    failure: ex => new RequestFailedContext(ex, wrapper.Context,
+                        ZeroMqResponseEvent.GetActiveConflictsResponse, null));
 
             // This logs the hand-off to the supervisor, not completion; the reply is sent later
             // from HandleGetActiveConflictsResponse.
@@ -111,7 +114,9 @@ public class ConflictResolutionZeroMqHandler : BaseZeroMqHandler
             _fontSyncSupervisor.Ask<GetConflictResolutionAttemptHistoryResponse>(
                     new GetConflictResolutionAttemptHistory(page, pageSize))
                 .PipeTo(Self, success: response =>
-                    new GetResolutionHistoryResponseContext(response, wrapper.Context, page, pageSize));
+                    new GetResolutionHistoryResponseContext(response, wrapper.Context, page, pageSize),
+                    failure: ex => new RequestFailedContext(ex, wrapper.Context,
+                        ZeroMqResponseEvent.GetConflictResolutionHistoryResponse, null));
 
             Logger.Info("Workflow {WorkflowName} processed at {Timestamp}, CorrelationId: {CorrelationId}",
                 "Get conflict resolution history", DateTime.UtcNow, wrapper.Context.CorrelationId ?? "N/A");
@@ -151,6 +156,34 @@ public class ConflictResolutionZeroMqHandler : BaseZeroMqHandler
         OverrideConflictDecisionResponse Response,
         ZeroMqRequestContext RequestContext,
         string RequestedActivationId);
+
+    private sealed record RequestFailedContext(
+        Exception Cause,
+        ZeroMqRequestContext RequestContext,
+        ZeroMqResponseEvent ResponseEvent,
+        string? RequestedActivationId);
+
+    private void HandleRequestFailed(RequestFailedContext context)
+    {
+        Logger.Error(context.Cause, "ConflictResolution request failed, CorrelationId: {CorrelationId}",
+            context.RequestContext.CorrelationId ?? "N/A");
+        if (context.ResponseEvent == ZeroMqResponseEvent.OverrideConflictDecisionResponse)
+        {
+            SendResponseToSender(context.RequestContext,
+                ZeroMqResponseEvent.OverrideConflictDecisionResponse,
+                new ZeroMqOverrideConflictDecisionResponse
+                {
+                    Success = false,
+                    Message = context.Cause.Message,
+                    ActivationId = context.RequestedActivationId ?? string.Empty
+                });
+            return;
+        }
+
+        SendResponseToSender(context.RequestContext,
+            context.ResponseEvent,
+            ConflictResolutionResponse.CreateError(context.Cause.Message));
+    }
 
     /// <summary>
     /// A response with an Exception is sent to the client as an error and no pagination is built.
@@ -263,7 +296,9 @@ public class ConflictResolutionZeroMqHandler : BaseZeroMqHandler
                         request.ActivationId,
                         request.StyleId))
                 .PipeTo(Self, success: response =>
-                    new OverrideConflictDecisionResponseContext(response, wrapper.Context, request.ActivationId));
+                    new OverrideConflictDecisionResponseContext(response, wrapper.Context, request.ActivationId),
+                    failure: ex => new RequestFailedContext(ex, wrapper.Context,
+                        ZeroMqResponseEvent.OverrideConflictDecisionResponse, request.ActivationId));
 
             Logger.Info("Workflow {WorkflowName} processed at {Timestamp}, CorrelationId: {CorrelationId}",
                 "Override conflict decision", DateTime.UtcNow, wrapper.Context.CorrelationId ?? "N/A");
