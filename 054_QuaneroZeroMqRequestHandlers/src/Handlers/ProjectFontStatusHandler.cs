@@ -694,13 +694,14 @@ public class ProjectFontStatusHandler : BaseZeroMqHandler, IWithUnboundedStash
         // BuildStyleGqlData are used. The continuation may run off the actor thread, so it must
         // not touch actor state; the result comes back to the actor as GraphQLCompleted.
         var request = _pendingRequest!;
-        // Style IDs are taken from every fetched font, whatever its local result, and Distinct
+        // Style IDs are taken only from fetched fonts that succeeded locally, and Distinct
         // collapses fonts that share a style.
         var isActivate = request.Action == ProjectFontAction.Activate;
 
         // Extract styleIds from fetched font data
+        var succeededMd5Set = new HashSet<string>(_pendingSucceededMd5s ?? new List<string>());
         IList<string> successfulStyleIds = (_fetchedFonts ?? new List<ProjectFontMd5Item>())
-            .Where(f => !string.IsNullOrEmpty(f.StyleId))
+            .Where(f => !string.IsNullOrEmpty(f.StyleId) && succeededMd5Set.Contains(f.Md5))
             .Select(f => f.StyleId)
             .Distinct()
             .ToList();
@@ -708,7 +709,7 @@ public class ProjectFontStatusHandler : BaseZeroMqHandler, IWithUnboundedStash
         // Fallback: use request styleIds if no fetched data (should not happen for GraphQL path)
         if (successfulStyleIds.Count == 0 && request.StyleIds is { Count: > 0 })
         {
-            // This is used only when no fetched font has a StyleId.
+            // This is used only when no locally succeeded fetched font has a StyleId.
             successfulStyleIds = request.StyleIds;
         }
 
