@@ -325,6 +325,17 @@ public class ZeroMqRequestCoordinator : QuaneroSupervisorReceiveActor
             await StopHandlerActor(_panelConfigHandler);
             await StopHandlerActor(_writeDocumentProjectIdHandler);
 
+            _syncRequestHandler = _pluginRequestHandler = _fontRequestAccessHandler = _authRequestHandler =
+                _deviceInfoRequestHandler = _fontActivationRequestHandler = _fontsSyncStatusHandler =
+                _workspaceSwitchHandler = _systemIOBridgeHandler = _systemIOBridgePathExistsHandler =
+                _similarFontsHandler = _similarFontsFetcherPool = _fontDiffHandler = _getVersionDetailsHandler =
+                _installedFontsEventsHandler = _offlineStateHandler = _nextGenPreferencesHandler =
+                _plistChangeHandler = _deactivateUnusedFontsForBudgetHandler = _fontCacheCleanupHandler =
+                _fontCacheRestartHandler = _analyticsContextSnapshotHandler = _updaterContextHandler =
+                _appDeprecatedBlockedHandler = _conflictResolutionHandler = _backgroundServiceStateHandler =
+                _proxyCredentialsHandler = _trackAuditEventHandler = _projectFontStatusHandler =
+                _panelConfigHandler = _writeDocumentProjectIdHandler = null;
+
             // Send success response
             Sender.Tell(new DestroyZeroMqHandlersResponse(null));
         }
