@@ -149,7 +149,7 @@ namespace Quanero.Client
                 case "RequestAssetList":
                     // The returned task is not awaited, so the paging loop runs after this handler
                     // returns and may overlap with later messages.
-                    HandleAssetDetailRequestAsync(message.Content);
+                    HandleAssetDetailRequestLoggedAsync(message.Content);
                     break;
                 case "ActivateFonts":
                     HandleActivateFontsMessage(message.Content);
@@ -286,6 +286,26 @@ namespace Quanero.Client
             RefreshAssetListRequest refreshAssetListRequest = new RefreshAssetListRequest();
             // Only the login check happens here; the refresh itself is left to the notify actor.
             actorToNotify.Tell(refreshAssetListRequest);
+        }
+
+        private async Task HandleAssetDetailRequestLoggedAsync(FireAndForgetRequest request)
+        {
+            try
+            {
+                await HandleAssetDetailRequestAsync(request);
+            }
+            catch (Exception e)
+            {
+                logger.Error(e, "Error while handling asset list request");
+                try
+                {
+                    await SendAssetListResponseErrorMessage("DB_ERROR", "Not able to fetch data from db");
+                }
+                catch (Exception ex)
+                {
+                    logger.Error(ex, "Error while sending asset list error response");
+                }
+            }
         }
 
         private async Task HandleAssetDetailRequestAsync(FireAndForgetRequest request)
