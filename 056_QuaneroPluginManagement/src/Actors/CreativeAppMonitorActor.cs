@@ -63,27 +63,27 @@ public class CreativeAppMonitorActor : ReceiveActor, IWithTimers
         _processHelper = processHelper;
         _notificationServiceSupervisor = actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.NotificationService);
 
-        Receive<AppLaunched>(HandleAppLaunched);
-        Receive<AppFocusChanged>(HandleAppFocusChanged);
+        ReceiveAsync<AppLaunched>(HandleAppLaunched);
+        ReceiveAsync<AppFocusChanged>(HandleAppFocusChanged);
         Receive<AppTerminated>(HandleAppTerminated);
         Receive<NextGenWaitTick>(HandleNextGenWaitTick);
     }
 
-    private void HandleAppLaunched(AppLaunched msg)
+    private async Task HandleAppLaunched(AppLaunched msg)
     {
         if (IsSupportedApp(msg.BundleId))
         {
             _logger.Info("App launched: {BundleId}, {AppName}", msg.BundleId, msg.AppName);
-            BroadcastWhenNextGenReady(action: "APP_LAUNCHED", msg.BundleId, msg.AppName);
+            await BroadcastWhenNextGenReady(action: "APP_LAUNCHED", msg.BundleId, msg.AppName);
         }
     }
 
-    private void HandleAppFocusChanged(AppFocusChanged msg)
+    private async Task HandleAppFocusChanged(AppFocusChanged msg)
     {
         if (IsSupportedApp(msg.BundleId))
         {
             _logger.Info("App focused: {BundleId}, {AppName}", msg.BundleId, msg.AppName);
-            BroadcastWhenNextGenReady(action: "APP_FOCUSED", msg.BundleId, msg.AppName);
+            await BroadcastWhenNextGenReady(action: "APP_FOCUSED", msg.BundleId, msg.AppName);
         }
     }
 
@@ -120,11 +120,11 @@ public class CreativeAppMonitorActor : ReceiveActor, IWithTimers
     /// <summary>
     /// Broadcasts immediately if Vallania Connect + is running. Otherwise defers the broadcast for 6 seconds.
     /// </summary>
-    private void BroadcastWhenNextGenReady(string action, string appIdentifier, string? appName)
+    private Task BroadcastWhenNextGenReady(string action, string appIdentifier, string? appName)
     {
-        // The readiness check runs without being awaited, so the handler returns at once and the
-        // actor moves on to the next message while pgrep is still running.
-        _ = CheckAndScheduleBroadcastAsync(action, appIdentifier, appName);
+        // The readiness check is awaited by the handler, so the actor processes the next message
+        // only after pgrep has finished and the broadcast or timer has been handled.
+        return CheckAndScheduleBroadcastAsync(action, appIdentifier, appName);
     }
     private async Task CheckAndScheduleBroadcastAsync(string action, string appIdentifier, string? appName)
     {
