@@ -77,7 +77,7 @@ public sealed class AuthProfileProjectManagementContextProvider : IProjectManage
                 status.PermissionIds?.Length ?? 0);
             return status;
         }
-        catch (Exception ex) when (ex is not OperationCanceledException)
+        catch (Exception ex) when (ex is not OperationCanceledException || !token.IsCancellationRequested)
         {
             _logger.LogWarning(ex, "[ProjectManagementContext] Failed to resolve project management status from auth profile");
             return ProjectManagementStatusMapper.CreateDisabled();
