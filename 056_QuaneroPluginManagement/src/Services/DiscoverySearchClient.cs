@@ -386,7 +386,7 @@ public sealed class DiscoverySearchClient : IDiscoverySearchClient
                 client.Timeout.TotalSeconds);
             return null;
         }
-        catch (Exception ex)
+        catch (Exception ex) when (ex is not OperationCanceledException)
         {
             _logger.LogWarning(ex, "[DISCOVERY] POST /v1/search failed for '{Query}'", searchQuery);
             return null;
