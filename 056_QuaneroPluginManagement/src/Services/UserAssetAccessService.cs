@@ -189,10 +189,10 @@ public class UserAssetAccessService(
     private bool TryApplyEarlyFontAccessRules(InternalFontData font)
     {
         // S1: 3PF with empty accesses → deleted/unavailable, skip
-        if (font.Is3pf == true && (font.Accesses == null || font.Accesses.Count == 0))
+        if (font.Is3pf == true && (font.Accesses == null || font.Accesses.Count == 0) && !IsLocalFont(font))
         {
-            // This check runs before the local-font rule. A 3PF font with null or empty accesses
-            // is therefore left untouched even when its Source is Local.
+            // This check runs before the local-font rule. A local 3PF font is excluded here, so
+            // it still reaches the local-font rule below.
             logger.LogInformation(
                 "[AssetAccess] SKIP 3PF '{PsName}' (MD5={Md5}) — empty accesses, deleted/unavailable, G9 will handle",
                 font.PostScriptName, font.Md5 ?? "null");
