@@ -84,6 +84,8 @@ public partial class VariableFontDetector : IVariableFontDetector
 		if (match.Success)
 		{
 			var baseName = match.Groups[1].Value.Trim();
+			if (MultiAxisPattern().IsMatch(baseName))
+				return null;
 			return CreateVariableResult(psName, baseName, isCustomInstance: true);
 		}
 
