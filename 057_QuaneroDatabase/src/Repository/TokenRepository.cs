@@ -22,9 +22,12 @@ namespace Quanero.Database.Repository
         public bool Delete(TokenDetail entity)
         {
             using Realm dbInstance = GetInstance();
-            // Null when no token has this Id, and that null is still passed to Remove inside the
-            // transaction.
+            // Null when no token has this Id; nothing is removed in that case.
             var updatedEntity = dbInstance.Find<Token>(entity.Id);
+            if (updatedEntity == null)
+            {
+                return false;
+            }
 
             dbInstance.Write(() =>
             {
