@@ -45,11 +45,11 @@ namespace Quanero.Plugin.Core
                     StartInfo = p
                 };
                 x.Start();
-                // Stdout is drained before waiting so the child cannot block on a full pipe. The
-                // exit code is never checked, so a failed unzip still returns true.
+                // Stdout is drained before waiting so the child cannot block on a full pipe. A
+                // non-zero exit code from unzip returns false.
                 x.StandardOutput.ReadToEnd();
                 x.WaitForExit();
-                return true;
+                return x.ExitCode == 0;
             }
             catch (Exception ex)
             {
