@@ -91,9 +91,8 @@ namespace Quanero.Plugin.Core.Helpers
                     if (value != null)
                     {
                         plugin.TargetPath = plugin.RegistryPath.Replace(match.Groups[0].Value, value);
-                        // AppPath is built from RegistryPath here, not from AppPath, so both paths
-                        // end up the same.
-                        plugin.AppPath = plugin.RegistryPath.Replace(match.Groups[0].Value, value);
+                        // AppPath is built from its own value, so it keeps its application path.
+                        plugin.AppPath = plugin.AppPath.Replace(match.Groups[0].Value, value);
                         return true;
                     }
                     else
