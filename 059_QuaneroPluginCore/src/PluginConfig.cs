@@ -317,9 +317,8 @@ namespace Quanero.Plugin.Core
         public object GetPluginData()
         {
             string? PluginConfigsPath = config["PluginConfigsPath"];
-            // Reads PluginConfigsPath as a file directly, with no placeholder replacement and no
-            // platform file name.
-            string pluginsJson = fileSystem.File.ReadAllText(PluginConfigsPath);
+            // Reads the platform config file inside PluginConfigsPath, after placeholder replacement.
+            string pluginsJson = fileSystem.File.ReadAllText(GetPluginConfigPath());
 
             return Newtonsoft.Json.JsonConvert.DeserializeObject<object>(pluginsJson)!;
         }
