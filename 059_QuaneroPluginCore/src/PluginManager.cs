@@ -186,7 +186,9 @@ namespace Quanero.Plugin.Core
                 {
                     // The old install is removed first, so a failed extraction leaves nothing
                     // behind rather than a mixed state.
-                    if (plugin.IsTargetPathDirectory)
+                    if (plugin.IsTargetPathDirectory && plugin.IsNative)
+                        fileSystemHelper.DeleteFileOrDirectory(Path.Combine(plugin.TargetPath!, plugin.PluginName));
+                    else if (plugin.IsTargetPathDirectory)
                         fileSystemHelper.DeleteAndCreateTargetDirectory(plugin.TargetPath!);
                     else
                         fileSystemHelper.DeleteFileOrDirectory(plugin.TargetPath!);
@@ -232,7 +234,7 @@ namespace Quanero.Plugin.Core
                 logger.Information($"Uninstalling plugin {plugin.PluginId} version {plugin.Version}");
 
                 // IsInstalled stays true when deletion reports failure.
-                if (fileSystemHelper.DeleteFileOrDirectory(plugin!.TargetPath!))
+                if (fileSystemHelper.DeleteFileOrDirectory(plugin.IsNative && plugin.IsTargetPathDirectory ? Path.Combine(plugin.TargetPath!, plugin.PluginName) : plugin!.TargetPath!))
                     plugin.IsInstalled = false;
             }
             catch (Exception ex)
