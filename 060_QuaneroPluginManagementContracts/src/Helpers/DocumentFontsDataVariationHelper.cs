@@ -19,9 +19,8 @@ public static class DocumentFontsDataVariationHelper
 
         if (!string.IsNullOrEmpty(source.FontMd5))
         {
-            // Md5 is filled only when the font has none; an existing value is kept, even an empty
-            // string.
-            font.Md5 ??= source.FontMd5;
+            // A non-empty source MD5 replaces whatever MD5 the font carried.
+            font.Md5 = source.FontMd5;
         }
 
         if (!string.IsNullOrEmpty(source.StyleId))
