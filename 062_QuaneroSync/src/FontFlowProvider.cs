@@ -500,7 +500,7 @@ public class FontFlowProvider : IFontFlowProvider
         // response takes the vault path. Records missing from the response keep their current
         // path.
         foreach (var record in batch.Records)
-            record.FontPath = fontPathResponse.FontPaths.GetValueOrDefault(record.FontMd5) ?? record.FontPath;
+            record.FontPath = (record.FontMd5 is null ? null : fontPathResponse.FontPaths.GetValueOrDefault(record.FontMd5)) ?? record.FontPath;
 
         return batch;
     }
@@ -592,11 +592,11 @@ public class FontFlowProvider : IFontFlowProvider
         {
             // Update OS Metadata
             record.OsMetaData =
-                installedMetaDataByActivationId.GetValueOrDefault(record.ActivationId) ?? record.OsMetaData;
+                (record.ActivationId is null ? null : installedMetaDataByActivationId.GetValueOrDefault(record.ActivationId)) ?? record.OsMetaData;
 
             // A value not found in the lookup leaves the existing metadata in place.
             record.MetaData =
-                fontMetaDataByMd5.GetValueOrDefault(record.FontMd5) ?? record.MetaData;
+                (record.FontMd5 is null ? null : fontMetaDataByMd5.GetValueOrDefault(record.FontMd5)) ?? record.MetaData;
 
             // Update font psName, preferring OS metadata, then the current name, then font metadata
             record.FontPsName = (record.OsMetaData?.PsName ?? string.Empty)
