@@ -389,7 +389,7 @@ public class FontFlowsHelper : IFontFlowsHelper
             record.ActivationRecord?.ActivationContext,
             record.RawSource.ActivationContext);
 
-        // Derived fields follow fixed rules. Scope becomes AllUsers whenever the state is
+        // Derived fields follow fixed rules. Scope becomes User whenever the state is
         // ActivatedForCurrentUser. Local fonts are always Permanent. Status is Succeeded only when
         // the state reached the target. UserId is kept only for QuaneroFont. The lock reason is
         // carried over from the stored record. LastUserActionTime moves to now only when the state
@@ -403,7 +403,7 @@ public class FontFlowsHelper : IFontFlowsHelper
             source: record.Source,
             provider: record.Provider,
             scope: record.FontActivationState == FontActivationState.Activated
-                ? FontActivationScope.AllUsers
+                ? FontActivationScope.User
                 : record.Scope,
             method: record.Method,
             state: record.FontActivationState,
