@@ -122,9 +122,11 @@ namespace Quanero.Sync
       }
       catch (Exception ex)
       {
-        // The exception is logged and swallowed, so no ResponseInstallFinish is sent and the actor
-        // is not restarted; the supervisor then stays in Installing or WaitingToStartInstallation.
+        // The exception is logged and swallowed, so the actor is not restarted; a ResponseInstallFinish
+        // is still sent so the supervisor can leave Installing or WaitingToStartInstallation.
         logger.Error(ex, "exception in Font Install(UnSync) Actor");
+        duration = (DateTime.Now - start).TotalSeconds;
+        Context.Parent.Tell(new ResponseInstallFinish(msg.Token, 0, duration));
       }
     }
 
