@@ -51,14 +51,24 @@ namespace Quanero.Sync.Model
         }
 
         /// <summary>
-        /// Equals is overridden without GetHashCode, so hash sets and dictionaries still use
-        /// reference hashing and may hold duplicate Ids.
+        /// Equals and GetHashCode both use only Id, so hash sets and dictionaries treat
+        /// items with the same Id as one.
         /// </summary>
         public bool Equals(ProcessingAssetDetail other)
         {
             if (other == null)
                 return false;
             return Id == other.Id;
+        }
+
+        public override bool Equals(object? obj)
+        {
+            return Equals(obj as ProcessingAssetDetail);
+        }
+
+        public override int GetHashCode()
+        {
+            return Id?.GetHashCode() ?? 0;
         }
     }
 }
