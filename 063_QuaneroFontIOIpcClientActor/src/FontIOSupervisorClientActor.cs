@@ -33,7 +33,7 @@ namespace Quanero.FontIOIpcClient.Actor
         private readonly ISysUserInfo sysUserInfo;
         private readonly IActionActorWrapper actionActorWrapper;
         private readonly ILoggingAdapter logger = Logging.GetLogger(Context);
-        private readonly bool isPostStop = false;
+        private volatile bool isPostStop = false;
         /// <summary>
         /// Null until the first launch and again between dispose and relaunch.
         /// </summary>
@@ -109,8 +109,8 @@ namespace Quanero.FontIOIpcClient.Actor
             // Kills any leftover helper with the same name for the current user, so only one
             // instance runs after each launch.
             processHelper.KillProcessWithName(fontIOProcessName, sysUserInfo.CurrentUserName);
-            // isPostStop is readonly and initialised to false, so this branch does not run in the
-            // shown code.
+            // isPostStop is set in PostStop, so no new helper is started once the actor has
+            // stopped.
             if (isPostStop)
             {
                 logger.Info($"[{nameof(LaunchFontIOProcess)}] Tried to start FontIO due to poststop.");
@@ -125,12 +125,12 @@ namespace Quanero.FontIOIpcClient.Actor
             if (fontIOProcess != null)
             {
                 logger.Info($"[{nameof(DisposeFontIOProcess)}] Disposing FontIO process.");
-                // Kill runs before the Exited handler is removed, so Exited may still fire for
-                // this kill.
-                fontIOProcess.Kill();
+                // The Exited handler is removed before Kill, so Exited does not fire for this
+                // kill.
                 // Unsubscribes so that a later Exited event does not restart the helper a second
                 // time.
                 fontIOProcess.Exited -= fontIOExitedEventHandler;
+                fontIOProcess.Kill();
                 fontIOProcess.Close();
                 fontIOProcess.Dispose();
                 fontIOProcess = null;
@@ -164,6 +164,7 @@ namespace Quanero.FontIOIpcClient.Actor
         protected override void PostStop()
         {
             // Kills the helper when the actor stops, so it does not run without a supervisor.
+            isPostStop = true;
             DisposeFontIOProcess();
             base.PostStop();
         }
