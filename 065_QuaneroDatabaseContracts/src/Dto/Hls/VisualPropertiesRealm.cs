@@ -464,13 +464,13 @@ namespace Quanero.Database.Contracts.Dto.Hls {
         switch (propertyName)
         {
             case "Width":
-                return _width ?? default(double?);
+                return _width;
             case "XHeight":
                 return _xHeight;
             case "Weight":
                 return _weight;
             case "Slant":
-                return _slant ?? default(double?);
+                return _slant;
             case "Contrast":
                 return _contrast;
             default:
