@@ -100,11 +100,11 @@ namespace Quanero.Database.Contracts.Dto.Unified
         /// <returns>领域对象</returns>
         public Models.Unified.FontCacheRecord ToDomain()
         {
-            // .DateTime drops the offset and yields Kind Unspecified, so a UTC value from
-            // FromDomain does not return as UTC. The spread copies Retainers, so the domain object
+            // .UtcDateTime returns the stored instant as UTC with Kind Utc, like the domain's
+            // DateTime.UtcNow. The spread copies Retainers, so the domain object
             // holds its own list, not the Realm list.
             return new Models.Unified.FontCacheRecord(
-                FontMd5, CreatedAt.DateTime, ModifiedAt.DateTime, 
+                FontMd5, CreatedAt.UtcDateTime, ModifiedAt.UtcDateTime, 
                 FontPath, UsageCount, [.. Retainers]);
         }
     }
