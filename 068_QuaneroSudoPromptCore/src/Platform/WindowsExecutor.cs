@@ -141,6 +141,7 @@ public class WindowsExecutor : BaseSudoPromptExecutor
         // "a&b" becomes "a^&b", and "^&" becomes "^^^&".
         return value
             .Replace("^", "^^")
+            .Replace("%", "%%")
             .Replace("<", "^<")
             .Replace(">", "^>")
             .Replace("|", "^|")
