@@ -168,17 +168,18 @@ public sealed class AnalyticsWorkerActor : ReceiveActor
             eventsToSend.Length, _eventQueue.Count);
         
         // Dequeued events are not requeued on failure. The parent is told about both outcomes.
+        var parent = Context.Parent;
         try
         {
             await _analyticsService.TrackEventsAsync(eventsToSend);
             
             _logger.LogTrace("Successfully sent analytics batch of {Count} events", batchSize);
-            Context.Parent.Tell(new BatchFlushedNotification { EventCount = batchSize, Success = true });
+            parent.Tell(new BatchFlushedNotification { EventCount = batchSize, Success = true });
         }
         catch (Exception e)
         {
             _logger.LogError(e, "Failed to send analytics batch of {Count} events", batchSize);
-            Context.Parent.Tell(new BatchFlushedNotification { EventCount = batchSize, Success = false });
+            parent.Tell(new BatchFlushedNotification { EventCount = batchSize, Success = false });
         }
     }
 
