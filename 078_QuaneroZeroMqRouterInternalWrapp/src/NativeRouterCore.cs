@@ -388,6 +388,7 @@ namespace Quanero.ZeroMqRouter.Internal.Wrappers
 					if (frames.Count >= MaxFrames)
 					{
 						this.OnRoutingError($"Message has too many frames (>{MaxFrames})", RouterErrorCode.InvalidMessage);
+						this.DrainRemainingFrames(msgPtr);
 						return null;
 					}
 
@@ -422,6 +423,7 @@ namespace Quanero.ZeroMqRouter.Internal.Wrappers
 						NativeZeroMQ.zmq_msg_close(msgPtr);
 						this.OnRoutingError($"Frame size ({frameSize}) exceeds MaxMessageSize ({this.config.MaxMessageSize})",
 							RouterErrorCode.InvalidMessage);
+						this.DrainRemainingFrames(msgPtr);
 						return null;
 					}
 
@@ -466,6 +468,23 @@ namespace Quanero.ZeroMqRouter.Internal.Wrappers
 			finally
 			{
 				Marshal.FreeHGlobal(optionPtr);
+			}
+		}
+
+		/// <summary>
+		/// Receives and discards the remaining frames of the current multipart message
+		/// </summary>
+		private void DrainRemainingFrames(IntPtr msgPtr)
+		{
+			while (this.CheckMoreFrames())
+			{
+				NativeZeroMQ.zmq_msg_init(msgPtr);
+				int bytesRead = NativeZeroMQ.zmq_msg_recv(msgPtr, routerSocket, 0);
+				NativeZeroMQ.zmq_msg_close(msgPtr);
+				if (bytesRead < 0)
+				{
+					return;
+				}
 			}
 		}
 
