@@ -119,7 +119,7 @@ public class ActorSystemMonitor : ReceiveActor
     /// </summary>
     private static LogLevel ParseLogLevel(string? logLevelString)
     {
-        return logLevelString.ToUpperInvariant() switch
+        return logLevelString?.ToUpperInvariant() switch
         {
             "TRACE" or "DEBUG" => LogLevel.DebugLevel,
             "INFORMATION" or "INFO" => LogLevel.InfoLevel,
