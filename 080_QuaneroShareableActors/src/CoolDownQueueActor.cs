@@ -58,8 +58,8 @@ public class CoolDownQueueActor<T> : ReceiveActor
             return;
         }
 
-        _queuedMessage = _queuedMessage is not null
-            ? _mergeQueued(_queuedMessage, message)
+        _queuedMessage = _hasQueuedMessage
+            ? _mergeQueued(_queuedMessage!, message)
             : message;
         
         // This flag, not the stored value, decides whether the elapsed handler emits.
