@@ -160,8 +160,9 @@ public class ManagedProcessActor : ReceiveActor
         
         var previousStatus = _status;
         // Exits in other states, such as after Stop or Shutdown, are not crashes and schedule
-        // nothing.
-        if (previousStatus is ProcessStatus.Running or ProcessStatus.Starting or ProcessStatus.CoolingOff)
+        // nothing. An exit while the current process is still alive belongs to an earlier process.
+        if (previousStatus is ProcessStatus.Running or ProcessStatus.Starting or ProcessStatus.CoolingOff
+            && (_currentProcess is null || _currentProcess.HasExited))
         {
             SetStatus(ProcessStatus.Crashed, $"Process exited with code: {msg.ExitCode}");
             _currentProcess = null;
