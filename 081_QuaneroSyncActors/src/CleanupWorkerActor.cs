@@ -257,11 +257,12 @@ public class CleanupWorkerActor : ReceiveActor
     }
 
     /// <summary>
-    /// Failures piped from a faulted Ask are logged only. No progress record is written and no
+    /// Failures piped from a faulted Ask are logged, then the run ends with a failure record and
     /// WorkerCompleted is sent.
     /// </summary>
     private void HandleFailure(Status.Failure failure)
     {
         _logger.Error(failure.Cause, "CleanupWorkerActor failed for user {UserId}.", _userId);
+        CompleteWithFailure();
     }
 }
