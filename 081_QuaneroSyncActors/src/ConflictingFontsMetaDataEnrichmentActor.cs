@@ -111,9 +111,11 @@ public class ConflictingFontsMetaDataEnrichmentActor : ReceiveActor
         _logger.Info("[ENRICH-METADATA] Total combined metadata entries: {0}", combinedMetadata.Count);
 
         // Enrich records with available metadata
-        var enrichedRecords = message.Records.ToDictionary(
-            r => r.ActivationId,
-            r => EnrichRecord(r, combinedMetadata));
+        var enrichedRecords = message.Records
+            .GroupBy(r => r.ActivationId)
+            .ToDictionary(
+                g => g.Key,
+                g => EnrichRecord(g.Last(), combinedMetadata));
 
         Sender.Tell(new EnrichConflictingFontsMetaDataResponse(enrichedRecords));
     }
