@@ -34,7 +34,7 @@ public class FontSyncUnsyncStreamWorker : ReceiveActor
             // Sent before materialization; the parent treats it as entering Running.
             Context.Parent.Tell(new SyncUnsyncWorkerStreamStarted());
 
-            var materializer = Context.System.Materializer();
+            using var materializer = Context.System.Materializer();
 
             // The manager sends this only after checking that its user id is set.
             var sinkDetails = await _orchestrator.CreateRunnableGraph(
