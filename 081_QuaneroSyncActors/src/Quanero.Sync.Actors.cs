@@ -375,8 +375,13 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
 
         // Step 3: Delete cache files and FontCacheRecords
         DeleteAllCacheRecordsAsync()
-        .ContinueWith(_ => new CleanupAllFontsCompleted(replyTo, failedPaths))
-        .PipeTo(Self);
+        .PipeTo(Self,
+            success: () => new CleanupAllFontsCompleted(replyTo, failedPaths),
+            failure: ex =>
+            {
+                replyTo.Tell(new CleanupAllFontsResponse(false, failedPaths));
+                return new Status.Failure(ex);
+            });
     }
 
     private static void HandleCleanupAllFontsCompleted(CleanupAllFontsCompleted context)
@@ -388,10 +393,16 @@ public class FontCleanupManagerActor : QuaneroSupervisorReceiveActor
     {
         // Delete the entire Fonts cache folder from disk in one shot
         var fontsFolder = _applicationPathHelper.GetFolder(ApplicationFolder.Fonts);
-        _fileSystemHelper.DeleteFileOrFolder(fontsFolder);
+        var folderDeleted = _fileSystemHelper.DeleteFileOrFolder(fontsFolder);
 
         // Delete all FontCacheRecord entries
-        await _crudDbActor.Ask<object?>(new DeleteAllEntities<FontCacheRecord>(DbId.UnifiedDb));
+        var response = await _crudDbActor.Ask<object?>(new DeleteAllEntities<FontCacheRecord>(DbId.UnifiedDb));
+
+        // Either failure faults the task, so the caller is told the cleanup failed.
+        if (response is DeleteAllEntitiesResponse<FontCacheRecord> { Exception: { } exception })
+            throw exception;
+        if (!folderDeleted)
+            throw new InvalidOperationException($"Failed to delete fonts cache folder {fontsFolder}");
     }
 
     private void HandleGetCleanupProgress(GetCleanupProgress request)
