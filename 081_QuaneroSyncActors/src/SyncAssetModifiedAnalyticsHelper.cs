@@ -42,7 +42,7 @@ public class SyncAssetModifiedAnalyticsHelper : ReceiveActor
             foreach (var (action, group) in byAction)
             {
                 var actionName = action.ToString(); // "Activation" | "DeActivation"
-                var assetManagedDetails = BuildAssetManagedDetails(group, actionName, assetModTrigger);
+                var assetManagedDetails = BuildAssetManagedDetails(group, assetModTrigger, actionName);
                 var fontDetails = group.Select(ToManagedFontInfo).ToList();
 
                 events.Add(new AdobeAnalyticsEvent
