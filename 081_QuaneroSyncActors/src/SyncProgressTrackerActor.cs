@@ -27,6 +27,7 @@ public class SyncProgressTrackerActor : ReceiveActor
     private readonly ILoggingAdapter _logger = Akka.Event.Logging.GetLogger(Context);
 
     private ICancelable? _scheduleCancelable;
+    private Task? _tickTask;
 
     private string _userId = string.Empty;
     private string _workspaceName = string.Empty;
@@ -96,6 +97,11 @@ public class SyncProgressTrackerActor : ReceiveActor
 
     private async Task HandleStopSyncFromActiveAsync(StopSync _)
     {
+        // Waits for a running tick so its save and result land before the stored progress is deleted.
+        if (_tickTask != null)
+            await _tickTask;
+        _tickTask = null;
+
         _scheduleCancelable?.Cancel();
         _scheduleCancelable = null;
         _isCalculationInProgress = false;
@@ -152,7 +158,7 @@ public class SyncProgressTrackerActor : ReceiveActor
         // The work runs off the actor's message loop, and its outcome returns as a message, so
         // state changes and rescheduling happen on the actor. A fault becomes a result with no
         // progress, which stops polling.
-        RunTickAsync()
+        _tickTask = RunTickAsync()
             .ContinueWith(t =>
                 t.IsFaulted
                     ? new SyncProgressTickResult(null, t.Exception)
