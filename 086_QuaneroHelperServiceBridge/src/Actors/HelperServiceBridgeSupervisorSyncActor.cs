@@ -149,11 +149,11 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         }
 
         var requestMessage = new SendHelperServiceXmpRequest(request.FilePath, request.RequestId);
-        // If the worker does not answer within five seconds, Ask throws. The exception leaves this
-        // handler without sending a response to the caller and without entering Busy.
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(requestMessage, TimeSpan.FromSeconds(5));
+        // If the worker does not answer within five seconds, the send counts as failed: the caller
+        // is answered with an error response and the actor does not enter Busy.
+        var sendResponse = await AskWorker(requestMessage);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Adobe data request sent (RequestId: {0}) - waiting for response", request.RequestId);
             // Busy is entered only after the worker confirms the send. On a failed send the actor
@@ -163,14 +163,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send Adobe data request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             var errorResponse = new ReadAdobeDataResponse(
                 false,
                 null,
                 UnknownCorrelationId,
                 request.RequestId,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService);
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService);
             
             _savedSender?.Tell(errorResponse);
             _savedSender = null;
@@ -202,9 +202,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
 
         // Include RequestId in the message for tracking
         var requestMessage = new SendHelperServiceSlugRequest(request.DocumentPath, request.RequestId);
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(requestMessage, TimeSpan.FromSeconds(5));
+        var sendResponse = await AskWorker(requestMessage);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Slug data request sent (RequestId: {0}) - waiting for response", request.RequestId);
             Become(Busy);
@@ -212,14 +212,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send slug data request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             var errorResponse = new FileSlugDataReadResponse(
                 false,
                 null,
                 request.CorrelationId,
                 request.RequestId,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService);
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService);
             
             _savedSender?.Tell(errorResponse);
             _savedSender = null;
@@ -249,9 +249,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
 
         // The request message itself goes to the worker, whereas the read requests are wrapped in
         // a Send message first.
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(request, TimeSpan.FromSeconds(5));
+        var sendResponse = await AskWorker(request);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Write slug data request sent (RequestId: {0}) - waiting for response", request.RequestId);
             Become(Busy);
@@ -259,14 +259,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send write slug data request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             var errorResponse = new WriteSlugDataResponse(
                 false,
                 null,
                 UnknownCorrelationId,
                 request.RequestId,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService);
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService);
             
             _savedSender?.Tell(errorResponse);
             _savedSender = null;
@@ -295,9 +295,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         }
 
         var requestMessage = new SendHelperServiceBinaryRequest(request.FilePath, request.RequestId);
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(requestMessage, TimeSpan.FromSeconds(5));
+        var sendResponse = await AskWorker(requestMessage);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Binary data request sent (RequestId: {0}) - waiting for response", request.RequestId);
             Become(Busy);
@@ -305,14 +305,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send binary data request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             var errorResponse = new ReadBinaryDataResponse(
                 false,
                 null,
                 UnknownCorrelationId,
                 request.RequestId,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService);
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService);
             
             _savedSender?.Tell(errorResponse);
             _savedSender = null;
@@ -327,9 +327,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         _savedSender = Sender;
 
         // No input is checked, so every get-last-error request is sent.
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(request, TimeSpan.FromSeconds(5));
+        var sendResponse = await AskWorker(request);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Get last error request sent (RequestId: {0}) - waiting for response", request.RequestId);
             Become(Busy);
@@ -337,14 +337,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send get last error request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             // Argument order differs from the other responses: the error text comes third, before
             // the correlation and request IDs.
             var errorResponse = new GetLastErrorResponse(
                 false,
                 null,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService,
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService,
                 UnknownCorrelationId,
                 request.RequestId);
             
@@ -375,9 +375,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
             return;
         }
 
-        var sendResponse = await _helperServiceBridgeWorker.Ask<SendMessageResponse>(request, TimeSpan.FromSeconds(5));
+        var sendResponse = await AskWorker(request);
 
-        if (sendResponse.Success)
+        if (sendResponse?.Success == true)
         {
             _logger.Info("Fetch document ID request sent (RequestId: {0}) - waiting for response", request.RequestId);
             Become(Busy);
@@ -385,7 +385,7 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         else
         {
             _logger.Warning("Failed to send fetch document ID request (RequestId: {0}): {1}",
-                request.RequestId, sendResponse.ErrorMessage);
+                request.RequestId, sendResponse?.ErrorMessage);
             
             // The final null is the document project ID.
             var errorResponse = new FetchDocumentIdResponse(
@@ -393,11 +393,27 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
                 null,
                 UnknownCorrelationId,
                 request.RequestId,
-                sendResponse.ErrorMessage ?? FailedToSendRequestToHelperService,
+                sendResponse?.ErrorMessage ?? FailedToSendRequestToHelperService,
                 null);
             
             _savedSender?.Tell(errorResponse);
             _savedSender = null;
+        }
+    }
+
+    /// <summary>
+    /// Asks the worker to send a message; returns null when the worker does not answer in time.
+    /// </summary>
+    private async Task<SendMessageResponse?> AskWorker(object message)
+    {
+        try
+        {
+            return await _helperServiceBridgeWorker.Ask<SendMessageResponse>(message, TimeSpan.FromSeconds(5));
+        }
+        catch (Exception ex)
+        {
+            _logger.Warning(ex, "Worker did not confirm the send");
+            return null;
         }
     }
 
