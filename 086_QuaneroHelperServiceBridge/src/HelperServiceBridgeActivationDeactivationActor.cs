@@ -296,9 +296,9 @@ public class HelperServiceBridgeActivationDeactivationActor : HelperServiceBridg
         }
         
         LogOperationCompletion(OperationType.EnableDisable, true);
-        // On Windows every reply from this method, including replies to enable and disable
-        // requests, goes out as ActivateDeactivateResponseMessage with the list placed in Results.
-        if (_systemInfo.Platform == Platform.Windows)
+        // On Windows, replies to activation and deactivation requests go out as
+        // ActivateDeactivateResponseMessage with the list placed in Results.
+        if (_currentOperation == OperationType.ActivationDeactivation && _systemInfo.Platform == Platform.Windows)
         {
             SavedSender.Tell(new ActivateDeactivateResponseMessage(
                 new FontActivationDeactivationResponseData { Results = data }, true, ""));
