@@ -50,7 +50,18 @@ public class MacCommandBuilder : ICommandBuilder
 
             // -n: do not overwrite existing destination (only when Overwrite=false).
             var overwriteFlag = items[i].Overwrite ? "" : " -n";
-            sb.Append(CultureInfo.InvariantCulture, $"cp -R{overwriteFlag} \"{EscapeShellPath(items[i].Source)}\" \"{EscapeShellPath(items[i].Destination)}\"");
+            var source = EscapeShellPath(items[i].Source);
+            var destination = EscapeShellPath(items[i].Destination);
+            if (items[i].Overwrite)
+            {
+                sb.Append(CultureInfo.InvariantCulture, $"cp -R{overwriteFlag} \"{source}\" \"{destination}\"");
+            }
+            else
+            {
+                // A trailing "/." copies a directory's contents, so an existing destination
+                // directory receives them directly instead of a nested copy.
+                sb.Append(CultureInfo.InvariantCulture, $"if [ -d \"{source}\" ]; then cp -R{overwriteFlag} \"{source}/.\" \"{destination}\"; else cp -R{overwriteFlag} \"{source}\" \"{destination}\"; fi");
+            }
         }
 
         return sb.ToString();
