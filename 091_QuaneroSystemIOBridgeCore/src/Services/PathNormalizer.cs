@@ -27,7 +27,7 @@ public class PathNormalizer : IPathNormalizer
 
         // The length guard keeps a bare "/" root intact. Example: "/tmp/logs/" becomes
         // "/tmp/logs".
-        if (normalized.Length > 1)
+        if (normalized.Length > 1 && normalized != Path.GetPathRoot(normalized))
         {
             // Trim trailing directory separators (either style).
             if (normalized.EndsWith(Path.DirectorySeparatorChar)
@@ -58,11 +58,14 @@ public class PathNormalizer : IPathNormalizer
         foreach (var allowedRoot in allowedRoots)
         {
             // Roots are normalized on every call, so relative roots resolve against the current
-            // directory. Matching is case-insensitive on every platform.
+            // directory. Matching is case-insensitive on Windows and macOS only.
             var normalizedRoot = Path.GetFullPath(allowedRoot);
+            var comparison = OperatingSystem.IsWindows() || OperatingSystem.IsMacOS()
+                ? StringComparison.OrdinalIgnoreCase
+                : StringComparison.Ordinal;
 
             // Path equal to root is within the allowed root
-            if (normalizedPath.Equals(normalizedRoot, StringComparison.OrdinalIgnoreCase))
+            if (normalizedPath.Equals(normalizedRoot, comparison))
             {
                 return false;
             }
@@ -70,8 +73,8 @@ public class PathNormalizer : IPathNormalizer
             // Use string comparison with separator to avoid prefix matching issues
             // (e.g., "/allowed/logs" prefix shouldn't match "/allowed/logs-extra")
             var rootWithSeparator = normalizedRoot.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-            if (normalizedPath.StartsWith(rootWithSeparator + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase) ||
-                normalizedPath.StartsWith(rootWithSeparator + Path.AltDirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+            if (normalizedPath.StartsWith(rootWithSeparator + Path.DirectorySeparatorChar, comparison) ||
+                normalizedPath.StartsWith(rootWithSeparator + Path.AltDirectorySeparatorChar, comparison))
             {
                 return false;
             }
