@@ -14,8 +14,17 @@ public static class UserHomeElevationHelper
         if (string.IsNullOrEmpty(userHome))
             return false;
         var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
-        // Plain prefix match on the path as given, without normalizing it first.
-        return path.StartsWith(userHome, comparison);
+        // Normalize the path first, then match on a whole directory boundary.
+        return !string.IsNullOrWhiteSpace(path) && IsUnderHome(Path.GetFullPath(path), userHome, comparison);
+    }
+
+    private static bool IsUnderHome(string fullPath, string userHome, StringComparison comparison)
+    {
+        var home = Path.GetFullPath(userHome);
+        if (!Path.EndsInDirectorySeparator(home))
+            home += Path.DirectorySeparatorChar;
+        return fullPath.StartsWith(home, comparison)
+            || string.Equals(fullPath + Path.DirectorySeparatorChar, home, comparison);
     }
 
     /// <summary>
@@ -34,7 +43,7 @@ public static class UserHomeElevationHelper
             if (string.IsNullOrWhiteSpace(path)) continue;
             // Relative paths are resolved against the current directory.
             var normalized = Path.GetFullPath(path);
-            if (!normalized.StartsWith(userHome, comparison))
+            if (!IsUnderHome(normalized, userHome, comparison))
                 return true;
         }
         return false;
