@@ -158,14 +158,14 @@ public class WindowsCommandBuilder : ICommandBuilder
         {
             sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" (rmdir {quotedPath} 2>nul) else (del /F /Q {quotedPath} 2>nul)");
             sb.AppendLine();
-            // Scheduling happens only when a directory still remains at the path.
-            sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" ");
+            // Scheduling happens only when a directory or file still remains at the path.
+            sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\" ");
             sb.Append("( ");
-            sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" ");
+            sb.Append(CultureInfo.InvariantCulture, $"if exist \"{path}\\*\" (");
             AppendRunOnce(sb, runOnceValueName, @"cmd /c rmdir \""" + path + @"\""");
-            sb.Append(" else ");
+            sb.Append(") else (");
             AppendRunOnce(sb, runOnceValueName, @"cmd /c del /F /Q \""" + path + @"\""");
-            sb.Append(" )");
+            sb.Append(") )");
         }
     }
 
