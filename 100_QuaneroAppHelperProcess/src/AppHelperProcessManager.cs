@@ -30,6 +30,7 @@ namespace Quanero.AppHelperProcess
   
         private readonly CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
         private bool retriesExhausted;
+        private bool startPending;
 
         private readonly ILoggingAdapter logger = Context.GetLogger();
 
@@ -57,6 +58,17 @@ namespace Quanero.AppHelperProcess
             Receive<ServiceLaunchCompleted>((completed) =>
             {
                 Become(Idle);
+                // Exits of earlier, failed launch attempts also arrive here; only an exit of the
+                // process that is now current calls for a new launch.
+                if (startPending && !retriesExhausted && process.HasExited)
+                {
+                    self.Tell(new StartAppHelperService());
+                }
+                startPending = false;
+            });
+            Receive<StartAppHelperService>((start) =>
+            {
+                startPending = true;
             });
             ReceiveAny(Ignore);
         }
@@ -77,8 +89,8 @@ namespace Quanero.AppHelperProcess
         private async Task HandleStartAppHelperService(StartAppHelperService service)
         {
             // Switch before the first await so that further StartAppHelperService messages, such
-            // as one from a quick exit during the launch, are ignored instead of starting a second
-            // launch in parallel.
+            // as one from a quick exit during the launch, are held back and re-issued after the
+            // launch instead of starting a second launch in parallel.
             Become(Busy);
 
             logger.Info("[AppHelperProcessManager] Message received to start notification service");
