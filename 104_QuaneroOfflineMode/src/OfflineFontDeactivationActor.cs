@@ -32,6 +32,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
     private ICancelable? _recurringDailyCheck;
     private bool _deactivationInProgress;
     private int _fontListCount;
+    private bool _reactivationPending;
 
     private const string TargetAll = "ALL";
 
@@ -84,6 +85,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         Receive<DeactivationSuccess>(_ =>
         {
             _deactivationInProgress = false;
+            ResumePendingReactivation();
         });
 
         // Listen for deactivation failure
@@ -91,6 +93,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         {
             _deactivationInProgress = false;
             _logger.Warning("Offline font deactivation process failed. Will retry on next threshold check or manual trigger");
+            ResumePendingReactivation();
         });
 
         // Listen for re-activation success
@@ -152,6 +155,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         if (!msg.IsOnline)
         {
             // Went offline - schedule threshold check
+            _reactivationPending = false;
             ScheduleThresholdCheck();
             return;
         }
@@ -159,8 +163,13 @@ public class OfflineFontDeactivationActor : ReceiveActor
         // Came back online - proceed with re-activation of previously deactivated fonts
         _scheduledThresholdCheck?.Cancel();
         _scheduledThresholdCheck = null;
-        // Re-activation runs on every online event. When the record table is empty, it simply ends
-        // with nothing to do.
+        // Re-activation runs on every online event, after any deactivation in progress has
+        // finished. When the record table is empty, it simply ends with nothing to do.
+        if (_deactivationInProgress)
+        {
+            _reactivationPending = true;
+            return;
+        }
         HandleReactivateFonts();
     }
 
@@ -272,6 +281,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         {
             _logger.Warning(response.Exception, "Failed to load activated remote fonts from database");
             _deactivationInProgress = false;
+            ResumePendingReactivation();
             return;
         }
 
@@ -283,6 +293,7 @@ public class OfflineFontDeactivationActor : ReceiveActor
         {
             _logger.Info("No activated remote fonts found. Deactivation process complete (nothing to deactivate)");
             _deactivationInProgress = false;
+            ResumePendingReactivation();
             return;
         }
 
@@ -333,6 +344,17 @@ public class OfflineFontDeactivationActor : ReceiveActor
         _fontSyncSupervisor
             .Ask<FontActivationDeactivationResponse>(deactivateMessage, TimeSpan.FromMinutes(5))
             .PipeTo(Self, success: response => new DeactivationResponse(response));
+    }
+
+    private void ResumePendingReactivation()
+    {
+        if (!_reactivationPending)
+        {
+            return;
+        }
+
+        _reactivationPending = false;
+        HandleReactivateFonts();
     }
 
     private void HandleReactivateFonts()
