@@ -66,7 +66,7 @@ namespace Quanero.UninstallerUI.Platforms.Windows
                 Log.Information("Processing Windows command line arguments: {Args}", string.Join(",", args));
                 
                 // Convert args to key-value pairs
-                var arguments = args.ToDictionary(x => x.Split('=')[0], x => x.Split('=').Length > 1 ? x.Split('=')[1] : "");
+                var arguments = args.ToDictionary(x => x.Split('=', 2)[0], x => x.Split('=', 2).Length > 1 ? x.Split('=', 2)[1] : "");
 
                 // Check if updater mode is specified
                 if (arguments.ContainsKey("--updater"))
