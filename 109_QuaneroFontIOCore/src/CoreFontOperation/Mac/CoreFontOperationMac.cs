@@ -65,6 +65,15 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
                                               ExactSpelling = true,
                                               CharSet = CharSet.Ansi)]
         private static extern void GetFontsActivationStatusByFontPaths(IntPtr fontsUrlsRef, ref IntPtr output);
+
+        [DllImport("/System/Library/Frameworks/CoreFoundation.framework/CoreFoundation")]
+        private static extern nint CFStringGetLength(IntPtr theString);
+
+        [DllImport("/System/Library/Frameworks/CoreFoundation.framework/CoreFoundation")]
+        private static extern nint CFStringGetMaximumSizeForEncoding(nint length, uint encoding);
+
+        [DllImport("/System/Library/Frameworks/CoreFoundation.framework/CoreFoundation")]
+        private static extern byte CFStringGetCString(IntPtr theString, IntPtr buffer, nint bufferSize, uint encoding);
         #endregion
         public CoreFontOperationMac(ILogger logger)
         {
@@ -315,9 +324,8 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
             try
             {
                 GetFontsActivationStatusByFontPaths(fontUrlsRef, ref statusOutput);
-                // CFStringGetCStringPtr can return NULL when no direct UTF-8 buffer exists. The
-                // result then reads as null and ends up as an empty status string.
-                var serializedStatus = Marshal.PtrToStringUTF8(CoreFoundation.CFStringGetCStringPtr(statusOutput, CFStringEncoding.kCFStringEncodingUTF8));
+                // When no direct UTF-8 buffer exists, the text is copied out with CFStringGetCString.
+                var serializedStatus = CFStringToManaged(statusOutput);
                 // The string must be read before this release, because the C pointer points into
                 // the CFString's own storage.
                 ReleaseMemory(statusOutput);
@@ -335,8 +343,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
         #region PRIVATE METHODS
         /// <summary>
         /// Reads a CFArray of CF strings into a managed list. A zero pointer gives an empty list.
-        /// Items with no direct UTF-8 pointer, or with empty text, are skipped, so the count can be
-        /// lower than CFArrayGetCount.
+        /// Items with empty text are skipped, so the count can be lower than CFArrayGetCount.
         /// </summary>
         private IList<string> ParseErrorToList(nint err)
         {
@@ -348,7 +355,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
                 for (int index = 0; index < count; index++)
                 {
                     var itemPtr = CoreFoundation.CFArrayGetValueAtIndex(err, index);
-                    var itemString = Marshal.PtrToStringUTF8(CoreFoundation.CFStringGetCStringPtr(itemPtr, CFStringEncoding.kCFStringEncodingUTF8));
+                    var itemString = CFStringToManaged(itemPtr);
                     if (!string.IsNullOrEmpty(itemString))
                     {
                         errors.Add(itemString);
@@ -357,6 +364,35 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
             }
 
             return errors;
+        }
+
+        /// <summary>
+        /// Reads a CFString as UTF-8, copying it when no direct buffer is available.
+        /// </summary>
+        private static string CFStringToManaged(nint cfString)
+        {
+            if (cfString == IntPtr.Zero)
+            {
+                return null;
+            }
+
+            var direct = Marshal.PtrToStringUTF8(CoreFoundation.CFStringGetCStringPtr(cfString, CFStringEncoding.kCFStringEncodingUTF8));
+            if (direct != null)
+            {
+                return direct;
+            }
+
+            var encoding = (uint)CFStringEncoding.kCFStringEncodingUTF8;
+            nint size = CFStringGetMaximumSizeForEncoding(CFStringGetLength(cfString), encoding) + 1;
+            var buffer = Marshal.AllocHGlobal(size);
+            try
+            {
+                return CFStringGetCString(cfString, buffer, size, encoding) != 0 ? Marshal.PtrToStringUTF8(buffer) : null;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
 
         /// <summary>
