@@ -85,8 +85,9 @@ public static class InstalledFontsHelper
         var installedFonts = filteredFonts.Select(x => MapMetadataInfo(x, hashCalculator)).ToList();
         // Deleted fonts are stored paths that no longer appear among the listed paths. This
         // compares stored paths with GetFontPath output as given, without Uri normalisation. It
-        // needs existingFonts to be non-null.
-        var deletedFonts = existingFonts.Select(x => x.FontPath).Except(fonts.Select(GetFontPath)).ToList();
+        // gives an empty list when existingFonts is null.
+        var deletedFonts = existingFonts?.Select(x => x.FontPath).Except(fonts.Select(GetFontPath)).ToList()
+                           ?? new List<string>();
 
         return new FetchInstalledFontsInfoResponse(deletedFonts,
             installedFonts, isEmptyFonts: false);
