@@ -5,8 +5,8 @@ using System.Collections.Generic;
 namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
 {
     /// <summary>
-    /// Groups the event properties. Every member can only be set: values go into private fields and
-    /// cannot be read back through this class.
+    /// Groups the event properties. Every member can be set and read: values are kept in private fields
+    /// behind the public properties.
     /// </summary>
     public class AdobeAnalyticsProperties
     {
@@ -14,25 +14,25 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
         /// Represent API related details
         /// </summary>
         [JsonProperty("apiDetails")]
-        public ApiDetails ApiDetails { set => _ApiDetails = value; }
+        public ApiDetails ApiDetails { get => _ApiDetails; set => _ApiDetails = value; }
 
         /// <summary>
         /// Represents application details
         /// </summary>
         [JsonProperty("appDetails")]
-        public AppDetails AppDetails { set => _AppDetails = value; }
+        public AppDetails AppDetails { get => _AppDetails; set => _AppDetails = value; }
 
         /// <summary>
         /// Represent the list of events with event name and count value
         /// </summary>
         [JsonProperty("events")]
-        public IDictionary<string, IDictionary<string, int>> Events { set => _Events = value; }
+        public IDictionary<string, IDictionary<string, int>> Events { get => _Events; set => _Events = value; }
 
         /// <summary>
         /// Represent the User information
         /// </summary>
         [JsonProperty("userInfo")]
-        public UserInfo UserInfo { set => _UserInfo = value; }
+        public UserInfo UserInfo { get => _UserInfo; set => _UserInfo = value; }
 
         /// <summary>
         /// Represent the Font lists
@@ -44,7 +44,7 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
         /// Represent the User Organization information
         /// </summary>
         [JsonProperty("userOrganization")]
-        public UserOrganization UserOrganization { set => _UserOrganization = value; }
+        public UserOrganization UserOrganization { get => _UserOrganization; set => _UserOrganization = value; }
 
         private ApiDetails _ApiDetails = null;
 
