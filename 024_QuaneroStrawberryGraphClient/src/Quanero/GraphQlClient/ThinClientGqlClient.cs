@@ -32,7 +32,7 @@ public class ThinClientGqlClient(IGraphStrawberryClient graphClient, IStrawberry
         var response = helper.MapToGetThinClientSyncedVariationsResponse(responseData?.Data?.GetSyncedVariationsWithCursor);
         // Duplicate asset Ids make ToDictionary throw. If the asset list is null, an empty
         // dictionary is returned.
-        return response.assetDetails?.ToDictionary(x => x.Id) ?? [];
+        return response?.assetDetails?.ToDictionary(x => x.Id) ?? [];
     }
 
     public override async Task<SyncedVariationsResponse> GetSyncedVariationsAsync(GetSyncedVariationsRequest request, CancellationToken token = default)
