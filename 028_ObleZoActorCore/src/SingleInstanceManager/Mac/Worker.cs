@@ -141,8 +141,12 @@ public class Worker : ReceiveActor, IWithUnboundedStash
 
         _logger.Debug("Either the lock file does not contain a valid processid or there is no process running with id");
 
-        CreateFile(_lockFilePath);
-        _file.WriteAllText(_lockFilePath, Environment.ProcessId.ToString(), Encoding.UTF8);
+        if (!TryWriteLockFile(_lockFilePath))
+        {
+            _logger.Debug("another instance found to be running");
+            Sender.Tell(new ResponseInstanceCheck(true));
+            return;
+        }
 
         WatchLockFile(_lockFilePath);
 
@@ -256,6 +260,34 @@ public class Worker : ReceiveActor, IWithUnboundedStash
         {
             return null;
         }
+    }
+
+    /// <summary>
+    /// Reads and writes the lock file under one handle opened with FileShare.None, so an instance
+    /// starting at the same moment cannot write between the check and the write. Returns false if
+    /// the file holds the id of another running instance.
+    /// </summary>
+    private bool TryWriteLockFile(string filePath)
+    {
+        var directory = Path.GetDirectoryName(filePath);
+        if (directory != null && !_fileSystem.Directory.Exists(directory))
+        {
+            _fileSystem.Directory.CreateDirectory(directory);
+        }
+
+        using var stream = _fileSystem.FileStream.New(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+        using (var reader = new StreamReader(stream, Encoding.UTF8, true, -1, true))
+        {
+            if (Int32.TryParse(reader.ReadToEnd(), out var fileProcessId) && IsOtherInstanceOfCurrentProcessRunningWithProcessId(fileProcessId))
+            {
+                return false;
+            }
+        }
+
+        stream.SetLength(0);
+        using var writer = new StreamWriter(stream, Encoding.UTF8);
+        writer.Write(Environment.ProcessId.ToString());
+        return true;
     }
 
     private void DeleteFile(string filePath)
