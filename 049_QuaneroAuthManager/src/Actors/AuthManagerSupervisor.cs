@@ -92,6 +92,7 @@ public class AuthManagerSupervisor : QuaneroSupervisorReceiveActor
         await StopActor(_authStatusChangeHandlerActor);
         await StopActor(_authManagerWorkerActor);
         await StopActor(_authManagerPubSubActor);
+        _authStatusChangeHandlerActor = _authManagerWorkerActor = _authManagerPubSubActor = null;
 
         BecomeNotInitialized();
         Sender.Tell(new DestroyAuthManagerResponse());
