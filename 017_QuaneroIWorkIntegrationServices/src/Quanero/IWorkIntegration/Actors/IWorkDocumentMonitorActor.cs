@@ -1037,7 +1037,7 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
     /// </summary>
     private void StartMonitoringWhenNextGenReady(string bundleId)
     {
-        _ = CheckAndScheduleMonitoringAsync(bundleId);
+        ActorTaskScheduler.RunTask(() => CheckAndScheduleMonitoringAsync(bundleId));
     }
 
     /// <summary>
