@@ -1,5 +1,6 @@
 using Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload;
 using Quanero.Sharable.Common.DataModal.Configurations.Analytics;
+using Newtonsoft.Json;
 using System;
 
 namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
@@ -26,7 +27,9 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe
         #region Private Variables
         private readonly AdobeAnalyticsConfigOptions _config;
         private readonly AdobeAnalyticsEvent analyticsEvent;
+        [JsonProperty("header")]
         private readonly Header Header;
+        [JsonProperty("body")]
         private readonly Body Body;
         #endregion
 
