@@ -14,12 +14,12 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// Represent meta information of xdm entity
         /// </summary>
         [JsonProperty("xdmMeta")]
-        public XdmMeta XdmMeta { set => _XdmMeta = value; }
+        public XdmMeta XdmMeta { get => _XdmMeta; set => _XdmMeta = value; }
 
         /// <summary>
         /// Represent the xdm related information
         /// </summary>
         [JsonProperty("xdmEntity")]
-        public XdmEntity XdmEntity { set => _XdmEntity = value; }
+        public XdmEntity XdmEntity { get => _XdmEntity; set => _XdmEntity = value; }
     }
 }
