@@ -15,21 +15,21 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// sets it to a fixed value.
         /// </summary>
         [JsonProperty("_id")]
-        public string _Id { set => _entityId = value; }
+        public string _Id { get => _entityId; set => _entityId = value; }
 
         /// <summary>
         /// The nested properties are serialized under this key.
         /// </summary>
         [JsonProperty("_telvevia")]
-        public AdobeAnalyticsProperties AdobeAnalyticsProperties { set => _adobeAnalyticsProperties = value; }
+        public AdobeAnalyticsProperties AdobeAnalyticsProperties { get => _adobeAnalyticsProperties; set => _adobeAnalyticsProperties = value; }
 
         [JsonProperty("eventType")]
-        public string EventType { set => _eventType = value; }
+        public string EventType { get => _eventType; set => _eventType = value; }
 
         [JsonProperty("identityMap")]
-        public IdentityMap IdentityMap { set => _identityMap = value; }
+        public IdentityMap IdentityMap { get => _identityMap; set => _identityMap = value; }
 
         [JsonProperty("timestamp")]
-        public string Timestamp { set => _timestamp = value; }
+        public string Timestamp { get => _timestamp; set => _timestamp = value; }
     }
 }
