@@ -17,24 +17,24 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// Represent the API schema reference
         /// </summary>
         [JsonProperty("schemaRef")]
-        public SchemaRef SchemaRef { set => _SchemaRef = value; }
+        public SchemaRef SchemaRef { get => _SchemaRef; set => _SchemaRef = value; }
 
         /// <summary>
         /// Represent the ADOBE Organization ID
         /// </summary>
         [JsonProperty("imsOrgId")]
-        public string ImsOrgId { set => _ImsOrgId = value; }
+        public string ImsOrgId { get => _ImsOrgId; set => _ImsOrgId = value; }
 
         /// <summary>
         /// Represent the DataSet ID
         /// </summary>
         [JsonProperty("datasetId")]
-        public string DatasetId { set => _DatasetId = value; }
+        public string DatasetId { get => _DatasetId; set => _DatasetId = value; }
 
         /// <summary>
         /// Represent the source - Product / Services
         /// </summary>
         [JsonProperty("source")]
-        public Source Source { set => _Source = value; }
+        public Source Source { get => _Source; set => _Source = value; }
     }
 }
