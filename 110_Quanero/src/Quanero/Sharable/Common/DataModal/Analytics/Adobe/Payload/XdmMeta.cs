@@ -10,6 +10,6 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// Receives the same schema values as the header, but as a separate instance.
         /// </summary>
         [JsonProperty("schemaRef")]
-        public SchemaRef SchemaRef { set => _SchemaRef = value; }
+        public SchemaRef SchemaRef { get => _SchemaRef; set => _SchemaRef = value; }
     }
 }
