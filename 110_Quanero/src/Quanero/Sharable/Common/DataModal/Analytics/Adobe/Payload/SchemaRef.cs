@@ -15,12 +15,12 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// Represent the XDM schema ID - Adobe Analytics
         /// </summary>
         [JsonProperty("id")]
-        public string Id { set => _Id = value; }
+        public string Id { get => _Id; set => _Id = value; }
 
         /// <summary>
         /// Represent the content type of the schema
         /// </summary>
         [JsonProperty("contentType")]
-        public string ContentType { set => _ContentType = value; }
+        public string ContentType { get => _ContentType; set => _ContentType = value; }
     }
 }
