@@ -5,7 +5,7 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
     public class Source
     {
         [JsonProperty("name")]
-        public string Name { set => _Name = value; }
+        public string Name { get => _Name; set => _Name = value; }
 
         /// <summary>
         /// Represent the Product and Service details i.e HLS
