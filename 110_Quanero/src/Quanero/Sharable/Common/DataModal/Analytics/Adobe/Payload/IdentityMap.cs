@@ -11,6 +11,6 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         private List<Key> _Key;
 
         [JsonProperty("key")]
-        public List<Key> Key { set => _Key = value; }
+        public List<Key> Key { get => _Key; set => _Key = value; }
     }
 }
