@@ -15,12 +15,12 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         private bool _Primary;
 
         [JsonProperty("authenticatedState")]
-        public string AuthenticatedState { set => _AuthenticatedState = value; }
+        public string AuthenticatedState { get => _AuthenticatedState; set => _AuthenticatedState = value; }
 
         [JsonProperty("id")]
-        public string Id { set => _Id = value; }
+        public string Id { get => _Id; set => _Id = value; }
 
         [JsonProperty("primary")]
-        public bool Primary { set => _Primary = value; }
+        public bool Primary { get => _Primary; set => _Primary = value; }
     }
 }
