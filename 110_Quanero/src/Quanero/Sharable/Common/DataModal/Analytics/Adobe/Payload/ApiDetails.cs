@@ -26,13 +26,13 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
             /// Justification given by the user
             /// </summary>
             [JsonProperty("userJustification")]
-            public string UserJustification { set => _UserJustification = value; }
+            public string UserJustification { get => _UserJustification; set => _UserJustification = value; }
 
             /// <summary>
             /// Other justification details
             /// </summary>
             [JsonProperty("otherJustification")]
-            public string OtherJustification { set => _OtherJustification = value; }
+            public string OtherJustification { get => _OtherJustification; set => _OtherJustification = value; }
 
             // Set by the older sync chain (062).
             [JsonProperty("processingFor")]
