@@ -23,49 +23,49 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         /// Application name
         /// </summary>
         [JsonProperty("appName")]
-        public string AppName { set => _AppName = value; }
+        public string AppName { get => _AppName; set => _AppName = value; }
 
         /// <summary>
         /// Client OS architecture
         /// </summary>
         [JsonProperty("arch")]
-        public string Arch { set => _Arch = value; }
+        public string Arch { get => _Arch; set => _Arch = value; }
 
         /// <summary>
         /// Client application version
         /// </summary>
         [JsonProperty("clientVersion")]
-        public string ClientVersion { set => _ClientVersion = value; }
+        public string ClientVersion { get => _ClientVersion; set => _ClientVersion = value; }
 
         /// <summary>
         /// Represent the cpu type
         /// </summary>
         [JsonProperty("cpuType")]
-        public string CpuType { set => _CpuType = value; }
+        public string CpuType { get => _CpuType; set => _CpuType = value; }
 
         /// <summary>
         /// Unique device id from the client machine
         /// </summary>
         [JsonProperty("deviceID")]
-        public string DeviceID { set => _DeviceID = value; }
+        public string DeviceID { get => _DeviceID; set => _DeviceID = value; }
 
         /// <summary>
         /// OS details
         /// </summary>
         [JsonProperty("operatingSystem")]
-        public string OperatingSystem { set => _OperatingSystem = value; }
+        public string OperatingSystem { get => _OperatingSystem; set => _OperatingSystem = value; }
 
         /// <summary>
         /// Client OS - Desktop platform
         /// </summary>
         [JsonProperty("platform")]
-        public string Platform { set => _Platform = value; }
+        public string Platform { get => _Platform; set => _Platform = value; }
 
         /// <summary>
         /// Represent the unique installation id
         /// </summary>
         [JsonProperty("installationId")]
-        public string InstallationId { set => _installationId = value; }
+        public string InstallationId { get => _installationId; set => _installationId = value; }
 
         /// <summary>
         /// Constructor for initialize all the fields
