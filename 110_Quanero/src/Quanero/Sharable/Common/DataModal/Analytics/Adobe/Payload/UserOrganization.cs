@@ -10,6 +10,6 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
         private string _CompanyName;
 
         [JsonProperty("companyName")]
-        public string CompanyName { set => _CompanyName = value; }
+        public string CompanyName { get => _CompanyName; set => _CompanyName = value; }
     }
 }
