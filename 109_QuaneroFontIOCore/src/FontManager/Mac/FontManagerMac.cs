@@ -168,7 +168,7 @@ namespace Quanero.FontIO.Core.FontManager.Mac
             FetchInstalledFontsInfoResponse result;
             try
             {
-                InstalledFontsApiResult fontsInfo = coreFontOperationMac.GetAllInstalledFontsInfo(existingFonts.Select(x => x.FontPath).ToList());
+                InstalledFontsApiResult fontsInfo = coreFontOperationMac.GetAllInstalledFontsInfo(existingFonts?.Select(x => x.FontPath).ToList() ?? new List<string>());
                 // Installed font paths arrive as file URLs and are turned into local paths before
                 // being matched against existing fonts.
                 Func<Model.LocalFontMetadata, string> pathParser = font => new Uri(font.Path).LocalPath;
