@@ -191,7 +191,7 @@ public class FontManagerWin : IFontManager
         try
         {
             installedFontDetails = coreFontOperationWin.GetAllInstalledFontsInfo(
-                existingFonts.Select(x => x.FontPath).ToList()
+                existingFonts?.Select(x => x.FontPath).ToList() ?? new List<string>()
             );
 
             // Any exception while fetching or parsing becomes an empty response, the same as the
