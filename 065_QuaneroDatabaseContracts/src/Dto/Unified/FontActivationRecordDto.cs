@@ -1148,11 +1148,10 @@ namespace Quanero.Database.Contracts.Dto.Unified
 			OperationStatus = data.OperationStatus.ToString();
 			UserId = data.UserId;
 			LockReason = data.LockReason.ToString();
-			// The DateTimeOffset constructor throws ArgumentException when the DateTime has Kind
-			// Local and the machine's offset is not zero. Callers must therefore pass a UTC or
-			// Unspecified time. An Unspecified value is taken as already being UTC and is not
-			// shifted.
-			LastUserActionTime = new DateTimeOffset(data.LastUserActionTime, TimeSpan.Zero); // make UTC
+			// A Local time is converted to UTC first, since the DateTimeOffset constructor throws
+			// for Kind Local with a zero offset on a machine whose offset is not zero. An
+			// Unspecified value is taken as already being UTC and is not shifted.
+			LastUserActionTime = new DateTimeOffset(data.LastUserActionTime.Kind == DateTimeKind.Local ? data.LastUserActionTime.ToUniversalTime() : data.LastUserActionTime, TimeSpan.Zero); // make UTC
 			ErrorCode = data.ErrorCode.ToString();
 			PathLower = data.FontPath.ToLowerInvariant();
 			CorrelationId = data.CorrelationId;
