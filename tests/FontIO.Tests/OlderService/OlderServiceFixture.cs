@@ -1,7 +1,9 @@
 using System.Diagnostics;
+using System.IO.Compression;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading.Channels;
 using Backend.Tests.Support;
 using GrpcServices;
@@ -39,6 +41,10 @@ public sealed class OlderServiceFixture : IAsyncLifetime
     public string AppSupport => Path.Combine(Home, "Library", "Application Support", "Vallania Fonts");
     public string SocketDir => Path.Combine(AppSupport, ".Sockets");
     public string RegisteredFontsDir => Path.Combine(Home, "registered-fonts");
+
+    /// <summary>A native plug-in the list adds, unpacked into an application's Plug-ins folder, which other plug-ins share.</summary>
+    public const string NativePluginId = "VallaniaFontsNative";
+    public string SharedPluginsDir => Path.Combine(Home, "Applications", "Adobe InDesign", "Plug-ins");
     public string StandInUrl => standIn!.BaseUrl;
 
     public async Task InitializeAsync()
@@ -54,7 +60,20 @@ public sealed class OlderServiceFixture : IAsyncLifetime
                 Application = new { BaseUrl = StandInUrl },
                 Pubnub = new { Origin = StandInUrl },
                 Analytics = new { Heap = new { Url = StandInUrl + "/intake/analytics/heap/" }, Adobe = new { RequestUrl = StandInUrl + "/intake/analytics/adobe/" } },
+                PluginConfigsPath = Path.Combine(AppSupport, ".config"),
             }));
+            // The plug-in list: the shipped one, plus the native plug-in (its archive holds its own
+            // folder). It is not supported, so the tray's status list still shows only the panel.
+            var plugins = JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(Metadata("OlderServicePath"))!, "plugins-mac.json")))!;
+            plugins["plugins"]!.AsArray().Add(JsonSerializer.SerializeToNode(new
+            {
+                HostId = "ID", HostName = "InDesign", PluginId = NativePluginId, PluginName = NativePluginId, DisplayName = "Vallania Fonts", AppDisplayName = "Adobe InDesign",
+                PluginType = "NATIVE", Type = "SINGLE", Version = "1.0", IsSupported = false, PluginIcon = "",
+                SourcePath = "[HOME]/" + NativePluginId + ".zip", TargetPath = "[HOME]/Applications/Adobe InDesign/Plug-ins/",
+            }));
+            File.WriteAllText(Path.Combine(AppSupport, ".config", "plugins-mac.json"), plugins.ToJsonString());
+            using (var archive = ZipFile.Open(Path.Combine(Home, NativePluginId + ".zip"), ZipArchiveMode.Create))
+                archive.CreateEntry(NativePluginId + "/version.json");
             await StartTrayEndpoint();
             service = Start("--service");
             await Next("LoginStatusResponse", TimeSpan.FromSeconds(90));

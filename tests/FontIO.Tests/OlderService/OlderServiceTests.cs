@@ -152,6 +152,28 @@ public class OlderServiceTests(OlderServiceFixture service) : IClassFixture<Olde
     }
 
     [Fact]
+    public async Task NativePluginInstallAndUninstall_WorkOnItsOwnFolder_LeavingTheSharedPluginsFolder()
+    {
+        var other = Directory.CreateDirectory(Path.Combine(service.SharedPluginsDir, "OtherPlugin")).FullName;
+        var own = Path.Combine(service.SharedPluginsDir, OlderServiceFixture.NativePluginId);
+
+        object Update(string command) => new { data = new { HostId = "ID", PluginId = OlderServiceFixture.NativePluginId, HostVersion = "1.0", PluginType = "NATIVE", Command = command } };
+        // Installed twice: the second install replaces the plug-in's own copy.
+        for (var i = 0; i < 2; i++)
+        {
+            var installed = await service.Request("updatePluginStatus", Update("INSTALL"), "UpdatePluginStatusResponse");
+            Assert.Equal("ENABLED", installed[0].GetProperty("Status").GetString());
+            Assert.True(File.Exists(Path.Combine(own, "version.json")));
+            Assert.True(Directory.Exists(other));
+        }
+
+        var uninstalled = await service.Request("updatePluginStatus", Update("UNINSTALL"), "UpdatePluginStatusResponse");
+        Assert.Equal("UNINSTALLED", uninstalled[0].GetProperty("Status").GetString());
+        Assert.False(Directory.Exists(own));
+        Assert.True(Directory.Exists(other));
+    }
+
+    [Fact]
     public async Task UninstallerMode_RemovesEveryUsersWorkspaceAndSucceeds()
     {
         // The uninstaller goes through the home folders under /Users, as on a Mac.
