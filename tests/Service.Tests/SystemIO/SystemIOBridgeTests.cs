@@ -87,6 +87,24 @@ public sealed class SystemIOBridgeTests(SystemIOFixture service) : IClassFixture
     }
 
     [Fact]
+    public void Copy_request_with_elevation_copies_a_folder_into_an_existing_destination_without_nesting()
+    {
+        using var dealer = service.Connect();
+        var source = Path.GetDirectoryName(Write(Path.Combine(service.Root, "src", "Plug", "a.txt"), "content a"))!;
+        var destination = Directory.CreateDirectory(Path.Combine(service.Apps, "Some App", "Plug")).FullName;
+
+        var reply = dealer.Request("SIO_COPY", new
+        {
+            RequiresElevation = false,
+            Items = new[] { new { Source = source, Destination = destination, Overwrite = false } },
+        }, timeout: Timeout);
+
+        Assert.True(reply.Json.GetProperty("Results")[0].GetProperty("Success").GetBoolean(), reply.Data);
+        Assert.Equal("content a", File.ReadAllText(Path.Combine(destination, "a.txt")));
+        Assert.False(Directory.Exists(Path.Combine(destination, "Plug")));
+    }
+
+    [Fact]
     public void Delete_request_deletes_the_file_in_home_and_the_folder_outside_it()
     {
         using var dealer = service.Connect();
