@@ -110,4 +110,37 @@ public sealed class DocumentActivationTests(AuthFixture service) : IClassFixture
         SyncChecks.WaitUntil(() => !SyncChecks.Registered(service, DocumentEvents.InterMd5) && !SyncChecks.Registered(service, DocumentEvents.SerifBoldMd5),
             "the document's temporary fonts deactivated after DOCUMENT_CLOSE");
     }
+
+    [Fact]
+    public void IWork_document_with_a_comma_in_its_name_stays_open_for_the_monitor_behind_the_front_document()
+    {
+        // Pages (focused through the notification helper stand-in, its plug-in flag set) lists its documents
+        // through osascript (OSASCRIPT_STANDIN_APPS): "Brochure, final.pages", then Cover.pages in front of it.
+        string apps = service.Environment["OSASCRIPT_STANDIN_APPS"] = Path.Combine(service.Root, "apps.json");
+        void PagesDocuments(params JsonNode[] paths) =>
+            File.WriteAllText(apps, new JsonObject { ["com.apple.iWork.Pages"] = new JsonObject { ["documents"] = new JsonArray(paths) } }.ToJsonString());
+        DocumentEvents.WithoutSystemFonts(service);
+        using var tray = service.Connect("MT_TRAY_PLUGIN");
+        using var panel = service.Connect("PANEL_ELECT_SBWIND");
+        Assert.True(AuthFixture.SignIn(tray).Json.GetProperty("Success").GetBoolean());
+        tray.Request("SET_NEXTGEN_PREFERENCE", new { Key = "iWorkPluginInstalled_pages", Value = "true" });
+        string cover = Path.Combine(service.Home, "Documents", "Cover.pages"), path = Path.Combine(service.Home, "Documents", "Brochure, final.pages");
+        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+        File.WriteAllText(cover, "");
+        File.WriteAllText(path, "");
+        File.WriteAllText(service.Environment["SPOTLIGHT_STANDIN_INDEX"]!, new JsonObject { [path] = new JsonObject { ["kMDItemFonts"] = new JsonArray("Inter-Regular") } }.ToJsonString());
+        DocumentEvents.Open(panel, new { host = "PAGES", path });
+        Assert.True(SyncChecks.Registered(service, DocumentEvents.InterMd5));
+
+        PagesDocuments(path);
+        File.WriteAllText(Path.Combine(service.Home, ".notification-helper-foreground"), "com.apple.iWork.Pages");
+        // Polling starts 6 s after the focus (the companion app is not running here).
+        panel.WaitFor(r => r.EventType == "DOCUMENT_SWITCHED" && r.Data.Contains("final.pages"), TimeSpan.FromSeconds(30));
+        PagesDocuments(cover, path);
+        panel.WaitFor(r => r.EventType == "DOCUMENT_SWITCHED" && r.Data.Contains("Cover.pages"), TimeSpan.FromSeconds(10));
+
+        // Two polls (3 s apart) without the document in Pages' list would close it and deactivate its fonts.
+        Thread.Sleep(10000);
+        Assert.True(SyncChecks.Registered(service, DocumentEvents.InterMd5), "the fonts of \"Brochure, final.pages\" deactivated while it is open in Pages");
+    }
 }
