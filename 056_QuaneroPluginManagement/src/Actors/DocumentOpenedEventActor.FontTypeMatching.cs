@@ -216,7 +216,7 @@ namespace Quanero.PluginManagement.Actors
         //   TypeConflict      -> multiple non-expired matches   (build conflict group for PS modal)
         //   TypeMatchedRouteToDeRelease -> matches exist but all expired/unavailable
         //   TypeMismatch      -> no matches at all              (route to Unavailable, take metadata FontType)
-#if DUPLICATE_NESTED_TYPES // built once: TypeMatchResult in slice .14, TypeMatchOutcome in slice .15
+#if DUPLICATE_NESTED_TYPES // built once: TypeMatchResult in DocumentOpenedEventActor.NestedTypes.cs, TypeMatchOutcome in DocumentOpenedEventActor.EnumsAndProcessing.cs
         private sealed record TypeMatchResult(TypeMatchOutcome Outcome, PsConflictGroup ConflictGroup);
         private enum TypeMatchOutcome
         {
