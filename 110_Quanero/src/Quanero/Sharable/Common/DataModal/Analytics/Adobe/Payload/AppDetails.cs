@@ -8,7 +8,7 @@ namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
     public class AppDetails
     {
         /// <summary>
-        /// Every field is set only through the constructor or the write-only properties below.
+        /// Every field is set through the constructor or the properties below.
         /// </summary>
         private string _AppName;
         private string _Arch;

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 namespace Quanero.Sharable.Common.DataModal.Analytics.Adobe.Payload
 {
     /// <summary>
-    /// Each value is kept in a private field that can only be written through its setter.
+    /// Each value is kept in a private field, read and written through its property.
     /// AdobePayload sets all four, and a null from the config is stored as null.
     /// </summary>
     public class Header
