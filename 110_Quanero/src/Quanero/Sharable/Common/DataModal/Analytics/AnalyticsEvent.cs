@@ -82,8 +82,7 @@ public class AnalyticsProperties
 public class AnalyticsEvent : BaseAnalyticsEvent
 {
     /// <summary>
-    /// Write-only from outside; the attribute lets the serializer reach the value even with no
-    /// public getter.
+    /// Read and written from outside; serialized as "properties".
     /// </summary>
     [JsonProperty("properties")]
     public AnalyticsProperties Properties
