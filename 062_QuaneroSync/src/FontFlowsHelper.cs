@@ -390,7 +390,7 @@ public class FontFlowsHelper : IFontFlowsHelper
             record.RawSource.ActivationContext);
 
         // Derived fields follow fixed rules. Scope becomes User whenever the state is
-        // ActivatedForCurrentUser. Local fonts are always Permanent. Status is Succeeded only when
+        // Activated. Local fonts are always Permanent. Status is Succeeded only when
         // the state reached the target. UserId is kept only for QuaneroFont. The lock reason is
         // carried over from the stored record. LastUserActionTime moves to now only when the state
         // differs from the initial state; otherwise the stored time is kept, or now when there was
