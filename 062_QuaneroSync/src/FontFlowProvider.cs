@@ -477,7 +477,7 @@ public class FontFlowProvider : IFontFlowProvider
     }
 
     /// <summary>
-    /// Only Local records with an MD5 and no path are looked up. An empty lookup set returns before
+    /// Only Remote records with an MD5 and no path are looked up. An empty lookup set returns before
     /// asking the vault.
     /// </summary>
     private static async Task<FontRegistrationBatch> GetRemoteFontPaths(FontRegistrationBatch batch,
@@ -496,7 +496,7 @@ public class FontFlowProvider : IFontFlowProvider
         var fontPathResponse =
             await fontVaultActor.Ask<GetFontPathByMd5SResponse>(fontPathByMd5SMessage);
 
-        // Applies to every record, not only the Local ones queried. Any record whose MD5 is in the
+        // Applies to every record, not only the Remote ones queried. Any record whose MD5 is in the
         // response takes the vault path. Records missing from the response keep their current
         // path.
         foreach (var record in batch.Records)
