@@ -63,7 +63,6 @@ namespace Quanero.Sync
       //Sink Details
       SinkDetails sinkDetails = null;
       double duration;
-      string unsyncedfontsFamilyLog;
       //Processed Fonts
       Source<IEnumerable<ProcessingAssetDetail>, NotUsed> queryInteractionSource;
       Flow<IEnumerable<ProcessingAssetDetail>, IEnumerable<ProcessingAssetDetail>, NotUsed> downLoadHandlerFlow =
@@ -106,11 +105,10 @@ namespace Quanero.Sync
         sinkDetails = await task;
         // Shared static counter; the next pass overwrites it.
         LogFontDetail.InstallerNoOfFontsProcessed = sinkDetails.ProcessedFontsCount;
-        unsyncedfontsFamilyLog = "";
         performanceLogHelper.LogInfoForInstallerPerformance(msg.Token, LogConstant.FontUnSyncInstallComplete);
         await new InstallProcessLogger()
           .LogInstalledFonts(LogConstant.FontUnSyncInstallComplete, LogConstant.SystemText, start,
-            LogFontDetail.InstallerNoOfFontsProcessed, msg.Token, unsyncedfontsFamilyLog);
+            LogFontDetail.InstallerNoOfFontsProcessed, msg.Token, "");
         // The cache is cleared only after a successful pass; on failure its files are left in
         // place.
         fileManager.DeleteFilesInCache(appDataPath);
