@@ -85,7 +85,7 @@ namespace Quanero.FontIOIpcClient.Actor
         private void NotInitilized()
         {
             Receive<InitFontIOSupervisorClientActorMessage>(HandleInit);
-            // Nothing in the shown code unstashes these messages, so they stay stashed after
+            // Nothing calls UnStashMessage, so these messages stay stashed after
             // Become(Initilized).
             ReceiveAny(StashMessage);
         }
@@ -127,8 +127,6 @@ namespace Quanero.FontIOIpcClient.Actor
                 logger.Info($"[{nameof(DisposeFontIOProcess)}] Disposing FontIO process.");
                 // The Exited handler is removed before Kill, so Exited does not fire for this
                 // kill.
-                // Unsubscribes so that a later Exited event does not restart the helper a second
-                // time.
                 fontIOProcess.Exited -= fontIOExitedEventHandler;
                 fontIOProcess.Kill();
                 fontIOProcess.Close();
