@@ -256,7 +256,7 @@ internal class Program
                  // Created lazily on first resolve. The user id is an MD5 of the machine id, so it
                  // stays the same on a given machine. IPubnubLog, ICommonUtility and ILogger must
                  // be resolvable at that point.
-                 services.AddSingleton<IPubnubHelper>((serviceCollection) =>
+                 services.AddSingleton<IPubnubHelper>((serviceProvider) =>
                     {
                         var pubnubConfig = hlsConfigManager.GetPubnubConfigurationOption();
                         var configObj = new QuaneroSharableCommon.DataModal.PubnubConfigutation
@@ -266,9 +266,9 @@ internal class Program
                          pubnubConfig.Origin
                         );
 
-                        var pubNubLog = serviceCollection.GetRequiredService<IPubnubLog>();
-                        var commonUtilityInstance = serviceCollection.GetRequiredService<ICommonUtility>();
-                        var pubNubHelperLogger = serviceCollection.GetRequiredService<ILogger<PubnubHelper>>();
+                        var pubNubLog = serviceProvider.GetRequiredService<IPubnubLog>();
+                        var commonUtilityInstance = serviceProvider.GetRequiredService<ICommonUtility>();
+                        var pubNubHelperLogger = serviceProvider.GetRequiredService<ILogger<PubnubHelper>>();
                         return new PubnubHelper(configObj, commonUtilityInstance, pubNubLog, pubNubHelperLogger);
                     });
                  // The base address is the application base URL combined with the GraphQL
@@ -301,17 +301,17 @@ internal class Program
                  // The lambda parameter is the HttpClient being configured. Configuration is
                  // re-read on every client creation. When it is null, the client keeps no base
                  // address and the default timeout.
-                 services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.HEAP_ANALYTIC_CLIENT, (AnalyticsHelper) =>
+                 services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.HEAP_ANALYTIC_CLIENT, (httpClient) =>
                      {
                          var analyticsConfig = hlsConfigManager.GetAnalyticsConfigOptions();
                          if (analyticsConfig is null)
                          {
                              return;
                          }
-                         AnalyticsHelper.BaseAddress = new Uri(analyticsConfig.Heap.Url);
+                         httpClient.BaseAddress = new Uri(analyticsConfig.Heap.Url);
                          // Caps analytics requests at 15 seconds instead of the 100-second
                          // HttpClient default.
-                         AnalyticsHelper.Timeout = TimeSpan.FromSeconds(15);
+                         httpClient.Timeout = TimeSpan.FromSeconds(15);
 
                      }).ConfigurePrimaryHttpMessageHandler(serviceProvider => CreatePrimaryHttpMessageHandler(serviceProvider));
                  services.AddHttpClient(Quanero.Sharable.Common.Constants.HttpClientType.DEFAULT, client =>
@@ -351,8 +351,8 @@ internal class Program
                  // IAssetsHelper returns the factory-created instance.
                  services.AddSingleton<IAssetsHelper>(sp =>
                  {
-                     var factoryDendency = sp.GetRequiredService<IAssetsHelperFactory>();
-                     return factoryDendency.Create();
+                     var factoryDependency = sp.GetRequiredService<IAssetsHelperFactory>();
+                     return factoryDependency.Create();
                  });
                  // The objects built by hand above are registered under their own classes; the
                  // actors ask for them by the interfaces they implement.
