@@ -205,10 +205,10 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
 
         // A list is reused when the caller passes one, so the sequence is not copied.
         var activationIdList = activationIds as IReadOnlyList<string> ?? [.. activationIds];
-        var activationIdsWereMissing = BuildInClause(nameof(FontActivationRecordDto.ActivationId), activationIdList);
+        var activationIdInClause = BuildInClause(nameof(FontActivationRecordDto.ActivationId), activationIdList);
 
         var dtos = realm.All<FontActivationRecordDto>()
-            .Filter(activationIdsWereMissing.clause, activationIdsWereMissing.args.Select(arg => (QueryArgument)arg).ToArray());
+            .Filter(activationIdInClause.clause, activationIdInClause.args.Select(arg => (QueryArgument)arg).ToArray());
 
         var result = new Dictionary<string, FontActivationRecord?>();
         foreach (var dto in dtos)
@@ -583,11 +583,7 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
         // Raised after the commit so listeners see persisted data.
         RaiseRecordsChanged(modified, deleted);
 
-        var deletedActivationIds = new List<string>();
-        deletedActivationIds.AddRange(deleted.Select(r => r.ActivationId));
-        IList<string> deletedActivationIdsList = deletedActivationIds;
-
-        return new UpsertInstalledFontsResult(added, updated, deleted.Count, deletedActivationIdsList, staleLocalNotDeleted, modified, deleted);
+        return new UpsertInstalledFontsResult(added, updated, deleted.Count, deleted.Select(r => r.ActivationId).ToList(), staleLocalNotDeleted, modified, deleted);
     }
 
     private static bool UpdateExistingInstalledFontRecord(FontActivationRecordDto existing, FontActivationRecord incoming, DateTime verifiedAt)
@@ -820,10 +816,10 @@ public class FontActivationRecordRepository : RealmBaseEntityRepository<FontActi
 
         using var realm = ConnectionFactory();
         var activationIdList = activationIds as IReadOnlyList<string> ?? [.. activationIds];
-        var activationIdsWereMissing = BuildInClause(nameof(FontActivationRecordDto.ActivationId), activationIdList);
+        var activationIdInClause = BuildInClause(nameof(FontActivationRecordDto.ActivationId), activationIdList);
 
         var toDelete = realm.All<FontActivationRecordDto>()
-            .Filter(activationIdsWereMissing.clause, activationIdsWereMissing.args.Select(arg => (QueryArgument)arg).ToArray());
+            .Filter(activationIdInClause.clause, activationIdInClause.args.Select(arg => (QueryArgument)arg).ToArray());
 
         var deleted = new List<FontActivationRecord>();
         // Records are converted inside the write and before removal, while they can still be read.
