@@ -23,15 +23,15 @@ namespace Quanero.Database.Repository
         {
             using Realm dbInstance = GetInstance();
             // Null when no token has this Id; nothing is removed in that case.
-            var updatedEntity = dbInstance.Find<Token>(entity.Id);
-            if (updatedEntity == null)
+            var tokenToDelete = dbInstance.Find<Token>(entity.Id);
+            if (tokenToDelete == null)
             {
                 return false;
             }
 
             dbInstance.Write(() =>
             {
-                dbInstance.Remove(updatedEntity);
+                dbInstance.Remove(tokenToDelete);
             });
 
             // True only if the Id is no longer found after the write commits.
