@@ -155,26 +155,26 @@ namespace Quanero.Plugin.Core
                     // The temp folder is keyed by PluginId and Version, for example
                     // plugintmp-abc_2, so it is stable across runs. Leftovers are deleted because
                     // Unzip will not overwrite.
-                    string guid = Path.Combine(Path.GetTempPath(), "plugintmp-" + id);
-                    if (fileSystem.Directory.Exists(guid))
+                    string tempFolderPath = Path.Combine(Path.GetTempPath(), "plugintmp-" + id);
+                    if (fileSystem.Directory.Exists(tempFolderPath))
                     {
-                        fileSystem.Directory.Delete(guid, true);
+                        fileSystem.Directory.Delete(tempFolderPath, true);
                     }
 
                     bool isExtracted = (plugin.DecompressorMethod != null && plugin.DecompressorMethod == DecompressorMethod.EXTRACTZIP) ?
-                                archiveDecompressor.ExtractZip(plugin.SourcePath, guid) : archiveDecompressor.Unzip(plugin.SourcePath, guid);
+                                archiveDecompressor.ExtractZip(plugin.SourcePath, tempFolderPath) : archiveDecompressor.Unzip(plugin.SourcePath, tempFolderPath);
 
                     // When the archive wraps its content in a folder, the version is read from the
                     // first subfolder unless the target is a directory.
-                    var directories = fileSystem.Directory.GetDirectories(guid);
+                    var directories = fileSystem.Directory.GetDirectories(tempFolderPath);
                     if (directories != null && directories.Count() > 0 && !plugin.IsTargetPathDirectory)
                     {
-                        guid = directories[0];
+                        tempFolderPath = directories[0];
                     }
 
                     if (isExtracted)
                     {
-                        pluginTmpSourcePath = Path.Combine(guid, plugin.PluginVersionPath);
+                        pluginTmpSourcePath = Path.Combine(tempFolderPath, plugin.PluginVersionPath);
                         pluginAvailableVersion = PluginConfigHelper.GetPluginVersion(pluginTmpSourcePath, InstallFailed) ?? InstallFailed;
 
                         string installedPluginsVersion = Path.Combine(plugin.TargetPath, plugin.PluginVersionPath);
@@ -195,11 +195,11 @@ namespace Quanero.Plugin.Core
                         }
                     }
 
-                    // When guid was moved to a subfolder, only that subfolder is removed and the
-                    // parent temp folder remains.
-                    if (fileSystem.Directory.Exists(guid))
+                    // When tempFolderPath was moved to a subfolder, only that subfolder is removed
+                    // and the parent temp folder remains.
+                    if (fileSystem.Directory.Exists(tempFolderPath))
                     {
-                        fileSystem.Directory.Delete(guid, true);
+                        fileSystem.Directory.Delete(tempFolderPath, true);
                     }
 
                     Updated = true;
@@ -316,7 +316,6 @@ namespace Quanero.Plugin.Core
 
         public object GetPluginData()
         {
-            string? PluginConfigsPath = config["PluginConfigsPath"];
             // Reads the platform config file inside PluginConfigsPath, after placeholder replacement.
             string pluginsJson = fileSystem.File.ReadAllText(GetPluginConfigPath());
 
