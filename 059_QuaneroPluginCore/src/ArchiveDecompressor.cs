@@ -28,30 +28,30 @@ namespace Quanero.Plugin.Core
             {
                 // Runs the system unzip tool with -o so that existing files are overwritten
                 // without a prompt.
-                ProcessStartInfo p = new ProcessStartInfo
+                ProcessStartInfo startInfo = new ProcessStartInfo
                 {
                     FileName = @"/usr/bin/unzip",
                     RedirectStandardOutput = true,
                     UseShellExecute = false,
                     CreateNoWindow = true
                 };
-                p.ArgumentList.Add("-o");
-                p.ArgumentList.Add(sourcePath);
-                p.ArgumentList.Add("-d");
-                p.ArgumentList.Add(targetPath);
+                startInfo.ArgumentList.Add("-o");
+                startInfo.ArgumentList.Add(sourcePath);
+                startInfo.ArgumentList.Add("-d");
+                startInfo.ArgumentList.Add(targetPath);
 
-                Process x = new Process
+                Process unzipProcess = new Process
                 {
-                    StartInfo = p
+                    StartInfo = startInfo
                 };
-                x.Start();
+                unzipProcess.Start();
                 // Stdout is drained before waiting so the child cannot block on a full pipe. A
                 // non-zero exit code from unzip returns false.
-                x.StandardOutput.ReadToEnd();
-                x.WaitForExit();
-                return x.ExitCode == 0;
+                unzipProcess.StandardOutput.ReadToEnd();
+                unzipProcess.WaitForExit();
+                return unzipProcess.ExitCode == 0;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
