@@ -234,7 +234,7 @@ namespace Quanero.Plugin.Core
                 logger.Information($"Uninstalling plugin {plugin.PluginId} version {plugin.Version}");
 
                 // IsInstalled stays true when deletion reports failure.
-                if (fileSystemHelper.DeleteFileOrDirectory(plugin.IsNative && plugin.IsTargetPathDirectory ? Path.Combine(plugin.TargetPath!, plugin.PluginName) : plugin!.TargetPath!))
+                if (fileSystemHelper.DeleteFileOrDirectory(plugin.IsNative && plugin.IsTargetPathDirectory ? Path.Combine(plugin.TargetPath!, plugin.PluginName) : plugin.TargetPath!))
                     plugin.IsInstalled = false;
             }
             catch (Exception ex)
