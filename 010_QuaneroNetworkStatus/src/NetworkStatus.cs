@@ -16,15 +16,15 @@ namespace Quanero.NetworkStatus
         /// Handlers are stored on urlReachable itself, so subscribing here and there reaches the
         /// same list.
         /// </summary>
-        public event NetworkChangedEventHandler HanldleNetworkChangeEvent
+        public event NetworkChangedEventHandler HandleNetworkChangeEvent
         {
             add
             {
-                urlReachable.HanldleNetworkChangeEvent += value;
+                urlReachable.HandleNetworkChangeEvent += value;
             }
             remove
             {
-                urlReachable.HanldleNetworkChangeEvent -= value;
+                urlReachable.HandleNetworkChangeEvent -= value;
             }
         }
 

@@ -15,7 +15,7 @@ namespace Quanero.NetworkStatus
         private Timer? timer;
         private HttpClient HttpClientForNetworkCheck { get; }
 
-        public event NetworkChangedEventHandler? HanldleNetworkChangeEvent;
+        public event NetworkChangedEventHandler? HandleNetworkChangeEvent;
 
         public UrlReachable(HttpClient httpClient, ILogger<UrlReachable> logger)
         {
@@ -26,7 +26,7 @@ namespace Quanero.NetworkStatus
         public void AddItemToProcess()
         {
             // With no subscribers the signal is dropped rather than queued, so nothing is checked.
-            if (HanldleNetworkChangeEvent == null)
+            if (HandleNetworkChangeEvent == null)
             {
                 return;
             }
@@ -63,7 +63,7 @@ namespace Quanero.NetworkStatus
             {
                 bool urlReachable = await IsNetworkReachableAsync();
                 logger.LogInformation($"[CheckForUrlReachabilityAsync] netwrok value = {urlReachable}");
-                HanldleNetworkChangeEvent?.Invoke(sender: this, isAvailable: urlReachable);
+                HandleNetworkChangeEvent?.Invoke(sender: this, isAvailable: urlReachable);
 
                 timer?.Dispose();
                 timer = new(ProcessQueue, null, TimeSpan.FromMinutes(TimeIntervalToCallHeadRequestInMinute), Timeout.InfiniteTimeSpan);

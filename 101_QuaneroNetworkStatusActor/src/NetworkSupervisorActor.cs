@@ -26,13 +26,13 @@ namespace Quanero.NetworkStatus.Actor
         {
             this.networkStatus = networkStatus;
             self = Self;
-            this.networkStatus.HanldleNetworkChangeEvent += NetworkStatus_HanldleNetworkChangeEvent;
+            this.networkStatus.HandleNetworkChangeEvent += NetworkStatus_HandleNetworkChangeEvent;
             networkWorkerActor = Context.ActorOf(NetworkWorkerActor.GetProps(Context.System), nameof(NetworkWorkerActor));
         }
 
         protected override void PostStop()
         {
-            networkStatus.HanldleNetworkChangeEvent -= NetworkStatus_HanldleNetworkChangeEvent;
+            networkStatus.HandleNetworkChangeEvent -= NetworkStatus_HandleNetworkChangeEvent;
             base.PostStop();
         }
 
@@ -40,7 +40,7 @@ namespace Quanero.NetworkStatus.Actor
         /// Runs on whatever thread raises the event, so it only uses Tell instead of touching actor
         /// state directly.
         /// </summary>
-        private void NetworkStatus_HanldleNetworkChangeEvent(object sender, bool isAvailable)
+        private void NetworkStatus_HandleNetworkChangeEvent(object sender, bool isAvailable)
         {
             var message = new ForwardMessage<NetworkChanged>("NetworkChangedEvent", new NetworkChanged(isAvailable));
             self.Tell(message);

@@ -7,7 +7,7 @@ namespace Quanero.NetworkStatus.Interface
         /// <summary>
         /// Raised with the result of each reachability check, not on raw network changes.
         /// </summary>
-        event NetworkChangedEventHandler HanldleNetworkChangeEvent;
+        event NetworkChangedEventHandler HandleNetworkChangeEvent;
         void StartWatchingForNetworkAvailability();
         void StopWatchingForNetworkAvailability();
     }

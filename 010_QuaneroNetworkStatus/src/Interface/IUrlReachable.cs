@@ -3,7 +3,7 @@ namespace Quanero.NetworkStatus.Interface
 {
     public interface IUrlReachable
     {
-        event NetworkChangedEventHandler HanldleNetworkChangeEvent;
+        event NetworkChangedEventHandler HandleNetworkChangeEvent;
 
         /// <summary>
         /// Signals that the network became available; ignored when no handler is subscribed.
