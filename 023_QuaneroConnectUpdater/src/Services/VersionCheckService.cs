@@ -63,7 +63,7 @@ public class VersionCheckService : IVersionCheckService
             if (!string.IsNullOrEmpty(globalInfo.ErrorMessage))
                 return globalInfo; // global parse failed; surface the error
 
-            // Phase 2: if not deprecated, check for an individual (per-version) update XML
+            // If not deprecated, check for an individual (per-version) update XML
             // that can override the global ZipChecksum/InstallerChecksum.
             var isDeprecated = globalInfo.DeprecatingPolicy?.Deprecated ?? false;
             if (!isDeprecated)
@@ -256,7 +256,7 @@ public class VersionCheckService : IVersionCheckService
             }
             else
             {
-                // Existing single-platform path.
+                // No <Platforms> block: the values come from the Application element itself.
                 downloadUrl = applicationNode.SelectSingleNode("DownloadUrl")?.InnerText;
                 installerChecksum = applicationNode.SelectSingleNode("Checksum")?.InnerText?.ToLowerInvariant();
                 zipChecksum = applicationNode.SelectSingleNode("ZipChecksum")?.InnerText?.ToLowerInvariant();
