@@ -83,14 +83,7 @@ public class WorkerActor : ReceiveActor
         var cancelable = Context.System.Scheduler.ScheduleTellOnceCancelable(DelayTime, Self, message, ActorRefs.NoSender);
         
         // Only the newest pending check per path is kept, and that one is cancelled in PostStop.
-        if (cancelables.ContainsKey(processPath))
-        {
-            cancelables[processPath] = cancelable;
-        }
-        else
-        {
-            cancelables.Add(processPath, cancelable);
-        }
+        cancelables[processPath] = cancelable;
     }
 
     protected override void PostStop()
