@@ -2,6 +2,7 @@ using Akka.Actor;
 using Akka.Event;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.ConnectService.Abstract;
+using Quanero.ConnectService.Constants;
 using static Quanero.ConnectService.Actors.Messages.UninstallerMessages;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.Shareable.Contracts.Constants;
@@ -80,7 +81,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
                 // including audit and analytics, do not run.
                 if (!CleanupInstalledPlugins())
                 {
-                    SendFinishResponse(3);
+                    SendFinishResponse(UninstallerExitCodes.PluginCleanUpFailure);
                     return;
                 }
 
@@ -89,7 +90,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
 
                 if (!CleanupFonts())
                 {
-                    SendFinishResponse(1);
+                    SendFinishResponse(UninstallerExitCodes.FontRegisterFailure);
                     return;
                 }
 
@@ -102,12 +103,12 @@ namespace Quanero.ConnectService.Actors.Uninstaller
 
                 if (!DeleteApplicationDirectory())
                 {
-                    SendFinishResponse(2);
+                    SendFinishResponse(UninstallerExitCodes.CommonFailure);
                     return;
                 }
 
                 Logger.Info("=== macOS Uninstaller finished successfully ===");
-                SendFinishResponse(0);
+                SendFinishResponse(UninstallerExitCodes.Success);
                 // Logged after the reply has been sent.
                 Logger.Info("Workflow {WorkflowName} completed at {Timestamp}", "Product uninstall", DateTime.UtcNow);
             }
@@ -115,7 +116,7 @@ namespace Quanero.ConnectService.Actors.Uninstaller
             {
                 Logger.Error(ex, "Workflow {WorkflowName} failed at {Timestamp}, Reason: Unexpected exception during macOS uninstallation - {Reason}",
                     "Product uninstall", DateTime.UtcNow, ex.Message);
-                SendFinishResponse(2);
+                SendFinishResponse(UninstallerExitCodes.CommonFailure);
             }
         }
 
