@@ -43,19 +43,19 @@ public sealed class FontBudgetDeactivationService : IFontBudgetDeactivationServi
             var crudDbActor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.CrudDb);
             var fontSyncSupervisor = _actorDependencyResolver.GetRequiredServiceActor(ActorRegistry.FontSyncSupervisor);
             // A failed count throws, so the catch below reports the call as unsuccessful.
-            var activatedFontFycesCount = await GetActivatedFontsCountAsync(cancellationToken);
+            var activatedFontFacesCount = await GetActivatedFontsCountAsync(cancellationToken);
 
-            var performanceResponse = _fontPerformanceService.Evaluate(activatedFontFycesCount);
+            var performanceResponse = _fontPerformanceService.Evaluate(activatedFontFacesCount);
             var targetMaxFaces = UnusedFontsBudgetHelper.ComputeTargetMaxFaces(performanceResponse, _options.HardLimitFraction, request.Mode);
-            _logger.LogInformation("Font Budget Deactivation Service: TargetMaxFaces: {TargetMaxFaces}, ActivatedFonts: {ActivatedFonts}", targetMaxFaces, activatedFontFycesCount);
+            _logger.LogInformation("Font Budget Deactivation Service: TargetMaxFaces: {TargetMaxFaces}, ActivatedFonts: {ActivatedFonts}", targetMaxFaces, activatedFontFacesCount);
 
             // Already at or under the target: report success with no deactivations.
-            if (targetMaxFaces >= activatedFontFycesCount)
+            if (targetMaxFaces >= activatedFontFacesCount)
                 return CreateResponse(true, 0);
 
             // For example, 1200 active faces and a target of 1000 give 200. This is also the most
             // candidates the query may return.
-            var fontsToDeactivate = activatedFontFycesCount - targetMaxFaces;
+            var fontsToDeactivate = activatedFontFacesCount - targetMaxFaces;
             // PostScript names used by any document go into the candidate query along with the
             // limit. The query may return fewer records than requested, which can leave the count
             // above the target.
