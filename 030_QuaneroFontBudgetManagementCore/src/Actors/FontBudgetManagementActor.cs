@@ -74,8 +74,7 @@ public class FontBudgetManagementActor : QuaneroSupervisorReceiveActor
          
             Logger.Info("Recalculating Font Budget On Local Fonts Changed");
 
-            // A failed count is read as 0, so the published budget then shows each mode's full
-            // limit as remaining.
+            // A failed count throws, so the catch below publishes no budget for this scan.
             var activatedFontFacesCount = await _fontBudgetDeactivationService.GetActivatedFontsCountAsync();
             var performanceResponse = _fontPerformanceService.Evaluate(activatedFontFacesCount);
             _pubSubActor.Tell(new FontPerformanceBudgetChangedEvent(performanceResponse));
