@@ -103,7 +103,7 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
         /// <summary>
         /// Forwards to the supervisor and returns at once. The answer comes back to Self as a
         /// ResponseContext and is replied from HandleGetAuthStatusResponse. Every request handler
-        /// except HandleRefreshUserInfoRequest follows this shape.
+        /// follows this shape.
         /// </summary>
         private void HandleGetAuthStatusRequest(ZeroMqMessageWrapper<ZeroMqGetAuthStatusRequest> wrapper)
         {
