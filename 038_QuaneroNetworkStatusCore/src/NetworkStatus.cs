@@ -352,9 +352,9 @@ namespace Quanero.NetworkStatus.Core
                         // The request runs outside the URL's lock, so timer callbacks and
                         // cancellation are not blocked during network I/O.
                         bool isReachable = await CheckUrlReachability(urlState.Url, urlState.Method, urlState.RequestHeadersProvider).ConfigureAwait(false);
-                        // StopMonitoring may have run during the request. In that case the result
-                        // is dropped and no new timer is set, but the finally block still clears
-                        // the processing flag.
+                        // StopMonitoring, perhaps followed by a restart that replaced this state,
+                        // may have run during the request. In that case the result is dropped and
+                        // no new timer is set, but the finally block still clears the processing flag.
                         if (!_urlStates.TryGetValue(urlState.Url, out MonitorUrlState? currentState) || !ReferenceEquals(currentState, urlState))
                         {
                             continue;
