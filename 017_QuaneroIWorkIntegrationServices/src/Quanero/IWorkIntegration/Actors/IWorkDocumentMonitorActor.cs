@@ -410,7 +410,7 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
         if (_activeAppBundleId == null)
             return;
 
-        // Gate: if another poll is still running, skip this tick
+        // Gate: RunTask holds later messages until the poll ends, so the gate is always free here.
         if (Interlocked.CompareExchange(ref _foregroundPollGate, 1, 0) != 0)
             return;
 
@@ -430,7 +430,7 @@ public class IWorkDocumentMonitorActor : ReceiveActor, IWithTimers
             return;
         }
 
-        // Gate: skip tick if previous poll is still running
+        // Gate: RunTask holds later messages until the poll ends, so the gate is always free here.
         if (Interlocked.CompareExchange(ref _backgroundPollGate, 1, 0) != 0)
             return;
 
