@@ -17,7 +17,7 @@ using ApplicationComponentProvider = Quanero.Sharable.ApplicationComponentProvid
 namespace Quanero.AppHelperProcess
 {
     /// <summary>
-    /// This application helper service spawm child processes.
+    /// This application helper service spawns child processes.
     /// </summary>
     public class AppHelperProcessManager : MessageRouterReceiveActor
     {
