@@ -94,7 +94,7 @@ namespace Quanero.AppHelperProcess
             Become(Busy);
 
             logger.Info("[AppHelperProcessManager] Message received to start notification service");
-            await LaunchNotificationServiceWithRetry();
+            await LaunchAppHelperProcessWithRetry();
 
             // Sent to self rather than calling Become here, so the return to Idle is applied by
             // the Busy handler on the actor's own message flow after the launch and its retries
@@ -131,7 +131,7 @@ namespace Quanero.AppHelperProcess
             }
         }
 
-        private void NotificationServiceExitEventHandler(object? sender, EventArgs e)
+        private void AppHelperProcessExitEventHandler(object? sender, EventArgs e)
         {
             try
             {
@@ -159,11 +159,11 @@ namespace Quanero.AppHelperProcess
         }
 
         /// <summary>
-        /// Launch Notification service with retry.
+        /// Launch the app helper process with retry.
         /// </summary>
-        private async Task LaunchNotificationServiceWithRetry()
+        private async Task LaunchAppHelperProcessWithRetry()
         {
-            bool success = await serviceRestartHelper.RestartServiceAsync(ApplicationComponentProvider.ApplicationComponent.AppHelperProcess.ToString(), LaunchNotificationService, cancellationTokenSource.Token);
+            bool success = await serviceRestartHelper.RestartServiceAsync(ApplicationComponentProvider.ApplicationComponent.AppHelperProcess.ToString(), LaunchAppHelperProcess, cancellationTokenSource.Token);
 
             // Once false, nothing in this actor sets this back to true, so later exits never
             // trigger another launch.
@@ -176,15 +176,15 @@ namespace Quanero.AppHelperProcess
         }
 
         /// <summary>
-        /// Launch notification service
+        /// Launch the app helper process
         /// </summary>
-        private Task<Process> LaunchNotificationService()
+        private Task<Process> LaunchAppHelperProcess()
         {
             // The previous process is closed before a new one is launched, so a retry does not
             // leave the old handle and its event handlers attached.
             quaneroProcessHelper.CloseAndDisposeProcess(process);
 
-            process = serviceProcessHelper.LaunchService(ApplicationComponentProvider.ApplicationComponent.AppHelperProcess, OutputDataReceivedHandler, NotificationServiceExitEventHandler);
+            process = serviceProcessHelper.LaunchService(ApplicationComponentProvider.ApplicationComponent.AppHelperProcess, OutputDataReceivedHandler, AppHelperProcessExitEventHandler);
 
             return Task.FromResult(process);
         }
