@@ -205,7 +205,7 @@ public class UserAssetAccessService(
         if (IsLocalFont(font))
         {
             ReplaceAccesses(font,
-                new HashSet<string>(StringComparer.Ordinal) { "FULL_ACCESS" });
+                new HashSet<string>(StringComparer.Ordinal) { AccessIdMapper.FullAccess });
 
             logger.LogInformation(
                 "[AssetAccess] LOCAL: '{PsName}' (MD5={Md5}) — granting FULL_ACCESS (local font bypasses permission scope)",
@@ -335,7 +335,7 @@ public class UserAssetAccessService(
         // Is3pf != true also covers null, so fonts with an unknown 3PF flag are boosted.
         if (hasPermission75 && font.Is3pf != true)
         {
-            mutation.Mapped.Add("FULL_ACCESS");
+            mutation.Mapped.Add(AccessIdMapper.FullAccess);
             enrichmentState.InventoryBoosted++;
             inventoryBoost = true;
         }
@@ -437,7 +437,7 @@ public class UserAssetAccessService(
         if (IsLocalFont(font))
         {
             ReplaceAccesses(font,
-                new HashSet<string>(StringComparer.Ordinal) { "FULL_ACCESS" });
+                new HashSet<string>(StringComparer.Ordinal) { AccessIdMapper.FullAccess });
 
             logger.LogInformation(
                 "[AssetAccess] LOCAL: '{PsName}' (MD5={Md5}) — granting FULL_ACCESS (local font bypasses permission scope)",
