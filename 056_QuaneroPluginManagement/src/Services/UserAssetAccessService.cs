@@ -188,7 +188,7 @@ public class UserAssetAccessService(
     /// </summary>
     private bool TryApplyEarlyFontAccessRules(InternalFontData font)
     {
-        // S1: 3PF with empty accesses → deleted/unavailable, skip
+        // 3PF with empty accesses → deleted/unavailable, skip
         if (font.Is3pf == true && (font.Accesses == null || font.Accesses.Count == 0) && !IsLocalFont(font))
         {
             // This check runs before the local-font rule. A local 3PF font is excluded here, so
