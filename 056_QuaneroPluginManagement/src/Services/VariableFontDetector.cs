@@ -100,8 +100,8 @@ public partial class VariableFontDetector : IVariableFontDetector
 		if (!match.Success)
 			return null;
 
-		var baseName2 = match.Groups[1].Value.Trim();
-		return CreateVariableResult(psName, baseName2, isCustomInstance: true);
+		var concatenatedBaseName = match.Groups[1].Value.Trim();
+		return CreateVariableResult(psName, concatenatedBaseName, isCustomInstance: true);
 	}
 
 	/// <summary>
