@@ -250,7 +250,7 @@ namespace Quanero.Client
         /// Returns true only when the page has items. When false, a reply has already been sent:
         /// DB_ERROR for a null or failed result, or an empty page with total and page number 0.
         /// </summary>
-        private async Task<bool> SendProperMessageToClientIfAssetIsNotValisAndReturnValidStatus(ResponseAssetList responseAssetList)
+        private async Task<bool> SendProperMessageToClientIfAssetIsNotValidAndReturnValidStatus(ResponseAssetList responseAssetList)
         {
             if(responseAssetList == null || responseAssetList.Error != null)
             {
@@ -331,7 +331,7 @@ namespace Quanero.Client
                 ResponseAssetList responseAssetList = await dbActorRef.Ask<ResponseAssetList>(new FindAssetList(pageSize, pageNo, globalUserId));
                 // An empty first page sends one empty response and ends the loop; an empty later
                 // page does the same after the earlier pages were sent.
-                bool isValidAsset = await SendProperMessageToClientIfAssetIsNotValisAndReturnValidStatus(responseAssetList);
+                bool isValidAsset = await SendProperMessageToClientIfAssetIsNotValidAndReturnValidStatus(responseAssetList);
                 if (!isValidAsset)
                 {
                     return;
