@@ -283,9 +283,8 @@ namespace Quanero.Client
                 return;
             }
 
-            RefreshAssetListRequest refreshAssetListRequest = new RefreshAssetListRequest();
             // Only the login check happens here; the refresh itself is left to the notify actor.
-            actorToNotify.Tell(refreshAssetListRequest);
+            actorToNotify.Tell(new RefreshAssetListRequest());
         }
 
         private async Task HandleAssetDetailRequestLoggedAsync(FireAndForgetRequest request)
