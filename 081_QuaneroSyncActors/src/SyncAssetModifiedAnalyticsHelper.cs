@@ -41,7 +41,7 @@ public class SyncAssetModifiedAnalyticsHelper : ReceiveActor
             var events = new List<AdobeAnalyticsEvent>(byAction.Count);
             foreach (var (action, group) in byAction)
             {
-                var actionName = action.ToString(); // "Activation" | "DeActivation"
+                var actionName = action.ToString(); // "Activate" | "Deactivate"
                 var assetManagedDetails = BuildAssetManagedDetails(group, assetModTrigger, actionName);
                 var fontDetails = group.Select(ToManagedFontInfo).ToList();
 
