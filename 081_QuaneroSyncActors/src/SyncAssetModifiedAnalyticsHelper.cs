@@ -28,13 +28,12 @@ public class SyncAssetModifiedAnalyticsHelper : ReceiveActor
     {
         try
         {
-            var eligible = message.Records;
             // AllowInstallFonts selects the trigger label for every event in this message.
             var assetModTrigger = message.AllowInstallFonts ? "OsActivation" : "CopyToFolder";
 
             // Records are grouped by action, so each action produces one event covering all of its
             // records.
-            var byAction = eligible
+            var byAction = message.Records
                 .GroupBy(r => r.Action)
                 .ToDictionary(g => g.Key, g => g.ToList());
 
