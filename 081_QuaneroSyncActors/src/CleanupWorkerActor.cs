@@ -78,7 +78,7 @@ public class CleanupWorkerActor : ReceiveActor
         _logger.Info("CleanupWorker starting for user {UserId} with correlation {CorrelationId}", _userId, _cleanupCorrelationId);
         // Load the persisted progress record to get the canonical StartedAt
         _crudDbActor
-            .Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, _userId))
+            .Ask<FindEntityByIdResponse<FontCleanUpProgress>>(new FindEntityById<FontCleanUpProgress>(DbId.UnifiedDb, _userId))
             .PipeTo(Self);
     }
 
@@ -132,9 +132,9 @@ public class CleanupWorkerActor : ReceiveActor
         {
             FontMd5 = r.FontMd5,
             CorrelationId = _cleanupCorrelationId,
-            Source = Quanero.Database.Contracts.Enums.RequestSource.Cleanup,
+            Source = RequestSource.Cleanup,
             UserId = _userId,
-            ActivationContextUpdateMode = Quanero.Database.Contracts.Enums.ActivationContextUpdateMode.ReplaceCurrent,
+            ActivationContextUpdateMode = ActivationContextUpdateMode.ReplaceCurrent,
             ActivationContext = ActivationContextHelper.CreateWithReason("Cleanup")
         }).ToList();
 
@@ -203,7 +203,7 @@ public class CleanupWorkerActor : ReceiveActor
             StartedAt: _startedAt,
             CompletedAt: remainingCount == 0 ? DateTimeOffset.UtcNow : null);
 
-        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, cleanupProgress));
+        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(DbId.UnifiedDb, cleanupProgress));
 
         _managerActor.Tell(new CleanupProgressChanged([cleanupProgress], false));
 
@@ -250,7 +250,7 @@ public class CleanupWorkerActor : ReceiveActor
             StartedAt: _startedAt,
             CompletedAt: DateTimeOffset.UtcNow);
 
-        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(Quanero.Database.Contracts.Enums.DbId.UnifiedDb, failedProgress));
+        _crudDbActor.Tell(new UpdateEntity<FontCleanUpProgress>(DbId.UnifiedDb, failedProgress));
 
         _managerActor.Tell(new CleanupProgressChanged([failedProgress], false));
         _managerActor.Tell(new WorkerCompleted(_userId));
