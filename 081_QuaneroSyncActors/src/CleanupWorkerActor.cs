@@ -180,7 +180,6 @@ public class CleanupWorkerActor : ReceiveActor
 
         var status = response.Counts;
         // Convert counts to a FontCleanUpProgress record
-        var initialTotal = _initialTotalFonts;
         // Skipped merges two count kinds. For example, 3 not requested plus 2 duplicates gives 5
         // skipped.
         var skippedCount = status.NotRequestedSkipCount + status.SkippedDuplicateCount;
@@ -194,7 +193,7 @@ public class CleanupWorkerActor : ReceiveActor
             UserId: _userId,
             WorkspaceName: _workspaceName,
             Status: remainingCount == 0 ? FontCleanupStatus.Completed : FontCleanupStatus.InProgress,
-            TotalFonts: initialTotal,
+            TotalFonts: _initialTotalFonts,
             CleanedFonts: completedSuccessCount,
             SkippedFonts: skippedCount,
             FailedFonts: failedCount,
