@@ -444,10 +444,7 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
             // still returns to Idle so queued requests are not held up.
             _logger.Error(ex, "Error parsing Helper Service response");
             
-            if (_savedSender != null)
-            {
-                _savedSender = null;
-            }
+            _savedSender = null;
             Become(Idle);
             Stash?.UnstashAll();
         }
