@@ -13,6 +13,8 @@ public class ActorSystemMonitor : ReceiveActor
 {
     private readonly ILoggingAdapter _logger;
     private readonly LogLevel _unhandledMessageLogLevel;
+    // Records whether PostStop has a subscription to remove; it stays false when monitoring is
+    // disabled.
     private readonly bool _isSubscribed;
 
     public ActorSystemMonitor(IOptions<AkkaMonitoringConfig> options)
@@ -22,10 +24,7 @@ public class ActorSystemMonitor : ReceiveActor
         var config = options.Value;
 
         _unhandledMessageLogLevel = ParseLogLevel(config.UnhandledMessageLogLevel);
-        // Records whether PostStop has a subscription to remove; it stays false when monitoring is
-        // disabled.
-        _isSubscribed = false;
-        
+
         if (config.Enabled)
         {
             _logger.Info("ActorSystemMonitor starting - monitoring enabled");
