@@ -142,8 +142,8 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
         /// <param name="fontPaths"></param>
         /// <param name="scope"></param>
         /// <param name="enable"></param>
-        /// <returns>list of font paths which registered successfully and list of font paths which has registration failure</returns>
-        public (IList<string> registeredPaths, IList<string> officialRegisterErrorPaths)
+        /// <returns>failure entries of the fonts that failed to register (each holds the font's path) and errors of the call as a whole</returns>
+        public (IList<string> registerFailPaths, IList<string> officialRegisterErrorPaths)
                                RegisterFontsByPathUrls(IList<string> fontPaths, CTFontManagerScope scope, bool enable)
         {
             IList<string> resultPaths = new List<string>();
@@ -175,7 +175,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
                     error = IntPtr.Zero;
                 }
 
-                // The array written to cfStringError is what becomes the registered-path list.
+                // The array written to cfStringError holds the per-font failure entries.
                 // Empty or unreadable entries are dropped.
                 resultPaths = ParseErrorToList(cfStringError);
                 ReleaseMemory(cfStringError);
@@ -191,7 +191,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
             // or threw.
             ReleaseMemory(fontUrls);
 
-            return (registeredPaths: resultPaths, officialRegisterErrorPaths: errorPaths);
+            return (registerFailPaths: resultPaths, officialRegisterErrorPaths: errorPaths);
         }
 
         /// <summary>
@@ -199,8 +199,8 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
         /// </summary>
         /// <param name="fontPaths"></param>
         /// <param name="scope"></param>
-        /// <returns>list of font paths which un registered successfully and list of font paths which has un registration failure</returns>
-        public (IList<string> unRegisteredPaths, IList<string> officialUnRegisterErrorPaths)
+        /// <returns>failure entries of the fonts that failed to unregister (each holds the font's path) and errors of the call as a whole</returns>
+        public (IList<string> unRegisterFailPaths, IList<string> officialUnRegisterErrorPaths)
                  UnRegisterFontsByPathUrls(IList<string> fontPaths, CTFontManagerScope scope)
         {
             IList<string> resultPaths = new List<string>();
@@ -235,8 +235,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
                     error = IntPtr.Zero;
                 }
 
-                // As in registration, the returned CFArray is what becomes the unregistered-path
-                // list.
+                // As in registration, the returned CFArray holds the per-font failure entries.
                 resultPaths = ParseErrorToList(cfStringError);
                 ReleaseMemory(cfStringError);
             }
@@ -247,7 +246,7 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Mac
 
             ReleaseMemory(fontUrls);
 
-            return (unRegisteredPaths: resultPaths, officialUnRegisterErrorPaths: errorPaths);
+            return (unRegisterFailPaths: resultPaths, officialUnRegisterErrorPaths: errorPaths);
         }
 
         /// <summary>

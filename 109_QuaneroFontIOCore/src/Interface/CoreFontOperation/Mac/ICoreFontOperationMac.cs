@@ -18,8 +18,8 @@ namespace Quanero.FontIO.Core.Interface.CoreFontOperation.Mac
         /// <param name="fontPaths">list of font file paths to register</param>
         /// <param name="scope"></param>
         /// <param name="enable">Flag to register or unregister fonts with respective to scope</param>
-        /// <returns>Tuple containing list of font paths which registered successfully and list of font paths which has registration failure</returns>
-        (IList<string> registeredPaths, IList<string> officialRegisterErrorPaths) RegisterFontsByPathUrls(
+        /// <returns>Tuple containing the failure entries of the fonts that failed to register (each holds the font's path) and the errors of the call as a whole</returns>
+        (IList<string> registerFailPaths, IList<string> officialRegisterErrorPaths) RegisterFontsByPathUrls(
                                                                                              IList<string> fontPaths, CTFontManagerScope scope, bool enable);
 
         /// <summary>
@@ -27,8 +27,8 @@ namespace Quanero.FontIO.Core.Interface.CoreFontOperation.Mac
         /// </summary>
         /// <param name="fontPaths">list of font file paths to unregister</param>
         /// <param name="scope"></param>
-        /// <returns>Tuple containing list of font paths which unregistered successfully and list of font paths which has unregistration failure</returns>
-        (IList<string> unRegisteredPaths, IList<string> officialUnRegisterErrorPaths) UnRegisterFontsByPathUrls(
+        /// <returns>Tuple containing the failure entries of the fonts that failed to unregister (each holds the font's path) and the errors of the call as a whole</returns>
+        (IList<string> unRegisterFailPaths, IList<string> officialUnRegisterErrorPaths) UnRegisterFontsByPathUrls(
                                                                                                IList<string> fontPaths, CTFontManagerScope scope);
 
         /// <summary>
