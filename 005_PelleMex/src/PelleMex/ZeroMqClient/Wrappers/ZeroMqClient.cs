@@ -308,7 +308,8 @@ public class ZeroMqClient : IDisposable
 			correlationId
 		);
 
-		// The waiter is installed before sending so that an early ROUTER_ACK finds it
+		// The waiter is installed before sending so that an early ROUTER_ACK finds it. A replaced
+		// concurrent waiter is cancelled, so its Wait throws AggregateException and it returns false.
 		var ackTcs = new TaskCompletionSource<bool>();
 		Interlocked.Exchange(ref _ackTaskSource, ackTcs)?.TrySetCanceled();
 
@@ -323,19 +324,7 @@ public class ZeroMqClient : IDisposable
 		}
 
 		// Wait for acknowledgment
-		bool ackReceived;
-		try
-		{
-			ackReceived = ackTcs.Task.Wait(250) && ackTcs.Task.Result;
-		}
-		catch (AggregateException)
-		{
-			ackReceived = false;
-		}
-		finally
-		{
-			Interlocked.CompareExchange(ref _ackTaskSource, null, ackTcs);
-		}
+		var ackReceived = WaitForAcknowledgment(ackTcs, 250);
 		if (!ackReceived)
 		{
 			_lastError = "Router not responding";
@@ -350,19 +339,11 @@ public class ZeroMqClient : IDisposable
 	/// <summary>
 	/// Waits for acknowledgment from router using efficient task-based waiting
 	/// </summary>
+	/// <param name="tcs">The waiter installed in _ackTaskSource before the registration was sent</param>
 	/// <param name="timeoutMs">Timeout in milliseconds to wait for acknowledgment</param>
 	/// <returns>True if acknowledgment is received within timeout period, false otherwise</returns>
-	private bool WaitForAcknowledgment(int timeoutMs)
+	private bool WaitForAcknowledgment(TaskCompletionSource<bool> tcs, int timeoutMs)
 	{
-		// Create task completion source for efficient waiting
-		var tcs = new TaskCompletionSource<bool>();
-
-		// Replace any existing waiter with the new one
-		var oldTcs = System.Threading.Interlocked.Exchange(ref _ackTaskSource, tcs);
-		// A replaced concurrent waiter is cancelled, so its Wait throws AggregateException and it
-		// returns false.
-		oldTcs?.TrySetCanceled();
-
 		// Blocks the calling thread up to timeoutMs. The ack is set on the receive-loop thread, so
 		// when called from inside the receive callback this wait can only time out.
 		try
