@@ -133,12 +133,15 @@ namespace Quanero.FontIO.Core.CoreFontOperation.Win
                     {
                         logger.Error("[CoreFontOperationWin:GetAllInstalledFontsInfo] Error while getting installed fonts info: " + errorsStr);
                     }
-                    // The pointers are cleared after copying so this method does not touch the
-                    // native buffers again. The memory is not freed here.
+                    // The message is already copied into a managed string, so the native buffer
+                    // is freed here and the pointer cleared.
+                    Marshal.FreeCoTaskMem(errorPtr);
                     errorPtr = IntPtr.Zero;
                 }
                 logger.Information("errorsStr :" + errorsStr);
                 metaInfo = fontMetaDataPtr != IntPtr.Zero ? Marshal.PtrToStringAnsi(fontMetaDataPtr) : string.Empty;
+                // Freed once copied, as the Mac side does; freeing a zero pointer does nothing.
+                Marshal.FreeCoTaskMem(fontMetaDataPtr);
                 fontMetaDataPtr = IntPtr.Zero;
 
                 // Returns the metadata text as it came from the native side; an empty string means
