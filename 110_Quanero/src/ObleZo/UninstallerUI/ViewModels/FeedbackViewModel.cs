@@ -71,8 +71,11 @@ namespace ObleZo.UninstallerUI.ViewModels
             }
         }
 
-        public FeedbackViewModel()
+        public FeedbackViewModel(IAnalyticsClient analyticsClient, IAppConfigManager appConfigManager, IAdobeAnalyticsHelper adobeAnalyticsHelper)
         {
+            this.analyticsClient = analyticsClient;
+            this.appConfigManager = appConfigManager;
+            this.adobeAnalyticsHelper = adobeAnalyticsHelper;
             systemInfo = new SystemInfo();
             buildInfo = new BuildInfo();
             ShowOtherSuggestionText = false;
