@@ -41,9 +41,9 @@ public class FontCacheRestartHandler : BaseZeroMqHandler
             var validated = GetValidatedData(wrapper);
 
             // Platform-specific restart commands
-            string restartCommand = _systemInfo.Platform == Platform.Mac
-                ? "shutdown -r now"
-                : "shutdown /r /f /t 0";
+            string restartCommand = _systemInfo.Platform == Platform.Windows
+                ? "shutdown /r /f /t 0"
+                : "shutdown -r now";
 
             var sudoOptions = new SudoOptions
             {
@@ -52,7 +52,7 @@ public class FontCacheRestartHandler : BaseZeroMqHandler
             };
 
             Logger.Info("FontCacheRestart: Initiating system restart ({Platform})", _systemInfo.Platform);
-            // Any platform other than Mac gets the Windows-style shutdown command.
+            // Any platform other than Windows gets the Unix-style shutdown command.
             var result = await _sudoPromptExecutor.ExecAsync(restartCommand, sudoOptions);
 
             // A non-zero exit code sends a failure response with the command's stderr. On exit
