@@ -78,14 +78,13 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                 // The supervisor's reply is piped back to this actor, so the client is answered
                 // later in HandleGetAllSyncStatusResponse rather than here. Page and pageSize
                 // travel with the reply because the pagination block is computed from the
-                // requested values. With failure left null, a faulted Ask arrives as
-                // Status.Failure and goes to HandleFailure, which only logs it and sends nothing
-                // to the client.
+                // requested values. A faulted Ask is wrapped as an error response, so the client
+                // gets the same error reply as for an error the supervisor reports.
                 _fontSyncSupervisor.Ask<GetAllFontActivationRecordsResponse>(
                         new GetAllFontActivationRecords(page: page, pageSize: pageSize))
                     .PipeTo(Self,
                         success: response => new GetAllSyncStatusResponseContext(response, wrapper.Context, page, pageSize),
-                        failure: null);
+                        failure: ex => new GetAllSyncStatusResponseContext(new GetAllFontActivationRecordsResponse(ex), wrapper.Context, page, pageSize));
 
                 // This is logged once the query has been dispatched, before any reply from the
                 // supervisor.
@@ -131,7 +130,7 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
                         new GetFontActivationRecordsByMdFives(request.MdFives))
                     .PipeTo(Self,
                         success: response => new GetByMdFivesSyncStatusResponseContext(response, wrapper.Context),
-                        failure: null);
+                        failure: ex => new GetByMdFivesSyncStatusResponseContext(new GetFontActivationRecordsResponse(ex), wrapper.Context));
 
                 Logger.Info(
                     "Workflow {WorkflowName} processed at {Timestamp}, CorrelationId: {CorrelationId}",
@@ -155,9 +154,9 @@ namespace Quanero.ZeroMqRequestHandlers.Handlers
 
         private void HandleGetAllSyncStatusResponse(GetAllSyncStatusResponseContext context)
         {
-            // The supervisor reports query errors in the response's Exception field rather than by
-            // failing the Ask. These errors are sent back to the client under the same response
-            // event as a success.
+            // The supervisor reports query errors in the response's Exception field, and a faulted
+            // Ask is wrapped the same way. These errors are sent back to the client under the same
+            // response event as a success.
             if (context.Response.Exception != null)
             {
                 Logger.Error(context.Response.Exception,
