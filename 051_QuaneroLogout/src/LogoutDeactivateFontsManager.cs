@@ -66,17 +66,17 @@ namespace Quanero.Logout
         
         private void SendStartLogoutMessage(string data)
         {
-            // An empty payload skips StartLogout, so the logout never starts, but this actor still
-            // stops.
+            // An empty payload is not read or logged, but the logout still starts before this
+            // actor stops.
             if (!string.IsNullOrEmpty(data))
             {
                 var responseSync = Newtonsoft.Json.JsonConvert.DeserializeObject<DeactivateAllObleZoResponse>(data);
                 logger.Info($"[SendStartLogoutMessage] Deactivate all oblezo completed with success : {responseSync.IsSuccess}");
-                
-                // The deactivation status is logged only. Logout proceeds whether deactivation
-                // succeeded or not.
-                logoutActorRef.Tell(new StartLogout(globalUserId));
             }
+            
+            // The deactivation status is logged only. Logout proceeds whether deactivation
+            // succeeded or not.
+            logoutActorRef.Tell(new StartLogout(globalUserId));
             Context.Stop(Self);
         }
         
