@@ -6,6 +6,7 @@ using Quanero.Download.Actor.Messages.Response;
 using Quanero.Download.Enums;
 using Quanero.Download.Interface;
 using Quanero.RestClient.Actor.Message;
+using Quanero.Sharable.Common.DataModal.Configurations.Download;
 using Quanero.Sharable.Common.Interface;
 using Quanero.Shareable.Contracts.Interfaces;
 using System.IO.Abstractions;
@@ -71,9 +72,10 @@ namespace Quanero.Download.Actor
                 logger.Info($"Download fileName from {message.DownloadUrl}");
 
 
-                // Ask with no timeout waits on the REST actor; if it is null here, the exception
-                // is caught below and an empty file name is returned.
-                var apiResponse = await RestApiActor.Ask<ApiResponse>(new ApiHeadRequest(message.DownloadUrl));
+                // The wait on the REST actor is capped by the default downloader stream read
+                // timeout; a timeout or a null actor is caught below and an empty file name is
+                // returned.
+                var apiResponse = await RestApiActor.Ask<ApiResponse>(new ApiHeadRequest(message.DownloadUrl), TimeSpan.FromSeconds(DownloaderConfigOptions.Create().StreamReadTimeOutInSec));
 
                 // A missing reply or response yields null headers, which the extraction turns into
                 // an exception.
