@@ -86,7 +86,7 @@ public class FontRegistryRegistrationMethod : IFontRegistryRegistrationMethod
 	public List<FontRegistrationResult> Register(IEnumerable<RegistryFontRequest> fontRequests)
 	{
 		List<FontRegistrationResult> operationResults = [];
-		Dictionary<string, string> pathKeyMapping = [];
+		Dictionary<(FontRegistryScope, string), string> pathKeyMapping = [];
 		Dictionary<FontRegistryScope, Dictionary<string, string>> fontRegistryScope = new Dictionary<FontRegistryScope, Dictionary<string, string>>
 		{
 				{ FontRegistryScope.Local, [] },
@@ -95,9 +95,9 @@ public class FontRegistryRegistrationMethod : IFontRegistryRegistrationMethod
 
 		foreach (RegistryFontRequest fontRequest in fontRequests)
 		{
-			// TryAdd keeps the first key for a path across both scopes. The result loop relies on
+			// TryAdd keeps the first key for a path within each scope. The result loop relies on
 			// this mapping.
-			pathKeyMapping.TryAdd(fontRequest.FontPath, fontRequest.RegistryKey);
+			pathKeyMapping.TryAdd((fontRequest.Registry, fontRequest.FontPath), fontRequest.RegistryKey);
 			if (fontRegistryScope.TryGetValue(fontRequest.Registry, out var registryFontKeys))
 			{
 				// For a duplicate key in one scope, the first request's path is the one written.
@@ -120,10 +120,10 @@ public class FontRegistryRegistrationMethod : IFontRegistryRegistrationMethod
 		// on both passes.
 		foreach (RegistryFontRequest fontRequest in fontRequests)
 		{
-			// Every path was added to pathKeyMapping in the first pass, so this lookup cannot
-			// miss. Requests sharing a path read the result of the first key seen for that path,
-			// not their own key.
-			var registratioKey = pathKeyMapping[fontRequest.FontPath];
+			// Every scope and path was added to pathKeyMapping in the first pass, so this lookup
+			// cannot miss. Requests sharing a path in one scope read the result of the first key
+			// seen for that path in that scope, not their own key.
+			var registratioKey = pathKeyMapping[(fontRequest.Registry, fontRequest.FontPath)];
 			var registrationException = GetRegistryOperationException(registryExceptions, fontRequest.Registry, registratioKey);
 			bool isSuccess = registrationException == null;
 
