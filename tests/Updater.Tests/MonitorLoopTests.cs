@@ -79,7 +79,6 @@ public sealed class MonitorLoopTests : IDisposable
 
         SetEnvironment("HOME", Home);
         SetEnvironment("MTFNG_PUBLIC_CONFIG_PATH", config);
-        SetEnvironment("HELPER_SERVICE_SOCKET_PATH", $"ipc://{_root}/connect-service.sock");
         SetEnvironment("FONTIOCORE_FONTS_DIR", Path.Combine(_root, "fonts"));
         foreach (string name in new[] { "http_proxy", "https_proxy", "HTTP_PROXY", "HTTPS_PROXY", "all_proxy", "ALL_PROXY", "no_proxy", "NO_PROXY",
                      "LANTEBEX_UPDATE_VERSION_URL", "LANTEBEX_UPDATE_DEPRECATION_BLOCKLIST_URL" })

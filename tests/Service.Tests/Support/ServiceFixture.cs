@@ -18,8 +18,8 @@ namespace Service.Tests.Support;
 /// <item><see cref="Home"/>: HOME of the service (with ~/Library/Preferences made), so its
 /// database, logs, lock file and workspaces stay in the temp folder.</item>
 /// <item><see cref="Endpoint"/>: the ZeroMQ router endpoint (ipc://.../connect-service.sock),
-/// given to the service as ZeroMqConfiguration:SocketPath and to the helper stand-in as
-/// HELPER_SERVICE_SOCKET_PATH.</item>
+/// given to the service as ZeroMqConfiguration:SocketPath, which the service passes on to the
+/// helper stand-in.</item>
 /// <item><see cref="FontsDir"/>: the helper's fonts folder (FONTIOCORE_FONTS_DIR).</item>
 /// <item>PATH starts with Root/bin: launchctl (stubs/launchctl; calls in <see cref="LaunchctlCalls"/>).
 /// dscl and sudo are the machine's (stubs/setup-host.sh, Debian's sudo); dscl lists
@@ -93,7 +93,6 @@ public class ServiceFixture : IDisposable
         {
             ["HOME"] = Home,
             ["MTFNG_PUBLIC_CONFIG_PATH"] = ConfigDir,
-            ["HELPER_SERVICE_SOCKET_PATH"] = Endpoint,
             ["FONTIOCORE_FONTS_DIR"] = FontsDir,
         };
         // launchctl first on PATH (stubs/launchctl); the dscl stand-in lists the test user whose home is Home.

@@ -67,8 +67,8 @@ public class HelperServiceManager : ReceiveActor
                 return;
             }
 
-            // Build registration config
-            var arguments = new List<string> { "--daemon" };
+            // Build registration config: the helper connects to the router at socketPath as clientId
+            var arguments = new List<string> { "--daemon", "--socket", socketPath, "--client-id", clientId };
 
             // Set working directory to the executable's directory
             var workingDir = Path.GetDirectoryName(executablePath);
