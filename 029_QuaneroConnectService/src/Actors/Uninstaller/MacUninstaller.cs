@@ -1,4 +1,5 @@
 using Akka.Actor;
+using Akka.DependencyInjection;
 using Akka.Event;
 using Quanero.Audit.Contracts.Interfaces;
 using Quanero.ConnectService.Abstract;
@@ -236,9 +237,9 @@ namespace Quanero.ConnectService.Actors.Uninstaller
         /// <summary>
         /// Create props for MacUninstaller
         /// </summary>
-        public static Props GetProps()
+        public static Props GetProps(ActorSystem system)
         {
-            return Props.Create<MacUninstaller>();
+            return DependencyResolver.For(system).Props<MacUninstaller>();
         }
     }
 }

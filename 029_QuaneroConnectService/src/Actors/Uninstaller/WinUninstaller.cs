@@ -1,6 +1,7 @@
 namespace Quanero.ConnectService.Actors.Uninstaller;
 using System.Runtime.Versioning;
 using Akka.Actor;
+using Akka.DependencyInjection;
 using Akka.Event;
 using Quanero.Analytics.Contracts.Interfaces;
 using Quanero.Audit.Contracts.Interfaces;
@@ -286,8 +287,8 @@ public class WinUninstaller : BaseUninstaller
         }
     }
 
-    public static Props GetProps()
+    public static Props GetProps(ActorSystem system)
     {
-        return Props.Create<WinUninstaller>();
+        return DependencyResolver.For(system).Props<WinUninstaller>();
     }
 }
