@@ -24,10 +24,14 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
     private readonly ILoggingAdapter _logger = Logging.GetLogger(Context);
     /// <summary>
     /// This is the requester of the one request currently sent to the service. Every request
-    /// handler sets it on entry, and it is cleared once a reply, an error response or a parse
-    /// failure ends that request. Busy stashes new requests, so only one is pending at a time.
+    /// handler sets it on entry, and it is cleared once a reply, an error response, a parse
+    /// failure or the response timeout ends that request. Busy stashes new requests, so only one
+    /// is pending at a time.
     /// </summary>
     private IActorRef? _savedSender;
+
+    /// <summary>The pending response timeout, scheduled on entering Busy and cancelled in Idle.</summary>
+    private ICancelable? _responseTimeout;
 
     private readonly IActorRef _zeroMqSupervisor;
     private readonly IActorRef _helperServiceBridgeWorker;
@@ -46,6 +50,16 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
 
     /// <summary>Error message when file path is not provided.</summary>
     private const string NoFilePathProvided = "No file path provided";
+
+    /// <summary>
+    /// How long Busy waits for the service's response: the longest Ask timeout the callers use
+    /// (30 seconds, for fetching and writing slug data), so no request is failed while its caller
+    /// still waits.
+    /// </summary>
+    private static readonly TimeSpan HelperServiceResponseTimeout = TimeSpan.FromSeconds(30);
+
+    /// <summary>Sent to self when the service has not answered the request of Requester in time.</summary>
+    private sealed record HelperServiceResponseTimedOut(IActorRef? Requester);
 
     /// <summary>
     /// Initializes a new instance of the <see cref="HelperServiceBridgeSupervisorSyncActor"/> class.
@@ -95,8 +109,9 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         ReceiveAsync<FetchDocumentIdRequest>(HandleFetchDocumentIdRequest);
 
         // Become runs this method again on each switch to register handlers, so this line logs on
-        // every return to Idle. Idle has no handler for service responses, so a response arriving
-        // now is unhandled.
+        // every return to Idle and cancels the response timeout of the request just ended. Idle has
+        // no handler for service responses or timeouts, so one arriving now is unhandled.
+        _responseTimeout?.Cancel();
         _logger.Debug("HelperServiceBridgeSupervisorSyncActor in Idle state");
     }
 
@@ -105,15 +120,32 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
     /// </summary>
     private void Busy()
     {
+        // Become runs this method once per request sent, so each pending request gets its own timeout.
+        _responseTimeout = Context.System.Scheduler.ScheduleTellOnceCancelable(
+            HelperServiceResponseTimeout, Self, new HelperServiceResponseTimedOut(_savedSender), Self);
+
         // Handle response from Helper Service
         Receive<Quanero.Shareable.Contracts.Messages.ForwardMessage<ZeroMqMessageReceived>>(HandleHelperServiceResponse);
+
+        // Without a response in time, the requester's Ask fails, which the callers turn into a
+        // response with Success false, and queued requests are released. A timeout left over from
+        // an earlier request names another requester and is stashed like any other message.
+        Receive<HelperServiceResponseTimedOut>(timedOut => timedOut.Requester == _savedSender, _ =>
+        {
+            _logger.Warning("No Helper Service response within {0} - returning to Idle state", HelperServiceResponseTimeout);
+            _savedSender?.Tell(new Status.Failure(new TimeoutException($"No Helper Service response within {HelperServiceResponseTimeout}")));
+            _savedSender = null;
+            Become(Idle);
+            Stash?.UnstashAll();
+        });
        
         // Stash all other messages
         ReceiveAny(msg =>
         {
-            // Every message that is not a service response is kept for later, including further
-            // requests of any type. The first response on any subscribed topic ends the wait, and
-            // its request ID is not compared with the pending request.
+            // Every message that is not a service response or this request's timeout is kept for
+            // later, including further requests of any type. The first response on any subscribed
+            // topic, or the response timeout, ends the wait; a response's request ID is not
+            // compared with the pending request.
             _logger.Debug("Busy - stashing message: {0}", msg.GetType().Name);
             // UnstashAll puts these messages back in front of the mailbox, in their original
             // order, when the actor returns to Idle.
@@ -1000,6 +1032,7 @@ public class HelperServiceBridgeSupervisorSyncActor : ReceiveActor, IWithUnbound
         _zeroMqSupervisor.Tell(new UnSubscribeMessage(HelperServiceEvent.HelperServiceGetLastErrorResponse.ToEventName(), Self));
         _zeroMqSupervisor.Tell(new UnSubscribeMessage(HelperServiceEvent.HelperServiceFetchDocumentIdResponse.ToEventName(), Self));
         
+        _responseTimeout?.Cancel();
         _logger.Info("HelperServiceBridgeSupervisorSyncActor stopped");
         base.PostStop();
     }
