@@ -1,4 +1,5 @@
 using System.IO.Abstractions;
+using System.Runtime.ExceptionServices;
 using Quanero.Database.Contracts.Enums;
 using Quanero.Database.Contracts.Errors;
 using Quanero.Database.Contracts.Interfaces;
@@ -142,8 +143,13 @@ public class RealmDbSetup : IRealmDbSetup
         }
 
         var migrationParams = new RealmMigrationParams((int)oldVersion, _initializationParams.DbVersion, migration);
-        // The result is stored for MigrateAsync to return.
+        // The result is stored for MigrateAsync to return. A failed run is thrown so Realm aborts
+        // the migration and the file keeps its old version; MigrateAsync reports it as Failed.
         _migrationResult = _migrationStepsRunner.RunMigrationsAsync(_migrationSteps, migrationParams).GetAwaiter().GetResult();
+        if (_migrationResult.Status is MigrationStatus.Failed)
+        {
+            ExceptionDispatchInfo.Throw(_migrationResult.Exception!);
+        }
     }
 
     private void EnsureInitialized()

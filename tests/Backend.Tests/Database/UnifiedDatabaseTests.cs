@@ -2,6 +2,10 @@ using System.IO.Abstractions;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.Options;
 using Quanero.Database.Contracts.Config;
+using Quanero.Database.Contracts.Dto.Unified;
+using Quanero.Database.Contracts.Enums;
+using Quanero.Database.Contracts.Interfaces;
+using Quanero.Database.Contracts.Params;
 using Quanero.Database.Contracts.Models.Unified;
 using Quanero.Database.Core;
 using Quanero.Database.Core.Realm;
@@ -30,6 +34,13 @@ public class UnifiedDatabaseTests
         public void Delete(VaultId vault, string keyName) => _values.Remove((vault, keyName));
     }
 
+    private sealed class StepOneToTwo(Func<Task> apply) : ISchemaMigrationStep<RealmMigrationParams>
+    {
+        public int FromVersion => 1;
+        public int ToVersion => 2;
+        public Task ApplyAsync(RealmMigrationParams migrationParams) => apply();
+    }
+
     private static async Task<UnifiedDbSetup> OpenAsync(string root, IKeyManager keys)
     {
         var setup = new UnifiedDbSetup(new RealmDbSetup(new MigrationRunner(), new FileSystem()),
@@ -55,5 +66,21 @@ public class UnifiedDatabaseTests
 
         var reopened = new FontVaultItemRepository(await OpenAsync(root, keys));
         Assert.Equal(new[] { "md5-new", "md5-other" }, reopened.GetAll().Select(i => i.Md5).Order());
+    }
+
+    [Fact]
+    public async Task A_failed_migration_step_leaves_the_file_at_its_old_version()
+    {
+        var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "test.realm");
+        var setup = new RealmDbSetup(new MigrationRunner(), new FileSystem());
+        await setup.SetupAsync(new RealmInitializationParams(path, 1, new[] { typeof(FontVaultItemDto) }, null));
+        await setup.SetupAsync(new RealmInitializationParams(path, 2, new[] { typeof(FontVaultItemDto) }, null));
+
+        var failed = await setup.MigrateAsync([new StepOneToTwo(() => throw new InvalidOperationException("step failed"))]);
+        Assert.Equal(MigrationStatus.Failed, failed.Status);
+        Assert.IsType<InvalidOperationException>(failed.Exception);
+
+        var retried = await setup.MigrateAsync([new StepOneToTwo(() => Task.CompletedTask)]);
+        Assert.Equal(MigrationStatus.Success, retried.Status);
     }
 }
