@@ -55,8 +55,9 @@ public class RealmDbSetup : IRealmDbSetup
         _realmConfiguration = config;
             
         // Existence is checked before compacting, so DoNotCreate fails before any file work.
-        // Compaction failures are ignored.
-        EnsureDatabaseExists(initializationParams, _realmConfiguration);
+        // Compaction failures are ignored. Only here, before this setup opens any instance, is a
+        // stale lock file removed.
+        EnsureDatabaseExists(initializationParams, _realmConfiguration, deleteStaleLockFile: true);
         TryCompact(_realmConfiguration);
             
         return Task.CompletedTask;
@@ -159,16 +160,17 @@ public class RealmDbSetup : IRealmDbSetup
             throw new DbSetupRequiredException();
         }
             
-        EnsureDatabaseExists(_initializationParams, _realmConfiguration);
+        EnsureDatabaseExists(_initializationParams, _realmConfiguration, deleteStaleLockFile: false);
     }
         
-    private void EnsureDatabaseExists(RealmInitializationParams initializationParams, RealmConfiguration realmConfiguration)
+    private void EnsureDatabaseExists(RealmInitializationParams initializationParams, RealmConfiguration realmConfiguration, bool deleteStaleLockFile)
     {
         var lockFile = initializationParams.DbPath + ".lock";
         if (_fileSystem.File.Exists(initializationParams.DbPath))
         {
-            // Clean up lock file if it exists and target database is present
-            if (_fileSystem.File.Exists(lockFile))
+            // On setup, a lock file left beside the present database is cleaned up. Later calls
+            // keep it, as open instances coordinate through it.
+            if (deleteStaleLockFile && _fileSystem.File.Exists(lockFile))
             {
                 try
                 {
