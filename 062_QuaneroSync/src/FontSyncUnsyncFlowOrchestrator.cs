@@ -248,7 +248,7 @@ public class FontSyncUnsyncFlowOrchestrator : IFontSyncUnsyncFlowOrchestrator
                 var wasActivated = activatedSet.Contains(r.FontMd5);
                 r.ErrorCode = wasActivated ? FontSyncUnsyncErrorCode.None : FontSyncUnsyncErrorCode.ProcessingFailed;
                 r.ErrorMessage = wasActivated ? string.Empty : "Server did not confirm activation for this font";
-                r.UpdatedStatus = RequestStatus.Failed;
+                r.UpdatedStatus = wasActivated ? RequestStatus.Completed : RequestStatus.Failed;
             }
         }
         catch (Exception ex)
