@@ -285,7 +285,7 @@ public class FontSyncUnsyncFlowOrchestrator : IFontSyncUnsyncFlowOrchestrator
                 var wasDeactivated = deactivatedSet.Contains(r.FontMd5);
                 r.ErrorCode = wasDeactivated ? FontSyncUnsyncErrorCode.None : FontSyncUnsyncErrorCode.ProcessingFailed;
                 r.ErrorMessage = wasDeactivated ? string.Empty : "Server did not confirm deactivation for this font";
-                r.UpdatedStatus = RequestStatus.Failed;
+                r.UpdatedStatus = wasDeactivated ? RequestStatus.Completed : RequestStatus.Failed;
             }
         }
         catch (Exception ex)
