@@ -317,8 +317,9 @@ public class FontSyncUnsyncFlowOrchestrator : IFontSyncUnsyncFlowOrchestrator
             }
             else
             {
+                // Pending again, so the next poll picks the request up and retries it.
                 r.ErrorCode = FontSyncUnsyncErrorCode.RetryPending;
-                r.UpdatedStatus = RequestStatus.Failed;
+                r.UpdatedStatus = RequestStatus.Pending;
             }
         }
     }
