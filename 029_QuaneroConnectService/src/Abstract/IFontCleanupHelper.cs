@@ -1,7 +1,7 @@
 namespace Quanero.ConnectService.Abstract;
 
 /// <summary>
-/// The result pairs an optional Error with a SkippedFiles list, returned together.
+/// The result pairs an optional exception with the list of paths left, returned together.
 /// </summary>
 public interface IFontCleanupHelper
 {
